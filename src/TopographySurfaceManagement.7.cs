@@ -1,0 +1,499 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Autodesk.Revit.UI;
+using SITES;
+using SITES.Utilities;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Architecture;
+
+
+namespace DraviLix
+{
+	public partial class TopographySurfaceManagement
+	{
+		/// <summary>
+		/// Collects grade and elevation points where the current street or sidewalk crosses other
+		/// paths of the same kind. New points are appended to the caller's list, and a point that
+		/// matches one already there in 2D is never added twice. Paths of any other kind return
+		/// without changes.
+		/// </summary>
+		public static void FindAllGradeAndElevationPointsInIntersection(Autodesk.Revit.DB.Document _Document, TopographySurfaceContainer _ProposedSurface, IxneZo _TransactionContainer, bool _bFindIntersectionStations, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers, ref List<IxteRel> _GradeAndElevationPnts)
+		{
+			IxteRel pnt = null;
+			List<IntersectionContainer> legIntersections = new List<IntersectionContainer>();
+			List<IntersectionStationContainer> finalIntersectionStations = new List<IntersectionStationContainer>();
+			List<IntersectionStationContainer> existingLeftIntersections = new List<IntersectionStationContainer>();
+			List<IntersectionStationContainer> existingRightIntersections = new List<IntersectionStationContainer>();
+			FamilyInstance otherFamilyInstance = null;
+			IxnelixID otherFamilyInstanceGenericObjectID = IxnelixID.Sidewalk;
+			IxnelixID currentFamilyInstanceGenericObjectID = IxnelixID.Sidewalk;
+			FamilyInstance currentFamilyInstance;
+			FamilySymbol currentIntersectingFamilySymbol;
+			Parameter tmpParam;
+			Eps_Leg leftBoundaryLeg = null;
+			Eps_Leg rightBoundaryLeg = null;
+			Eps_Leg leftIntersection = null;
+			Eps_Leg rightIntersection = null;
+			Eps_Leg leg = null;
+			Eps_Leg leg2 = null;
+			Eps_Leg legWithIP = null;
+			Eps_Leg currentLeg = null;
+			List<IxteRel> intersectToInsert = new List<IxteRel>();
+			int retValue = 0, iCount = 0;
+			double dRadius = 0.0, dOffset = 0.0, dILength = 0.0, dSLength = 0.0, dIWidth = 0.0, dSWidth = 0.0, dCrossSlope = 0.0, dLeftMaxCurveOffset = 0.0, dRightMaxCurveOffset = 0.0, dFromStation = 0.0, dToStation = 0.0, dILegLength = 0.0, dSStationOnLeg = 0.0, dSOffsetOnLeg = 0.0;
+			List<double> startStationValues = new List<double>();
+			List<double> endStationValues = new List<double>();
+			bool bIntersectionAlreadyFound = false, bIntersectionStationIsSolid = true;
+
+
+			currentFamilyInstance = _CurrentFamilyInstanceComponentWrapper.GetFirstExistingFamilyInstance();
+			if (currentFamilyInstance != null)
+			{
+				tmpParam = currentFamilyInstance.LookupParameter(RevitParameters.LocateTypeGenericFamilyParameter);
+				if (tmpParam != null)
+				{
+					// The stored type string is matched against each enum value written as three
+					// digits, ignoring case. If nothing matches, the kind stays Sidewalk.
+					foreach (int iValue in Enum.GetValues(typeof(IxnelixID)))
+					{
+						if (string.Compare(tmpParam.AsString(), iValue.ToString("000"), true) == 0)
+						{
+							currentFamilyInstanceGenericObjectID = (IxnelixID)Enum.ToObject(typeof(IxnelixID), iValue);
+							break;
+						}
+					}
+				}
+
+				// The family type is looked up only when none is set yet, and it is stored back on
+				// the wrapper for later calls.
+				if (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol == null)
+				{
+					currentIntersectingFamilySymbol = RevitUtility.FindFamilyTypeSymbol(_Document, currentFamilyInstance, currentFamilyInstanceGenericObjectID);
+					if (currentIntersectingFamilySymbol != null)
+					{
+						_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol = currentIntersectingFamilySymbol;
+					}
+				}
+			}
+			switch (currentFamilyInstanceGenericObjectID)
+			{
+				case IxnelixID.Street:
+				case IxnelixID.Sidewalk:
+					if (currentFamilyInstanceGenericObjectID == IxnelixID.Street)
+					{
+						// The default radius of 5 is used only when both the radius and the
+						// transition settings are missing. If either one is found, that value is
+						// kept and the other stays at zero.
+						if (!ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultRadius", ref dRadius) &&
+							!ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultTransitioningDistance", ref dOffset))
+						{
+							dRadius = 5;
+						}
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.StreetLaneWidthParameter);
+						if (tmpParam != null)
+						{
+							dILength = tmpParam.AsDouble();
+						}
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.StreetNumberOfLanesParameter);
+						if (tmpParam != null)
+						{
+							// The street width is lane width times lane count, for example two
+							// lanes of 12 give 24. If the lane-width parameter is missing, the
+							// width is 0.
+							dIWidth = dILength * tmpParam.AsInteger();
+						}
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.StreetCrossSlopeParameter);
+						if (tmpParam != null)
+						{
+							dLeftMaxCurveOffset = (-dSWidth / 2.0) * tmpParam.AsDouble();
+						}
+					}
+					else if (currentFamilyInstanceGenericObjectID == IxnelixID.Sidewalk)
+					{
+						if (!ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultRadius", ref dRadius) &&
+							!ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultTransitioningDistance", ref dOffset))
+						{
+							dRadius = 5;
+						}
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.SideWalkWidthParameter);
+						if (tmpParam != null)
+						{
+							dIWidth = tmpParam.AsDouble();
+						}
+					}
+
+					if (_CommonFamilyInstanceComponentWrappers != null)
+					{
+						for (int i = 0; i < _CommonFamilyInstanceComponentWrappers.Count; i++)
+						{
+							// A wrapper with the same chain ID as the current one is skipped, so a
+							// path is never crossed with itself.
+							if (_CurrentFamilyInstanceComponentWrapper.ChainID == _CommonFamilyInstanceComponentWrappers[i].ChainID)
+							{
+								continue;
+							}
+							// Both boundary legs are offset by half the current width, left with
+							// side 1 and right with side 2. They are built only on the first index
+							// and reused for every later pair.
+							if (i == 0)
+							{
+								if (_CurrentFamilyInstanceComponentWrapper.InstanceLeg == null)
+								{
+									// A missing leg is built from the proposed surface before it
+									// is offset or intersected.
+									_CurrentFamilyInstanceComponentWrapper.CreateProposedLeg(_ProposedSurface);
+								}
+
+								leftBoundaryLeg = new Eps_Leg();
+								RevitGeometry.OffsetLegList(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, dIWidth / 2.0, 1, ref leftBoundaryLeg, true);
+								rightBoundaryLeg = new Eps_Leg();
+								RevitGeometry.OffsetLegList(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, dIWidth / 2.0, 2, ref rightBoundaryLeg, true);
+							}
+
+							otherFamilyInstance = _CommonFamilyInstanceComponentWrappers[i].GetFirstExistingFamilyInstance();
+							if (otherFamilyInstance != null)
+							{
+								tmpParam = otherFamilyInstance.LookupParameter(RevitParameters.LocateTypeGenericFamilyParameter);
+								if (tmpParam != null)
+								{
+									foreach (int iValue in Enum.GetValues(typeof(IxnelixID)))
+									{
+										if (string.Compare(tmpParam.AsString(), iValue.ToString("000"), true) == 0)
+										{
+											otherFamilyInstanceGenericObjectID = (IxnelixID)Enum.ToObject(typeof(IxnelixID), iValue);
+											break;
+										}
+									}
+								}
+
+								// Only paths of the same kind are paired: a street with a street,
+								// a sidewalk with a sidewalk.
+								if (currentFamilyInstanceGenericObjectID == otherFamilyInstanceGenericObjectID)
+								{
+									if (_CommonFamilyInstanceComponentWrappers[i].InstanceLeg == null)
+									{
+										_CommonFamilyInstanceComponentWrappers[i].CreateProposedLeg(_ProposedSurface);
+									}
+
+									if (_CommonFamilyInstanceComponentWrappers[i].InstanceLeg != null)
+									{
+										if (!EPShared.eplGeoE_ArePntsDuplicates2D(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg.LegStartPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg.LegStartPnt, dIWidth / 2.0))
+										{
+											EPShared.eplGeoE_ArePntsDuplicates2D(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg.LegEndPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg.LegStartPnt, dIWidth / 2.0);
+										}
+										if (!EPShared.eplGeoE_ArePntsDuplicates2D(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg.LegEndPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg.LegEndPnt, dIWidth / 2.0))
+										{
+											EPShared.eplGeoE_ArePntsDuplicates2D(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg.LegStartPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg.LegEndPnt, dIWidth / 2.0);
+										}
+										iCount = 0;
+										// The crossing test accepts points within half the current
+										// width. It counts only when the call returns zero and
+										// finds at least one point.
+										if (RevitGeometry.eplGeoE_IntersectTwoLegLists(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg, _CurrentFamilyInstanceComponentWrapper.InstanceLeg, ref intersectToInsert, ref iCount, dIWidth / 2.0) == 0 && iCount > 0)
+										{
+											currentIntersectingFamilySymbol = RevitUtility.FindFamilyTypeSymbol(_Document, otherFamilyInstance, otherFamilyInstanceGenericObjectID);
+											if (currentIntersectingFamilySymbol != null)
+											{
+												_CommonFamilyInstanceComponentWrappers[i].ProposedFamilySymbol = currentIntersectingFamilySymbol;
+
+												if (otherFamilyInstanceGenericObjectID == IxnelixID.Street)
+												{
+													dILength = 0.0;
+													tmpParam = currentIntersectingFamilySymbol.LookupParameter(RevitParameters.StreetLaneWidthParameter);
+													if (tmpParam != null)
+													{
+														dILength = tmpParam.AsDouble();
+													}
+													tmpParam = currentIntersectingFamilySymbol.LookupParameter(RevitParameters.StreetNumberOfLanesParameter);
+													if (tmpParam != null)
+													{
+														dSWidth = dILength * tmpParam.AsInteger();
+													}
+													tmpParam = currentIntersectingFamilySymbol.LookupParameter(RevitParameters.StreetCrossSlopeParameter);
+													if (tmpParam != null)
+													{
+														dRightMaxCurveOffset = (-dSWidth / 2.0) * tmpParam.AsDouble();
+													}
+												}
+												else if (otherFamilyInstanceGenericObjectID == IxnelixID.Sidewalk)
+												{
+													tmpParam = currentIntersectingFamilySymbol.LookupParameter(RevitParameters.SideWalkWidthParameter);
+													if (tmpParam != null)
+													{
+														dSWidth = tmpParam.AsDouble();
+													}
+												}
+												// Without a positive width for the other path, no
+												// boundaries are made and the pair is ignored.
+												if (dSWidth > 0.0)
+												{
+													Eps_Leg leftBoundaryLegOfOtherIntersectingLeg = new Eps_Leg();
+													RevitGeometry.OffsetLegList(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg, dSWidth / 2.0, 1, ref leftBoundaryLegOfOtherIntersectingLeg, true);
+													Eps_Leg rightBoundaryLegOfOtherIntersectingLeg = new Eps_Leg();
+													RevitGeometry.OffsetLegList(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg, dSWidth / 2.0, 2, ref rightBoundaryLegOfOtherIntersectingLeg, true);
+
+													// The search runs from the last index down to zero.
+													// A break can end it early, so any match found
+													// before the break has already been added to the
+													// existing list.
+													for (int iCurrentIntersectionStations = _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations.Count - 1; iCurrentIntersectionStations >= 0; iCurrentIntersectionStations--)
+													{
+														// Stations stored with the other instance as primary
+														// and the current one as secondary are gathered and
+														// passed on to the profile step. The flag takes its
+														// value from the caller's request, so the new
+														// stations follow the caller's choice.
+														if (string.Compare(otherFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations[iCurrentIntersectionStations].PrimaryPlacementId, true) == 0 &&
+															string.Compare(currentFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations[iCurrentIntersectionStations].SecondaryPlacementId, true) == 0)
+														{
+															bIntersectionAlreadyFound = false;
+															bIntersectionStationIsSolid = _bFindIntersectionStations;
+															existingLeftIntersections.Add(_CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations[iCurrentIntersectionStations]);
+														}
+														else if (string.Compare(currentFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations[iCurrentIntersectionStations].PrimaryPlacementId, true) == 0 &&
+															string.Compare(otherFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations[iCurrentIntersectionStations].SecondaryPlacementId, true) == 0)
+														{
+															// A left station whose primary is the current
+															// instance and whose secondary is the other instance
+															// marks the crossing as already handled from this
+															// side, so the search stops at once.
+															bIntersectionAlreadyFound = true;
+															break;
+														}
+													}
+
+													// The right-side stations are searched only when no
+													// left-side station has shown the pair to be already
+													// handled.
+													if (!bIntersectionAlreadyFound)
+													{
+														for (int iCurrentIntersectionStations = _CurrentFamilyInstanceComponentWrapper.RightIntersectionStations.Count - 1; iCurrentIntersectionStations >= 0; iCurrentIntersectionStations--)
+														{
+															if (string.Compare(otherFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.RightIntersectionStations[iCurrentIntersectionStations].PrimaryPlacementId, true) == 0 &&
+																string.Compare(currentFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.RightIntersectionStations[iCurrentIntersectionStations].SecondaryPlacementId, true) == 0)
+															{
+																bIntersectionAlreadyFound = false;
+																bIntersectionStationIsSolid = _bFindIntersectionStations;
+																existingRightIntersections.Add(_CurrentFamilyInstanceComponentWrapper.RightIntersectionStations[iCurrentIntersectionStations]);
+															}
+															else if (string.Compare(currentFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.RightIntersectionStations[iCurrentIntersectionStations].PrimaryPlacementId, true) == 0 &&
+																string.Compare(otherFamilyInstance.UniqueId, _CurrentFamilyInstanceComponentWrapper.RightIntersectionStations[iCurrentIntersectionStations].SecondaryPlacementId, true) == 0)
+															{
+																bIntersectionAlreadyFound = true;
+																// Reaching this means the same pair is already
+																// stored with the current instance as primary, so
+																// this pair is skipped and neither the right-side
+																// search nor the profile step runs for it.
+																break;
+															}
+														}
+														if (!bIntersectionAlreadyFound)
+														{
+															if (FindIntersectionStationAndProfiles(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, rightBoundaryLeg, leftBoundaryLeg, _CommonFamilyInstanceComponentWrappers[i].InstanceLeg, rightBoundaryLegOfOtherIntersectingLeg, leftBoundaryLegOfOtherIntersectingLeg, dSWidth, dRightMaxCurveOffset, dRadius, dOffset, bIntersectionStationIsSolid,
+																		false, 0.0, _Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, ref existingLeftIntersections, ref finalIntersectionStations, ref existingRightIntersections) == false)
+															{
+																// A failed profile step ends the whole method.
+																// Points added for earlier pairs stay in the
+																// caller's list.
+																return;
+															}
+															// The flag goes back to true after each computed
+															// crossing, so a later pair without existing
+															// stations starts from the default.
+															bIntersectionStationIsSolid = true;
+
+															IntersectionStationContainerComparer isc = new IntersectionStationContainerComparer(true);
+															if (finalIntersectionStations != null && finalIntersectionStations.Count > 0)
+															{
+																finalIntersectionStations.Sort(isc);
+															}
+
+															// Each sorted group is turned into start and end
+															// stations. A starting crossing opens a span; if it
+															// is the group's last entry, the span runs to the
+															// full length of the current leg list. A closing
+															// crossing that comes first in its group opens a
+															// span at station 0. For example, on a 200-unit path
+															// with one group holding only a closing crossing at
+															// 40, the span is 0 to 40; a group holding only a
+															// starting crossing at 150 gives 150 to 200.
+															for (int ifinalIntersectionStations = 0; ifinalIntersectionStations < finalIntersectionStations.Count; ifinalIntersectionStations++)
+															{
+																for (int iSub = 0; iSub < finalIntersectionStations[ifinalIntersectionStations].IntersectionStations.Count; iSub++)
+																{
+																	if (finalIntersectionStations[ifinalIntersectionStations].IntersectionStations[iSub].StartingIntersection == true)
+																	{
+																		startStationValues.Add(finalIntersectionStations[ifinalIntersectionStations].IntersectionStations[iSub].Station);
+																		if (iSub == (finalIntersectionStations[ifinalIntersectionStations].IntersectionStations.Count - 1))
+																		{
+																			endStationValues.Add(RevitGeometry.eplGeoE_CalcLegListLength(_CurrentFamilyInstanceComponentWrapper.InstanceLeg));
+																		}
+																	}
+																	else
+																	{
+																		if (iSub == 0)
+																		{
+																			startStationValues.Add(0.0);
+																		}
+																		endStationValues.Add(finalIntersectionStations[ifinalIntersectionStations].IntersectionStations[iSub].Station);
+																	}
+																}
+															}
+															// Start and end stations are read by the same index,
+															// so the loop above must add them in pairs.
+															for (int iIndex = 0; iIndex < startStationValues.Count; iIndex++)
+															{
+																pnt = new IxteRel();
+																// A zero return is taken as success. The point used
+																// is then the midpoint of the leg holding that
+																// station, not the point at the station itself.
+																if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, startStationValues[iIndex], 0.0, ref pnt, ref leg) == 0)
+																{
+																	pnt = new IxteRel();
+																	dILegLength = RevitGeometry.eplGeoE_CalcLegLength(leg);
+																	if (leg.Line != null)
+																	{
+																		EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(leg.Line.StartPnt, leg.Line.EndPnt, ref pnt);
+																	}
+																	else if (leg.Arc != null)
+																	{
+																		EPShared.eplGeoE_FindStaOffPointAlongArc(leg.Arc, (dILegLength / 2.0), 0.0, ref pnt);
+																	}
+																	// The point is added only if no point already in the
+																	// list matches it in 2D. The loop index equals the
+																	// list count only when no break happened.
+																	for (iCount = 0; iCount < _GradeAndElevationPnts.Count; iCount++)
+																	{
+																		if (EPShared.eplGeoE_ArePntsDuplicates2D(pnt, _GradeAndElevationPnts[iCount]))
+																		{
+																			break;
+																		}
+																	}
+																	if (iCount == _GradeAndElevationPnts.Count)
+																	{
+																		_GradeAndElevationPnts.Add(pnt);
+																	}
+																}
+
+																pnt = new IxteRel();
+
+																if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, endStationValues[iIndex], 0.0, ref pnt, ref leg) == 0)
+																{
+																	pnt = new IxteRel();
+																	dILegLength = RevitGeometry.eplGeoE_CalcLegLength(leg);
+																	if (leg.Line != null)
+																	{
+																		EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(leg.Line.StartPnt, leg.Line.EndPnt, ref pnt);
+																	}
+																	else if (leg.Arc != null)
+																	{
+																		EPShared.eplGeoE_FindStaOffPointAlongArc(leg.Arc, (dILegLength / 2.0), 0.0, ref pnt);
+																	}
+																	for (iCount = 0; iCount < _GradeAndElevationPnts.Count; iCount++)
+																	{
+																		if (EPShared.eplGeoE_ArePntsDuplicates2D(pnt, _GradeAndElevationPnts[iCount]))
+																		{
+																			break;
+																		}
+																	}
+																	if (iCount == _GradeAndElevationPnts.Count)
+																	{
+																		_GradeAndElevationPnts.Add(pnt);
+																	}
+
+																	// This walks the whole leg chain of the current
+																	// instance and adds each leg's start point whose
+																	// station lies inside the current span, ends
+																	// included. The end point of the last leg is also
+																	// checked, so the far end of the chain can be added.
+																	legWithIP = _CurrentFamilyInstanceComponentWrapper.InstanceLeg;
+																	while (legWithIP != null)
+																	{
+																		// Only the return value 1700 lets the computed
+																		// station be used; with any other result, that leg
+																		// start is skipped.
+																		if (RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(legWithIP.LegStartPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg,
+																																ref dSStationOnLeg, ref dSOffsetOnLeg) == 1700)
+																		{
+																			if (dSStationOnLeg >= startStationValues[iIndex] && dSStationOnLeg <= endStationValues[iIndex])
+																			{
+																				for (iCount = 0; iCount < _GradeAndElevationPnts.Count; iCount++)
+																				{
+																					if (EPShared.eplGeoE_ArePntsDuplicates2D(legWithIP.LegStartPnt, _GradeAndElevationPnts[iCount]))
+																					{
+																						break;
+																					}
+																				}
+																				if (iCount == _GradeAndElevationPnts.Count)
+																				{
+																					_GradeAndElevationPnts.Add(legWithIP.LegStartPnt);
+																				}
+																			}
+																		}
+																		if (legWithIP.Next == null)
+																		{
+																			if (RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(legWithIP.LegEndPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg,
+																															ref dSStationOnLeg, ref dSOffsetOnLeg) == 1700)
+																			{
+																				if (dSStationOnLeg >= startStationValues[iIndex] && dSStationOnLeg <= endStationValues[iIndex])
+																				{
+																					for (iCount = 0; iCount < _GradeAndElevationPnts.Count; iCount++)
+																					{
+																						if (EPShared.eplGeoE_ArePntsDuplicates2D(legWithIP.LegEndPnt, _GradeAndElevationPnts[iCount]))
+																						{
+																							break;
+																						}
+																					}
+																					if (iCount == _GradeAndElevationPnts.Count)
+																					{
+																						_GradeAndElevationPnts.Add(legWithIP.LegEndPnt);
+																					}
+
+																				}
+																			}
+																		}
+																		legWithIP = legWithIP.Next;
+																	}
+																}
+															}
+															// These lists are cleared after each computed pair
+															// so stations from one crossing never feed the next.
+															existingLeftIntersections.Clear();
+															finalIntersectionStations.Clear();
+															existingRightIntersections.Clear();
+
+														}
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+					break;
+				default:
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Empties all four intersection collections on every wrapper in the list. An empty list
+		/// does nothing.
+		/// </summary>
+		public static void RemoveAllIntersectionStationsForCommonSiteComponents(ref List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers)
+		{
+			for (int iWrapper = 0; iWrapper < _CommonFamilyInstanceComponentWrappers.Count; iWrapper++)
+			{
+				_CommonFamilyInstanceComponentWrappers[iWrapper].LeftIntersectionStations.Clear();
+				_CommonFamilyInstanceComponentWrappers[iWrapper].RightIntersectionStations.Clear();
+				_CommonFamilyInstanceComponentWrappers[iWrapper].CenterIntersectionStations.Clear();
+				_CommonFamilyInstanceComponentWrappers[iWrapper].IntersectionContainerList.Clear();
+			}
+		}
+	}
+}
