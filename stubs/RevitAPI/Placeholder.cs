@@ -1,1 +1,0 @@
-// Stand-in for the host's API: see README.md.
