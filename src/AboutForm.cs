@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Reflection;
 
-using EPSurvey;
 using DraviLix;
 namespace DraviLix
 {

@@ -46,7 +46,7 @@ namespace DraviLix
             m_RadiusLabel.Text = PelteLix.LocalRM.GetString( "AMP_RadiusDialog" );
             m_OKButton.Text = PelteLix.LocalRM.GetString( "AMP_OKDialog" );
             m_CancelButton.Text = PelteLix.LocalRM.GetString( "AMP_CancelDialog" );
-            GarroBex.SetToolTip( m_PickInRevitButton, PelteLix.LocalRM.GetString( "PickPointElevationToolTip" ) );
+            EPToolTip.SetToolTip( m_PickInRevitButton, PelteLix.LocalRM.GetString( "PickPointElevationToolTip" ) );
 
 
 

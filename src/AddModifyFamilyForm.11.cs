@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using SITES.Utilities;
-using SITES.Collections;
-using SITES.Common;
 
 namespace DraviLix
 {

@@ -7,7 +7,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 
-using ADSK.Revit.UI.ActiveSmartAssembly;
 
 namespace DraviLix
 {

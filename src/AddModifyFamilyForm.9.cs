@@ -174,7 +174,7 @@ namespace DraviLix
                                 dRadians = ValueConversion.ToDouble(strCurrentParameterValue);
                             }
 
-                            RevitGeometry.pririNor_ConvertRadiansToAngleStr(m_AngularOptions.DisplayUnits, dRadians,
+                            RevitGeometry.eplStrE_ConvertRadiansToAngleStr(m_AngularOptions.DisplayUnits, dRadians,
                                                             m_dAngularRounding, m_AngularSymbolType, m_DecimalSymbolType,
                                                             ref strCurrentParameterValue);
                         }
@@ -503,7 +503,7 @@ namespace DraviLix
                                 // instead.
                                 double dCurveIncrement = 0.15707963249999998;
 
-                                RevitGeometry.pririNor_ConvertRadiansToAngleStr(m_AngularOptions.DisplayUnits, dCurveIncrement,
+                                RevitGeometry.eplStrE_ConvertRadiansToAngleStr(m_AngularOptions.DisplayUnits, dCurveIncrement,
                                                                   m_dAngularRounding, m_AngularSymbolType, m_DecimalSymbolType,
                                                                   ref strSelectedValue);
                             }

@@ -500,7 +500,7 @@ namespace DraviLix
 						break;
 					case IxnelixID.PlantMix:
 					// Plant mix and patio share one handler.
-					case IxnelixID.Patio:
+					case IxnelixID.PatioWalk:
 						HandlePlantMixPatio(_nChangedIndex);
 						break;
 				}

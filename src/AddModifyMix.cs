@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
-using PelteLix;
+using static DraviLix.EPShared;
 using SITES.Utilities;
 
 namespace DraviLix
@@ -100,7 +100,7 @@ namespace DraviLix
             // In plant-mix mode, the type name, common name, scientific name and plant size are
             // free text and are never checked. A path/walk dialog skips this whole block and falls
             // through to the thickness and edge width checks below.
-            if (m_DlgType == DialogType.PlantMixType)
+            if (m_DlgType == DialogType.PlantMix)
             {
                 if (string.Compare(LocalRM.GetString("TypeNameGenericModelFamilyParameter"), displayName, true) != 0 &&
                     string.Compare(LocalRM.GetString("CommonNamePlantMixFamilyParameter"), displayName, true) != 0 &&
@@ -309,7 +309,7 @@ namespace DraviLix
             // Plant mixes get the spacing methods; path/walks get the No/Yes choice used for edge
             // and mowing strip. The localized text used here must match the text compared in the
             // validation and save code.
-            if (m_DlgType == DialogType.PlantMixType)
+            if (m_DlgType == DialogType.PlantMix)
             {
                 m_ParameterListView.CmbBox.Items.Add(LocalRM.GetString("PlantMixSpacingMethodTriangular"));
                 m_ParameterListView.CmbBox.Items.Add(LocalRM.GetString("PlantMixSpacingMethodSquare"));
@@ -403,7 +403,7 @@ namespace DraviLix
                         string.Compare(parameterName, RevitParameters.IxnelixIDGenericModelFamilyParameter, true) != 0 && 
                         string.Compare(parameterName, RevitParameters.AssemblyCodeGenericFamilyParameter, true) != 0)
                     {
-                        if (m_DlgType == DialogType.PlantMixType)
+                        if (m_DlgType == DialogType.PlantMix)
                         {
                             if (string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[i].ParameterName, RevitParameters.PlantSpacingPlantMixFamilyParameter, true) == 0)
                             {
@@ -492,7 +492,7 @@ namespace DraviLix
             }
             // The title is built from the action, Add or Modify, followed by the kind of type
             // being edited.
-            if (m_DlgType == DialogType.PlantMixType)
+            if (m_DlgType == DialogType.PlantMix)
             {
                 this.Text = this.Text + " " + LocalRM.GetString("PlantMixDialog");
             }
@@ -519,7 +519,7 @@ namespace DraviLix
 
             string commonNameValue = string.Empty;
             string scientificName = string.Empty;
-            if (m_DlgType == DialogType.PlantMixType)
+            if (m_DlgType == DialogType.PlantMix)
             {
                 // The loop stops early once both names are found. A blank name row is skipped, so
                 // it never counts as present.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ComData   = DraviLix.Properties.Resources;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using SITES.Utilities;

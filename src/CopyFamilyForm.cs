@@ -8,10 +8,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI.Selection;
-using SITES.Common;
-using SITES.Collections;
 using SITES.Utilities;
-using SITES.Comparers;
 
 namespace DraviLix
 {

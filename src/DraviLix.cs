@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using PelteLix;
+using static DraviLix.EPShared;
 using Autodesk.Revit;
 using Autodesk.Revit.Exceptions;
 using Autodesk.Revit.DB;
@@ -147,6 +147,15 @@ namespace DraviLix
         IntersectionPlacement,
         Pipe,
         Structure,
+
+        // Placement kinds (117 on), which have no crossing profiles
+        Front,
+        Centered,
+        Back,
+        Right,
+        Left,
+        JustFront,
+        JustBack,
     };
     #endregion //EPLCommands
 
@@ -316,11 +325,6 @@ namespace DraviLix
 
 
     #region Callbacks
-    /// <summary>
-    /// ListViewItemChanged is being used during updating of listviewitems.
-    /// </summary>
-    public delegate void ListViewItemChanged(int _nIndex);
-
     /// <summary>
     /// This is used to update the dialog during command execution
     /// </summary>

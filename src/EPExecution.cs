@@ -562,7 +562,7 @@ namespace DraviLix
             // The file name is built from the product prefix plus the three-letter Windows
             // language name. For example, with "deu" it becomes SITEDESIGNER_deu.xml. When that
             // file is missing, the English "enu" file is used.
-            if (_RevitProduct == RevitProduct.IxneLix)
+            if (_RevitProduct == RevitProduct.IXNELIX)
             {
                 ApplicationUtility.RegistryPaths.GetSupportPath(@"IXNELIX_" + ApplicationUtility.ThreeLetterWindowsLanguageName + @".xml", ref strLanguageDirPath);
                 if (!File.Exists(strLanguageDirPath))

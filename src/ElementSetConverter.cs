@@ -4,7 +4,7 @@ namespace DraviLix
 {
     public static class ElementSetConverter
     {
-        public static System.Collections.Generic.List<ElementId> ToIDList(ElementSet elm_set)
+        public static System.Collections.Generic.List<ElementId> ToIDList(this ElementSet elm_set)
         {
             System.Collections.Generic.List<ElementId> idList = new System.Collections.Generic.List<ElementId>();
             // Ids are returned in the set's enumeration order; an empty set gives an empty list.

@@ -3,7 +3,6 @@ using SITES.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ComData   = DraviLix.Properties.Resources;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 

@@ -1,8 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
-using DORVENEX.t1.Landdb.Interop;
 using SITES.Utilities;
-using SITES.Utilities.QuickSelection;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
-using EPShared;
+using static DraviLix.EPShared;
 using SITES.Utilities;
 
 namespace DraviLix

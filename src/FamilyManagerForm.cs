@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using PelteLix;
+using static DraviLix.EPShared;
 using SITES.Utilities;
 
 namespace DraviLix

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Autodesk.Revit.DB;
-using PelteLix;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {

@@ -6,9 +6,6 @@ using Autodesk.Revit.DB;
 using System.Linq;
 
 // Local Directives 
-using PelteLix = DraviLix.PelteLixData;
-using ValueConversion = DraviLix.PelteLix_StringValueConversion;
-using RevitGeometry = DraviLix.PelteLix_GeometryManipulation;
 
 using PlantSymbol = DraviLix.FamilySymbolContainer;
 
@@ -88,7 +85,7 @@ namespace DraviLix
             // Stored values map 0 to Selection Set and 1 to Window Select. Any other stored value
             // selects All Instances. SaveSettings writes the same mapping, so both places must
             // change together.
-            if (ApplicationUtility.Settings.telmeZa_GetSetting("GrowthSimulationSelectMethodOption", ref nValue))
+            if (ApplicationUtility.Settings.eplSetE_GetSetting("GrowthSimulationSelectMethodOption", ref nValue))
             {
                 if (nValue == 0)
                     m_SelectionSetRadioButton.Checked = true;
@@ -99,7 +96,7 @@ namespace DraviLix
             }
 
             // Set the initial age textbox value
-            if (!ApplicationUtility.Settings.telmeZa_GetSetting("GrowthSimulationAge", ref nValue))
+            if (!ApplicationUtility.Settings.eplSetE_GetSetting("GrowthSimulationAge", ref nValue))
             {
                 // With no stored age the box starts at 0.
                 nValue = 0;
@@ -250,7 +247,7 @@ namespace DraviLix
                 nValue = 1;
             else
                 nValue = 2;
-            ApplicationUtility.Settings.telmeZa_SetSetting("GrowthSimulationSelectMethodOption", nValue);
+            ApplicationUtility.Settings.eplSetE_SetSetting("GrowthSimulationSelectMethodOption", nValue);
 
             // Save Age
             if (m_AgeTextBox.Text != String.Empty)
@@ -261,7 +258,7 @@ namespace DraviLix
                 // session.
                 RevitGeometry.StrE_GetValidWholeNumber(m_AgeTextBox.Text, ref Age);
 
-                ApplicationUtility.Settings.telmeZa_SetSetting("GrowthSimulationAge", Age);
+                ApplicationUtility.Settings.eplSetE_SetSetting("GrowthSimulationAge", Age);
             }
         }
 

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using PelteLix;
+using static DraviLix.EPShared;
  
 namespace DraviLix
 {

@@ -109,7 +109,7 @@ namespace DraviLix
             m_ToposurfaceCheckBox.Checked = false;
             m_SurfaceList.Enabled = false;
 
-            GarroBex.SetToolTip(this.m_LoadFamilyButton, PelteLix.LocalRM.GetString("LoadFamilyToolTip"));
+            EPToolTip.SetToolTip(this.m_LoadFamilyButton, PelteLix.LocalRM.GetString("LoadFamilyToolTip"));
 
             ContextualHelpID = "HID_SDaaa";
 

@@ -2492,7 +2492,7 @@ namespace DraviLix
 														}
 														if (String.Compare(_PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyParameterList[intFreeSingleComponentCounter].ParameterName, RevitParameters.IxnelixIDGenericModelFamilyParameter, true) == 0)
 														{
-															if (_Type == DialogType.MixDialog)
+															if (_Type == DialogType.PlantMix)
 															{
 																// The Ixnelix ID is always overwritten with the
 																// code for this dialog, as three digits, whatever
@@ -2552,7 +2552,7 @@ namespace DraviLix
 														string strTempString = string.Empty;
 														if (String.Compare(_PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyParameterList[intFreeSingleComponentCounter].ParameterName, RevitParameters.IxnelixIDGenericModelFamilyParameter, true) == 0)
 														{
-															if (_Type == DialogType.MixDialog)
+															if (_Type == DialogType.PlantMix)
 															{
 																strTempString = Convert.ToInt32(IxnelixID.PlantMix).ToString("000");
 															}
@@ -3005,7 +3005,7 @@ namespace DraviLix
             _TransactionContainer = new IxneZo(_CurDocument);
             
             List<FamilyParameterTypeWrapper> SettingsParameterList = new List<FamilyParameterTypeWrapper>();
-            if (_Type == DialogType.MixDialog)
+            if (_Type == DialogType.PlantMix)
             {
                 SettingsParameterList = ManagePlants.PlantMixParamenterList();
                 _TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePlantMixFamilyTransaction"));

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
-using EPShared;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {

@@ -2,8 +2,7 @@ using System;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Exceptions;
-using PelteLix;
-using ApplicationUtility = PelteLix.ApplicationUtility;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {

@@ -6,9 +6,7 @@ using Autodesk.Revit.DB;
 namespace DraviLix
 {
 	using View = Autodesk.Revit.DB.View;
-	using Settings = ApplicationUtility.Settings;
-	using RegistryPaths = ApplicationUtility.RegistryPaths;
-	using LocalRM = PelteLix.LocalRM;
+	using static DraviLix.EPShared;
 
 	/// <summary>
 	/// A dialog that gathers parking lot placement choices and loads extra families. It reloads
@@ -111,10 +109,10 @@ namespace DraviLix
 			this.m_CancelButton.Text = LocalRM.GetString( "AMP_CancelDialog" );
 			this.m_ToposurfaceCheckBox.Text = LocalRM.GetString( "Pick_AMP_Toposurface" );
 			this.m_SelectedSurfaceLabel.Text = LocalRM.GetString( "S_AMP_urfaceDialog" );
-			GarroBex.SetToolTip( this.m_LoadParkingFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
-			GarroBex.SetToolTip( this.m_LoadADAFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
-			GarroBex.SetToolTip( this.m_LoadBumperFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
-			GarroBex.SetToolTip( this.m_LoadIslandFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
+			EPToolTip.SetToolTip( this.m_LoadParkingFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
+			EPToolTip.SetToolTip( this.m_LoadADAFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
+			EPToolTip.SetToolTip( this.m_LoadBumperFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
+			EPToolTip.SetToolTip( this.m_LoadIslandFamilyButton, LocalRM.GetString( "LoadFamilyToolTip" ) );
 
 			this.m_ParkingLotPlacement = _ParkingLotPlacement;
 
@@ -180,7 +178,7 @@ namespace DraviLix
 			// Family, symbol, view and surface names are saved under the document's path, so each
 			// project keeps its own choices. Dimensions and options are saved without a path and
 			// are shared by all projects.
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotFamilyName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotFamilyName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_ParkingFamilyComboBox.Items.Count; ++nIndex )
 				{
@@ -200,7 +198,7 @@ namespace DraviLix
 			// This search runs over the symbols of whichever family is selected at this point. A
 			// saved symbol from another family is therefore not found, and the first symbol stays
 			// selected.
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSymbolName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSymbolName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_ParkingNameComboBox.Items.Count; ++nIndex )
 				{
@@ -218,7 +216,7 @@ namespace DraviLix
 
 			this.m_LevelComboBox.DataSource = this.m_ParkingLotPlacement.Views;
 			this.m_LevelComboBox.DisplayMember = "ViewName";
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotViewName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotViewName", ref strSetting ) )
 			{
 				View view = null;
 				for ( int nIndex = 0; nIndex < this.m_LevelComboBox.Items.Count; ++nIndex )
@@ -237,7 +235,7 @@ namespace DraviLix
 
 			// With no saved angle, the default is 90 degrees, stored in radians: 90 × π / 180 ≈
 			// 1.5708.
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotParkingAngle", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotParkingAngle", ref dTempValue ) )
 			{
 				dTempValue = 90.0 * ( Math.PI / 180.0 );
 			}
@@ -246,7 +244,7 @@ namespace DraviLix
 			RevitGeometry.eplStrE_ConvertRadiansToAngleStr( this.m_AngularOptions.DisplayUnits, dTempValue, m_dAngularRounding, this.m_AngularSymbolType, this.m_DecimalSymbolType, ref strTempValue );
 			this.m_ParkingAngleTextBox.Text = strTempValue;
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotParkingWidth", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotParkingWidth", ref dTempValue ) )
 			{
 				// These defaults are in the same units as the values SaveSettings stores, and are
 				// converted to display text the same way. A default of 0.58333 is about 7/12 of a
@@ -255,7 +253,7 @@ namespace DraviLix
 			}
 			RevitGeometry.Units_ConvertDoubleToString( dTempValue, this.m_LengthFormatOptions.DisplayUnits, this.m_LengthFormatOptions.Accuracy, this.m_LengthUnitSymbolType, this.m_Units, ref strTempValue, true );
 			this.m_ParkingWidthTextBox.Text = strTempValue;
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotParkingLength", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotParkingLength", ref dTempValue ) )
 			{
 				dTempValue = 18.0;
 			}
@@ -266,7 +264,7 @@ namespace DraviLix
 			// leaves one option checked. Saved values: 0 is single row, 1 is double row, and any
 			// other value is area.
 			this.m_ParkingSingleRowRadioButton.Checked = true;
-			if ( Settings.eplSetE_GetSetting( "ParkingLotPlacementOption", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotPlacementOption", ref nTempValue ) )
 			{
 				if ( 0 == nTempValue )
 				{
@@ -285,7 +283,7 @@ namespace DraviLix
 			this.m_ParkingOptimizeRadioButton.Checked = true;
 			// A saved 0 means Optimize, and any other value means By Number. This matches what
 			// SaveSettings writes.
-			if ( Settings.eplSetE_GetSetting( "ParkingLotOptimizeByNumberOption", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotOptimizeByNumberOption", ref nTempValue ) )
 			{
 				if ( 0 == nTempValue )
 				{
@@ -299,7 +297,7 @@ namespace DraviLix
 
 			this.m_ParkingSegmentRadioButton.Checked = true;
 			// A saved 0 means Segment, and any other value means Chain.
-			if ( Settings.eplSetE_GetSetting( "ParkingLotOptimizeSegmentChainOption", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotOptimizeSegmentChainOption", ref nTempValue ) )
 			{
 				if ( 0 == nTempValue )
 				{
@@ -311,26 +309,26 @@ namespace DraviLix
 				}
 			}
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotNumberOfSpaces", ref nTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotNumberOfSpaces", ref nTempValue ) )
 			{
 				nTempValue = 0;
 			}
 			this.m_ParkingNumberOfSpacesTextBox.Text = Convert.ToString( nTempValue );
 
 			this.m_ExistingElementCheckBox.Checked = false;
-			if ( Settings.eplSetE_GetSetting( "ParkingLotExistingElement", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotExistingElement", ref nTempValue ) )
 			{
 				// Convert.ToBoolean on an int treats any nonzero value as checked.
 				this.m_ExistingElementCheckBox.Checked = Convert.ToBoolean( nTempValue );
 			}
 
 			this.m_DeleteExistingCheckBox.Checked = false;
-			if ( Settings.eplSetE_GetSetting( "ParkingLotDeleteExisting", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotDeleteExisting", ref nTempValue ) )
 			{
 				this.m_DeleteExistingCheckBox.Checked = Convert.ToBoolean( nTempValue );
 			}
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotStartingDistance", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotStartingDistance", ref dTempValue ) )
 			{
 				dTempValue = 0.0;
 			}
@@ -339,7 +337,7 @@ namespace DraviLix
 
 			this.m_ADAFamilyComboBox.DataSource = this.m_ParkingLotPlacement.ADAParkingStallFamilyList;
 			this.m_ADAFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADAFamilyName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADAFamilyName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_ADAFamilyComboBox.Items.Count; ++nIndex )
 				{
@@ -354,7 +352,7 @@ namespace DraviLix
 					}
 				}
 			}
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADASymbolName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADASymbolName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_ADAFamilyNameComboBox.Items.Count; ++nIndex )
 				{
@@ -371,12 +369,12 @@ namespace DraviLix
 			}
 
 			this.m_ADAPlaceParkingSpacesCheckBox.Checked = false;
-			if ( Settings.eplSetE_GetSetting( "ParkingLotADAPlaceParkingSpaces", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotADAPlaceParkingSpaces", ref nTempValue ) )
 			{
 				this.m_ADAPlaceParkingSpacesCheckBox.Checked = Convert.ToBoolean( nTempValue );
 			}
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotADAParkingWidth", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotADAParkingWidth", ref dTempValue ) )
 			{
 				dTempValue = 9.0;
 			}
@@ -385,21 +383,21 @@ namespace DraviLix
 
 			// With no saved count, the accessible-space count starts at 1, while the main space
 			// count above starts at 0.
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotADANumberOfSpaces", ref nTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotADANumberOfSpaces", ref nTempValue ) )
 			{
 				nTempValue = 1;
 			}
 			this.m_ADANumberOfSpacesTextBox.Text = Convert.ToString( nTempValue );
 
 			this.m_ADASharedAccessibleAisleCheckBox.Checked = false;
-			if ( Settings.eplSetE_GetSetting( "ParkingLotADASharedAccessibleAisle", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotADASharedAccessibleAisle", ref nTempValue ) )
 			{
 				this.m_ADASharedAccessibleAisleCheckBox.Checked = Convert.ToBoolean( nTempValue );
 			}
 
 			this.m_BumperFamilyComboBox.DataSource = this.m_ParkingLotPlacement.ParkingBumperFamilyList;
 			this.m_BumperFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperFamilyName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperFamilyName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_BumperFamilyComboBox.Items.Count; ++nIndex )
 				{
@@ -414,7 +412,7 @@ namespace DraviLix
 					}
 				}
 			}
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperSymbolName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperSymbolName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_BumperFamilyNameComboBox.Items.Count; ++nIndex )
 				{
@@ -431,33 +429,33 @@ namespace DraviLix
 			}
 
 			this.m_BumperPlaceCheckBox.Checked = false;
-			if ( Settings.eplSetE_GetSetting( "ParkingLotBumperPlace", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotBumperPlace", ref nTempValue ) )
 			{
 				this.m_BumperPlaceCheckBox.Checked = Convert.ToBoolean( nTempValue );
 			}
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotBumperParkingSetback", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotBumperParkingSetback", ref dTempValue ) )
 			{
 				dTempValue = 1.0;
 			}
 			RevitGeometry.Units_ConvertDoubleToString( dTempValue, this.m_LengthFormatOptions.DisplayUnits, this.m_LengthFormatOptions.Accuracy, this.m_LengthUnitSymbolType, this.m_Units, ref strTempValue, true );
 			this.m_BumperSetbackTextBox.Text = strTempValue;
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotBumperParkingOffset", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotBumperParkingOffset", ref dTempValue ) )
 			{
 				dTempValue = 1.0;
 			}
 			RevitGeometry.Units_ConvertDoubleToString( dTempValue, this.m_LengthFormatOptions.DisplayUnits, this.m_LengthFormatOptions.Accuracy, this.m_LengthUnitSymbolType, this.m_Units, ref strTempValue, true );
 			this.m_BumperOffsetTextBox.Text = strTempValue;
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotBumperParkingWidth", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotBumperParkingWidth", ref dTempValue ) )
 			{
 				dTempValue = 0.5;
 			}
 			RevitGeometry.Units_ConvertDoubleToString( dTempValue, this.m_LengthFormatOptions.DisplayUnits, this.m_LengthFormatOptions.Accuracy, this.m_LengthUnitSymbolType, this.m_Units, ref strTempValue, true );
 			this.m_BumperWidthTextBox.Text = strTempValue;
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotBumperParkingHeight", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotBumperParkingHeight", ref dTempValue ) )
 			{
 				dTempValue = 0.58333;
 			}
@@ -471,7 +469,7 @@ namespace DraviLix
 			{
 				this.m_IslandFamilyComboBox.Items.Add( this.m_ParkingLotPlacement.ParkingIslandFamilyList[nFamilyIndex].FamilyName );
 			}
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandFamilyName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandFamilyName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_IslandFamilyComboBox.Items.Count; ++nIndex )
 				{
@@ -489,7 +487,7 @@ namespace DraviLix
 			}
 			// The symbol names present here are those of the family just selected. If the family
 			// selection did not change, this combo box is still empty and nothing is selected.
-			if ( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandSymbolName", ref strSetting ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandSymbolName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_IslandFamilyNameComboBox.Items.Count; ++nIndex )
 				{
@@ -508,19 +506,19 @@ namespace DraviLix
 			}
 
 			this.m_IslandPlaceCheckBox.Checked = false;
-			if ( Settings.eplSetE_GetSetting( "ParkingLotIslandPlace", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotIslandPlace", ref nTempValue ) )
 			{
 				this.m_IslandPlaceCheckBox.Checked = Convert.ToBoolean( nTempValue );
 			}
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotIslandParkingWidth", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotIslandParkingWidth", ref dTempValue ) )
 			{
 				dTempValue = 4.0;
 			}
 			RevitGeometry.Units_ConvertDoubleToString( dTempValue, this.m_LengthFormatOptions.DisplayUnits, this.m_LengthFormatOptions.Accuracy, this.m_LengthUnitSymbolType, this.m_Units, ref strTempValue, true );
 			this.m_IslandWidthTextBox.Text = strTempValue;
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotIslandParkingHeight", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotIslandParkingHeight", ref dTempValue ) )
 			{
 				dTempValue = 0.58333;
 			}
@@ -530,37 +528,37 @@ namespace DraviLix
 			// The area settings are kept as formatted display strings. They are handed to
 			// ParkingLotAreaSettingsForm as text and parsed only when the Area properties are
 			// read.
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsDistanceBetweenCenterlines", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsDistanceBetweenCenterlines", ref dTempValue ) )
 			{
 				dTempValue = 0.0;
 			}
 			RevitGeometry.Units_ConvertDoubleToString( dTempValue, this.m_LengthFormatOptions.DisplayUnits, this.m_LengthFormatOptions.Accuracy, this.m_LengthUnitSymbolType, this.m_Units, ref strTempValue, true );
 			this.m_strAreaDistanceBetweenCenterlines = strTempValue;
 
-			if ( false == Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsAisleWidth", ref dTempValue ) )
+			if ( false == ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsAisleWidth", ref dTempValue ) )
 			{
 				dTempValue = 0.0;
 			}
 			RevitGeometry.Units_ConvertDoubleToString( dTempValue, this.m_LengthFormatOptions.DisplayUnits, this.m_LengthFormatOptions.Accuracy, this.m_LengthUnitSymbolType, this.m_Units, ref strTempValue, true );
 			this.m_strAreaAisleWidth = strTempValue;
 
-			if ( Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsBiDirectionalAisles", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsBiDirectionalAisles", ref nTempValue ) )
 			{
 				this.m_bAreaBiDirectionalAisles = Convert.ToBoolean( nTempValue );
 			}
 
-			if ( Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsRowSpacingOption", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsRowSpacingOption", ref nTempValue ) )
 			{
 				this.m_nAreaRowSpacingOptions = nTempValue;
 			}
 
-			if ( Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsNumberOfRows", ref nTempValue ) )
+			if ( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotAreaSettingsNumberOfRows", ref nTempValue ) )
 			{
 				this.m_nAreaParkingNumberOfRows = nTempValue;
 			}
 
 			this.m_ToposurfaceCheckBox.Checked = false;
-			if( Settings.eplSetE_GetSetting( "ParkingLotPickToposurface", ref nTempValue ) )
+			if( ApplicationUtility.Settings.eplSetE_GetSetting( "ParkingLotPickToposurface", ref nTempValue ) )
 			{
 				this.m_ToposurfaceCheckBox.Checked = Convert.ToBoolean( nTempValue );
 			}
@@ -601,7 +599,7 @@ namespace DraviLix
 			
 			param = null;
 			surfName = string.Empty;
-			if( Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSurfaceName", ref strSetting ) )
+			if( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSurfaceName", ref strSetting ) )
 			{
 				for( int nIndex = 0; nIndex < this.m_SurfaceList.Items.Count; ++nIndex )
 				{
@@ -656,30 +654,30 @@ namespace DraviLix
 			FamilyContainer family = this.m_ParkingFamilyComboBox.SelectedItem as FamilyContainer;
 			if ( family != null )
 			{
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotFamilyName", family.FamilyName );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotFamilyName", family.FamilyName );
 			}
 
-			Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSymbolName", this.m_ParkingStallSymbol.Name );
+			ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSymbolName", this.m_ParkingStallSymbol.Name );
 
-			Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotViewName", m_CurView.Name );
+			ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotViewName", m_CurView.Name );
 
 			// A dimension is saved only when its text parses as a length. Otherwise the earlier
 			// saved value stays.
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_ParkingWidthTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotParkingWidth", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotParkingWidth", dTempValue );
 			}
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_ParkingLengthTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
 
-				Settings.eplSetE_SetSetting( "ParkingLotParkingLength", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotParkingLength", dTempValue );
 			}
 
 			// The angle text is converted to radians, the same unit that InitializeControls
 			// expects when it reads the setting back.
 			dTempValue = RevitGeometry.eplGeoE_ConvertAngleToRadians( this.m_ParkingAngleTextBox.Text );
-			Settings.eplSetE_SetSetting( "ParkingLotParkingAngle", dTempValue );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotParkingAngle", dTempValue );
 
 			// The saved numbers must stay in step with the decoding in InitializeControls: 0 is
 			// single row, 1 is double row, 2 is area.
@@ -695,7 +693,7 @@ namespace DraviLix
 			{
 				nTemp = 2;
 			}
-			Settings.eplSetE_SetSetting( "ParkingLotPlacementOption", nTemp );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotPlacementOption", nTemp );
 
 			if ( m_ParkingOptimizeRadioButton.Checked )
 			{
@@ -705,7 +703,7 @@ namespace DraviLix
 			{
 				nTemp = 1;
 			}
-			Settings.eplSetE_SetSetting( "ParkingLotOptimizeByNumberOption", nTemp );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotOptimizeByNumberOption", nTemp );
 
 			if ( m_ParkingSegmentRadioButton.Checked )
 			{
@@ -715,89 +713,89 @@ namespace DraviLix
 			{
 				nTemp = 1;
 			}
-			Settings.eplSetE_SetSetting( "ParkingLotOptimizeSegmentChainOption", nTemp );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotOptimizeSegmentChainOption", nTemp );
 
 			// The space count is saved only when the text is a valid whole number.
 			if ( RevitGeometry.StrE_GetValidWholeNumber( this.m_ParkingNumberOfSpacesTextBox.Text, ref nTemp ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotNumberOfSpaces", nTemp );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotNumberOfSpaces", nTemp );
 			}
 
 			family = this.m_ADAFamilyComboBox.SelectedItem as FamilyContainer;
 			if ( family != null )
 			{
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADAFamilyName", family.FamilyName );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADAFamilyName", family.FamilyName );
 			}
 
 			this.m_ADAParkingStallSymbol = this.m_ADAFamilyNameComboBox.SelectedItem as FamilySymbol;
 			if ( m_ADAParkingStallSymbol != null )
 			{
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADASymbolName", this.m_ADAParkingStallSymbol.Name );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADASymbolName", this.m_ADAParkingStallSymbol.Name );
 			}
 
 			// Checkbox states are stored as 0 or 1, and read back with Convert.ToBoolean.
-			Settings.eplSetE_SetSetting( "ParkingLotADAPlaceParkingSpaces", Convert.ToInt32( this.m_ADAPlaceParkingSpacesCheckBox.Checked ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotADAPlaceParkingSpaces", Convert.ToInt32( this.m_ADAPlaceParkingSpacesCheckBox.Checked ) );
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_ADAWidthTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
 
-				Settings.eplSetE_SetSetting( "ParkingLotADAParkingWidth", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotADAParkingWidth", dTempValue );
 			}
 
 			if ( RevitGeometry.StrE_GetValidWholeNumber( this.m_ADANumberOfSpacesTextBox.Text, ref nTemp ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotADANumberOfSpaces", nTemp );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotADANumberOfSpaces", nTemp );
 			}
 
-			Settings.eplSetE_SetSetting( "ParkingLotADASharedAccessibleAisle", Convert.ToInt32( this.m_ADASharedAccessibleAisleCheckBox.Checked ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotADASharedAccessibleAisle", Convert.ToInt32( this.m_ADASharedAccessibleAisleCheckBox.Checked ) );
 
-			Settings.eplSetE_SetSetting( "ParkingLotExistingElement", Convert.ToInt32( this.m_ExistingElementCheckBox.Checked ) );
-			Settings.eplSetE_SetSetting( "ParkingLotDeleteExisting", Convert.ToInt32( this.m_DeleteExistingCheckBox.Checked ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotExistingElement", Convert.ToInt32( this.m_ExistingElementCheckBox.Checked ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotDeleteExisting", Convert.ToInt32( this.m_DeleteExistingCheckBox.Checked ) );
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_StartingDistanceTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotStartingDistance", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotStartingDistance", dTempValue );
 			}
 
 			family = this.m_BumperFamilyComboBox.SelectedItem as FamilyContainer;
 			if ( family != null )
 			{
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperFamilyName", family.FamilyName );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperFamilyName", family.FamilyName );
 			}
 
 			this.m_BumperSymbol = this.m_BumperFamilyNameComboBox.SelectedItem as FamilySymbol;
 			if ( m_BumperSymbol != null )
 			{
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperSymbolName", this.m_BumperSymbol.Name );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperSymbolName", this.m_BumperSymbol.Name );
 			}
 
-			Settings.eplSetE_SetSetting( "ParkingLotBumperPlace", Convert.ToInt32( this.m_BumperPlaceCheckBox.Checked ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotBumperPlace", Convert.ToInt32( this.m_BumperPlaceCheckBox.Checked ) );
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_BumperSetbackTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotBumperParkingSetback", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotBumperParkingSetback", dTempValue );
 			}
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_BumperOffsetTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotBumperParkingOffset", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotBumperParkingOffset", dTempValue );
 			}
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_BumperWidthTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotBumperParkingWidth", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotBumperParkingWidth", dTempValue );
 			}
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_BumperHeightTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotBumperParkingHeight", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotBumperParkingHeight", dTempValue );
 			}
 
 			// The island family is saved by its display string, which includes "<Empty Space>".
 			// That string matches the same entry on the next load.
 			if ( this.m_IslandFamilyComboBox.SelectedItem != null )
 			{
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandFamilyName", (string) this.m_IslandFamilyComboBox.SelectedItem );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandFamilyName", (string) this.m_IslandFamilyComboBox.SelectedItem );
 			}
 
 			// The island symbol combo box holds only names. The FamilySymbol is therefore found by
@@ -827,31 +825,31 @@ namespace DraviLix
 
 			if ( m_IslandSymbol != null )
 			{
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandSymbolName", m_IslandSymbol.Name );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandSymbolName", m_IslandSymbol.Name );
 			}
 			else
 			{
 				// An empty name is stored so that a stale island symbol from a previous run is not
 				// restored.
-				Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandSymbolName", string.Empty );
+				ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotIslandSymbolName", string.Empty );
 			}
 
-			Settings.eplSetE_SetSetting( "ParkingLotIslandPlace", Convert.ToInt32( this.m_IslandPlaceCheckBox.Checked ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotIslandPlace", Convert.ToInt32( this.m_IslandPlaceCheckBox.Checked ) );
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_IslandWidthTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotIslandParkingWidth", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotIslandParkingWidth", dTempValue );
 			}
 
 			if ( RevitGeometry.Units_ConvertStringToDouble( this.m_IslandHeightTextBox.Text, m_Units, UnitType.UT_Length, ref dTempValue, false ) )
 			{
-				Settings.eplSetE_SetSetting( "ParkingLotIslandParkingHeight", dTempValue );
+				ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotIslandParkingHeight", dTempValue );
 			}
 			
-			Settings.eplSetE_SetSetting( "ParkingLotPickToposurface", Convert.ToInt32( this.m_ToposurfaceCheckBox.Checked ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( "ParkingLotPickToposurface", Convert.ToInt32( this.m_ToposurfaceCheckBox.Checked ) );
 			// Convert.ToString turns a null selection into an empty string. A project without
 			// surfaces therefore saves an empty surface name.
-			Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSurfaceName", Convert.ToString( this.m_SurfaceList.SelectedItem ) );
+			ApplicationUtility.Settings.eplSetE_SetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotSurfaceName", Convert.ToString( this.m_SurfaceList.SelectedItem ) );
 		}
 
 		#endregion
@@ -1958,7 +1956,7 @@ namespace DraviLix
 
 				// The starting folder is set only when the library path lookup reports 0.
 				// Otherwise the dialog opens in its own default folder.
-				if ( RegistryPaths.GetLibraryPath( string.Empty, ref strDefaultPath ) == 0 )
+				if ( ApplicationUtility.RegistryPaths.GetLibraryPath( string.Empty, ref strDefaultPath ) == 0 )
 				{
 					dlg.InitialDirectory = strDefaultPath;
 				}

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Autodesk.Revit.DB;
 
-using PelteLix;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {

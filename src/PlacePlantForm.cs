@@ -5,9 +5,8 @@ namespace DraviLix
     using System.Windows.Forms;
     using Autodesk.Revit.DB;
     using Autodesk.Revit.DB.Structure;
-    using EPShared;
+    using static DraviLix.EPShared;
     using SITES.Utilities;
-    using SITES.Utilities.RevitUtilities;
 
     /// <summary>
     /// The Place Plants dialog box.

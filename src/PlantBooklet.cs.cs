@@ -6,8 +6,7 @@ using System.Windows.Forms;
 
 using Autodesk.Revit.DB;
 
-using EPShared;
-using EPSharedTypes;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {

@@ -7,7 +7,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using DraviLix;
-using PelteLix;
+using static DraviLix.EPShared;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Exceptions;
 
@@ -98,8 +98,8 @@ namespace DraviLix
 			m_CloseButton.Text						  = PelteLix.LocalRM.GetString("AMP_CloseDialog");
 			m_ApplyButton.Text						  = PelteLix.LocalRM.GetString("AMP_ApplyDialog");
 
-			GarroBex.SetToolTip(m_DrawingFileBrowserButton, PelteLix.LocalRM.GetString("LoadDrawingToolTip"));
-			GarroBex.SetToolTip(m_FilePickerButton, PelteLix.LocalRM.GetString("NewFamilyToolTip"));
+			EPToolTip.SetToolTip(m_DrawingFileBrowserButton, PelteLix.LocalRM.GetString("LoadDrawingToolTip"));
+			EPToolTip.SetToolTip(m_FilePickerButton, PelteLix.LocalRM.GetString("NewFamilyToolTip"));
 
 			// m_ImportData must exist before InitializeControls, which fills the combo boxes from
 			// its lists.
@@ -165,14 +165,14 @@ namespace DraviLix
 			}
 			m_LevelComboBox.SelectedIndex = 0;
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorFileSourceName", ref strValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorFileSourceName", ref strValue))
 			{
 				m_DrawingFileTextBox.Text = strValue;
 			}
 
 			// Stored indices are range-checked because the lists are rebuilt each session and may
 			// be shorter than when the value was saved.
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorImageTypeOption", ref nValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorImageTypeOption", ref nValue))
 			{
 				if (nValue >= 0 && nValue < m_ImageTypeComboBox.Items.Count)
 				{
@@ -183,7 +183,7 @@ namespace DraviLix
 			// The colour setting uses 0 for black and white, 1 for preserve, and any other value
 			// for invert. SaveSettings writes the same codes, so the two mappings must change
 			// together.
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorLayerColorOption", ref nValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorLayerColorOption", ref nValue))
 			{
 				if (nValue == 0)
 				{
@@ -199,7 +199,7 @@ namespace DraviLix
 				}
 			}
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorLayersOption", ref nValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorLayersOption", ref nValue))
 			{
 				if (nValue >= 0 && nValue < m_LayersComboBox.Items.Count)
 				{
@@ -207,7 +207,7 @@ namespace DraviLix
 				}
 			}
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorPositioningOption", ref nValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorPositioningOption", ref nValue))
 			{
 				if (nValue == 0)
 				{
@@ -222,7 +222,7 @@ namespace DraviLix
 			// The level is remembered per project file path, because level names differ between
 			// documents. The comparison ignores case, and if several names match, the last one
 			// wins.
-			if (ApplicationUtility.Settings.telmeZa_GetSetting(m_ImportData.CurDocument.PathName, "PlantDWGCreatorLevelOption", ref strValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting(m_ImportData.CurDocument.PathName, "PlantDWGCreatorLevelOption", ref strValue))
 			{
 				for (int nItem = 0; nItem < m_LevelComboBox.Items.Count; nItem++)
 				{
@@ -233,7 +233,7 @@ namespace DraviLix
 				}
 			}
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorUnitsOption", ref nValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorUnitsOption", ref nValue))
 			{
 				if (nValue >= 0 && nValue < m_UnitsComboBox.Items.Count)
 				{
@@ -241,17 +241,17 @@ namespace DraviLix
 				}
 			}
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorScaleValue", ref strValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorScaleValue", ref strValue))
 			{
 				m_ScaleTextBox.Text = strValue;
 			}
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorFileName", ref strValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorFileName", ref strValue))
 			{
 				m_FilenameTextBox.Text = strValue;
 			}
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorViewDirectionOption", ref nValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorViewDirectionOption", ref nValue))
 			{
 				if (nValue >= 0 && nValue < m_ViewDirectionComboBox.Items.Count)
 				{
@@ -259,7 +259,7 @@ namespace DraviLix
 				}
 			}
 
-			if (ApplicationUtility.Settings.telmeZa_GetSetting("PlantDWGCreatorDetailLevelOption", ref nValue))
+			if (ApplicationUtility.Settings.eplSetE_GetSetting("PlantDWGCreatorDetailLevelOption", ref nValue))
 			{
 				if (nValue >= 0 && nValue < m_DetailLevelComboBox.Items.Count)
 				{
@@ -273,7 +273,7 @@ namespace DraviLix
 			int nValue = 0;
 			string strValue = string.Empty;
 
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorFileSourceName", m_DrawingFileTextBox.Text);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorFileSourceName", m_DrawingFileTextBox.Text);
 
 			if (m_BlackWhiteRadioButton.Checked)
 			{
@@ -287,10 +287,10 @@ namespace DraviLix
 			{
 				nValue = 2;
 			}
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorLayerColorOption", nValue);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorLayerColorOption", nValue);
 
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorImageTypeOption", m_ImageTypeComboBox.SelectedIndex);
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorLayersOption", m_LayersComboBox.SelectedIndex);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorImageTypeOption", m_ImageTypeComboBox.SelectedIndex);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorLayersOption", m_LayersComboBox.SelectedIndex);
 
 			if (m_Origin2OriginRadioButton.Checked)
 			{
@@ -300,18 +300,18 @@ namespace DraviLix
 			{
 				nValue = 1;
 			}
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorPositioningOption", nValue);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorPositioningOption", nValue);
 			// Written under the current document path, matching the keyed read in
 			// InitializeControls.
-			ApplicationUtility.Settings.telmeZa_SetSetting(m_ImportData.CurDocument.PathName, "PlantDWGCreatorLevelOption", (string)m_LevelComboBox.SelectedItem);
+			ApplicationUtility.Settings.eplSetE_SetSetting(m_ImportData.CurDocument.PathName, "PlantDWGCreatorLevelOption", (string)m_LevelComboBox.SelectedItem);
 
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorUnitsOption", m_UnitsComboBox.SelectedIndex);
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorScaleValue", m_ScaleTextBox.Text);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorUnitsOption", m_UnitsComboBox.SelectedIndex);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorScaleValue", m_ScaleTextBox.Text);
 
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorFileName", m_FilenameTextBox.Text);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorFileName", m_FilenameTextBox.Text);
 
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorViewDirectionOption", m_ViewDirectionComboBox.SelectedIndex);
-			ApplicationUtility.Settings.telmeZa_SetSetting("PlantDWGCreatorDetailLevelOption", m_DetailLevelComboBox.SelectedIndex);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorViewDirectionOption", m_ViewDirectionComboBox.SelectedIndex);
+			ApplicationUtility.Settings.eplSetE_SetSetting("PlantDWGCreatorDetailLevelOption", m_DetailLevelComboBox.SelectedIndex);
 		}
 		#endregion
 		

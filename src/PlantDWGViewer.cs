@@ -1,6 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Exceptions;
-using EPShared;
+using static DraviLix.EPShared;
 using System;
 using System.IO;
 using System.Windows.Forms;

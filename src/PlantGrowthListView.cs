@@ -712,7 +712,7 @@ namespace DraviLix
                 {
                     // Columns whose header maps to no known field are read to keep the positions
                     // aligned, then discarded.
-                    case PlantField.NotDefined:
+                    case PlantField.None:
                         {
                             #region not defined column 
                             // skip all not defined fields

@@ -1,4 +1,4 @@
-using EPShared;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {

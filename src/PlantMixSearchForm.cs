@@ -9,7 +9,7 @@ using System.IO;
 
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
-using EPShared;
+using static DraviLix.EPShared;
 using SITES.Utilities;
 
 namespace DraviLix

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using PelteLix;
+using static DraviLix.EPShared;
 using DraviLix;
 
 namespace DraviLix

@@ -30,7 +30,7 @@ namespace DraviLix
         private double m_dElevation;
         private FamilySymbol m_RetainingWallFamilySymbol;
 
-        public RetainingWallForm(FamilySymbol _FamilySymbol, Zalvatia_Leg _CurrentLeg, double _dElevation)
+        public RetainingWallForm(FamilySymbol _FamilySymbol, Eps_Leg _CurrentLeg, double _dElevation)
             : base(_CurrentLeg)
         {
             // Width and height stay 0 if the symbol or its parameters are missing, and such a
@@ -444,7 +444,7 @@ namespace DraviLix
             ReferenceArray RefArray = null;
 
             // legs
-            Zalvatia_Leg CurrentLeg = null;
+            Eps_Leg CurrentLeg = null;
 
             // temporary work point
             IxteRel PointA = new IxteRel();
@@ -756,7 +756,7 @@ namespace DraviLix
             CurveLoop CurveLoop = null;
 
             // legs
-            Zalvatia_Leg CurrentLeg = null;
+            Eps_Leg CurrentLeg = null;
 
             // temporary work point
             IxteRel PointA = new IxteRel();

@@ -6,7 +6,6 @@ namespace DraviLix
     using Autodesk.Revit.DB;
     using Autodesk.Revit.DB.Structure;
     using SITES.Utilities;
-    using SITECOMPONENTSCOMMON;
     using System.Collections.Generic;
     using System.Linq;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using ApplicationUtility;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using SITES.Utilities;
@@ -155,7 +154,7 @@ namespace DraviLix
                                 {
                                     // This is used only when the temp path is empty. Its result
                                     // then serves as the folder for the saved family file.
-                                    RegistryPaths.GetSupportPath(string.Empty, ref strTempPath);
+                                    ApplicationUtility.RegistryPaths.GetSupportPath(string.Empty, ref strTempPath);
                                 }
 
                                 // The document title becomes the file name, so a later family with
@@ -393,8 +392,8 @@ namespace DraviLix
             // The shared-coordinates setting is read only when the caller asks for it.
             // UseSharedElevation is read whenever the first read is skipped or returns false, and
             // its value then decides the result.
-            if ((_bCheckProjectSharedCoordinatesSetting && Settings.eplSetE_GetSetting(_Document.PathName, "AnnotateUsingSharedCoordinates", ref iAnnotateUsingSharedCoordinates)) ||
-                 Settings.eplSetE_GetSetting(_Document.PathName, "UseSharedElevation", ref iAnnotateUsingSharedCoordinates))
+            if ((_bCheckProjectSharedCoordinatesSetting && ApplicationUtility.Settings.eplSetE_GetSetting(_Document.PathName, "AnnotateUsingSharedCoordinates", ref iAnnotateUsingSharedCoordinates)) ||
+                 ApplicationUtility.Settings.eplSetE_GetSetting(_Document.PathName, "UseSharedElevation", ref iAnnotateUsingSharedCoordinates))
             {
                 bAnnotateUsingSharedCoordinates = Convert.ToBoolean(iAnnotateUsingSharedCoordinates);
             }

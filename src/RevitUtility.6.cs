@@ -12,7 +12,7 @@ using View = Autodesk.Revit.DB.View;
 
 namespace DraviLix
 {
-    public class RevitUtility
+    public partial class RevitUtility
     {
         /// <summary>
         /// Returns true once a template path has been found or picked. Whatever was found is

@@ -12,7 +12,6 @@ using SDColor = System.Drawing.Color;
 using REColor = Autodesk.Revit.DB.Color;
 using SD = System.Drawing;
 using DraviLix;
-using EpsGenericClasses;
 
 namespace DraviLix {
     /// <summary>

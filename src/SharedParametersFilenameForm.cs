@@ -4,7 +4,7 @@ using System.IO;
 using System.Drawing;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using PelteLix;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {

@@ -10,8 +10,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Electrical;
 
-using ApplicationUtility;
-using IxnelixConstants = SITES.Utilities.IxnelixConstants;
 using RevitParameters = SITES.Utilities.RevitParameters;
 using SITES.Utilities;
 
@@ -629,7 +627,7 @@ namespace DraviLix
 		        string strCurrentPath = string.Empty;
 		        string exportFilePath = string.Empty;
 
-		        RegistryPaths.GetProgramPath(string.Empty, ref strCurrentPath);
+		        ApplicationUtility.RegistryPaths.GetProgramPath(string.Empty, ref strCurrentPath);
 		        if (!string.IsNullOrEmpty(strCurrentPath))
 		        {
 			        DirectoryInfo d = new DirectoryInfo(strCurrentPath);

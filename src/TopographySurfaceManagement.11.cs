@@ -49,7 +49,7 @@ namespace DraviLix
             {
                 // When the interval setting is missing, the 1 m default is written back so later
                 // reads find the same value.
-                if (!ApplicationUtility.Settings.eplSetE_GetSetting("TopographySurfaceArcPointInterval", out dPointInterval))
+                if (!ApplicationUtility.Settings.eplSetE_GetSetting("TopographySurfaceArcPointInterval", ref dPointInterval))
                 {
                     dPointInterval = 1;//default interval is 1 meter
 
@@ -503,7 +503,7 @@ namespace DraviLix
                     TopographySurfaceContainer.FindTopographySurfaceType(_Document.Application,
                                                                           FinalTopoSurfaceList[i]);
 
-                if (TestTopoSurfaceType == TopographySurfaceType.Main)
+                if (TestTopoSurfaceType == TopographySurfaceType.MainSurface)
                 {
                     FinalTopoSurfaceContainerList.Add(new TopographySurfaceContainer(_Document.Application,
                                                                                       FinalTopoSurfaceList[i],

@@ -6,7 +6,7 @@ using DraviLix;
 
 namespace DraviLix
 {
-	public class TopographySurfaceManagement
+	public partial class TopographySurfaceManagement
 	{
         private const int StationOffsetOnLeg = 1700;
         private const int GeometryOK = 0;

@@ -613,7 +613,7 @@ namespace DraviLix
                                                     _ProposedSurface);
             IxteRel[] _pPoints = _TopoPointList.ToArray();
             int nLinePointsOne = _TopoPointList.Count;
-            PelteLixExternal.CreateCutAndFillFromTopo(_strPathName, Gen_Lines, ParkingLotLegs,
+            EPSharedExternal.CreateCutAndFillFromTopo(_strPathName, Gen_Lines, ParkingLotLegs,
                                                             Gen_Arcs, ParkingLotArcs, Gen_TransArcIdx,
                                                             _pPoints, nLinePointsOne,
                                         _dLinearInterval,

@@ -12,7 +12,6 @@ using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 using DraviLix;
-using JalleLix;
 using SITES.Utilities;
 
 namespace DraviLix

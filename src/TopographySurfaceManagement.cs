@@ -5,9 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Security.Principal;
 
-using PelteLix;
-using SELNOVEX;
-using SELNOVEX2;
+using static DraviLix.EPShared;
 
 using Autodesk.Revit;
 using Autodesk.Revit.Attributes;

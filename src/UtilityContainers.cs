@@ -97,7 +97,7 @@ namespace DraviLix
         private double m_dPrimaryStation;
         private double m_dRadius;
         private double m_dTransitioningDistance;
-        private Zalvatia_Leg m_IntersectionLeg;
+        private Eps_Leg m_IntersectionLeg;
         private IxteRel m_InvalidIntersectionPnt;
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace DraviLix
             get { return m_dTransitioningDistance; }
             set { m_dTransitioningDistance = value; }
         }
-        public Zalvatia_Leg IntersectionLeg
+        public Eps_Leg IntersectionLeg
         {
             get { return m_IntersectionLeg; }
             set { m_IntersectionLeg = value; }

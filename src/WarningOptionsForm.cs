@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using PelteLix;
+using static DraviLix.EPShared;
 
 using SITES.Sites_Core;
 
