@@ -1721,12 +1721,12 @@ namespace DraviLix
             Eps_Line[] aBBoxLines = { new Eps_Line(), new Eps_Line() };
 
             // Creating a segment around the arcs, to define a box
-            aBBoxLines[0].StartPnt = aBBoxLines[0].EndPnt = _ArcOne.RadiusPnt;
+            aBBoxLines[0].StartPnt = new IxteRel(_ArcOne.RadiusPnt); aBBoxLines[0].EndPnt = new IxteRel(_ArcOne.RadiusPnt);
             aBBoxLines[0].StartPnt.x -= _ArcOne.Radius;
             aBBoxLines[0].EndPnt.x += _ArcOne.Radius;
             aBBoxLines[0].StartPnt.y -= _ArcOne.Radius;
             aBBoxLines[0].EndPnt.y += _ArcOne.Radius;
-            aBBoxLines[1].StartPnt = aBBoxLines[1].EndPnt = _ArcTwo.RadiusPnt;
+            aBBoxLines[1].StartPnt = new IxteRel(_ArcTwo.RadiusPnt); aBBoxLines[1].EndPnt = new IxteRel(_ArcTwo.RadiusPnt);
             aBBoxLines[1].StartPnt.x -= _ArcTwo.Radius;
             aBBoxLines[1].EndPnt.x += _ArcTwo.Radius;
             aBBoxLines[1].StartPnt.y -= _ArcTwo.Radius;
@@ -3010,7 +3010,7 @@ namespace DraviLix
             int nRetVal3 = 0;
             bool bStartStart, bEndEnd, bSameOne, bSameTwo, bStartOnArc, bEndOnArc, bArcStartOnLine, bArcEndOnLine;
             Eps_Line radiusBBoxLine = new Eps_Line();
-            radiusBBoxLine.StartPnt = radiusBBoxLine.EndPnt = _Arc.RadiusPnt;
+            radiusBBoxLine.StartPnt = new IxteRel(_Arc.RadiusPnt); radiusBBoxLine.EndPnt = new IxteRel(_Arc.RadiusPnt);
             radiusBBoxLine.StartPnt.x -= _Arc.Radius;
             radiusBBoxLine.EndPnt.x += _Arc.Radius;
             radiusBBoxLine.StartPnt.y -= _Arc.Radius;

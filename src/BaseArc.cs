@@ -1,0 +1,41 @@
+// Marshalled layout (LayoutKind.Sequential, the engine's arc record):
+//   IxteRel StartPnt;   (double x, y, z)
+//   IxteRel EndPnt;     (double x, y, z)
+//   IxteRel RadiusPnt;  (double x, y, z)     the centre
+//   double Radius;
+//   double Delta;       sweep in radians, 0 to 2*PI
+//   int Direction;      -1 clockwise, 1 counter-clockwise
+//                       96 bytes with the padding after Direction
+using System.Runtime.InteropServices;
+
+namespace DraviLix
+{
+    /// <summary>
+    /// The arc record the engine reads and writes. Eps_Arc adds behaviour but no marshalled
+    /// field, so arrays of Eps_Arc are written at the stride of BaseArc.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public class BaseArc
+    {
+        public IxteRel StartPnt = new IxteRel();
+        public IxteRel EndPnt = new IxteRel();
+        public IxteRel RadiusPnt = new IxteRel();
+        public double Radius;
+        public double Delta;
+        public int Direction = RevitDefines.EPC_COUNTERCLOCKWISE;
+
+        /// <summary>
+        /// Same end points, centre, radius, sweep and direction within the point tolerance.
+        /// </summary>
+        public bool IsEqual(BaseArc _Arc)
+        {
+            return _Arc != null
+                && StartPnt.IsEqual(_Arc.StartPnt)
+                && EndPnt.IsEqual(_Arc.EndPnt)
+                && RadiusPnt.IsEqual(_Arc.RadiusPnt)
+                && RevitDefines.EQ(Radius, _Arc.Radius, RevitDefines.EPC_TOL_POINTS)
+                && RevitDefines.EQ(Delta, _Arc.Delta, RevitDefines.EPC_TOL_POINTS)
+                && Direction == _Arc.Direction;
+        }
+    }
+}

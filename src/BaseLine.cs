@@ -1,0 +1,18 @@
+// Marshalled layout (LayoutKind.Sequential, the engine's line record):
+//   IxteRel StartPnt;  (double x, y, z)
+//   IxteRel EndPnt;    (double x, y, z)      48 bytes
+using System.Runtime.InteropServices;
+
+namespace DraviLix
+{
+    /// <summary>
+    /// The line record the engine reads and writes. Eps_Line adds behaviour but no marshalled
+    /// field, so arrays of Eps_Line are written at the stride of BaseLine.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public class BaseLine
+    {
+        public IxteRel StartPnt = new IxteRel();
+        public IxteRel EndPnt = new IxteRel();
+    }
+}

@@ -1,0 +1,92 @@
+// Marshalled layout: that of BaseLine (IxteRel StartPnt, EndPnt; 48 bytes). No field is added
+// here, so Marshal.SizeOf(Eps_Line) equals Marshal.SizeOf(BaseLine).
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Revit.DB;
+
+namespace DraviLix
+{
+    /// <summary>
+    /// A straight leg from StartPnt to EndPnt.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public class Eps_Line : BaseLine
+    {
+        // IsReverse is kept beside the line rather than in it, so the marshalled record stays
+        // the engine's BaseLine.
+        private static readonly ConditionalWeakTable<Eps_Line, object> s_ReversedLines = new ConditionalWeakTable<Eps_Line, object>();
+
+        public Eps_Line()
+        {
+        }
+
+        /// <summary>
+        /// A copy with its own points.
+        /// </summary>
+        public Eps_Line(Eps_Line _Line)
+            : this((BaseLine)_Line)
+        {
+            IsReverse = _Line.IsReverse;
+        }
+
+        public Eps_Line(BaseLine _Line)
+        {
+            StartPnt = new IxteRel(_Line.StartPnt);
+            EndPnt = new IxteRel(_Line.EndPnt);
+        }
+
+        public Eps_Line(Line _Line)
+        {
+            StartPnt = new IxteRel(_Line.GetEndPoint(0));
+            EndPnt = new IxteRel(_Line.GetEndPoint(1));
+        }
+
+        /// <summary>
+        /// True when the line runs against the direction it was made in (Reverse toggles it).
+        /// </summary>
+        public bool IsReverse
+        {
+            get
+            {
+                object value;
+                return s_ReversedLines.TryGetValue(this, out value);
+            }
+            set
+            {
+                s_ReversedLines.Remove(this);
+                if (value)
+                {
+                    s_ReversedLines.Add(this, null);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A new line from EndPnt to StartPnt, with IsReverse toggled.
+        /// </summary>
+        public Eps_Line Reverse()
+        {
+            Eps_Line reversed = new Eps_Line();
+            reversed.StartPnt = new IxteRel(EndPnt);
+            reversed.EndPnt = new IxteRel(StartPnt);
+            reversed.IsReverse = !IsReverse;
+            return reversed;
+        }
+
+        /// <summary>
+        /// Same start and end points within the point tolerance.
+        /// </summary>
+        public bool IsEqual(Eps_Line _Line)
+        {
+            return _Line != null && StartPnt.IsEqual(_Line.StartPnt) && EndPnt.IsEqual(_Line.EndPnt);
+        }
+
+        /// <summary>
+        /// The line as a bound host line.
+        /// </summary>
+        public Line RevitLine(Document _Document)
+        {
+            return Line.CreateBound(StartPnt.XYZ, EndPnt.XYZ);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Autodesk.Revit.DB;
+
+namespace DraviLix
+{
+    /// <summary>
+    /// A vertex of a topography surface, numbered within its surface.
+    /// </summary>
+    public class TopoPoint : IxteRel
+    {
+        public uint Number;
+
+        public TopoPoint(IxteRel _Point)
+            : base(_Point)
+        {
+        }
+
+        public TopoPoint(XYZ _Point)
+            : base(_Point)
+        {
+        }
+    }
+}
