@@ -743,5 +743,246 @@ namespace DraviLix
 
       return _RefArray;
     }
+
+    /// <summary>
+    /// The cross-section frames of the mass leg for the street and sidewalk lofts, one list per
+    /// leg segment. A frame is the centerline point and the offset vector of one unit to the
+    /// right; a line gets frames at its ends, an arc also at eight stations between them. At a
+    /// joint the vector follows the mitre, so the profile meets both segments at full width, and
+    /// the later segment's frame is moved on by m_dOffsetAdjust so two lofts share no profile.
+    /// </summary>
+    protected List<List<IxteRel[]>> GetProfileFrames()
+    {
+      List<List<IxteRel[]>> FrameList = new List<List<IxteRel[]>>();
+      double dTotalLength = RevitGeometry.eplGeoE_CalcLegListLength(m_MassLeg);
+      bool bClosed = m_MassLeg.IsLegClosed();
+      double dSegmentStart = 0.0;
+      for (Eps_Leg pLeg = m_MassLeg; pLeg != null; pLeg = pLeg.Next)
+      {
+        double dLength = RevitGeometry.eplGeoE_CalcLegLength(pLeg);
+        int nSteps = (pLeg.Arc != null) ? 8 : 1;
+        List<IxteRel[]> Frames = new List<IxteRel[]>();
+        for (int i = 0; i <= nSteps; i++)
+        {
+          double dJoint = dSegmentStart + dLength * i / nSteps;
+          double dStation = dJoint;
+          IxteRel Vector = null;
+          if (i == 0 && (pLeg != m_MassLeg || bClosed))
+          {
+            Vector = GetMitreVector((pLeg == m_MassLeg) ? dTotalLength : dJoint, dJoint);
+            if (pLeg != m_MassLeg)
+            {
+              dStation += m_dOffsetAdjust;
+            }
+          }
+          else if (i == nSteps && (pLeg.Next != null || bClosed))
+          {
+            Vector = GetMitreVector(dJoint, (pLeg.Next == null) ? 0.0 : dJoint);
+            if (pLeg.Next == null)
+            {
+              dStation -= m_dOffsetAdjust;
+            }
+          }
+          else
+          {
+            Vector = GetOffsetVector(dStation);
+          }
+          IxteRel Center = new IxteRel();
+          RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, dStation, 0.0, ref Center);
+          Frames.Add(new IxteRel[] { Center, Vector });
+        }
+        FrameList.Add(Frames);
+        dSegmentStart += dLength;
+      }
+      return FrameList;
+    }
+
+    /// <summary>
+    /// The unit vector from the centerline to its right offset at a station.
+    /// </summary>
+    private IxteRel GetOffsetVector(double _dStation)
+    {
+      IxteRel Center = new IxteRel(), Right = new IxteRel();
+      RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, _dStation, 0.0, ref Center);
+      RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, _dStation, 1.0, ref Right);
+      return new IxteRel(Right.x - Center.x, Right.y - Center.y, 0.0);
+    }
+
+    /// <summary>
+    /// The mitre vector where the segment ending at _dEndStation meets the one starting at
+    /// _dStartStation: scaled so that it lies one unit from both segments.
+    /// </summary>
+    private IxteRel GetMitreVector(double _dEndStation, double _dStartStation)
+    {
+      IxteRel Before = GetOffsetVector(_dEndStation - m_dOffsetAdjust);
+      IxteRel After = GetOffsetVector(_dStartStation + m_dOffsetAdjust);
+      double dScale = 1.0 + Before.x * After.x + Before.y * After.y;
+      if (dScale < 0.01)
+      {
+        return After;
+      }
+      return new IxteRel((Before.x + After.x) / dScale, (Before.y + After.y) / dScale, 0.0);
+    }
+
+    /// <summary>
+    /// The point of a profile at an offset (right positive) and a height from the frame's
+    /// centerline point.
+    /// </summary>
+    protected static IxteRel ProfilePoint(IxteRel[] _Frame, double _dOffset, double _dHeight)
+    {
+      return new IxteRel(_Frame[0].x + _Frame[1].x * _dOffset, _Frame[0].y + _Frame[1].y * _dOffset, _Frame[0].z + _dHeight);
+    }
+
+    /// <summary>
+    /// The profiles of the intersections: each container's profiles in station order make one
+    /// loft (the profile points are already moved with the leg).
+    /// </summary>
+    protected List<List<List<IxteRel>>> GetIntersectionProfiles()
+    {
+      List<List<List<IxteRel>>> LoftProfiles = new List<List<List<IxteRel>>>();
+      if (m_IntersectionContainers != null)
+      {
+        foreach (IntersectionContainer Container in m_IntersectionContainers)
+        {
+          List<List<IxteRel>> Profiles = new List<List<IxteRel>>();
+          foreach (ProfileContainer Profile in Container.Profiles)
+          {
+            if (Profile.Points != null && Profile.Points.Count > 2)
+            {
+              Profiles.Add(Profile.Points);
+            }
+          }
+          if (Profiles.Count > 1)
+          {
+            LoftProfiles.Add(Profiles);
+          }
+        }
+      }
+      return LoftProfiles;
+    }
+
+    /// <summary>
+    /// Lofts each list of profile rings into a form of the mass family. All or nothing: on a
+    /// failure the forms made so far are discarded, the message is shown and the list is empty.
+    /// </summary>
+    protected List<Autodesk.Revit.DB.Form> NewLoftForms(Document _MassDocument, List<List<List<IxteRel>>> _LoftProfiles, string _strTemplateNotMassMessage)
+    {
+      List<Autodesk.Revit.DB.Form> FormList = new List<Autodesk.Revit.DB.Form>();
+      Document SavedMassDocument = m_MassDocument;
+      m_MassDocument = _MassDocument;
+      try
+      {
+        foreach (List<List<IxteRel>> Profiles in _LoftProfiles)
+        {
+          ReferenceArrayArray RefArrayArray = new ReferenceArrayArray();
+          foreach (List<IxteRel> Profile in Profiles)
+          {
+            RefArrayArray.Append(ApplyReferenceArrayProfile(Profile));
+          }
+          FormList.Add(_MassDocument.FamilyCreate.NewLoftForm(true, RefArrayArray));
+        }
+      }
+      catch (Autodesk.Revit.Exceptions.ApplicationException Ex)
+      {
+        FormList.Clear();
+        string strMessage = EPShared.LocalRM.GetString("UnableToCreateMassMessage");
+        if (string.Compare(Ex.Message, "The attempted operation is not permitted in this type of family.", true) == 0)
+        {
+          strMessage = EPShared.LocalRM.GetString(_strTemplateNotMassMessage);
+        }
+        RevitMessageBox.Show(strMessage, EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+      }
+      m_MassDocument = SavedMassDocument;
+      return FormList;
+    }
+
+    /// <summary>
+    /// The same lofts as solids for a direct shape; empty when one cannot be made.
+    /// </summary>
+    protected List<GeometryObject> NewLoftSolids(List<List<List<IxteRel>>> _LoftProfiles, FamilySymbol _FamilySymbol, string _strMaterialParameter)
+    {
+      List<GeometryObject> SolidList = new List<GeometryObject>();
+      SolidOptions SolidOpt = null;
+      Parameter MaterialParameter = (_FamilySymbol != null) ? _FamilySymbol.LookupParameter(_strMaterialParameter) : null;
+      if (MaterialParameter != null)
+      {
+        SolidOpt = new SolidOptions(new ElementId(MaterialParameter.AsInteger()), ElementId.InvalidElementId);
+      }
+      try
+      {
+        foreach (List<List<IxteRel>> Profiles in _LoftProfiles)
+        {
+          List<CurveLoop> CurveLoops = new List<CurveLoop>();
+          foreach (List<IxteRel> Profile in Profiles)
+          {
+            CurveLoops.Add(ApplyCurveLoopProfile(Profile));
+          }
+          SolidList.Add(GeometryCreationUtilities.CreateLoftGeometry(CurveLoops, SolidOpt));
+        }
+      }
+      catch (Autodesk.Revit.Exceptions.ApplicationException)
+      {
+        SolidList.Clear();
+        RevitMessageBox.Show(EPShared.LocalRM.GetString("UnableToCeateBlendGeometry"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+      }
+      return SolidList;
+    }
+
+    /// <summary>
+    /// One direct shape of the solids, moved from the origin to the leg insert point and named
+    /// after the component; returns its UniqueId, or an empty string with no solids.
+    /// </summary>
+    protected string NewDirectShape(Document _Document, List<GeometryObject> _SolidList, BuiltInCategory _Category, string _strName)
+    {
+      if (_SolidList == null || _SolidList.Count == 0)
+      {
+        return string.Empty;
+      }
+      DirectShape Shape = DirectShape.CreateElement(_Document, new ElementId(_Category));
+      Shape.ApplicationId = _Document.Application.ActiveAddInId.GetGUID().ToString();
+      Shape.SetShape(_SolidList);
+      ElementTransformUtils.MoveElement(_Document, Shape.Id, m_LegInsertPoint.XYZ);
+      Shape.Name = _strName;
+      return Shape.UniqueId;
+    }
+
+    /// <summary>
+    /// As CurbForm does: one material family parameter bound to the material of every form, and
+    /// the forms put on the component's subcategory (its name from the settings, or the default).
+    /// </summary>
+    protected void AssignMaterialAndSubcategory(Document _MassDocument, List<Autodesk.Revit.DB.Form> _FormList, string _strMaterialParameter, string _strSubcategorySetting, string _strSubcategoryDefault)
+    {
+      if (_FormList == null || _FormList.Count == 0)
+      {
+        return;
+      }
+      string strSubcategoryName = string.Empty;
+      if (!ApplicationUtility.Settings.eplSetE_GetSetting(_strSubcategorySetting, ref strSubcategoryName) &&
+          !ApplicationUtility.Settings.eplSetE_GetSetting(_strSubcategorySetting.Replace("Category", "Catergory"), ref strSubcategoryName))
+      {
+        strSubcategoryName = EPShared.LocalRM.GetString(_strSubcategoryDefault);
+        ApplicationUtility.Settings.eplSetE_SetSetting(_strSubcategorySetting, strSubcategoryName);
+      }
+      Category RootCategory = _MassDocument.OwnerFamily.FamilyCategory;
+      Category Subcategory = null;
+      if (RootCategory.SubCategories.Contains(strSubcategoryName))
+      {
+        Subcategory = RootCategory.SubCategories.get_Item(strSubcategoryName);
+      }
+      else
+      {
+        Subcategory = _MassDocument.Settings.Categories.NewSubcategory(RootCategory, strSubcategoryName);
+      }
+      FamilyParameter MaterialParameter = _MassDocument.FamilyManager.AddParameter(_strMaterialParameter, BuiltInParameterGroup.PG_MATERIALS, ParameterType.Material, true);
+      foreach (Autodesk.Revit.DB.Form CurForm in _FormList)
+      {
+        Parameter FormMaterial = CurForm.get_Parameter(BuiltInParameter.MATERIAL_ID_PARAM);
+        if (FormMaterial != null)
+        {
+          _MassDocument.FamilyManager.AssociateElementParameterToFamilyParameter(FormMaterial, MaterialParameter);
+        }
+        CurForm.Subcategory = Subcategory;
+      }
+    }
   }
 }
