@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Autodesk.Revit.UI.Selection;
@@ -11,12 +12,6 @@ namespace DraviLix
 {
     public partial class AddModifyFamilyForm : VelraRio
     {
-        enum FormForAddOrModify
-        {
-            Add,
-            Modify,
-        };
-
         /// <summary>
         /// Case-sensitive comparison, so a type name that differs from the family name only in
         /// letter case is not treated as the same.
@@ -83,6 +78,158 @@ namespace DraviLix
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Checks the type name, turns each row's shown value back into the value stored in the
+        /// family (internal lengths, slopes and radians, material ids, 1 or 0 for yes and no) and
+        /// writes it into a new container (Add) or the selected one (Modify), then closes with OK.
+        /// </summary>
+        private void OnButtonOkClicked(object sender, EventArgs e)
+        {
+            // Street keeps its values in the global list; the current tab is copied into it first.
+            ListView RowListView = m_ParameterListView;
+            if (m_FamilyType == IxnelixID.Street)
+            {
+                UpdateGlobalListView();
+                RowListView = m_GlobalListView;
+            }
+
+            string strTypeName = string.Empty;
+            bool bHasAnEdge = false;
+            foreach (ListViewItem Row in RowListView.Items)
+            {
+                if (string.Compare(Row.Name, RevitParameters.TypeNamePlantFamilyType, true) == 0)
+                {
+                    strTypeName = Row.SubItems[1].Text.Trim();
+                }
+                else if (string.Compare(Row.Name, RevitParameters.EdgePathWalkFamilyParameter, true) == 0)
+                {
+                    bHasAnEdge = string.Compare(Row.SubItems[1].Text, PelteLix.LocalRM.GetString("YesString"), true) == 0;
+                }
+            }
+
+            string strMessage = string.Empty;
+            if (strTypeName == string.Empty)
+            {
+                strMessage = PelteLix.LocalRM.GetString("TypeNameMissing");
+            }
+            else if (CheckForSpecialCharacter(strTypeName))
+            {
+                strMessage = PelteLix.LocalRM.GetString("InvalidTypeNameMessage_") + "\n\":{}[]|;<>?`~\n" + PelteLix.LocalRM.GetString("_InvalidTypeNameMessage");
+            }
+            else if (IsFamilyAndTypeNameSame(strTypeName))
+            {
+                strMessage = PelteLix.LocalRM.GetString("SameTypeNameAsFamilyNameMessage");
+            }
+            else if (CheckForDuplicateTypeName(strTypeName))
+            {
+                strMessage = PelteLix.LocalRM.GetString("DuplicateTypeNameMessage");
+            }
+            // Only one path/walk type may have an edge, as AddModifyMix checks it.
+            else if (m_nSeletedIndex < 0 && bHasAnEdge && IsDuplicateEdiging())
+            {
+                strMessage = PelteLix.LocalRM.GetString("DuplicateEdgeString");
+            }
+            if (strMessage != string.Empty)
+            {
+                RevitMessageBox.Show(strMessage, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                return;
+            }
+
+            FamilyTypeContainer Container;
+            if (m_nSeletedIndex < 0)
+            {
+                Container = new FamilyTypeContainer();
+                Container.FamilyTypeWrapper = new FamilyTypeWrapper(strTypeName);
+                Container.FamilyParameterList = new List<FamilyParameterWrapper>();
+            }
+            else
+            {
+                Container = m_FamilyTypeContainerList[m_nSeletedIndex];
+                Container.FamilyTypeWrapper.FamilyTypeName = strTypeName;
+            }
+
+            foreach (ListViewItem Row in RowListView.Items)
+            {
+                // The increment rows are keyed with the Slope_ prefix.
+                string strParameterName = Row.Name;
+                if (strParameterName.StartsWith(RevitParameters.Slope_) &&
+                    (string.Compare(strParameterName.Substring(RevitParameters.Slope_.Length), RevitParameters.LinearIncrementParameter, true) == 0 ||
+                     string.Compare(strParameterName.Substring(RevitParameters.Slope_.Length), RevitParameters.CurveIncrementParameter, true) == 0))
+                {
+                    strParameterName = strParameterName.Substring(RevitParameters.Slope_.Length);
+                }
+                FamilyParameterTypeWrapper ParameterInfo = m_AllParameterList.Find(Parameter => string.Compare(Parameter.ParameterName, strParameterName, true) == 0);
+                if (ParameterInfo == null)
+                {
+                    continue;
+                }
+
+                string strValue = Row.SubItems[1].Text.Trim();
+                StorageType ValueStorageType = StorageType.Double;
+                double dValue = 0.0;
+                switch (ParameterInfo.ParameterType)
+                {
+                    case Autodesk.Revit.DB.ParameterType.Length:
+                        if (strValue != string.Empty && RevitGeometry.Units_ConvertStringToDouble(strValue, m_Units, UnitType.UT_Length, ref dValue))
+                            strValue = ValueConversion.ToString(dValue);
+                        break;
+                    case Autodesk.Revit.DB.ParameterType.Slope:
+                        if (strValue != string.Empty && RevitGeometry.Units_ConvertStringToDouble(strValue, m_Units, UnitType.UT_Slope, ref dValue))
+                            strValue = ValueConversion.ToString(dValue);
+                        break;
+                    case Autodesk.Revit.DB.ParameterType.Angle:
+                        if (strValue != string.Empty)
+                            strValue = ValueConversion.ToString(RevitGeometry.eplGeoE_ConvertAngleToRadians(strValue));
+                        break;
+                    case Autodesk.Revit.DB.ParameterType.YesNo:
+                        ValueStorageType = StorageType.Integer;
+                        if (strValue != string.Empty)
+                            strValue = string.Compare(strValue, PelteLix.LocalRM.GetString("YesString"), true) == 0 ? "1" : "0";
+                        break;
+                    case Autodesk.Revit.DB.ParameterType.Integer:
+                        // Material rows show the material's name and store its id.
+                        ValueStorageType = StorageType.Integer;
+                        Material RowMaterial = m_AllMaterialList.Find(SelectedMaterial => string.Compare(SelectedMaterial.Name, strValue, true) == 0);
+                        if (RowMaterial != null)
+                            strValue = Convert.ToString(RowMaterial.Id.IntegerValue);
+                        break;
+                    case Autodesk.Revit.DB.ParameterType.Text:
+                        ValueStorageType = StorageType.String;
+                        break;
+                }
+
+                if (m_nSeletedIndex < 0)
+                {
+                    Container.FamilyParameterList.Add(new FamilyParameterWrapper(Row.SubItems[0].Text, strParameterName, strValue, ValueStorageType));
+                }
+                else
+                {
+                    foreach (FamilyParameterWrapper Wrapper in Container.FamilyParameterList)
+                    {
+                        if (string.Compare(Wrapper.ParameterName, strParameterName, true) == 0)
+                        {
+                            Wrapper.Value = strValue;
+                            break;
+                        }
+                    }
+                }
+            }
+
+            if (m_nSeletedIndex < 0)
+            {
+                // The Siteworks ID has no row; an empty value makes the family writer set it to
+                // the kind's code.
+                if (FindParameter(RevitParameters.SiteworksIDFamilyParameter, Container) == false)
+                {
+                    Container.FamilyParameterList.Add(new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SiteworksIDFamilyParameter"),
+                                                                                 RevitParameters.SiteworksIDFamilyParameter, "", StorageType.String));
+                }
+                m_FamilyTypeContainerList.Add(Container);
+            }
+
+            DialogResult = DialogResult.OK;
         }
 
         private void OnButtonCancelClicked(object sender, EventArgs e)

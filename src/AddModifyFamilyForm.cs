@@ -159,6 +159,11 @@ namespace DraviLix
 
         private List<FamilyParameterTypeWrapper> m_ParameterList;
 
+        /// <summary>
+        /// The kind's whole parameter list as given, which tells OK how to store each row.
+        /// </summary>
+        private List<FamilyParameterTypeWrapper> m_AllParameterList;
+
         private QuantumListView m_ParameterListView;
 
         private QuantumListView m_GlobalListView;
@@ -222,6 +227,7 @@ namespace DraviLix
 
             // work with a copy.   Don't allow changes to the site works family type or location line.
             m_ParameterList = new List<FamilyParameterTypeWrapper>(_ParameterList);
+            m_AllParameterList = _ParameterList;
             // Remove the siteworks ID parameter from the working copy so the user can never edit
             // it. The search is case-insensitive and removes only the first match; if it is
             // absent, FindIndex returns -1 and nothing is removed.
@@ -337,6 +343,7 @@ namespace DraviLix
 
             // work with a copy.   Don't allow changes to the site works family type or location line.
             m_ParameterList = new List<FamilyParameterTypeWrapper>(_ParameterList);
+            m_AllParameterList = _ParameterList;
             int index = m_ParameterList.FindIndex(FindSiteworksIDParameterInList);
             if (index > -1)
             {

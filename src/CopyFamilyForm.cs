@@ -40,10 +40,10 @@ namespace DraviLix
             switch (m_CurrentFamilyType)
             {
                 case IxnelixID.PlantMix:
-                    _strFamilyType = ApplicationUtility.GetString("");
+                    _strFamilyType = PelteLix.LocalRM.GetString("PlantMixString");
                     break;
                 case IxnelixID.PatioWalk:
-                    _strFamilyType = ApplicationUtility.GetString("");
+                    _strFamilyType = PelteLix.LocalRM.GetString("PatioWalkString");
                     break;
                 case IxnelixID.Street:
                     _strFamilyType = PelteLix.LocalRM.GetString("StreetTypeManagerString");

@@ -264,10 +264,10 @@ namespace DraviLix
                     switch(m_CurrentFamilyType)
                     {
                         case IxnelixID.PlantMix:
-                            FamilyTypeManagerString = ApplicationUtility.GetString("");
+                            FamilyTypeManagerString = LocalRM.GetString("PlantMixString");
                             break;
                         case IxnelixID.PatioWalk:
-                            FamilyTypeManagerString = ApplicationUtility.GetString("");
+                            FamilyTypeManagerString = LocalRM.GetString("PatioWalkString");
                             break;
                         case IxnelixID.Street:
                             FamilyTypeManagerString = LocalRM.GetString("StreetTypeManagerString");

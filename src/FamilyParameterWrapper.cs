@@ -107,6 +107,17 @@ namespace DraviLix
             m_bInternalValuesSet = false;
         }
 
+        /// <summary>
+        /// Initialize the FamilyParameterWrapper object with an empty value, which the container
+        /// then reads from the family type.
+        /// </summary>
+        /// <param name="_strParameterDisplayName">The parameter name to display</param>
+        /// <param name="_FamilyParameter">The FamilyParameter object</param>
+        public FamilyParameterWrapper(String _strParameterDisplayName, FamilyParameter _FamilyParameter)
+            : this(_strParameterDisplayName, _FamilyParameter, string.Empty)
+        {
+        }
+
         public String DisplayName
         {
             get { return m_displayName; }

@@ -351,8 +351,9 @@ namespace DraviLix
                     else
                     {
                         // A name match here ignores case, so "Curb A" reuses an existing "curb a"
-                        // type.
+                        // type. It is made the current type, so the Set calls below go to it.
                         NewFamilyType = ExistingFamilyType;
+                        LANDDocument.FamilyManager.CurrentType = ExistingFamilyType;
                     }
 
                     ProgBar.Message = PelteLix.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + NewFamilyType.Name;

@@ -431,7 +431,7 @@ namespace DraviLix {
                         Message += EPShared.LocalRM.GetString("LocateRetainingWallRibbonButton");
                         break;
                     case IxnelixID.Steps:
-                        Message += EPShared.LocalRM.GetString("");
+                        Message += EPShared.LocalRM.GetString("StepsManagerString");
                         break;
                     case IxnelixID.ParkingLot:
                         Message += EPShared.LocalRM.GetString("ParkingLotFamilyManagerRibbonButton");

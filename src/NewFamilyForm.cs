@@ -43,10 +43,10 @@ namespace DraviLix
             switch (m_CurrentFamilyType)
             {
                 case IxnelixID.PlantMix:
-                    strFamilyTP = ApplicationUtility.GetString("");
+                    strFamilyTP = EPShared.LocalRM.GetString("PlantMixString");
                     break;
                 case IxnelixID.PatioWalk:
-                    strFamilyTP = ApplicationUtility.GetString("");
+                    strFamilyTP = EPShared.LocalRM.GetString("PatioWalkString");
                     break;
                 case IxnelixID.Street:
                     strFamilyTP = EPShared.LocalRM.GetString("StreetTypeManagerString");
@@ -209,7 +209,7 @@ namespace DraviLix
                                 strFamilyTP += EPShared.LocalRM.GetString("LocateRetainingWallRibbonButton");
                                 break;
                             case IxnelixID.Steps:
-                                strFamilyTP += ApplicationUtility.GetString("");
+                                strFamilyTP += EPShared.LocalRM.GetString("StepsManagerString");
                                 break;
                             case IxnelixID.ParkingLot:
                                 strFamilyTP += EPShared.LocalRM.GetString("ParkingLotFamilyManagerRibbonButton");
