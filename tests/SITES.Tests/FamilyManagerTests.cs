@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using DraviLix;
+using SITES.Utilities;
+using Xunit;
+
+namespace SITES.Tests
+{
+    /// <summary>
+    /// The seven family managers, each run from its command: a family is added from its
+    /// template with two types, one type is modified, the family is copied, and Save loads both
+    /// into the project with the values given.
+    /// </summary>
+    public class FamilyManagerTests
+    {
+        /// <summary>Sets the value cell of the type dialog's row that stands for a parameter.</summary>
+        private static void SetRow(Form dialog, string parameterName, string value)
+        {
+            foreach (QuantumListView list in Rows(dialog))
+            {
+                foreach (ListViewItem item in list.Items)
+                {
+                    if (item.Name == parameterName)
+                        item.SubItems[1].Text = value;
+                }
+            }
+        }
+
+        private static IEnumerable<QuantumListView> Rows(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (child is QuantumListView list)
+                    yield return list;
+                foreach (QuantumListView inner in Rows(child))
+                    yield return inner;
+            }
+        }
+
+        /// <summary>The type dialog: names the type, gives the parameter a value and clicks OK.</summary>
+        private static Action<AddModifyFamilyForm> TypeStep(string typeName, string parameterName, string value)
+        {
+            return dialog =>
+            {
+                SetRow(dialog, RevitParameters.TypeNamePlantFamilyType, typeName);
+                SetRow(dialog, parameterName, value);
+                FormDriver.Click(dialog, "m_ButtonOk");
+            };
+        }
+
+        /// <summary>
+        /// Runs the command and walks the manager: Add (two types, then the first one modified),
+        /// Copy, Save. Returns the project's symbols of the two families by family name.
+        /// </summary>
+        private static Dictionary<string, List<FamilySymbol>> AddModifyCopySave(IExternalCommand command, string familyName, string parameterName)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sites-families-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            ExternalCommandData data = TestHost.NewCommandData();
+            string message = string.Empty;
+            new FormDriver()
+                .On<FamilyManagerForm>(manager =>
+                {
+                    FormDriver.Click(manager, "m_AddButton");
+                    // The new family is the selected row; Copy copies it and opens its types.
+                    FormDriver.Click(manager, "m_CopyButton");
+                    FormDriver.Click(manager, "m_SaveButton");
+                })
+                .On<NewFamilyForm>(form =>
+                {
+                    FormDriver.Set(form, "m_FileTxt", folder + "\\" + familyName + ".rfa");
+                    FormDriver.Click(form, "m_OkButton");
+                })
+                .On<TypeManagerForm>(types =>
+                {
+                    FormDriver.Click(types, "m_AddButton");
+                    FormDriver.Click(types, "m_AddButton");
+                    FormDriver.Find<ListView>(types, "m_TypeListView").Items[0].Selected = true;
+                    FormDriver.Click(types, "m_ModifyButton");
+                    FormDriver.Click(types, "m_OkButton");
+                })
+                .On(TypeStep("Type A", parameterName, "3"))
+                .On(TypeStep("Type B", parameterName, "4"))
+                .On(TypeStep("Type A", parameterName, "5"))
+                .On<CopyFamilyForm>(form => FormDriver.Click(form, "m_OkButton"))
+                .On<TypeManagerForm>(types => FormDriver.Click(types, "m_OkButton"))
+                .Run(() => command.Execute(data, ref message, new ElementSet()));
+
+            Document project = data.Application.ActiveUIDocument.Document;
+            return new FilteredElementCollector(project).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
+                .GroupBy(symbol => symbol.Family.Name)
+                .ToDictionary(group => group.Key, group => group.OrderBy(symbol => symbol.Name).ToList());
+        }
+
+        /// <summary>Both families are in the project with Type A (modified) and Type B and their values.</summary>
+        private static void CheckFamilies(IExternalCommand command, IxnelixID kind, string familyName, string parameterName)
+        {
+            Dictionary<string, List<FamilySymbol>> families = AddModifyCopySave(command, familyName, parameterName);
+            foreach (string name in new[] { familyName, "Copy of " + familyName })
+            {
+                Assert.True(families.ContainsKey(name), name + " not loaded; families: " + string.Join(", ", families.Keys));
+                List<FamilySymbol> symbols = families[name];
+                Assert.Equal(new[] { "Type A", "Type B" }, symbols.Select(symbol => symbol.Name));
+                Assert.Equal(Convert.ToInt32(kind).ToString("000"), symbols[0].LookupParameter(RevitParameters.SiteworksIDFamilyParameter).AsString());
+                Assert.Equal(5.0, symbols[0].LookupParameter(parameterName).AsDouble(), 6);
+                Assert.Equal(4.0, symbols[1].LookupParameter(parameterName).AsDouble(), 6);
+            }
+        }
+
+        [Fact]
+        public void StreetsFamilyManager() => CheckFamilies(new SITES.StreetsFamilyManagerCommand(), IxnelixID.Street, "Street A", RevitParameters.StreetLaneWidthParameter);
+
+        [Fact]
+        public void SoftTerrainFamilyManager() => CheckFamilies(new SITES.SoftTerrainFamilyManagerCommand(), IxnelixID.SoftTerrain, "Soft Terrain A", RevitParameters.SoftTerrainLeftOffsetWidthParameter);
+
+        [Fact]
+        public void CurbFamilyManager() => CheckFamilies(new SITES.CurbFamilyManagerCommand(), IxnelixID.Curb, "Curb A", RevitParameters.CurbGutterHeightParameter);
+
+        [Fact]
+        public void SidewalkFamilyManager() => CheckFamilies(new SITES.SidewalkFamilyManagerCommand(), IxnelixID.Sidewalk, "Sidewalk A", RevitParameters.SideWalkWidthParameter);
+
+        [Fact]
+        public void RetainingWallFamilyManager() => CheckFamilies(new SITES.RetainingWallFamilyManagerCommand(), IxnelixID.RetainingWall, "Retaining Wall A", RevitParameters.RetainingWallHeightParameter);
+
+        [Fact]
+        public void StepsFamilyManager() => CheckFamilies(new SITES.StepsFamilyManagerCommand(), IxnelixID.Steps, "Steps A", RevitParameters.StepsHeightParameter);
+
+        [Fact]
+        public void ParkingLotFamilyManager() => CheckFamilies(new SITES.ParkingLotFamilyManagerCommand(), IxnelixID.ParkingLot, "Parking Lot A", RevitParameters.ParkingLotPavementDepthParameter);
+    }
+}
