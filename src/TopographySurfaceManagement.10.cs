@@ -213,6 +213,24 @@ namespace DraviLix
 
         #endregion GetSurfaceContainerContainingPoint methods
 
+        #region FindTopoSurfaceInstance
+
+        /// <summary>
+        /// Finds the toposurface by its UniqueId, as the placement families and site components
+        /// store it. Returns null for an empty id or when no toposurface has that id.
+        /// </summary>
+        public static TopographySurface FindTopoSurfaceInstance(Document _Document, string _strTopoSurfaceUniqueId)
+        {
+            if (_Document == null || _strTopoSurfaceUniqueId == null || _strTopoSurfaceUniqueId == string.Empty)
+            {
+                return null;
+            }
+
+            return _Document.GetElement(_strTopoSurfaceUniqueId) as TopographySurface;
+        }
+
+        #endregion FindTopoSurfaceInstance
+
         #region GetSurfacePoints
 
         /// <summary>

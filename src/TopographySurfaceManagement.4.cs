@@ -11,6 +11,61 @@ namespace DraviLix
     public partial class TopographySurfaceManagement
     {
         /// <summary>
+        /// Builds the intersection legs of every container and station, reporting construction
+        /// errors.
+        /// </summary>
+        public static bool GetIntersectionProfiles(IxnelixID _LocateType,
+                                            Eps_Leg _LeftExistingOffsetLeg,
+                                            Eps_Leg _RightExistingOffsetLeg,
+                                            Eps_Leg _CurrentOffsetLeg,
+                                            double _dExistingAdjustSubgradeElev,
+                                            bool _bIsFirstIntersectionFourWay,
+                                            List<IntersectionStationContainer> _OtherSideExistingStations,
+                                            ref List<IntersectionStationContainer> _IntersectionStations)
+        {
+            return GetIntersectionProfiles(_LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, _CurrentOffsetLeg,
+                _dExistingAdjustSubgradeElev, _bIsFirstIntersectionFourWay, -1, -1, false, _OtherSideExistingStations, ref _IntersectionStations);
+        }
+
+        /// <summary>
+        /// Builds the intersection legs of every container and station; the error message is
+        /// left out when _bSurpressError is set (the other side already reported one).
+        /// </summary>
+        public static bool GetIntersectionProfiles(IxnelixID _LocateType,
+                                            Eps_Leg _LeftExistingOffsetLeg,
+                                            Eps_Leg _RightExistingOffsetLeg,
+                                            Eps_Leg _CurrentOffsetLeg,
+                                            double _dExistingAdjustSubgradeElev,
+                                            bool _bIsFirstIntersectionFourWay,
+                                            bool _bSurpressError,
+                                            List<IntersectionStationContainer> _OtherSideExistingStations,
+                                            ref List<IntersectionStationContainer> _IntersectionStations)
+        {
+            return GetIntersectionProfiles(_LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, _CurrentOffsetLeg,
+                _dExistingAdjustSubgradeElev, _bIsFirstIntersectionFourWay, -1, -1, _bSurpressError, _OtherSideExistingStations, ref _IntersectionStations);
+        }
+
+        /// <summary>
+        /// Builds the intersection leg of one station of one container, reporting construction
+        /// errors.
+        /// </summary>
+        public static bool GetIntersectionProfiles(IxnelixID _LocateType,
+                                            Eps_Leg _LeftExistingOffsetLeg,
+                                            Eps_Leg _RightExistingOffsetLeg,
+                                            Eps_Leg _CurrentOffsetLeg,
+                                            double _dExistingAdjustSubgradeElev,
+                                            bool _bIsFirstIntersectionFourWay,
+                                            int _nIntersectionContainerIndex,
+                                            int _nIntersectionStationIndex,
+                                            List<IntersectionStationContainer> _OtherSideExistingStations,
+                                            ref List<IntersectionStationContainer> _IntersectionStations)
+        {
+            return GetIntersectionProfiles(_LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, _CurrentOffsetLeg,
+                _dExistingAdjustSubgradeElev, _bIsFirstIntersectionFourWay, _nIntersectionContainerIndex, _nIntersectionStationIndex, false,
+                _OtherSideExistingStations, ref _IntersectionStations);
+        }
+
+        /// <summary>
         /// Builds the intersection leg for each selected station. This is either a tangent arc of
         /// the station's radius or a straight transition line, joining the existing offset leg on
         /// the station's primary side to the current offset leg. Results are written into

@@ -782,6 +782,61 @@ namespace DraviLix
         }
 
         /// <summary>
+        /// Sets up the intersection containers and stations of every component in the list against
+        /// the others. The component whose chain id is _IgnoreChainID is skipped (its own were set up
+        /// already) and left out of the others' profiles.
+        /// </summary>
+        public static void SetupAllIntersectionStationsForAllSiteComponents(Document _Document,
+                                                                          TopographySurfaceContainer _ProposedSurface,
+                                                                          IxneZo _TransactionContainer,
+                                                                          string _IgnoreChainID,
+                                                                          ref List<FamilyInstanceComponentWrapper> _AllFamilyInstanceComponentWrappers)
+        {
+            for (int i = 0; i < _AllFamilyInstanceComponentWrappers.Count; i++)
+            {
+                if (_IgnoreChainID != string.Empty && string.Compare(_AllFamilyInstanceComponentWrappers[i].ChainID, _IgnoreChainID, true) == 0)
+                {
+                    continue;
+                }
+
+                FamilyInstanceComponentWrapper CurrentWrapper = _AllFamilyInstanceComponentWrappers[i];
+                SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface, _IgnoreChainID,
+                                                            _AllFamilyInstanceComponentWrappers, ref CurrentWrapper);
+                _AllFamilyInstanceComponentWrappers[i] = CurrentWrapper;
+            }
+        }
+
+        /// <summary>
+        /// Sets up the intersection containers and stations of the selected component against all
+        /// the others, when _bFindIntersectionStations is set, and puts the result back in place of
+        /// the component's entry (same chain id) in the list.
+        /// </summary>
+        public static void SetupAllIntersectionStationsForSelectedSiteComponent(Document _Document,
+                                                                              TopographySurfaceContainer _ProposedSurface,
+                                                                              IxneZo _TransactionContainer,
+                                                                              bool _bFindIntersectionStations,
+                                                                              ref FamilyInstanceComponentWrapper _SelectedFamilyInstanceComponentWrapper,
+                                                                              ref List<FamilyInstanceComponentWrapper> _AllFamilyInstanceComponentWrappers)
+        {
+            if (!_bFindIntersectionStations || _SelectedFamilyInstanceComponentWrapper == null)
+            {
+                return;
+            }
+
+            SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface,
+                                                        _AllFamilyInstanceComponentWrappers, ref _SelectedFamilyInstanceComponentWrapper);
+
+            for (int i = 0; i < _AllFamilyInstanceComponentWrappers.Count; i++)
+            {
+                if (string.Compare(_AllFamilyInstanceComponentWrappers[i].ChainID, _SelectedFamilyInstanceComponentWrapper.ChainID, true) == 0)
+                {
+                    _AllFamilyInstanceComponentWrappers[i] = _SelectedFamilyInstanceComponentWrapper;
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
         /// Sets up intersection containers based on components, on the new controlling grade generated from the profile man
         /// and has the ability to ignore plantings from calculated the new profiles it also has the ability to take in
         /// any component and just only caclulates the profiles for it otherwise it will calculate for all components entered

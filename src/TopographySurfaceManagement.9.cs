@@ -831,6 +831,56 @@ namespace DraviLix
         }
 
         /// <summary>
+        /// The topo surface placement family the add-in ships in its library folder: one type for
+        /// the base and proposed surface markers, one for the LandXML surface markers.
+        /// </summary>
+        private const string m_strTopoPlacementFamilyFileName = "Topo Surface Placement.rfa";
+
+        /// <summary>
+        /// Finds the site family symbol whose type carries the given placement code (the topo
+        /// surface or the LandXML surface placement). When the project has none, the placement
+        /// family the add-in ships is loaded, within the container's open transaction or in one of
+        /// its own, as ComponentCreation loads its placement family. Returns null when neither
+        /// gives one.
+        /// </summary>
+        public static FamilySymbol FindTopoPlacementFamilySymbol(Autodesk.Revit.DB.Document _Document, IxnelixID _PlacementID, IxneZo _TransactionContainer)
+        {
+            string strPlacementID = Convert.ToInt32(_PlacementID).ToString("000");
+            string strFamilyFilename = string.Empty;
+            for (int nPass = 0; nPass < 2; nPass++)
+            {
+                FilteredElementCollector collector = new FilteredElementCollector(_Document);
+                collector.OfClass(typeof(FamilySymbol)).OfCategory(BuiltInCategory.OST_Site);
+                foreach (Element CurrentElement in collector)
+                {
+                    Parameter parameter = CurrentElement.LookupParameter(SITES.Utilities.RevitParameters.SiteworksIDFamilyParameter);
+                    if (parameter != null && string.Compare(parameter.AsString(), strPlacementID, true) == 0)
+                    {
+                        return CurrentElement as FamilySymbol;
+                    }
+                }
+
+                if (nPass > 0 || !RevitUtility.GetFullFamilyFilenameIfExist(m_strTopoPlacementFamilyFileName, ref strFamilyFilename))
+                {
+                    break;
+                }
+
+                Family LoadedFamily = null;
+                bool bStarted = false;
+                if (!_TransactionContainer.HasStarted())
+                {
+                    bStarted = _TransactionContainer.Start(PelteLix.LocalRM.GetString("LoadTopoPlacementFamilyTransaction"));
+                }
+                RevitUtility.LoadFamily(_Document, strFamilyFilename, out LoadedFamily, true, ref _TransactionContainer);
+                if (bStarted)
+                {
+                    _TransactionContainer.Commit();
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Finds the base which has Base Storage and the proposed which contains Material Storage.  If no proposed exist then create
         /// one using the base from Storage and the default materials storage. 
         /// </summary>
@@ -945,6 +995,111 @@ namespace DraviLix
         {
             FindBaseIxnelixTopographySurface(_Document, ref _BaseTopographySurfaceContainer, ref _BasePlacementFamilyInstance,
               ref _ProposedTopographySurfaceContainer, ref _ProposedPlacementFamilyInstance, null);
+        }
+
+        /// <summary>
+        /// Finds the base and the proposed surfaces through their topo surface placement instances:
+        /// site family instances whose type carries the topo surface placement code, the instance's
+        /// "Is Proposed Surface" telling which of the two it marks and its unique-ID parameter
+        /// naming the surface. The first placement of each kind is taken. A placement whose surface
+        /// no longer exists is a broken link: it is reported and returned with a null container, so
+        /// the caller can remove it; with a transaction container it is deleted here and both are
+        /// returned null.
+        /// </summary>
+        public static void FindBaseIxnelixTopographySurface(Autodesk.Revit.DB.Document _Document, ref TopographySurfaceContainer
+              _BaseTopographySurfaceContainer, ref FamilyInstance _BasePlacementFamilyInstance,
+              ref TopographySurfaceContainer _ProposedTopographySurfaceContainer, ref FamilyInstance _ProposedPlacementFamilyInstance,
+              IxneZo _TransactionContainer)
+        {
+            _BaseTopographySurfaceContainer = null;
+            _BasePlacementFamilyInstance = null;
+            _ProposedTopographySurfaceContainer = null;
+            _ProposedPlacementFamilyInstance = null;
+
+            List<FamilyInstance> BrokenLinkList = new List<FamilyInstance>();
+            FilteredElementCollector collector = new FilteredElementCollector(_Document);
+            collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Site);
+
+            foreach (Element CurrentElement in collector)
+            {
+                FamilyInstance PlacementFamilyInstance = CurrentElement as FamilyInstance;
+                if (PlacementFamilyInstance == null || PlacementFamilyInstance.Symbol == null)
+                {
+                    continue;
+                }
+
+                Parameter parameter = PlacementFamilyInstance.Symbol.LookupParameter(SITES.Utilities.RevitParameters.SiteworksIDFamilyParameter);
+                if (parameter == null || string.Compare(parameter.AsString(), Convert.ToInt32(IxnelixID.TopoSurfacePlacement).ToString("000"), true) != 0)
+                {
+                    continue;
+                }
+
+                bool bIsProposedSurface = false;
+                parameter = PlacementFamilyInstance.LookupParameter(SITES.Utilities.RevitParameters.IsProposedSurfaceFamilyParameter);
+                if (parameter != null)
+                {
+                    bIsProposedSurface = Convert.ToBoolean(parameter.AsInteger());
+                }
+
+                // Only the first placement of each kind counts.
+                if ((bIsProposedSurface && _ProposedPlacementFamilyInstance != null) || (!bIsProposedSurface && _BasePlacementFamilyInstance != null))
+                {
+                    continue;
+                }
+
+                Autodesk.Revit.DB.Architecture.TopographySurface TopoSurface = null;
+                parameter = PlacementFamilyInstance.LookupParameter(SITES.Utilities.RevitParameters.UniqueIDGenericModelFamilyParameter);
+                if (parameter != null)
+                {
+                    TopoSurface = FindTopoSurfaceInstance(_Document, parameter.AsString());
+                }
+
+                TopographySurfaceContainer SurfaceContainer = null;
+                if (TopoSurface != null)
+                {
+                    SurfaceContainer = new TopographySurfaceContainer(_Document.Application, TopoSurface, true);
+                }
+                else
+                {
+                    RevitMessageBox.Show(PelteLix.LocalRM.GetString(bIsProposedSurface ? "ProposedSurfaceLinkBrokenMessage" : "BaseSurfaceLinkBrokenMessage"),
+                        PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                    if (_TransactionContainer != null)
+                    {
+                        BrokenLinkList.Add(PlacementFamilyInstance);
+                        continue;
+                    }
+                }
+
+                if (bIsProposedSurface)
+                {
+                    _ProposedTopographySurfaceContainer = SurfaceContainer;
+                    _ProposedPlacementFamilyInstance = PlacementFamilyInstance;
+                }
+                else
+                {
+                    _BaseTopographySurfaceContainer = SurfaceContainer;
+                    _BasePlacementFamilyInstance = PlacementFamilyInstance;
+                }
+            }
+
+            // Broken links are deleted within the caller's transaction when one is open, or in one
+            // of their own.
+            if (BrokenLinkList.Count > 0)
+            {
+                bool bStarted = false;
+                if (!_TransactionContainer.HasStarted())
+                {
+                    bStarted = _TransactionContainer.Start(PelteLix.LocalRM.GetString("RelinkSurfacesTransaction"));
+                }
+                foreach (FamilyInstance BrokenLink in BrokenLinkList)
+                {
+                    _Document.Delete(BrokenLink.Id);
+                }
+                if (bStarted)
+                {
+                    _TransactionContainer.Commit();
+                }
+            }
         }
     }
 }

@@ -162,5 +162,94 @@ namespace DraviLix
             return CreateTopographySurfaceUpdate(_Document, _CurrentLeg, _PlacementSettings, _dArcPointInterval, _LineElementList, 
                 ref _ProposedSurface, ref _TopoPlacementFamilyInstance, ref _nTopoDrawOrder, null);
         }
+
+        /// <summary>
+        /// Grades the proposed surface for a site component being located. The component takes the
+        /// next topo draw order; RebuildProposedTopographySurface creates its form and its placement
+        /// markers and merges its grading points with the proposed surface's. The proposed surface
+        /// is then edited in place in a topography edit scope, as ModifySiteComponent does, so its
+        /// unique id, which the placements store, stays. The settings' transaction container is
+        /// expected to hold the open transaction the form and markers are made in; it is committed
+        /// before the edit scope and opened again under the same name after it. Returns false when
+        /// the component is refused (outside the surface, on a building pad, no form).
+        /// </summary>
+        public static bool CreateTopographySurfaceUpdate(Autodesk.Revit.DB.Document _Document, Eps_Leg _CurrentLeg, SitePlacementSettings _PlacementSettings, double _dArcPointInterval, List<Element> _LineElementList,
+            ref TopographySurfaceContainer _ProposedSurface, ref FamilyInstance _TopoPlacementFamilyInstance, ref int _nTopoDrawOrder, List<IntersectionContainer> _IntersectionContainers)
+        {
+            IxneZo TransactionContainer = _PlacementSettings.TransactionContainer;
+
+            SetTopoDrawOrder(_Document, ref _nTopoDrawOrder);
+            _PlacementSettings.TopoDrawOrder = _nTopoDrawOrder;
+
+            if (_IntersectionContainers == null)
+            {
+                _IntersectionContainers = new List<IntersectionContainer>();
+            }
+
+            List<IxteRel> TopoPointList = _ProposedSurface.GetAllVertices();
+            List<IxteRel> CrownPointList = new List<IxteRel>();
+            TopographySurfaceContainer ParkingLotSurface = null;
+            List<IxteRel> ParkingLotTopoPointList = null;
+            List<FamilyInstance> FamilyInstanceList = null;
+
+            // A component being located has no breaklines and no intersection stations yet.
+            if (!RebuildProposedTopographySurface(_Document, _PlacementSettings, _dArcPointInterval, _CurrentLeg, _ProposedSurface,
+                    _LineElementList, true, new List<Eps_Leg>(), new List<Element>(), new List<double>(), null, null, null,
+                    _IntersectionContainers, ref TopoPointList, ref CrownPointList, ref ParkingLotSurface, ref ParkingLotTopoPointList,
+                    ref FamilyInstanceList))
+            {
+                return false;
+            }
+
+            List<XYZ> GradePointList = new List<XYZ>();
+            for (int i = 0; i < TopoPointList.Count; i++)
+            {
+                GradePointList.Add(TopoPointList[i].XYZ);
+            }
+
+            if (GradePointList.Count > 0)
+            {
+                RemoveDuplicateXY(ref GradePointList);
+
+                // Points both on the surface and in the grade list stay as they are; the others
+                // are deleted or added.
+                List<XYZ> OldPointList = new List<XYZ>(_ProposedSurface.TopographySurface.GetPoints());
+                HashSet<XYZ> OldPoints = new HashSet<XYZ>(OldPointList, new XYZEqualityComparer());
+                HashSet<XYZ> NewPoints = new HashSet<XYZ>(GradePointList, new XYZEqualityComparer());
+                List<XYZ> DeletePoints = OldPointList.FindAll(delegate(XYZ p) { return !NewPoints.Contains(p); });
+                List<XYZ> AddPoints = GradePointList.FindAll(delegate(XYZ p) { return !OldPoints.Contains(p); });
+
+                string strTransactionName = TransactionContainer.GetName();
+                bool bTransactionStarted = TransactionContainer.HasStarted();
+                if (bTransactionStarted)
+                {
+                    TransactionContainer.Commit();
+                }
+
+                TransactionContainer.StartTopographyEditScope(strTransactionName, _ProposedSurface.TopographySurface.Id);
+                TransactionContainer.Start(PelteLix.LocalRM.GetString("ProgressBarUpdatingModelMessage"));
+                if (AddPoints.Count > 0)
+                {
+                    _ProposedSurface.TopographySurface.AddPoints(AddPoints);
+                }
+                if (DeletePoints.Count > 0)
+                {
+                    _ProposedSurface.TopographySurface.DeletePoints(DeletePoints);
+                }
+                TransactionContainer.Commit();
+
+                TopographyEditFailuresPreprocessor _TopographyEditFailuresPreprocessor = new TopographyEditFailuresPreprocessor();
+                TransactionContainer.CommitTopographyEditScope(ref _TopographyEditFailuresPreprocessor);
+
+                if (bTransactionStarted)
+                {
+                    TransactionContainer.Start(strTransactionName);
+                }
+
+                _ProposedSurface.Refresh();
+            }
+
+            return true;
+        }
     }
 }
