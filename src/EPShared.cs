@@ -2614,7 +2614,7 @@ namespace DraviLix
                             return 1903;
                         }
 
-                        returnValue = eplGeoE_IntersectLineArc(ray, pCurLeg.Arc, ref intPoints, 0);
+                        returnValue = eplGeoE_IntersectLineArc(ray, pCurLeg.Arc, ref intPoints, _dTolerance);
                         if (returnValue == 1606)
                         {
                             eplGeoE_CalcHorzDistBtwnTwoPnts(_Point, pCurLeg.Arc.RadiusPnt, ref currentLength);
