@@ -8,10 +8,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI.Selection;
-using SITES.Common;
-using SITES.Collections;
 using SITES.Utilities;
-using SITES.Comparers;
 
 namespace DraviLix
 {
@@ -40,10 +37,10 @@ namespace DraviLix
             switch (m_CurrentFamilyType)
             {
                 case IxnelixID.PlantMix:
-                    _strFamilyType = ApplicationUtility.GetString("");
+                    _strFamilyType = PelteLix.LocalRM.GetString("PlantMixString");
                     break;
                 case IxnelixID.PatioWalk:
-                    _strFamilyType = ApplicationUtility.GetString("");
+                    _strFamilyType = PelteLix.LocalRM.GetString("PatioWalkString");
                     break;
                 case IxnelixID.Street:
                     _strFamilyType = PelteLix.LocalRM.GetString("StreetTypeManagerString");

@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using PelteLix;
+using static DraviLix.EPShared;
 using SITES.Utilities;
 
 namespace DraviLix
@@ -264,10 +264,10 @@ namespace DraviLix
                     switch(m_CurrentFamilyType)
                     {
                         case IxnelixID.PlantMix:
-                            FamilyTypeManagerString = ApplicationUtility.GetString("");
+                            FamilyTypeManagerString = LocalRM.GetString("PlantMixString");
                             break;
                         case IxnelixID.PatioWalk:
-                            FamilyTypeManagerString = ApplicationUtility.GetString("");
+                            FamilyTypeManagerString = LocalRM.GetString("PatioWalkString");
                             break;
                         case IxnelixID.Street:
                             FamilyTypeManagerString = LocalRM.GetString("StreetTypeManagerString");

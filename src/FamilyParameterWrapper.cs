@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Autodesk.Revit.DB;
-using PelteLix;
+using static DraviLix.EPShared;
 
 namespace DraviLix
 {
@@ -105,6 +105,17 @@ namespace DraviLix
             // parameter or its definition is null, the name stays null and the storage type stays
             // StorageType.None, so no text is ever parsed.
             m_bInternalValuesSet = false;
+        }
+
+        /// <summary>
+        /// Initialize the FamilyParameterWrapper object with an empty value, which the container
+        /// then reads from the family type.
+        /// </summary>
+        /// <param name="_strParameterDisplayName">The parameter name to display</param>
+        /// <param name="_FamilyParameter">The FamilyParameter object</param>
+        public FamilyParameterWrapper(String _strParameterDisplayName, FamilyParameter _FamilyParameter)
+            : this(_strParameterDisplayName, _FamilyParameter, string.Empty)
+        {
         }
 
         public String DisplayName

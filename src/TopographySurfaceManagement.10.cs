@@ -10,8 +10,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Electrical;
 
-using ApplicationUtility;
-using IxnelixConstants = SITES.Utilities.IxnelixConstants;
 using RevitParameters = SITES.Utilities.RevitParameters;
 using SITES.Utilities;
 
@@ -214,6 +212,24 @@ namespace DraviLix
         }
 
         #endregion GetSurfaceContainerContainingPoint methods
+
+        #region FindTopoSurfaceInstance
+
+        /// <summary>
+        /// Finds the toposurface by its UniqueId, as the placement families and site components
+        /// store it. Returns null for an empty id or when no toposurface has that id.
+        /// </summary>
+        public static TopographySurface FindTopoSurfaceInstance(Document _Document, string _strTopoSurfaceUniqueId)
+        {
+            if (_Document == null || _strTopoSurfaceUniqueId == null || _strTopoSurfaceUniqueId == string.Empty)
+            {
+                return null;
+            }
+
+            return _Document.GetElement(_strTopoSurfaceUniqueId) as TopographySurface;
+        }
+
+        #endregion FindTopoSurfaceInstance
 
         #region GetSurfacePoints
 
@@ -629,7 +645,7 @@ namespace DraviLix
 		        string strCurrentPath = string.Empty;
 		        string exportFilePath = string.Empty;
 
-		        RegistryPaths.GetProgramPath(string.Empty, ref strCurrentPath);
+		        ApplicationUtility.RegistryPaths.GetProgramPath(string.Empty, ref strCurrentPath);
 		        if (!string.IsNullOrEmpty(strCurrentPath))
 		        {
 			        DirectoryInfo d = new DirectoryInfo(strCurrentPath);
