@@ -64,7 +64,8 @@ namespace Autodesk.Revit.ApplicationServices
             }
         }
 
-        /// <summary>A new project document as the host opens one: a level, a site plan view, a 3D view, the phases.</summary>
+        /// <summary>A new project document as the host opens one from its default template: a level, a site plan view,
+        /// a 3D view, the phases, the survey and project base points, a text type, line styles and a few materials.</summary>
         internal Document NewProjectDocument(DisplayUnit unitSystem)
         {
             var doc = new Document(this, false, "Project1", unitSystem);
@@ -78,6 +79,14 @@ namespace Autodesk.Revit.ApplicationServices
             site.Name = "Site";
             View3D threeD = View3D.CreateIsometric(doc, threeDType.Id);
             threeD.Name = "{3D}";
+            doc.AddElement(new BasePoint(doc, true));
+            doc.AddElement(new BasePoint(doc, false));
+            doc.AddElement(new TextNoteType(doc, "3/32\" Arial"));
+            Category lines = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Lines);
+            foreach (string style in new[] { "Thin Lines", "Medium Lines", "Wide Lines" })
+                doc.Settings.Categories.NewSubcategory(lines, style);
+            foreach (string material in new[] { "Default", "Earth", "Grass", "Concrete" })
+                doc.AddElement(new Material(doc, material));
             doc.ActiveView = site;
             doc.Loading = false;
             doc.IsModified = false;

@@ -11,6 +11,7 @@ namespace Autodesk.Revit.DB
         OST_Entourage,
         OST_Furniture,
         OST_GenericModel,
+        OST_ImportObjectStyles,
         OST_IOSModelGroups,
         OST_LightingFixtures,
         OST_Levels,

@@ -171,6 +171,15 @@ namespace Autodesk.Revit.DB
 
         // ---- other document members ----
 
+        /// <summary>Imports a DWG file into a view (see ImportInstance: the drawing's content is not read).</summary>
+        public bool Import(string file, DWGImportOptions options, View pDBView, out ElementId elementId)
+        {
+            if (!File.Exists(file))
+                throw new Exceptions.ArgumentException("The file \"" + file + "\" does not exist.");
+            elementId = AddElement(new ImportInstance(this, file, pDBView, options)).Id;
+            return true;
+        }
+
         private ProjectLocation m_ProjectLocation;
 
         /// <summary>The project's location (its position relative to the survey point).</summary>
