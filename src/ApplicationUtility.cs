@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Net;
 using System.Reflection;
 using Autodesk.Revit.ApplicationServices;
 
@@ -13,19 +12,13 @@ namespace DraviLix
     /// the order each member needs: the program folder first, then the settings (whose library
     /// and sample paths RegistryPaths reads), then the string table from the support folder.
     /// </summary>
-    public static class ApplicationUtility
+    public static partial class ApplicationUtility
     {
         /// <summary>
         /// The host version the add-in is built for. A static field of ExternalApplication reads
         /// it before Initialize runs.
         /// </summary>
         public const string RevitVersion = "2020";
-
-        // Settings of the update service: its address (none, no check), the last day checked,
-        // and whether the daily check is wanted.
-        private const string m_strUpdateAddressSetting = "ProductUpdateAddress";
-        private const string m_strUpdateCheckDateSetting = "ProductUpdateCheckDate";
-        private const string m_strCheckForUpdateSetting = "CheckForUpdateNotification";
 
         private static Settings m_Settings;
         private static RegistryPaths m_RegistryPaths;
@@ -34,7 +27,6 @@ namespace DraviLix
         private static string m_strCurrentUserRegistryKey = string.Empty;
         private static string m_strRevitIniFilename = string.Empty;
         private static bool m_bIsRevitVersionValid;
-        private static string m_strDownloadAddress = string.Empty;
 
         /// <summary>
         /// Sets everything up for the product. Returns false when the settings file cannot be
@@ -156,73 +148,6 @@ namespace DraviLix
             {
                 int nUseMass = 0;
                 return m_Settings != null && m_Settings.eplSetE_GetSetting("UseMass", ref nUseMass) && nUseMass != 0;
-            }
-        }
-
-        /// <summary>
-        /// Asks the update service (the ProductUpdateAddress setting) for the newest version and
-        /// offers it through ProductUpdateForm when it is newer than this add-in. Nothing is asked
-        /// while no address is set. The daily check runs once a day, and not at all when the
-        /// user turned the notification off or chose not to see it again.
-        /// </summary>
-        public static void VerifyProductVersion(bool _bDailyCheck = true)
-        {
-            string strAddress = string.Empty;
-            if (m_Settings == null || !m_Settings.eplSetE_GetSetting(m_strUpdateAddressSetting, ref strAddress) || strAddress.Trim().Length == 0)
-            {
-                return;
-            }
-            if (_bDailyCheck)
-            {
-                int nOption = 0;
-                string strLastCheck = string.Empty;
-                string strToday = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-                if ((m_Settings.eplSetE_GetSetting(m_strCheckForUpdateSetting, ref nOption) && nOption == 0)
-                    || (m_Settings.eplSetE_GetSetting("CheckForUpdateNotificationDoNotShowAgainOption", ref nOption) && nOption != 0)
-                    || (m_Settings.eplSetE_GetSetting(m_strUpdateCheckDateSetting, ref strLastCheck) && strLastCheck == strToday))
-                {
-                    return;
-                }
-                m_Settings.eplSetE_SetSetting(m_strUpdateCheckDateSetting, strToday);
-            }
-
-            // The service answers with the newest version number on its first line and the
-            // download address on the second.
-            string[] strAnswer;
-            try
-            {
-                using (WebClient client = new WebClient())
-                {
-                    strAnswer = client.DownloadString(strAddress.Trim()).Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                }
-            }
-            catch (WebException)
-            {
-                return;
-            }
-            Version newestVersion;
-            if (strAnswer.Length == 0 || !Version.TryParse(strAnswer[0].Trim(), out newestVersion))
-            {
-                return;
-            }
-            m_strDownloadAddress = strAnswer.Length > 1 ? strAnswer[1].Trim() : strAddress.Trim();
-            if (newestVersion > Assembly.GetExecutingAssembly().GetName().Version)
-            {
-                using (ProductUpdateForm form = new ProductUpdateForm(_bDailyCheck))
-                {
-                    form.ShowDialog();
-                }
-            }
-        }
-
-        /// <summary>
-        /// Opens the download address the update service gave.
-        /// </summary>
-        public static void StartWebClient()
-        {
-            if (m_strDownloadAddress.Length > 0)
-            {
-                System.Diagnostics.Process.Start(m_strDownloadAddress);
             }
         }
     }

@@ -582,7 +582,7 @@ namespace DraviLix
             return JoinAtTouchingEnd(ref _LegList, newLeg, _bFixedStart);
         }
 
-        private static bool JoinAtTouchingEnd(ref Eps_Leg _LegList, Eps_Leg _NewLegs, bool _bFixedStart)
+        internal static bool JoinAtTouchingEnd(ref Eps_Leg _LegList, Eps_Leg _NewLegs, bool _bFixedStart)
         {
             if (_NewLegs == null)
             {

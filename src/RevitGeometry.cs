@@ -746,6 +746,121 @@ namespace DraviLix
         }
 
         /// <summary>
+        /// The chain of curve elements connected end to end through the element: the element's
+        /// curve, carried on at both ends by the other curve elements of the same kind and line
+        /// style that touch it, each element once and turned to run on. A given list is carried
+        /// on the same way (its elements are not taken again). Each leg knows its element. Null
+        /// when the element has no curve.
+        /// </summary>
+        public static Eps_Leg GetLegFromElementList(Eps_Leg _Leg, Element _Element)
+        {
+            Eps_Leg chain = Eps_Leg.CopyLeg(_Leg);
+            List<ElementId> usedIds = new List<ElementId>();
+            if (chain != null)
+            {
+                foreach (Element element in chain.ElementList)
+                {
+                    usedIds.Add(element.Id);
+                }
+            }
+            if (_Element == null || usedIds.Contains(_Element.Id) || !Eps_Leg.JoinAtTouchingEnd(ref chain, LegFromCurveElement(_Element), false))
+            {
+                return chain;
+            }
+            usedIds.Add(_Element.Id);
+            List<CurveElement> candidates = new List<CurveElement>();
+            foreach (Element element in new FilteredElementCollector(_Element.Document).OfClass(typeof(CurveElement)))
+            {
+                CurveElement curveElement = element as CurveElement;
+                if (curveElement != null && curveElement.GetType() == _Element.GetType() && !usedIds.Contains(curveElement.Id)
+                    && SameLineStyle(curveElement, _Element as CurveElement))
+                {
+                    candidates.Add(curveElement);
+                }
+            }
+            bool bJoined = true;
+            while (bJoined && !chain.IsLegClosed())
+            {
+                bJoined = false;
+                foreach (CurveElement candidate in candidates)
+                {
+                    if (!usedIds.Contains(candidate.Id) && Eps_Leg.JoinAtTouchingEnd(ref chain, LegFromCurveElement(candidate), false))
+                    {
+                        usedIds.Add(candidate.Id);
+                        bJoined = true;
+                        break;
+                    }
+                }
+            }
+            return chain;
+        }
+
+        private static bool SameLineStyle(CurveElement _First, CurveElement _Second)
+        {
+            if (_First == null || _Second == null || _First.LineStyle == null || _Second.LineStyle == null)
+            {
+                return _First != null && _Second != null && _First.LineStyle == null && _Second.LineStyle == null;
+            }
+            return _First.LineStyle.Id == _Second.LineStyle.Id;
+        }
+
+        // The legs of an element's location curve, each knowing the element.
+        private static Eps_Leg LegFromCurveElement(Element _Element)
+        {
+            LocationCurve location = _Element.Location as LocationCurve;
+            if (location == null || location.Curve == null)
+            {
+                return null;
+            }
+            Curve curve = location.Curve;
+            Eps_Leg leg = new Eps_Leg();
+            leg.Element = _Element;
+            if (curve is Line)
+            {
+                leg.Line = new Eps_Line((Line)curve);
+            }
+            else if (curve is Arc)
+            {
+                leg.Arc = new Eps_Arc((Arc)curve);
+            }
+            else
+            {
+                leg = GetLegFromSpline(_Element, curve, false);
+            }
+            return leg;
+        }
+
+        /// <summary>
+        /// A spline or ellipse as legs: kept whole as one spline leg when asked for (a host
+        /// spline only), else as the lines through its tessellated points. Each leg knows the
+        /// element.
+        /// </summary>
+        public static Eps_Leg GetLegFromSpline(Element _Element, Curve _Curve, bool _bKeepSpline)
+        {
+            if (_bKeepSpline && (_Curve is HermiteSpline || _Curve is NurbSpline))
+            {
+                Eps_Leg splineLeg = new Eps_Leg();
+                splineLeg.HermiteSpline = _Curve as HermiteSpline;
+                splineLeg.NurbSpline = _Curve as NurbSpline;
+                splineLeg.Element = _Element;
+                splineLeg.Is3D = true;
+                return splineLeg;
+            }
+            Eps_Leg newList = null;
+            IList<XYZ> points = _Curve.Tessellate();
+            for (int i = 1; i < points.Count; i++)
+            {
+                Eps_Leg newLeg = new Eps_Leg();
+                newLeg.Line = new Eps_Line();
+                newLeg.Line.StartPnt = new IxteRel(points[i - 1]);
+                newLeg.Line.EndPnt = new IxteRel(points[i]);
+                newLeg.Element = _Element;
+                eplDsmE_AddLegToList(newLeg, ref newList, 0.0, 0.0);
+            }
+            return newList;
+        }
+
+        /// <summary>
         /// The points where two leg lists cross, in order along the first list, with the first
         /// list's elevations. Returns 0.
         /// </summary>
