@@ -18,7 +18,7 @@ namespace DraviLix
         /// The host version the add-in is built for. A static field of ExternalApplication reads
         /// it before Initialize runs.
         /// </summary>
-        public const string RevitVersion = "2020";
+        public const string RevitVersion = "2011";
 
         private static Settings m_Settings;
         private static RegistryPaths m_RegistryPaths;
