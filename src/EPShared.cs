@@ -2618,10 +2618,10 @@ namespace DraviLix
                         if (returnValue == 1606)
                         {
                             eplGeoE_CalcHorzDistBtwnTwoPnts(_Point, pCurLeg.Arc.RadiusPnt, ref currentLength);
-                            // A single arc crossing is counted only when the point is inside the
-                            // arc's circle. From outside, one hit is a tangent or an entry that
-                            // pairs with another leg.
-                            if (RevitDefines.LT(currentLength, pCurLeg.Arc.Radius))
+                            // A single arc crossing is counted unless, from outside the arc's
+                            // circle, the ray only touches it (the centre lies one radius off the
+                            // ray).
+                            if (RevitDefines.LT(currentLength, pCurLeg.Arc.Radius) || !RevitDefines.EQ(Math.Abs(eplCalE_CalcComponentKOfCrossProduct(new IxteRel(Math.Cos(dir), Math.Sin(dir), 0), new IxteRel(pCurLeg.Arc.RadiusPnt.x - _Point.x, pCurLeg.Arc.RadiusPnt.y - _Point.y, 0))), pCurLeg.Arc.Radius, _dTolerance))
                             {
                                 numInt += 1;
                             }

@@ -161,6 +161,6 @@ namespace SITES.Tests
             Assert.Equal(30.5, RevitGeometry.RadiansToDecimalDegrees(RevitGeometry.eplGeoE_ConvertAngleToRadians("30°30'00\"")), 9);
         }
 
-        private static Units TestUnits(DisplayUnit system) => TestHost.NewDocument(system).GetUnits();
+        private static Units TestUnits(DisplayUnit system) => new Units(system);
     }
 }
