@@ -170,14 +170,14 @@ namespace Autodesk.Revit.DB
         private void Register(Element e)
         {
             m_Elements[e.Id.IntegerValue] = e;
-            m_ByUniqueId[e.UniqueId] = e;
+            m_ByUniqueId[e.m_UniqueId] = e;
             e.m_Deleted = false;
         }
 
         private void Unregister(Element e)
         {
             m_Elements.Remove(e.Id.IntegerValue);
-            m_ByUniqueId.Remove(e.UniqueId);
+            m_ByUniqueId.Remove(e.m_UniqueId);
             e.m_Deleted = true;
         }
 

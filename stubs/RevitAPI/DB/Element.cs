@@ -27,14 +27,23 @@ namespace Autodesk.Revit.DB
 
         public Document Document { get; }
         public ElementId Id { get; internal set; }
-        public string UniqueId { get; internal set; }
+        internal string m_UniqueId;
+        /// <summary>The element's unique id; a deleted element throws, as the host does.</summary>
+        public string UniqueId { get { CheckValid(); return m_UniqueId; } internal set => m_UniqueId = value; }
+
+        /// <summary>Members of a deleted element throw the host's InvalidObjectException.</summary>
+        internal void CheckValid()
+        {
+            if (m_Deleted)
+                throw new Exceptions.InvalidObjectException("The referenced object is not valid, possibly because it has been deleted from the database, or its creation was undone.");
+        }
 
         /// <summary>False once the element is deleted (or its creation rolled back).</summary>
         public bool IsValidObject => !m_Deleted;
 
         public virtual string Name
         {
-            get => m_Name;
+            get { CheckValid(); return m_Name; }
             set
             {
                 string old = m_Name;
@@ -46,13 +55,13 @@ namespace Autodesk.Revit.DB
         private Category m_Category;
         public virtual Category Category
         {
-            get => m_Category;
+            get { CheckValid(); return m_Category; }
             internal set => m_Category = value;
         }
 
         public virtual Location Location
         {
-            get => m_Location;
+            get { CheckValid(); return m_Location; }
         }
 
         /// <summary>Sets the element's location (a LocationPoint or LocationCurve owned by it).</summary>
@@ -112,14 +121,21 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>The first parameter with the given name, or null.</summary>
-        public Parameter LookupParameter(string name) => m_Parameters.FirstOrDefault(p => p.Definition.Name == name);
+        public Parameter LookupParameter(string name)
+        {
+            CheckValid();
+            return m_Parameters.FirstOrDefault(p => p.Definition.Name == name);
+        }
 
         public Parameter get_Parameter(string name) => LookupParameter(name);
 
         public IList<Parameter> GetParameters(string name) => m_Parameters.Where(p => p.Definition.Name == name).ToList();
 
-        public Parameter get_Parameter(BuiltInParameter parameterId) =>
-            parameterId == BuiltInParameter.INVALID ? null : m_Parameters.FirstOrDefault(p => p.BuiltInId == parameterId);
+        public Parameter get_Parameter(BuiltInParameter parameterId)
+        {
+            CheckValid();
+            return parameterId == BuiltInParameter.INVALID ? null : m_Parameters.FirstOrDefault(p => p.BuiltInId == parameterId);
+        }
 
         public Parameter get_Parameter(Guid guid) => m_Parameters.FirstOrDefault(p => p.IsShared && p.GUID == guid);
 

@@ -106,6 +106,7 @@ namespace Autodesk.Revit.DB
                     form.Subcategory = doc.OwnerFamily.FamilyCategory.SubCategories.get_Item(sub)
                                        ?? doc.Settings.Categories.NewSubcategory(doc.OwnerFamily.FamilyCategory, sub);
             }
+            fm.ApplyFormulas();
             doc.Loading = false;
             doc.IsModified = false;
             return doc;

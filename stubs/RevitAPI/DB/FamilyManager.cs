@@ -219,6 +219,7 @@ namespace Autodesk.Revit.DB
             if (p.IsDeterminedByFormula)
                 throw new Exceptions.InvalidOperationException("The parameter \"" + p.Definition.Name + "\" is determined by a formula.");
             SetTypeValue(current, p, value);
+            ApplyFormulas();
         }
 
         internal void SetTypeValue(FamilyType type, FamilyParameter p, object value)
@@ -228,8 +229,29 @@ namespace Autodesk.Revit.DB
             type.m_Values[p] = value;
         }
 
-        public void SetFormula(FamilyParameter familyParameter, string formula) =>
+        public void SetFormula(FamilyParameter familyParameter, string formula)
+        {
             familyParameter.Formula = string.IsNullOrEmpty(formula) ? null : formula;
+            ApplyFormulas();
+        }
+
+        /// <summary>Gives each number parameter with a formula, in every type, the formula's value.</summary>
+        internal void ApplyFormulas()
+        {
+            List<string> names = m_Parameters.Select(p => p.Definition.Name).ToList();
+            foreach (FamilyType type in m_Types)
+                foreach (FamilyParameter p in m_Parameters.Where(q => q.IsDeterminedByFormula
+                         && (q.StorageType == StorageType.Double || q.StorageType == StorageType.Integer)))
+                {
+                    double? value = Formula.Evaluate(p.Formula, names.Where(n => n != p.Definition.Name), name =>
+                    {
+                        FamilyParameter q = get_Parameter(name);
+                        return type.m_Values.TryGetValue(q, out object v) && (v is double || v is int) ? Convert.ToDouble(v) : (double?)null;
+                    });
+                    if (value.HasValue)
+                        SetTypeValue(type, p, p.StorageType == StorageType.Integer ? (object)(int)Math.Round(value.Value) : value.Value);
+                }
+        }
 
         /// <summary>Binds a parameter of an element in the family to a family parameter.</summary>
         public void AssociateElementParameterToFamilyParameter(Parameter elementParameter, FamilyParameter familyParameter)
