@@ -1,12 +1,36 @@
 // Stand-in for the host program: loads the add-in named by SITES.addin and runs commands (README.md).
+//   RevitHost.exe <path of SITES.addin> <CommandClassName>...
+// The host's prompts (picks, task dialogs) are answered from standard input, one line an answer.
+using System;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
 namespace RevitHost
 {
     internal static class Program
     {
+        [STAThread]
         private static int Main(string[] args)
         {
-            System.Console.Error.WriteLine("RevitHost: the add-in does not start yet (SITES/ExternalApplication.cs is not in the build).");
-            return 1;
+            if (args.Length == 0)
+            {
+                Console.Error.WriteLine("usage: RevitHost.exe <SITES.addin> <CommandClassName>...");
+                return 2;
+            }
+            HostPrompts.Input = Console.In;
+            var host = new Host();
+            host.Start(args[0]);
+            Document document = host.OpenNewProject();
+            int failed = 0;
+            for (int i = 1; i < args.Length; i++)
+            {
+                if (host.Run(args[i]) == Result.Failed)
+                    failed++;
+            }
+            host.Close(document);
+            host.Exit();
+            host.PrintSummary(document, Console.Out);
+            return failed == 0 ? 0 : 1;
         }
     }
 }

@@ -1,0 +1,209 @@
+// Stand-in for the host program: one session of the host with the add-in loaded (README.md).
+// RevitHost.exe runs it from the command line; tests run it directly.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
+
+namespace RevitHost
+{
+    public class Host
+    {
+        // The parameter values of each element when the project was opened, to tell what the add-in set.
+        private readonly Dictionary<int, Dictionary<string, string>> m_Opened = new Dictionary<int, Dictionary<string, string>>();
+
+        public Host()
+        {
+            Application = new Application();
+            ControlledApplication = new ControlledApplication(Application);
+            UIControlledApplication = new UIControlledApplication(ControlledApplication);
+            UIApplication = new UIApplication(Application);
+        }
+
+        public Application Application { get; }
+        public ControlledApplication ControlledApplication { get; }
+        public UIControlledApplication UIControlledApplication { get; }
+        public UIApplication UIApplication { get; }
+
+        /// <summary>The assembly the manifest names, where commands are looked up.</summary>
+        public Assembly AddInAssembly { get; private set; }
+
+        public List<IExternalApplication> Applications { get; } = new List<IExternalApplication>();
+
+        /// <summary>
+        /// Reads the add-in manifest, loads the assembly it names and starts each application in it.
+        /// A start that throws or fails is reported, as the host reports it, and the host goes on.
+        /// </summary>
+        public void Start(string manifestPath)
+        {
+            string folder = Path.GetDirectoryName(Path.GetFullPath(manifestPath));
+            foreach (XElement addIn in XDocument.Load(manifestPath).Root.Elements("AddIn"))
+            {
+                string assemblyPath = Path.Combine(folder, (string)addIn.Element("Assembly"));
+                Assembly assembly = Assembly.LoadFrom(assemblyPath);
+                AddInAssembly = AddInAssembly ?? assembly;
+                if ((string)addIn.Attribute("Type") != "Application")
+                    continue;
+                string className = (string)addIn.Element("FullClassName");
+                Type type = assembly.GetType(className);
+                if (type == null)
+                {
+                    Say("The add-in application " + className + " is not in " + Path.GetFileName(assemblyPath) + ": not started.");
+                    continue;
+                }
+                Result result;
+                try
+                {
+                    var application = (IExternalApplication)Activator.CreateInstance(type);
+                    Applications.Add(application);
+                    result = application.OnStartup(UIControlledApplication);
+                }
+                catch (Exception ex)
+                {
+                    Say("Failed to initialize the add-in application " + className + ": " + Describe(ex));
+                    continue;
+                }
+                Say("Started " + className + ": " + result);
+            }
+        }
+
+        /// <summary>
+        /// Opens a new project document (a level, a site plan view, a 3D view, the phases) in the
+        /// active window, and raises DocumentOpened and ViewActivated.
+        /// </summary>
+        public Document OpenNewProject(DisplayUnit units = DisplayUnit.IMPERIAL)
+        {
+            Document document = Application.NewProjectDocument(units);
+            foreach (Element element in Elements(document))
+                m_Opened[element.Id.IntegerValue] = element.Parameters.Cast<Parameter>().ToDictionary(p => p.Definition.Name, Value);
+            UIApplication.ActiveUIDocument = new UIDocument(document);
+            ControlledApplication.RaiseDocumentOpened(document);
+            View view = document.ActiveView;
+            UIControlledApplication.RaiseViewActivated(new ViewActivatedEventArgs(document, view, null));
+            return document;
+        }
+
+        /// <summary>Makes the view the active one of its document, raising ViewActivated.</summary>
+        public void Activate(View view)
+        {
+            Document document = view.Document;
+            View previous = document.ActiveView;
+            document.ActiveView = view;
+            UIControlledApplication.RaiseViewActivated(new ViewActivatedEventArgs(document, view, previous));
+        }
+
+        /// <summary>The command class of the add-in by its name or full name.</summary>
+        public Type FindCommand(string name)
+        {
+            return AddInAssembly?.GetTypes().FirstOrDefault(t => typeof(IExternalCommand).IsAssignableFrom(t) && !t.IsAbstract
+                                                               && (t.Name == name || t.FullName == name));
+        }
+
+        /// <summary>Runs a command on the active document as the host does when the user picks it.</summary>
+        public Result Run(IExternalCommand command, out string message, ElementSet elements = null)
+        {
+            message = "";
+            return command.Execute(new ExternalCommandData(UIApplication), ref message, elements ?? new ElementSet());
+        }
+
+        /// <summary>Runs the command of that name and prints its result; a command that throws has failed.</summary>
+        public Result Run(string name)
+        {
+            Type type = FindCommand(name);
+            if (type == null)
+            {
+                Say("No command " + name + " in the add-in.");
+                return Result.Failed;
+            }
+            Say("Running " + type.FullName);
+            Result result;
+            string message;
+            try
+            {
+                result = Run((IExternalCommand)Activator.CreateInstance(type), out message);
+            }
+            catch (Exception ex)
+            {
+                result = Result.Failed;
+                message = Describe(ex);
+            }
+            Say(type.Name + ": " + result + (string.IsNullOrEmpty(message) ? "" : " (" + message + ")"));
+            return result;
+        }
+
+        /// <summary>Raises DocumentSavingAs and saves the document to the path.</summary>
+        public void SaveAs(Document document, string path)
+        {
+            ControlledApplication.RaiseDocumentSavingAs(document, path);
+            document.SaveAs(path);
+        }
+
+        /// <summary>Raises DocumentClosing for the document.</summary>
+        public void Close(Document document)
+        {
+            ControlledApplication.RaiseDocumentClosing(document);
+        }
+
+        /// <summary>Raises ApplicationClosing and shuts the add-in applications down.</summary>
+        public void Exit()
+        {
+            UIControlledApplication.RaiseApplicationClosing();
+            foreach (IExternalApplication application in Applications)
+                application.OnShutdown(UIControlledApplication);
+        }
+
+        /// <summary>Each element: id, class, category, name, and the parameters the add-in set.</summary>
+        public void PrintSummary(Document document, TextWriter output)
+        {
+            output.WriteLine("Model summary:");
+            foreach (Element element in Elements(document).OrderBy(e => e.Id.IntegerValue))
+            {
+                output.WriteLine("{0,8}  {1}  {2}  {3}", element.Id, element.GetType().Name, element.Category?.Name ?? "-", element.Name);
+                Dictionary<string, string> opened;
+                m_Opened.TryGetValue(element.Id.IntegerValue, out opened);
+                foreach (Parameter parameter in element.Parameters)
+                {
+                    string value = Value(parameter);
+                    string before;
+                    if (parameter.HasValue && (opened == null || !opened.TryGetValue(parameter.Definition.Name, out before) || before != value))
+                        output.WriteLine("            {0} = {1}", parameter.Definition.Name, value);
+                }
+            }
+        }
+
+        private static IEnumerable<Element> Elements(Document document)
+        {
+            return new FilteredElementCollector(document).WhereElementIsNotElementType().ToElements()
+                .Concat(new FilteredElementCollector(document).WhereElementIsElementType().ToElements());
+        }
+
+        private static string Value(Parameter parameter)
+        {
+            return parameter.HasValue ? parameter.AsValueString() : null;
+        }
+
+        internal static void Say(string text)
+        {
+            Console.WriteLine("[host] " + text);
+        }
+
+        /// <summary>The exception and its causes, and where the last one was thrown.</summary>
+        private static string Describe(Exception ex)
+        {
+            string text = ex.GetType().Name + ": " + ex.Message;
+            while (ex.InnerException != null)
+            {
+                ex = ex.InnerException;
+                text += " -> " + ex.GetType().Name + ": " + ex.Message;
+            }
+            string where = (ex.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();
+            return string.IsNullOrEmpty(where) ? text : text + " (" + where + ")";
+        }
+    }
+}
