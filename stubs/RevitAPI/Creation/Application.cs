@@ -10,6 +10,5 @@ namespace Autodesk.Revit.Creation
         public Options NewGeometryOptions() => new Options();
         public CategorySet NewCategorySet() => new CategorySet();
         public TypeBinding NewTypeBinding(CategorySet categorySet) => new TypeBinding(categorySet);
-        public InstanceBinding NewInstanceBinding(CategorySet categorySet) => new InstanceBinding(categorySet);
     }
 }

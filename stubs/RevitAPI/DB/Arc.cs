@@ -17,8 +17,8 @@ namespace Autodesk.Revit.DB
 
         public XYZ Center { get; }
         public double Radius { get; }
-        public XYZ XDirection { get; }
-        public XYZ YDirection { get; }
+        internal XYZ XDirection { get; }
+        internal XYZ YDirection { get; }
         public XYZ Normal => XDirection.CrossProduct(YDirection);
 
         /// <summary>The arc from one end through a point on it to the other end.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the host's API: project parameters: a (shared) definition bound to categories, for their types
-// (TypeBinding) or their instances (InstanceBinding); the elements of those categories get the parameter.
+// (TypeBinding); the types of those categories get the parameter.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,11 +24,6 @@ namespace Autodesk.Revit.DB
     public class TypeBinding : ElementBinding
     {
         public TypeBinding(CategorySet categories) : base(categories) { }
-    }
-
-    public class InstanceBinding : ElementBinding
-    {
-        public InstanceBinding(CategorySet categories) : base(categories) { }
     }
 
     /// <summary>The document's project parameters (Document.ParameterBindings).</summary>

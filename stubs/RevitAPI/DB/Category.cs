@@ -158,7 +158,7 @@ namespace Autodesk.Revit.DB
             Name = category.Name;
         }
 
-        public Category GraphicsStyleCategory { get; }
+        internal Category GraphicsStyleCategory { get; }
         public GraphicsStyleType GraphicsStyleType { get; }
     }
 
@@ -170,6 +170,6 @@ namespace Autodesk.Revit.DB
         public byte Red { get; }
         public byte Green { get; }
         public byte Blue { get; }
-        public bool IsValid => true;
+        internal bool IsValid => true;
     }
 }

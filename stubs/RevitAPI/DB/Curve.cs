@@ -26,7 +26,7 @@ namespace Autodesk.Revit.DB
         /// <summary>The first derivative at a raw parameter.</summary>
         internal abstract XYZ TangentAt(double parameter);
 
-        public double GetEndParameter(int index) => index == 0 ? m_Start : m_End;
+        internal double GetEndParameter(int index) => index == 0 ? m_Start : m_End;
 
         public XYZ GetEndPoint(int index)
         {
@@ -36,10 +36,10 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>The point at a parameter; normalized runs 0..1 from the start to the end.</summary>
-        public XYZ Evaluate(double parameter, bool normalized) =>
+        internal XYZ Evaluate(double parameter, bool normalized) =>
             PointAt(normalized ? m_Start + parameter * (m_End - m_Start) : parameter);
 
-        public Transform ComputeDerivatives(double parameter, bool normalized)
+        internal Transform ComputeDerivatives(double parameter, bool normalized)
         {
             double t = normalized ? m_Start + parameter * (m_End - m_Start) : parameter;
             Transform result = Transform.Identity;
@@ -51,7 +51,7 @@ namespace Autodesk.Revit.DB
         /// <summary>The length of the bound curve.</summary>
         public virtual double Length => IsBound ? Math.Abs(ArcLength(m_Start, m_End)) : double.PositiveInfinity;
 
-        public double ApproximateLength => Length;
+        internal double ApproximateLength => Length;
 
         /// <summary>The length between two raw parameters.</summary>
         internal abstract double ArcLength(double t0, double t1);
@@ -81,7 +81,7 @@ namespace Autodesk.Revit.DB
 
         internal abstract double ClosestParameter(XYZ point);
 
-        public Curve CreateTransformed(Transform transform)
+        internal Curve CreateTransformed(Transform transform)
         {
             Curve c = TransformedCopy(transform);
             c.GraphicsStyleId = GraphicsStyleId;
@@ -90,18 +90,18 @@ namespace Autodesk.Revit.DB
 
         internal abstract Curve TransformedCopy(Transform transform);
 
-        public Curve Clone() => CreateTransformed(Transform.Identity);
+        internal Curve Clone() => CreateTransformed(Transform.Identity);
 
-        public void MakeBound(double startParameter, double endParameter)
+        internal void MakeBound(double startParameter, double endParameter)
         {
             m_Start = startParameter;
             m_End = endParameter;
             IsBound = true;
         }
 
-        public void MakeUnbound() => IsBound = false;
+        internal void MakeUnbound() => IsBound = false;
 
-        public Curve CreateReversed() => Reversed();
+        internal Curve CreateReversed() => Reversed();
 
         internal abstract Curve Reversed();
     }
@@ -116,7 +116,7 @@ namespace Autodesk.Revit.DB
             Distance = distance;
         }
 
-        public XYZ XYZPoint { get; }
+        internal XYZ XYZPoint { get; }
         public double Parameter { get; }
         public double Distance { get; }
     }

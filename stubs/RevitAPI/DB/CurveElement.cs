@@ -42,7 +42,7 @@ namespace Autodesk.Revit.DB
             }
         }
 
-        public ICollection<ElementId> GetLineStyleIds() =>
+        internal ICollection<ElementId> GetLineStyleIds() =>
             Category.SubCategories.m_Map.Values.Select(c => c.GetGraphicsStyle(GraphicsStyleType.Projection).Id)
                     .Concat(new[] { Category.GetGraphicsStyle(GraphicsStyleType.Projection).Id }).ToList();
 
@@ -66,6 +66,6 @@ namespace Autodesk.Revit.DB
             OwnerViewId = view.Id;
         }
 
-        public ElementId OwnerViewId { get; }
+        internal ElementId OwnerViewId { get; }
     }
 }

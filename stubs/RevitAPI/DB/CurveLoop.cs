@@ -25,12 +25,12 @@ namespace Autodesk.Revit.DB
             m_Curves.Add(curve);
         }
 
-        public int NumberOfCurves() => m_Curves.Count;
+        internal int NumberOfCurves() => m_Curves.Count;
 
-        public bool IsOpen() =>
+        internal bool IsOpen() =>
             m_Curves.Count == 0 || !m_Curves[m_Curves.Count - 1].GetEndPoint(1).IsAlmostEqualTo(m_Curves[0].GetEndPoint(0), 1e-6);
 
-        public bool HasPlane() => PlaneOrNull() != null;
+        internal bool HasPlane() => PlaneOrNull() != null;
 
         public Plane GetPlane()
         {

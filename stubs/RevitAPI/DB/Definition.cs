@@ -19,7 +19,7 @@ namespace Autodesk.Revit.DB
         public string Name { get; internal set; }
         public ParameterType ParameterType { get; }
         public UnitType UnitType { get; }
-        public BuiltInParameterGroup ParameterGroup { get; internal set; }
+        internal BuiltInParameterGroup ParameterGroup { get; set; }
 
         /// <summary>The unit type that goes with a parameter type.</summary>
         internal static UnitType UnitTypeOf(ParameterType type)
@@ -77,7 +77,7 @@ namespace Autodesk.Revit.DB
         }
 
         public Guid GUID { get; }
-        public DefinitionGroup OwnerGroup { get; }
+        internal DefinitionGroup OwnerGroup { get; }
         public bool Visible { get; internal set; }
         public string Description { get; internal set; }
     }

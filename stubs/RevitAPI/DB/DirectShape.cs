@@ -25,7 +25,7 @@ namespace Autodesk.Revit.DB
         }
 
         public string ApplicationId { get; set; }
-        public string ApplicationDataId { get; set; }
+        internal string ApplicationDataId { get; set; }
 
         public void SetShape(IList<GeometryObject> shape)
         {

@@ -68,7 +68,7 @@ namespace Autodesk.Revit.DB
 
         public bool IsFamilyDocument { get; }
         public bool IsWorkshared => false;
-        public bool IsModifiable => m_OpenTransaction != null || Loading;
+        internal bool IsModifiable => m_OpenTransaction != null || Loading;
         public bool IsModified { get; internal set; }
 
         public Creation.Document Create { get; }

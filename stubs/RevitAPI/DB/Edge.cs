@@ -7,7 +7,7 @@ namespace Autodesk.Revit.DB
 
         internal Edge(Curve curve) { m_Curve = curve; }
 
-        public Curve AsCurve() => m_Curve;
+        internal Curve AsCurve() => m_Curve;
         public System.Collections.Generic.IList<XYZ> Tessellate() => m_Curve.Tessellate();
     }
 }

@@ -39,7 +39,7 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>False once the element is deleted (or its creation rolled back).</summary>
-        public bool IsValidObject => !m_Deleted;
+        internal bool IsValidObject => !m_Deleted;
 
         public virtual string Name
         {
@@ -103,9 +103,9 @@ namespace Autodesk.Revit.DB
         public virtual ElementId LevelId => ElementId.InvalidElementId;
 
         /// <summary>The element's type (a FamilySymbol, a TextNoteType, ...) or an invalid id.</summary>
-        public virtual ElementId GetTypeId() => ElementId.InvalidElementId;
+        internal virtual ElementId GetTypeId() => ElementId.InvalidElementId;
 
-        public virtual void ChangeTypeId(ElementId typeId) =>
+        internal virtual void ChangeTypeId(ElementId typeId) =>
             throw new Exceptions.InvalidOperationException("The element has no type to change.");
 
         // ---- parameters ----
@@ -208,7 +208,7 @@ namespace Autodesk.Revit.DB
         /// <summary>The element's geometry; null for elements without any.</summary>
         internal virtual GeometryElement BuildGeometry(Options options) => null;
 
-        public virtual BoundingBoxXYZ get_BoundingBox(View view)
+        internal virtual BoundingBoxXYZ get_BoundingBox(View view)
         {
             GeometryElement geometry = BuildGeometry(new Options());
             return geometry == null ? null : geometry.GetBoundingBox();

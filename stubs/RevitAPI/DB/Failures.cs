@@ -95,8 +95,8 @@ namespace Autodesk.Revit.DB
 
         public FailureDefinitionId GetFailureDefinitionId() => m_Id;
         public FailureSeverity GetSeverity() => m_Severity;
-        public string GetDescriptionText() => m_Text;
-        public ICollection<ElementId> GetFailingElements() => m_Elements.ToList();
+        internal string GetDescriptionText() => m_Text;
+        internal ICollection<ElementId> GetFailingElements() => m_Elements.ToList();
     }
 
     /// <summary>A posted failure as the preprocessor sees it.</summary>
@@ -108,8 +108,8 @@ namespace Autodesk.Revit.DB
 
         public FailureDefinitionId GetFailureDefinitionId() => m_Message.GetFailureDefinitionId();
         public FailureSeverity GetSeverity() => m_Message.GetSeverity();
-        public string GetDescriptionText() => m_Message.GetDescriptionText();
-        public ICollection<ElementId> GetFailingElementIds() => m_Message.GetFailingElements();
+        internal string GetDescriptionText() => m_Message.GetDescriptionText();
+        internal ICollection<ElementId> GetFailingElementIds() => m_Message.GetFailingElements();
     }
 
     /// <summary>What a failures preprocessor is given on commit: the failures posted, to read and to delete.</summary>
@@ -128,7 +128,7 @@ namespace Autodesk.Revit.DB
         }
 
         public Document GetDocument() => m_Document;
-        public string GetTransactionName() => m_TransactionName;
+        internal string GetTransactionName() => m_TransactionName;
 
         public IList<FailureMessageAccessor> GetFailureMessages() =>
             m_Failures.Select(f => new FailureMessageAccessor(f)).ToList();
@@ -145,7 +145,7 @@ namespace Autodesk.Revit.DB
             m_Failures.Remove(failure.m_Message);
         }
 
-        public void DeleteAllWarnings()
+        internal void DeleteAllWarnings()
         {
             m_Failures.RemoveAll(f => f.GetSeverity() == FailureSeverity.Warning);
         }
@@ -171,6 +171,6 @@ namespace Autodesk.Revit.DB
             return this;
         }
 
-        public IFailuresPreprocessor GetFailuresPreprocessor() => m_Preprocessor;
+        internal IFailuresPreprocessor GetFailuresPreprocessor() => m_Preprocessor;
     }
 }

@@ -53,9 +53,9 @@ namespace Autodesk.Revit.DB
 
         public Element Host { get; }
 
-        public override ElementId GetTypeId() => m_Symbol.Id;
+        internal override ElementId GetTypeId() => m_Symbol.Id;
 
-        public override void ChangeTypeId(ElementId typeId)
+        internal override void ChangeTypeId(ElementId typeId)
         {
             var symbol = Document.GetElement(typeId) as FamilySymbol;
             if (symbol == null)

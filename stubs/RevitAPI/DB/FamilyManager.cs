@@ -37,11 +37,11 @@ namespace Autodesk.Revit.DB
             internal set { string old = m_Formula; m_Document.Record(() => m_Formula = old); m_Formula = value; }
         }
 
-        public bool IsDeterminedByFormula => !string.IsNullOrEmpty(m_Formula);
-        public bool CanAssignFormula => true;
+        internal bool IsDeterminedByFormula => !string.IsNullOrEmpty(m_Formula);
+        internal bool CanAssignFormula => true;
 
         /// <summary>The parameters of the family's elements bound to this one.</summary>
-        public ParameterSet AssociatedParameters
+        internal ParameterSet AssociatedParameters
         {
             get
             {
@@ -140,7 +140,7 @@ namespace Autodesk.Revit.DB
             return type;
         }
 
-        public void RenameCurrentType(string typeName)
+        internal void RenameCurrentType(string typeName)
         {
             FamilyType type = RequireCurrentType();
             if (m_Types.Any(t => t != type && t.Name == typeName))
@@ -193,7 +193,7 @@ namespace Autodesk.Revit.DB
             return parameter;
         }
 
-        public void RemoveParameter(FamilyParameter familyParameter)
+        internal void RemoveParameter(FamilyParameter familyParameter)
         {
             int index = m_Parameters.IndexOf(familyParameter);
             var values = m_Types.Where(t => t.m_Values.ContainsKey(familyParameter)).ToDictionary(t => t, t => t.m_Values[familyParameter]);

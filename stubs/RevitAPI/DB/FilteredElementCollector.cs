@@ -52,7 +52,7 @@ namespace Autodesk.Revit.DB
             return this;
         }
 
-        public FilteredElementCollector OfCategoryId(ElementId categoryId)
+        internal FilteredElementCollector OfCategoryId(ElementId categoryId)
         {
             m_Filters.Add(e => e.Category != null && e.Category.Id == categoryId);
             return this;
@@ -64,7 +64,7 @@ namespace Autodesk.Revit.DB
             return this;
         }
 
-        public FilteredElementCollector WhereElementIsElementType()
+        internal FilteredElementCollector WhereElementIsElementType()
         {
             m_Filters.Add(e => e is ElementType);
             return this;
@@ -95,10 +95,10 @@ namespace Autodesk.Revit.DB
             (m_Source ?? m_Document.Elements).Where(e => e.IsValidObject && m_Filters.All(f => f(e))).OrderBy(e => e.Id.IntegerValue);
 
         public IList<Element> ToElements() => Matching().ToList();
-        public ICollection<ElementId> ToElementIds() => Matching().Select(e => e.Id).ToList();
+        internal ICollection<ElementId> ToElementIds() => Matching().Select(e => e.Id).ToList();
         public Element FirstElement() => Matching().FirstOrDefault();
-        public ElementId FirstElementId() => FirstElement()?.Id ?? ElementId.InvalidElementId;
-        public int GetElementCount() => Matching().Count();
+        internal ElementId FirstElementId() => FirstElement()?.Id ?? ElementId.InvalidElementId;
+        internal int GetElementCount() => Matching().Count();
         public FilteredElementIterator GetElementIterator() => new FilteredElementIterator(ToElements());
 
         public IEnumerator<Element> GetEnumerator() => Matching().ToList().GetEnumerator();
@@ -118,14 +118,5 @@ namespace Autodesk.Revit.DB
         public ElementCategoryFilter(ElementId categoryId) { m_CategoryId = categoryId.IntegerValue; }
 
         internal override bool Passes(Element e) => e.Category != null && e.Category.Id.IntegerValue == m_CategoryId;
-    }
-
-    public class ElementClassFilter : ElementFilter
-    {
-        private readonly Type m_Type;
-
-        public ElementClassFilter(Type type) { m_Type = type; }
-
-        internal override bool Passes(Element e) => m_Type.IsInstanceOfType(e);
     }
 }

@@ -11,8 +11,8 @@ namespace Autodesk.Revit.DB
             GraphicsStyleId = graphicsStyleId;
         }
 
-        public ElementId MaterialId { get; set; }
-        public ElementId GraphicsStyleId { get; set; }
+        internal ElementId MaterialId { get; set; }
+        internal ElementId GraphicsStyleId { get; set; }
     }
 
     public static class GeometryCreationUtilities

@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB
         public IEnumerator<GeometryObject> GetEnumerator() => m_Objects.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
-        public GeometryElement GetTransformed(Transform transform) =>
+        internal GeometryElement GetTransformed(Transform transform) =>
             new GeometryElement(m_Objects.Select(o => TransformObject(o, transform)));
 
         internal static GeometryObject TransformObject(GeometryObject o, Transform t)
@@ -69,18 +69,18 @@ namespace Autodesk.Revit.DB
             Transform = transform;
         }
 
-        public Transform Transform { get; }
+        internal Transform Transform { get; }
 
-        public GeometryElement GetSymbolGeometry() => m_Symbol;
+        internal GeometryElement GetSymbolGeometry() => m_Symbol;
         public GeometryElement SymbolGeometry => m_Symbol;
-        public GeometryElement GetInstanceGeometry() => m_Symbol.GetTransformed(Transform);
+        internal GeometryElement GetInstanceGeometry() => m_Symbol.GetTransformed(Transform);
     }
 
     public class BoundingBoxXYZ
     {
         public XYZ Min { get; set; }
         public XYZ Max { get; set; }
-        public Transform Transform { get; set; } = Transform.Identity;
+        internal Transform Transform { get; set; } = Transform.Identity;
         public bool Enabled { get; set; } = true;
     }
 }

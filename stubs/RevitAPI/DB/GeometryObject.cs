@@ -4,10 +4,10 @@ namespace Autodesk.Revit.DB
     public abstract class GeometryObject
     {
         /// <summary>The id of the graphics style (line style) the geometry is drawn with.</summary>
-        public ElementId GraphicsStyleId { get; internal set; } = ElementId.InvalidElementId;
+        internal ElementId GraphicsStyleId { get; set; } = ElementId.InvalidElementId;
 
         /// <summary>The geometry is shown in the view (all the stand-in's geometry is).</summary>
-        public bool Visibility => true;
+        internal bool Visibility => true;
     }
 
     public enum ViewDetailLevel
@@ -22,7 +22,7 @@ namespace Autodesk.Revit.DB
     public class Options
     {
         public bool ComputeReferences { get; set; }
-        public bool IncludeNonVisibleObjects { get; set; }
+        internal bool IncludeNonVisibleObjects { get; set; }
         public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Undefined;
         public View View { get; set; }
     }

@@ -14,6 +14,6 @@ namespace Autodesk.Revit.DB
         }
 
         internal string FilePath { get; }
-        public ElementId OwnerViewId { get; }
+        internal ElementId OwnerViewId { get; }
     }
 }

@@ -51,9 +51,9 @@ namespace Autodesk.Revit.DB
             return document.AddElement(new IndependentTag(document, view, referenceToTag.ElementId, addLeader, tagOrientation, tagHeadPosition));
         }
 
-        public ElementId OwnerViewId { get; }
-        public ElementId TaggedLocalElementId { get; }
-        public bool HasLeader { get; }
+        internal ElementId OwnerViewId { get; }
+        internal ElementId TaggedLocalElementId { get; }
+        internal bool HasLeader { get; }
         public TagOrientation TagOrientation { get; }
 
         public XYZ TagHeadPosition { get => m_Head; set { XYZ o = m_Head; Record(() => m_Head = o); m_Head = value; } }

@@ -18,7 +18,7 @@ namespace Autodesk.Revit.DB
             set { double old = m_Elevation; Record(() => m_Elevation = old); m_Elevation = value; }
         }
 
-        public double ProjectElevation => m_Elevation;
+        internal double ProjectElevation => m_Elevation;
 
         public static Level Create(Document document, double elevation) =>
             document.AddElement(new Level(document, "Level " + elevation, elevation));

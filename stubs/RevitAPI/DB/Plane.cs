@@ -10,8 +10,8 @@ namespace Autodesk.Revit.DB
 
         public XYZ Origin { get; }
         public XYZ Normal { get; }
-        public XYZ XVec { get; }
-        public XYZ YVec { get; }
+        internal XYZ XVec { get; }
+        internal XYZ YVec { get; }
 
         public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin)
         {
@@ -22,10 +22,10 @@ namespace Autodesk.Revit.DB
             return new Plane(origin, x, n.CrossProduct(x), n);
         }
 
-        public static Plane CreateByOriginAndBasis(XYZ origin, XYZ basisX, XYZ basisY) =>
+        internal static Plane CreateByOriginAndBasis(XYZ origin, XYZ basisX, XYZ basisY) =>
             new Plane(origin, basisX.Normalize(), basisY.Normalize(), basisX.CrossProduct(basisY).Normalize());
 
-        public static Plane CreateByThreePoints(XYZ point1, XYZ point2, XYZ point3)
+        internal static Plane CreateByThreePoints(XYZ point1, XYZ point2, XYZ point3)
         {
             XYZ x = (point2 - point1).Normalize();
             XYZ n = x.CrossProduct(point3 - point1).Normalize();

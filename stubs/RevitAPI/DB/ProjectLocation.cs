@@ -25,7 +25,7 @@ namespace Autodesk.Revit.DB
         public ProjectPosition GetProjectPosition(XYZ point) =>
             new ProjectPosition(m_Position.EastWest + point.X, m_Position.NorthSouth + point.Y, m_Position.Elevation + point.Z, m_Position.Angle);
 
-        public void SetProjectPosition(XYZ point, ProjectPosition position)
+        internal void SetProjectPosition(XYZ point, ProjectPosition position)
         {
             ProjectPosition old = m_Position;
             Record(() => m_Position = old);

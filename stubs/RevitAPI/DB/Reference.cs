@@ -20,6 +20,6 @@ namespace Autodesk.Revit.DB
         public ElementId ElementId { get; }
 
         /// <summary>The point picked (for references from a pick), else null.</summary>
-        public XYZ GlobalPoint { get; }
+        internal XYZ GlobalPoint { get; }
     }
 }

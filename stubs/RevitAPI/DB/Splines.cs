@@ -17,8 +17,8 @@ namespace Autodesk.Revit.DB
         public XYZ Center { get; }
         public double RadiusX { get; }
         public double RadiusY { get; }
-        public XYZ XDirection { get; }
-        public XYZ YDirection { get; }
+        internal XYZ XDirection { get; }
+        internal XYZ YDirection { get; }
         public XYZ Normal => XDirection.CrossProduct(YDirection);
 
         internal override XYZ PointAt(double t) => Center + XDirection * (RadiusX * Math.Cos(t)) + YDirection * (RadiusY * Math.Sin(t));

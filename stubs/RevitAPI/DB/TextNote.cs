@@ -53,7 +53,7 @@ namespace Autodesk.Revit.DB
             return document.AddElement(new TextNote(document, view, position, width, text, options));
         }
 
-        public ElementId OwnerViewId { get; }
+        internal ElementId OwnerViewId { get; }
         public double Width { get; }
         public HorizontalTextAlignment HorizontalAlignment { get; }
 
@@ -71,6 +71,6 @@ namespace Autodesk.Revit.DB
             set { ElementId old = m_TypeId; Record(() => m_TypeId = old); m_TypeId = value.Id; }
         }
 
-        public override ElementId GetTypeId() => m_TypeId;
+        internal override ElementId GetTypeId() => m_TypeId;
     }
 }

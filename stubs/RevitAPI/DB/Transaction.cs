@@ -35,7 +35,7 @@ namespace Autodesk.Revit.DB
         public string GetName() => m_Name;
         public void SetName(string name) => m_Name = name;
 
-        public TransactionStatus GetStatus() => m_Status;
+        internal TransactionStatus GetStatus() => m_Status;
         /// <summary>True once started (also after it ended).</summary>
         public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
@@ -136,7 +136,7 @@ namespace Autodesk.Revit.DB
             m_Document = document;
         }
 
-        public TransactionStatus GetStatus() => m_Status;
+        internal TransactionStatus GetStatus() => m_Status;
         public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
@@ -200,7 +200,7 @@ namespace Autodesk.Revit.DB
 
         public string GetName() => m_Name;
         public void SetName(string name) => m_Name = name;
-        public TransactionStatus GetStatus() => m_Status;
+        internal TransactionStatus GetStatus() => m_Status;
         public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 

@@ -5,7 +5,7 @@ namespace Autodesk.Revit.DB
 {
     public class Transform
     {
-        public Transform(Transform source)
+        internal Transform(Transform source)
         {
             Origin = source.Origin; BasisX = source.BasisX; BasisY = source.BasisY; BasisZ = source.BasisZ;
         }
@@ -16,21 +16,21 @@ namespace Autodesk.Revit.DB
         }
 
         public XYZ Origin { get; set; }
-        public XYZ BasisX { get; set; }
-        public XYZ BasisY { get; set; }
-        public XYZ BasisZ { get; set; }
+        internal XYZ BasisX { get; set; }
+        internal XYZ BasisY { get; set; }
+        internal XYZ BasisZ { get; set; }
 
-        public static Transform Identity => new Transform(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
+        internal static Transform Identity => new Transform(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
 
-        public bool IsIdentity => Origin.IsZeroLength() && BasisX.IsAlmostEqualTo(XYZ.BasisX)
+        internal bool IsIdentity => Origin.IsZeroLength() && BasisX.IsAlmostEqualTo(XYZ.BasisX)
                                   && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
 
-        public static Transform CreateTranslation(XYZ vector) => new Transform(vector, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
+        internal static Transform CreateTranslation(XYZ vector) => new Transform(vector, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
 
         /// <summary>A rotation by an angle (radians, right hand) about an axis through the origin.</summary>
-        public static Transform CreateRotation(XYZ axis, double angle) => CreateRotationAtPoint(axis, angle, XYZ.Zero);
+        internal static Transform CreateRotation(XYZ axis, double angle) => CreateRotationAtPoint(axis, angle, XYZ.Zero);
 
-        public static Transform CreateRotationAtPoint(XYZ axis, double angle, XYZ point)
+        internal static Transform CreateRotationAtPoint(XYZ axis, double angle, XYZ point)
         {
             XYZ u = axis.Normalize();
             Func<XYZ, XYZ> rot = v => v * Math.Cos(angle) + u.CrossProduct(v) * Math.Sin(angle) + u * (u.DotProduct(v) * (1 - Math.Cos(angle)));
@@ -40,16 +40,15 @@ namespace Autodesk.Revit.DB
             return new Transform(origin, x, y, z);
         }
 
-        public XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;
-        public XYZ OfPoint(XYZ p) => Origin + OfVector(p);
+        internal XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;
+        internal XYZ OfPoint(XYZ p) => Origin + OfVector(p);
 
         /// <summary>This transform applied after the given one.</summary>
-        public Transform Multiply(Transform right) =>
+        internal Transform Multiply(Transform right) =>
             new Transform(OfPoint(right.Origin), OfVector(right.BasisX), OfVector(right.BasisY), OfVector(right.BasisZ));
 
-        public static Transform operator *(Transform left, Transform right) => left.Multiply(right);
 
-        public Transform Inverse
+        internal Transform Inverse
         {
             get
             {

@@ -41,7 +41,7 @@ namespace Autodesk.Revit.DB
             m_Guid = guid;
         }
 
-        public AddInId GetAddInId() => m_AddInId;
+        internal AddInId GetAddInId() => m_AddInId;
         public Guid GetGUID() => m_Guid;
     }
 

@@ -40,7 +40,7 @@ namespace Autodesk.Revit.DB
         }
 
         private readonly ElementId m_TypeId;
-        public override ElementId GetTypeId() => m_TypeId;
+        internal override ElementId GetTypeId() => m_TypeId;
 
         public ViewType ViewType { get; }
 
@@ -68,7 +68,7 @@ namespace Autodesk.Revit.DB
 
         public ElementId ViewTemplateId => ElementId.InvalidElementId;
 
-        public bool IsTemplate => false;
+        internal bool IsTemplate => false;
 
         public int Scale
         {

@@ -15,33 +15,33 @@ namespace Autodesk.Revit.DB
         public double Z { get; }
 
         public static XYZ Zero => new XYZ(0, 0, 0);
-        public static XYZ BasisX => new XYZ(1, 0, 0);
-        public static XYZ BasisY => new XYZ(0, 1, 0);
-        public static XYZ BasisZ => new XYZ(0, 0, 1);
+        internal static XYZ BasisX => new XYZ(1, 0, 0);
+        internal static XYZ BasisY => new XYZ(0, 1, 0);
+        internal static XYZ BasisZ => new XYZ(0, 0, 1);
 
         public double this[int index] => index == 0 ? X : index == 1 ? Y : Z;
 
         public XYZ Add(XYZ source) => new XYZ(X + source.X, Y + source.Y, Z + source.Z);
         public XYZ Subtract(XYZ source) => new XYZ(X - source.X, Y - source.Y, Z - source.Z);
-        public XYZ Multiply(double value) => new XYZ(X * value, Y * value, Z * value);
-        public XYZ Divide(double value) => new XYZ(X / value, Y / value, Z / value);
+        internal XYZ Multiply(double value) => new XYZ(X * value, Y * value, Z * value);
+        internal XYZ Divide(double value) => new XYZ(X / value, Y / value, Z / value);
         public XYZ Negate() => new XYZ(-X, -Y, -Z);
         public double DotProduct(XYZ source) => X * source.X + Y * source.Y + Z * source.Z;
-        public XYZ CrossProduct(XYZ source) =>
+        internal XYZ CrossProduct(XYZ source) =>
             new XYZ(Y * source.Z - Z * source.Y, Z * source.X - X * source.Z, X * source.Y - Y * source.X);
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
         public double DistanceTo(XYZ source) => Subtract(source).GetLength();
-        public bool IsZeroLength() => GetLength() < Tolerance;
-        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < 1e-9;
+        internal bool IsZeroLength() => GetLength() < Tolerance;
+        internal bool IsUnitLength() => Math.Abs(GetLength() - 1) < 1e-9;
 
-        public XYZ Normalize()
+        internal XYZ Normalize()
         {
             double len = GetLength();
             return len < Tolerance ? Zero : Divide(len);
         }
 
         /// <summary>The angle (0..pi) between this vector and another.</summary>
-        public double AngleTo(XYZ source)
+        internal double AngleTo(XYZ source)
         {
             double d = GetLength() * source.GetLength();
             if (d < Tolerance) return 0;
