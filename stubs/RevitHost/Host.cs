@@ -13,10 +13,18 @@ using Autodesk.Revit.UI.Events;
 
 namespace RevitHost
 {
+    /// <summary>
+    /// Used as: <c>var host = new Host(); host.Start(path of SITES.addin); Document doc = host.OpenNewProject();
+    /// host.Run(new SomeCommand(), out string message); host.Close(doc); host.Exit();</c>
+    /// </summary>
     public class Host
     {
         // The parameter values of each element when the project was opened, to tell what the add-in set.
         private readonly Dictionary<int, Dictionary<string, string>> m_Opened = new Dictionary<int, Dictionary<string, string>>();
+
+        // The add-in ids of the manifest: of each class named there, and of the application (its ribbon's commands).
+        private readonly Dictionary<string, AddInId> m_AddInIds = new Dictionary<string, AddInId>();
+        private AddInId m_ApplicationAddInId;
 
         public Host()
         {
@@ -48,9 +56,12 @@ namespace RevitHost
                 string assemblyPath = Path.Combine(folder, (string)addIn.Element("Assembly"));
                 Assembly assembly = Assembly.LoadFrom(assemblyPath);
                 AddInAssembly = AddInAssembly ?? assembly;
+                string className = (string)addIn.Element("FullClassName");
+                m_AddInIds[className] = new AddInId(new Guid((string)addIn.Element("AddInId")));
                 if ((string)addIn.Attribute("Type") != "Application")
                     continue;
-                string className = (string)addIn.Element("FullClassName");
+                m_ApplicationAddInId = m_AddInIds[className];
+                Application.ActiveAddInId = m_ApplicationAddInId;
                 Type type = assembly.GetType(className);
                 if (type == null)
                 {
@@ -109,6 +120,8 @@ namespace RevitHost
         public Result Run(IExternalCommand command, out string message, ElementSet elements = null)
         {
             message = "";
+            AddInId id;
+            Application.ActiveAddInId = m_AddInIds.TryGetValue(command.GetType().FullName, out id) ? id : m_ApplicationAddInId;
             return command.Execute(new ExternalCommandData(UIApplication), ref message, elements ?? new ElementSet());
         }
 
