@@ -94,7 +94,16 @@ namespace Autodesk.Revit.DB
             m_InstanceValues = instanceValues;
         }
 
-        public bool IsActive { get; private set; } = true;
-        public void Activate() { }
+        private bool m_IsActive;
+
+        /// <summary>A type is made active (Activate, in a transaction) before its first instance; then it stays active.</summary>
+        public bool IsActive => m_IsActive;
+
+        public void Activate()
+        {
+            if (m_IsActive) return;
+            Record(() => m_IsActive = false);
+            m_IsActive = true;
+        }
     }
 }

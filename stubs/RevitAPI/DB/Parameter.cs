@@ -64,12 +64,10 @@ namespace Autodesk.Revit.DB
         public bool Set(double value) => SetValue(StorageType.Double, value);
         public bool Set(ElementId value) => SetValue(StorageType.ElementId, value);
 
-        /// <summary>Stores a value of the parameter's storage type; false (as the host) when the type differs.</summary>
+        /// <summary>Stores a value of the parameter's storage type; false when the parameter is read-only or the type differs.</summary>
         private bool SetValue(StorageType type, object value)
         {
-            if (IsReadOnly)
-                throw new Exceptions.InvalidOperationException("The parameter is read-only.");
-            if (type != StorageType)
+            if (IsReadOnly || type != StorageType)
                 return false;
             object old = m_Value;
             bool oldHas = HasValue;
