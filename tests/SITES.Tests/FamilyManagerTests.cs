@@ -18,6 +18,15 @@ namespace SITES.Tests
     /// </summary>
     public class FamilyManagerTests
     {
+        /// <summary>The host's stand-in with the add-in started and a new project open.</summary>
+        private static RevitHost.Host StartHost()
+        {
+            RevitHost.Host host = new RevitHost.Host();
+            host.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SITES.addin"));
+            host.OpenNewProject();
+            return host;
+        }
+
         /// <summary>Sets the value cell of the type dialog's row that stands for a parameter.</summary>
         private static void SetRow(Form dialog, string parameterName, string value)
         {
@@ -61,8 +70,7 @@ namespace SITES.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "sites-families-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            ExternalCommandData data = TestHost.NewCommandData();
-            string message = string.Empty;
+            RevitHost.Host host = StartHost();
             new FormDriver()
                 .On<FamilyManagerForm>(manager =>
                 {
@@ -89,9 +97,9 @@ namespace SITES.Tests
                 .On(TypeStep("Type A", parameterName, "5"))
                 .On<CopyFamilyForm>(form => FormDriver.Click(form, "m_OkButton"))
                 .On<TypeManagerForm>(types => FormDriver.Click(types, "m_OkButton"))
-                .Run(() => command.Execute(data, ref message, new ElementSet()));
+                .Run(() => host.Run(command, out string message));
 
-            Document project = data.Application.ActiveUIDocument.Document;
+            Document project = host.UIApplication.ActiveUIDocument.Document;
             return new FilteredElementCollector(project).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
                 .GroupBy(symbol => symbol.Family.Name)
                 .ToDictionary(group => group.Key, group => group.OrderBy(symbol => symbol.Name).ToList());
@@ -110,6 +118,64 @@ namespace SITES.Tests
                 Assert.Equal(5.0, symbols[0].LookupParameter(parameterName).AsDouble(), 6);
                 Assert.Equal(4.0, symbols[1].LookupParameter(parameterName).AsDouble(), 6);
             }
+        }
+
+        /// <summary>
+        /// The type dialog refuses an empty type name and a name another type has (in any case),
+        /// with the code's messages, and stays open; a valid name is taken.
+        /// </summary>
+        [Fact]
+        public void TypeNameRefusals()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sites-families-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            RevitHost.Host host = StartHost();
+            StringWriter console = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(console);
+            try
+            {
+                new FormDriver()
+                    .On<FamilyManagerForm>(manager =>
+                    {
+                        FormDriver.Click(manager, "m_AddButton");
+                        FormDriver.Click(manager, "m_CloseButton");
+                    })
+                    .On<NewFamilyForm>(form =>
+                    {
+                        FormDriver.Set(form, "m_FileTxt", folder + "\\Curb R.rfa");
+                        FormDriver.Click(form, "m_OkButton");
+                    })
+                    .On<TypeManagerForm>(types =>
+                    {
+                        FormDriver.Click(types, "m_AddButton");
+                        FormDriver.Click(types, "m_AddButton");
+                        Assert.Equal(1, FormDriver.Find<ListView>(types, "m_TypeListView").Items.Count);
+                        FormDriver.Click(types, "m_CancelButton");
+                    })
+                    .On<AddModifyFamilyForm>(dialog =>
+                    {
+                        SetRow(dialog, RevitParameters.TypeNamePlantFamilyType, "");
+                        FormDriver.Click(dialog, "m_ButtonOk");
+                        Assert.Equal(DialogResult.None, dialog.DialogResult);
+                        SetRow(dialog, RevitParameters.TypeNamePlantFamilyType, "Type A");
+                        FormDriver.Click(dialog, "m_ButtonOk");
+                    })
+                    .On<AddModifyFamilyForm>(dialog =>
+                    {
+                        SetRow(dialog, RevitParameters.TypeNamePlantFamilyType, "type a");
+                        FormDriver.Click(dialog, "m_ButtonOk");
+                        Assert.Equal(DialogResult.None, dialog.DialogResult);
+                        FormDriver.Click(dialog, "m_ButtonCancel");
+                    })
+                    .Run(() => host.Run(new SITES.CurbFamilyManagerCommand(), out string message));
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
+            Assert.Contains(EPShared.LocalRM.GetString("TypeNameMissing"), console.ToString());
+            Assert.Contains(EPShared.LocalRM.GetString("DuplicateTypeNameMessage"), console.ToString());
         }
 
         [Fact]
