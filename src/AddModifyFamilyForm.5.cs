@@ -9,6 +9,7 @@ using Autodesk.Revit.UI;
 
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
+using FormListViewItem = System.Windows.Forms.ListViewItem;
 
 
 namespace DraviLix

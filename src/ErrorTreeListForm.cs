@@ -12,7 +12,7 @@ namespace DraviLix
     /// Shows a tree built by the caller. Checked nodes whose Tag is an Element can be shown in the
     /// model.
     /// </summary>
-    public class ErrorTreeListForm : Form
+    public class ErrorTreeListForm : System.Windows.Forms.Form
     {
         private Document m_CurDocument;
         private System.ComponentModel.IContainer components;
