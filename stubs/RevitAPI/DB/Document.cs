@@ -149,7 +149,7 @@ namespace Autodesk.Revit.DB
         internal ElementId NewId() => new ElementId(m_NextId++);
 
         /// <summary>Brings the model up to date; the stand-in's elements are always up to date.</summary>
-        public void Regenerate() => CheckModifiable();
+        public void Regenerate() { }
 
         // ---- the model underneath ----
 

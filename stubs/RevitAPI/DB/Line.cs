@@ -21,7 +21,7 @@ namespace Autodesk.Revit.DB
         {
             double length = endpoint1.DistanceTo(endpoint2);
             if (length < 0.00256)
-                throw new Exceptions.ArgumentException("Curve length is too small for Revit's tolerance.");
+                throw new Exceptions.ArgumentException("The curve is too short for the host's tolerance.");
             return new Line(endpoint1, (endpoint2 - endpoint1) / length, length, true);
         }
 
