@@ -234,7 +234,7 @@ namespace DraviLix
                                          // surface being replaced.
                                          if (string.Compare(oExistingTopoIxnelixTopoSurfContainer.TopographySurface.UniqueId, oTopoToOverwrite.UniqueId, true) == 0)
                                          {
-                                             oParameter = oTopoIxnelixFamilyInstance.get_Parameter(new Guid(SITES.Utilities.RevitParameters.UniqueIDGenericModelFamilyParameter));
+                                             oParameter = oTopoIxnelixFamilyInstance.LookupParameter(SITES.Utilities.RevitParameters.UniqueIDGenericModelFamilyParameter);
                                              if (oParameter != null)
                                                  oParameter.Set(oNewToposurface.UniqueId);
                                          }
@@ -251,7 +251,7 @@ namespace DraviLix
               {
                 if (string.Compare(oExistingBaseIxnelixTopoSurfContainer.TopographySurface.UniqueId, oTopoToOverwrite.UniqueId, true) == 0)
                 {
-                  oParameter = oBaseIxnelixFamilyInstance.get_Parameter(new Guid(SITES.Utilities.RevitParameters.UniqueIDGenericModelFamilyParameter));
+                  oParameter = oBaseIxnelixFamilyInstance.LookupParameter(SITES.Utilities.RevitParameters.UniqueIDGenericModelFamilyParameter);
                   if (oParameter != null)
                     oParameter.Set(oNewToposurface.UniqueId);
                 }
@@ -288,7 +288,7 @@ namespace DraviLix
       TopographySurface oFoundTopographySurface = null;
 
       var collector = new FilteredElementCollector(m_Document);
-      List<Element> eToposurfaceElementList = collector.OfClass(typeof(TopographySurface)).OfCategory(BuiltInCategory.OST_Toposurface).ToList();
+      List<Element> eToposurfaceElementList = collector.OfClass(typeof(TopographySurface)).OfCategory(BuiltInCategory.OST_Topography).ToList();
       string strNewDocNamingConvention = GetNameWithoutSeperator(_strFindName);
 
       nBeginningIndex = 0;
@@ -560,6 +560,8 @@ namespace DraviLix
             AddMesh(geomObj);           
           else if (geomObj is Edge)
             AddEdge(geomObj);           
+          else if (geomObj is Curve)
+            AddCurve(geomObj);
           else
           {
              // Any other types are matched by class name with a leading "Geometry" removed.

@@ -415,7 +415,7 @@ namespace DraviLix
                       }
                       LineStartPnt = LineEndPnt;
                     }
-                    if( i == nPointCount )
+                    if( ( nPointCount - 1 ) % 2 != 0 )
                     {
                       TempHoldLeg = new Eps_Leg();
                       TempHoldLeg.Line = new Eps_Line();

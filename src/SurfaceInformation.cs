@@ -93,7 +93,7 @@ namespace DraviLix
             Parameter SurfaceName = null;
             foreach (TopographySurface CurrExistingSurface in m_ExistingTopoSurfaces)
             {
-                SurfaceName = CurrExistingSurface.get_Parameter(BuiltInParameter.MATERIAL_ASSET_NAME);
+                SurfaceName = CurrExistingSurface.get_Parameter(BuiltInParameter.ALL_MODEL_MARK);
                 if (SurfaceName != null && SurfaceName.AsString() != null && SurfaceName.AsString() != string.Empty)
                 {
                     m_ExistingSurfaceCombo.Items.Add(SurfaceName.AsString());
@@ -244,7 +244,7 @@ namespace DraviLix
                 // matched by rebuilding the same label.
                 foreach (TopographySurface CurrExistingSurface in m_ExistingTopoSurfaces)
                 {
-                    SurfaceName = CurrExistingSurface.get_Parameter(BuiltInParameter.MATERIAL_ASSET_NAME);
+                    SurfaceName = CurrExistingSurface.get_Parameter(BuiltInParameter.ALL_MODEL_MARK);
                     if (SurfaceName != null && SurfaceName.AsString() != null && SurfaceName.AsString() != string.Empty)
                     {
                         // Named surfaces are matched by text, ignoring case. If two surfaces share
@@ -355,7 +355,7 @@ namespace DraviLix
                     if(CreatedPhaseParameter != null &&
                         CreatedPhaseParameter.AsElementId() == SelectedPhase.Id)
                     {
-                        SurfaceName = SurfaceToUse.get_Parameter(BuiltInParameter.MATERIAL_ASSET_NAME);
+                        SurfaceName = SurfaceToUse.get_Parameter(BuiltInParameter.ALL_MODEL_MARK);
                         strCurrentTopoSurfaceName = string.Empty;
                         if (SurfaceName != null && SurfaceName.AsString() != null && SurfaceName.AsString() != string.Empty)
                         {
