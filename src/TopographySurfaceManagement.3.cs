@@ -1090,6 +1090,164 @@ namespace DraviLix
             return result;
         }
         /// <summary>
+        /// Finds where the current component crosses an existing one and builds the intersection
+        /// stations of the crossing: for each crossing of the two centre legs, one container in
+        /// each of the left, centre and right lists, holding a station wherever the current leg
+        /// (centre) or its offset legs (left, right) cross the existing offset legs. A station
+        /// before the crossing along the current leg is a starting intersection. The side stations
+        /// take the intersection radius and transitioning distance, the centre ones the
+        /// transitioning distance only; with _bKeepRadiusAndDistances the values set on the
+        /// stations the lists held before carry over (UpdateRadiusAndTransitionalDistance...). The
+        /// curb-return legs are then built by GetIntersectionProfiles. Returns false when a leg
+        /// could not be built.
+        /// </summary>
+        private static bool FindIntersectionStationAndProfiles(
+            Eps_Leg _CurrentLeg,
+            Eps_Leg _RightOffsetLeg,
+            Eps_Leg _LeftOffsetLeg,
+            Eps_Leg _ExistingLeg,
+            Eps_Leg _RightExistingOffsetLeg,
+            Eps_Leg _LeftExistingOffsetLeg,
+            double _dExistingOffset,
+            double _dExistingAdjustSubgradeElev,
+            double _dIntersectionRadius,
+            double _dIntersectionTransitioningDistance,
+            bool _bKeepRadiusAndDistances,
+            bool _bIsFirstIntersectionFourWay,
+            double _dMinimumRadius,
+            Autodesk.Revit.DB.Document _Document,
+            IxneZo _TransactionContainer,
+            IxnelixID _LocateType,
+            ref List<IntersectionStationContainer> _LeftIntersectionStations,
+            ref List<IntersectionStationContainer> _CenterIntersectionStations,
+            ref List<IntersectionStationContainer> _RightIntersectionStations)
+        {
+            List<IntersectionStationContainer> PrevLeftIntersectionStations = _LeftIntersectionStations;
+            List<IntersectionStationContainer> PrevRightIntersectionStations = _RightIntersectionStations;
+            _LeftIntersectionStations = new List<IntersectionStationContainer>();
+            _CenterIntersectionStations = new List<IntersectionStationContainer>();
+            _RightIntersectionStations = new List<IntersectionStationContainer>();
+
+            if (_CurrentLeg == null || _ExistingLeg == null || _LeftOffsetLeg == null || _RightOffsetLeg == null ||
+                _LeftExistingOffsetLeg == null || _RightExistingOffsetLeg == null)
+            {
+                return true;
+            }
+
+            // The crossings of the centre legs, as stations along the existing leg.
+            List<IxteRel> CrossingPoints = new List<IxteRel>();
+            int nCrossingCount = 0;
+            if (RevitGeometry.eplGeoE_IntersectTwoLegLists(_CurrentLeg, _ExistingLeg, ref CrossingPoints, ref nCrossingCount, 1e-5) != 0 || nCrossingCount == 0)
+            {
+                return true;
+            }
+
+            List<double> CrossingStations = new List<double>();
+            List<double> CrossingPrimaryStations = new List<double>();
+            double dStation = 0.0;
+            double dOffset = 0.0;
+            for (int i = 0; i < nCrossingCount; i++)
+            {
+                if (RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(CrossingPoints[i], _CurrentLeg, ref dStation, ref dOffset) == StationOffsetOnLeg)
+                {
+                    CrossingStations.Add(dStation);
+                    RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(CrossingPoints[i], _ExistingLeg, ref dStation, ref dOffset);
+                    CrossingPrimaryStations.Add(dStation);
+                    _LeftIntersectionStations.Add(new IntersectionStationContainer());
+                    _CenterIntersectionStations.Add(new IntersectionStationContainer());
+                    _RightIntersectionStations.Add(new IntersectionStationContainer());
+                }
+            }
+
+            AddIntersectionStations(_LeftOffsetLeg, true, _ExistingLeg, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, CrossingStations, CrossingPrimaryStations,
+                Math.Max(_dIntersectionRadius, _dMinimumRadius), _dIntersectionTransitioningDistance, ref _LeftIntersectionStations);
+            AddIntersectionStations(_CurrentLeg, true, _ExistingLeg, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, CrossingStations, CrossingPrimaryStations,
+                0.0, _dIntersectionTransitioningDistance, ref _CenterIntersectionStations);
+            AddIntersectionStations(_RightOffsetLeg, false, _ExistingLeg, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, CrossingStations, CrossingPrimaryStations,
+                Math.Max(_dIntersectionRadius, _dMinimumRadius), _dIntersectionTransitioningDistance, ref _RightIntersectionStations);
+
+            if (_bKeepRadiusAndDistances)
+            {
+                if (PrevLeftIntersectionStations != null)
+                {
+                    UpdateRadiusAndTransitionalDistanceForIntersectionStations(PrevLeftIntersectionStations, ref _LeftIntersectionStations);
+                }
+                if (PrevRightIntersectionStations != null)
+                {
+                    UpdateRadiusAndTransitionalDistanceForIntersectionStations(PrevRightIntersectionStations, ref _RightIntersectionStations);
+                }
+            }
+
+            bool bLeftError = GetIntersectionProfiles(_LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, _LeftOffsetLeg,
+                _dExistingAdjustSubgradeElev, _bIsFirstIntersectionFourWay, _RightIntersectionStations, ref _LeftIntersectionStations);
+            bool bRightError = GetIntersectionProfiles(_LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, _RightOffsetLeg,
+                _dExistingAdjustSubgradeElev, _bIsFirstIntersectionFourWay, bLeftError, _LeftIntersectionStations, ref _RightIntersectionStations);
+            GetIntersectionProfiles(_LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg, _CurrentLeg,
+                _dExistingAdjustSubgradeElev, _bIsFirstIntersectionFourWay, true, _LeftIntersectionStations, ref _CenterIntersectionStations);
+
+            return !bLeftError && !bRightError;
+        }
+
+        /// <summary>
+        /// Adds a station to the container of the nearest centre crossing wherever _Leg crosses one
+        /// of the existing offset legs; the stations of each container end up in station order.
+        /// </summary>
+        private static void AddIntersectionStations(Eps_Leg _Leg, bool _bIsLeft, Eps_Leg _ExistingLeg,
+            Eps_Leg _LeftExistingOffsetLeg, Eps_Leg _RightExistingOffsetLeg,
+            List<double> _CrossingStations, List<double> _CrossingPrimaryStations,
+            double _dRadius, double _dTransitioningDistance,
+            ref List<IntersectionStationContainer> _IntersectionStations)
+        {
+            for (int nSide = 0; nSide < 2; nSide++)
+            {
+                bool bIsPrimaryLeft = nSide == 0;
+                Eps_Leg ExistingOffsetLeg = bIsPrimaryLeft ? _LeftExistingOffsetLeg : _RightExistingOffsetLeg;
+                List<IxteRel> Points = new List<IxteRel>();
+                int nCount = 0;
+                if (RevitGeometry.eplGeoE_IntersectTwoLegLists(_Leg, ExistingOffsetLeg, ref Points, ref nCount, 1e-5) != 0)
+                {
+                    continue;
+                }
+
+                for (int i = 0; i < nCount; i++)
+                {
+                    double dStation = 0.0, dPrimaryStation = 0.0, dExistingStation = 0.0, dOffset = 0.0;
+                    if (RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(Points[i], _Leg, ref dStation, ref dOffset) != StationOffsetOnLeg ||
+                        RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(Points[i], ExistingOffsetLeg, ref dPrimaryStation, ref dOffset) != StationOffsetOnLeg)
+                    {
+                        continue;
+                    }
+                    RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(Points[i], _ExistingLeg, ref dExistingStation, ref dOffset);
+
+                    int nNearest = 0;
+                    for (int j = 1; j < _CrossingPrimaryStations.Count; j++)
+                    {
+                        if (Math.Abs(_CrossingPrimaryStations[j] - dExistingStation) < Math.Abs(_CrossingPrimaryStations[nNearest] - dExistingStation))
+                        {
+                            nNearest = j;
+                        }
+                    }
+
+                    IntersectionStation Station = new IntersectionStation(dStation);
+                    Station.IsLeft = _bIsLeft;
+                    Station.IsPrimaryLeft = bIsPrimaryLeft;
+                    Station.PrimaryStation = dPrimaryStation;
+                    Station.StartingIntersection = dStation < _CrossingStations[nNearest];
+                    Station.Radius = _dRadius;
+                    Station.TransitioningDistance = _dTransitioningDistance;
+
+                    List<IntersectionStation> Stations = _IntersectionStations[nNearest].IntersectionStations;
+                    int nInsert = 0;
+                    while (nInsert < Stations.Count && Stations[nInsert].Station < dStation)
+                    {
+                        nInsert++;
+                    }
+                    Stations.Insert(nInsert, Station);
+                }
+            }
+        }
+
+        /// <summary>
         /// Splits the existing road's offset line into two lines, half the existing offset to each
         /// side. Example: _dExistingOffset 10 gives lines at 5 left and 5 right. Passes them to the
         /// full overload, which takes right before left.

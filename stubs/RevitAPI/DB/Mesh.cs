@@ -38,6 +38,6 @@ namespace Autodesk.Revit.DB
         }
 
         public XYZ get_Vertex(int index) => m_Mesh.Vertex(m_Indices[index]);
-        public int get_Index(int index) => m_Indices[index];
+        public uint get_Index(int index) => (uint)m_Indices[index];
     }
 }
