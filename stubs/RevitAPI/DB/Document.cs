@@ -68,7 +68,7 @@ namespace Autodesk.Revit.DB
 
         public bool IsFamilyDocument { get; }
         public bool IsWorkshared => false;
-        public bool IsModifiable => m_OpenTransaction != null || Loading;
+        internal bool IsModifiable => m_OpenTransaction != null || Loading;
         public bool IsModified { get; internal set; }
 
         public Creation.Document Create { get; }
@@ -170,14 +170,14 @@ namespace Autodesk.Revit.DB
         private void Register(Element e)
         {
             m_Elements[e.Id.IntegerValue] = e;
-            m_ByUniqueId[e.UniqueId] = e;
+            m_ByUniqueId[e.m_UniqueId] = e;
             e.m_Deleted = false;
         }
 
         private void Unregister(Element e)
         {
             m_Elements.Remove(e.Id.IntegerValue);
-            m_ByUniqueId.Remove(e.UniqueId);
+            m_ByUniqueId.Remove(e.m_UniqueId);
             e.m_Deleted = true;
         }
 
