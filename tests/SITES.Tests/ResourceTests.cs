@@ -15,9 +15,9 @@ namespace SITES.Tests
         public void StringTableGivesTheNamesTheCodeBindsTo()
         {
             // DisplayMember and the column-order setting take these values as property and key names.
-            Assert.Equal("FamilyName", SITES.WinFormStrings.FamilyNameString);
-            Assert.Equal("Name", SITES.WinFormStrings.NameString);
-            Assert.Equal("Copyright (C) {0}", SITES.WinFormStrings.CopyrightDialog);
+            Assert.Equal("FamilyName", DraviLix.EPShared.LocalRM.GetString("FamilyNameString"));
+            Assert.Equal("Name", DraviLix.EPShared.LocalRM.GetString("NameString"));
+            Assert.Equal("Copyright (C) {0}", DraviLix.EPShared.LocalRM.GetString("CopyrightDialog"));
         }
 
         [Fact]
@@ -58,7 +58,7 @@ namespace SITES.Tests
             // GetString("") and GetString(" ") name no key: their callers are mended where they stand.
             keys.RemoveWhere(string.IsNullOrWhiteSpace);
 
-            var missing = keys.Where(key => SITES.WinFormStrings.ResourceManager.GetString(key) == null).ToList();
+            var missing = keys.Where(key => DraviLix.EPShared.LocalRM.GetString(key) == null).ToList();
             Assert.True(keys.Count > 1000, "keys found: " + keys.Count);
             Assert.Empty(missing);
         }
