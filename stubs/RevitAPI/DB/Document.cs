@@ -36,6 +36,8 @@ namespace Autodesk.Revit.DB
         internal readonly List<TransactionGroup> m_OpenGroups = new List<TransactionGroup>();
         internal readonly List<FailureMessage> m_PostedFailures = new List<FailureMessage>();
         internal Architecture.TopographyEditScope m_TopographyEditScope;
+        /// <summary>The ids of the elements created or changed in the open transaction.</summary>
+        internal readonly HashSet<int> m_Touched = new HashSet<int>();
 
         internal Document(Application application, bool isFamilyDocument, string title, DisplayUnit unitSystem)
         {
@@ -161,7 +163,7 @@ namespace Autodesk.Revit.DB
         {
             e.Id = new ElementId(m_NextId++);
             e.UniqueId = Guid.NewGuid().ToString() + "-" + e.Id.IntegerValue.ToString("x8");
-            if (recorded) Record(() => Unregister(e));
+            if (recorded) Record(() => Unregister(e), e);
             Register(e);
             ParameterBindings.AttachAll(e);
             return e;
@@ -191,12 +193,13 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>Every change calls this first with the action that undoes it.</summary>
-        internal void Record(Action undo)
+        internal void Record(Action undo, Element changed = null)
         {
             if (Loading) return;
             CheckModifiable();
             m_UndoLog.Add(undo);
             IsModified = true;
+            if (changed != null) m_Touched.Add(changed.Id.IntegerValue);
         }
 
         /// <summary>Runs the undo actions back to the given mark (a position in the undo log).</summary>
@@ -210,13 +213,14 @@ namespace Autodesk.Revit.DB
             }
         }
 
-        /// <summary>The failures the model finds when a transaction commits: instances of a type placed twice in one place.</summary>
-        internal void PostModelFailures(int mark)
+        /// <summary>The failures the model finds when a transaction commits: instances of a type placed twice in one
+        /// place, where one of them was placed or changed in the transaction.</summary>
+        internal void PostModelFailures()
         {
             var duplicates = m_Elements.Values.OfType<FamilyInstance>().Where(fi => fi.Location is LocationPoint)
                 .GroupBy(fi => fi.Symbol.Id.IntegerValue + "|" + ((LocationPoint)fi.Location).Point.ToString() + "|"
                                + Math.Round(((LocationPoint)fi.Location).Rotation, 6))
-                .Where(g => g.Count() > 1);
+                .Where(g => g.Count() > 1 && g.Any(fi => m_Touched.Contains(fi.Id.IntegerValue)));
             foreach (var g in duplicates)
                 PostFailure(new FailureMessage(BuiltInFailures.OverlapFailures.DuplicateInstances, FailureSeverity.Warning,
                     "There are identical instances in the same place. This will result in double counting in schedules.",

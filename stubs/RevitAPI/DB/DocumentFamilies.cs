@@ -153,7 +153,7 @@ namespace Autodesk.Revit.DB
             foreach (FamilyType type in fm.m_Types.Where(t => onlyType == null || t.Name == onlyType))
             {
                 var values = type.m_Values.ToDictionary(kv => kv.Key.Definition.Name,
-                    kv => kv.Value is ElementId id && materialIds.ContainsKey(id.IntegerValue) ? materialIds[id.IntegerValue] : kv.Value);
+                    kv => kv.Value is ElementId id ? MapId(source, id, materialIds) : kv.Value);
                 FamilySymbol symbol = Elements.OfType<FamilySymbol>().FirstOrDefault(s => s.Family == family && s.Name == type.Name);
                 if (symbol == null)
                     AddElement(new FamilySymbol(this, family, type.Name)).SetValues(values, true);
@@ -164,9 +164,20 @@ namespace Autodesk.Revit.DB
             return family;
         }
 
-        /// <summary>The geometry a family's instances show: its model curves and forms.</summary>
+        /// <summary>An element id of a family document as this document's: its material, or the family type of the
+        /// same family and name when it is loaded here; else invalid.</summary>
+        private ElementId MapId(Document source, ElementId id, Dictionary<int, ElementId> materialIds)
+        {
+            if (materialIds.TryGetValue(id.IntegerValue, out ElementId mine)) return mine;
+            if (source.GetElement(id) is FamilySymbol s)
+                return Elements.OfType<FamilySymbol>().FirstOrDefault(x => x.Family.Name == s.Family.Name && x.Name == s.Name)?.Id
+                       ?? ElementId.InvalidElementId;
+            return ElementId.InvalidElementId;
+        }
+
+        /// <summary>The geometry a family's instances show: its model curves, forms and nested instances.</summary>
         private static GeometryElement FamilyGeometry(Document familyDocument) =>
-            new GeometryElement(familyDocument.Elements.Where(e => e is ModelCurve || e is Form)
+            new GeometryElement(familyDocument.Elements.Where(e => e is ModelCurve || e is Form || e is FamilyInstance)
                                 .SelectMany(e => (IEnumerable<GeometryObject>)e.get_Geometry(new Options())).ToList());
 
         // ---- other document members ----

@@ -170,7 +170,7 @@ namespace Autodesk.Revit.DB
         /// <summary>Records a change (see Document.Record); changes to an element not yet in its document are not recorded.</summary>
         internal void Record(Action undo)
         {
-            if (Id.IntegerValue != -1) Document.Record(undo);
+            if (Id.IntegerValue != -1) Document.Record(undo, this);
         }
 
         /// <summary>The elements deleted with this one (its instances, its types, its sub-elements).</summary>

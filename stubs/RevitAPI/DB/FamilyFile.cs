@@ -5,13 +5,17 @@
 //     <parameter name="Plant Height" type="Length" group="PG_GEOMETRY" instance="false"
 //                [builtin="ALL_MODEL_URL"] [guid="..."] [formula="Plant Width * 2"] />
 //     <material name="Grass" />                       materials of the family (values of Material parameters name them)
+//     <nested name="Oak"><family ...>...</family></nested>   a family loaded into this one (its file's content, its
+//                                                     types being the ones loaded, with their values)
 //     <type name="Small">                             the family's types and their values (one <value> per parameter set)
 //       <value parameter="Plant Height">3.5</value>   Length/Number/Angle/...: a number in feet, radians or plain (invariant culture)
-//       <value parameter="Leaf Material" material="Grass" />   Material / element parameters: by the element's name
+//       <value parameter="Leaf Material" material="Grass" />   a Material parameter: by the material's name
+//       <value parameter="Plant" symbol="Oak:Large" />         a family type parameter: a nested family's type
 //     </type>
 //     <curve plane="ox oy oz nx ny nz" line="x0 y0 z0 x1 y1 z1" />             a model line on a sketch plane
 //     <curve plane="..." arc="cx cy cz r xx xy xz yx yy yz a0 a1" />           a model arc
 //     <form subcategory="Curb"><face>x y z x y z x y z;x y z ...</face>...</form> a form's solid: its faces' triangles
+//     <instance symbol="Oak:Large" point="x y z" rotation="r"><value .../></instance>   a nested family's instance
 //   </family>
 // A template (.rft) is the same format; a new family document made from it starts with its content.
 // The family's name is its file's name (without the extension).
@@ -78,6 +82,8 @@ namespace Autodesk.Revit.DB
             }
             foreach (XElement m in root.Elements("material"))
                 doc.AddElement(new Material(doc, (string)m.Attribute("name")));
+            foreach (XElement n in root.Elements("nested"))
+                doc.LoadFamilyXml(n.Element("family"), (string)n.Attribute("name"), null, null, null, out bool _);
             foreach (XElement t in root.Elements("type"))
             {
                 var type = new FamilyType((string)t.Attribute("name"));
@@ -106,6 +112,18 @@ namespace Autodesk.Revit.DB
                     form.Subcategory = doc.OwnerFamily.FamilyCategory.SubCategories.get_Item(sub)
                                        ?? doc.Settings.Categories.NewSubcategory(doc.OwnerFamily.FamilyCategory, sub);
             }
+            foreach (XElement i in root.Elements("instance"))
+            {
+                var symbol = (FamilySymbol)FindElement(doc, "symbol", (string)i.Attribute("symbol"));
+                double[] at = Numbers((string)i.Attribute("point"));
+                var instance = doc.AddElement(new FamilyInstance(doc, symbol,
+                    new LocationPoint(new XYZ(at[0], at[1], at[2]), (double?)i.Attribute("rotation") ?? 0), null, null));
+                foreach (XElement v in i.Elements("value"))
+                {
+                    Parameter p = instance.LookupParameter((string)v.Attribute("parameter"));
+                    if (p != null) p.SetInternal(ParseValue(doc, p.StorageType, v));
+                }
+            }
             fm.ApplyFormulas();
             doc.Loading = false;
             doc.IsModified = false;
@@ -133,11 +151,13 @@ namespace Autodesk.Revit.DB
             }
             foreach (Material m in doc.Elements.OfType<Material>())
                 root.Add(new XElement("material", new XAttribute("name", m.Name)));
+            foreach (Family nested in doc.Elements.OfType<Family>().Where(f => f != doc.OwnerFamily && f.m_Xml != null))
+                root.Add(new XElement("nested", new XAttribute("name", nested.Name), NestedXml(doc, nested)));
             foreach (FamilyType t in fm.m_Types)
             {
                 var type = new XElement("type", new XAttribute("name", t.Name));
                 foreach (FamilyParameter fp in fm.m_Parameters.Where(t.HasValue))
-                    type.Add(FormatValue(doc, fp, t.m_Values[fp]));
+                    type.Add(FormatValue(doc, fp.Definition.Name, t.m_Values[fp]));
                 root.Add(type);
             }
             foreach (ModelCurve mc in doc.Elements.OfType<ModelCurve>())
@@ -165,8 +185,39 @@ namespace Autodesk.Revit.DB
                 }
                 root.Add(f);
             }
+            foreach (FamilyInstance fi in doc.Elements.OfType<FamilyInstance>().Where(i => i.Location is LocationPoint))
+            {
+                var lp = (LocationPoint)fi.Location;
+                var i = new XElement("instance", new XAttribute("symbol", fi.Symbol.Family.Name + ":" + fi.Symbol.Name),
+                    new XAttribute("point", Join(lp.Point)), new XAttribute("rotation", lp.Rotation.ToString("R", Inv)));
+                foreach (Parameter p in fi.m_Parameters.Where(q => q.HasValue && q.m_Getter == null && !q.IsReadOnly))
+                    i.Add(FormatValue(doc, p.Definition.Name, p.Value));
+                root.Add(i);
+            }
             return root;
         }
+
+        /// <summary>A nested family's content with the types loaded now and their current values.</summary>
+        private static XElement NestedXml(Document doc, Family family)
+        {
+            var xml = new XElement(family.m_Xml);
+            xml.Elements("type").Remove();
+            foreach (FamilySymbol s in doc.Elements.OfType<FamilySymbol>().Where(x => x.Family == family))
+            {
+                var type = new XElement("type", new XAttribute("name", s.Name));
+                foreach (Parameter p in s.m_Parameters.Where(q => q.HasValue && q.m_Getter == null))
+                    type.Add(FormatValue(doc, p.Definition.Name, p.Value));
+                foreach (var kv in s.m_InstanceValues)
+                    type.Add(FormatValue(doc, kv.Key, kv.Value));
+                xml.Add(type);
+            }
+            return xml;
+        }
+
+        /// <summary>The element a value names: a material by name, a family type by "family:type".</summary>
+        private static Element FindElement(Document doc, string kind, string name) =>
+            kind == "material" ? doc.Elements.OfType<Material>().FirstOrDefault(m => m.Name == name)
+                               : (Element)doc.Elements.OfType<FamilySymbol>().FirstOrDefault(s => s.Family.Name + ":" + s.Name == name);
 
         internal static void Write(Document doc, string path) => ToXml(doc).Save(path);
 
@@ -177,23 +228,24 @@ namespace Autodesk.Revit.DB
                 case StorageType.Double: return double.Parse(v.Value, Inv);
                 case StorageType.Integer: return int.Parse(v.Value, Inv);
                 case StorageType.ElementId:
-                    string name = (string)v.Attribute("material");
-                    Element e = name == null ? null : doc.Elements.OfType<Material>().FirstOrDefault(m => m.Name == name);
+                    XAttribute a = v.Attribute("material") ?? v.Attribute("symbol");
+                    Element e = a == null ? null : FindElement(doc, a.Name.LocalName, a.Value);
                     return e?.Id ?? ElementId.InvalidElementId;
             }
             return v.Value;
         }
 
-        private static XElement FormatValue(Document doc, FamilyParameter fp, object value)
+        private static XElement FormatValue(Document doc, string parameter, object value)
         {
-            var v = new XElement("value", new XAttribute("parameter", fp.Definition.Name));
+            var v = new XElement("value", new XAttribute("parameter", parameter));
             switch (value)
             {
                 case double d: v.Value = d.ToString("R", Inv); break;
                 case int i: v.Value = i.ToString(Inv); break;
                 case ElementId id:
                     Element e = doc.GetElement(id);
-                    if (e != null) v.Add(new XAttribute("material", e.Name));
+                    if (e is Material) v.Add(new XAttribute("material", e.Name));
+                    else if (e is FamilySymbol s) v.Add(new XAttribute("symbol", s.Family.Name + ":" + s.Name));
                     break;
                 default: v.Value = (string)value ?? ""; break;
             }

@@ -57,6 +57,7 @@ namespace Autodesk.Revit.DB
                 throw new Exceptions.InvalidOperationException("Another transaction is already open in the document.");
             m_Document.m_OpenTransaction = this;
             m_Document.m_PostedFailures.Clear();
+            m_Document.m_Touched.Clear();
             m_Mark = m_Document.m_UndoLog.Count;
             m_Status = TransactionStatus.Started;
             return m_Status;
@@ -70,7 +71,7 @@ namespace Autodesk.Revit.DB
             CheckOpen();
             if (m_Document.m_OpenSubTransactions.Count > 0)
                 throw new Exceptions.InvalidOperationException("A sub-transaction is still open.");
-            m_Document.PostModelFailures(m_Mark);
+            m_Document.PostModelFailures();
             if (m_Document.m_PostedFailures.Count > 0)
             {
                 var accessor = new FailuresAccessor(m_Document, m_Document.m_PostedFailures, m_Name);
