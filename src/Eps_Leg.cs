@@ -468,6 +468,52 @@ namespace DraviLix
 
         #endregion
 
+        /// <summary>
+        /// Same legs in the same order, each line and arc equal within the point tolerance.
+        /// </summary>
+        public bool IsEqual(Eps_Leg _Leg)
+        {
+            Eps_Leg curLeg = this, otherLeg = _Leg;
+            for (; curLeg != null && otherLeg != null; curLeg = curLeg.Next, otherLeg = otherLeg.Next)
+            {
+                bool bSame = (curLeg.Line == null) == (otherLeg.Line == null) && (curLeg.Arc == null) == (otherLeg.Arc == null)
+                    && (curLeg.Line == null || curLeg.Line.IsEqual(otherLeg.Line)) && (curLeg.Arc == null || curLeg.Arc.IsEqual(otherLeg.Arc))
+                    && curLeg.HermiteSpline == otherLeg.HermiteSpline && curLeg.NurbSpline == otherLeg.NurbSpline;
+                if (!bSame)
+                {
+                    return false;
+                }
+            }
+            return curLeg == null && otherLeg == null;
+        }
+
+        /// <summary>
+        /// The legs as host curves, in order; lines too short for the host are left out.
+        /// </summary>
+        public CurveArray CurveArray(Document _Document)
+        {
+            CurveArray curves = new CurveArray();
+            for (Eps_Leg curLeg = this; curLeg != null; curLeg = curLeg.Next)
+            {
+                if (curLeg.Line != null)
+                {
+                    if (!EPShared.eplGeoE_ArePntsDuplicates3D(curLeg.Line.StartPnt, curLeg.Line.EndPnt, RevitDefines.EPC_TOL_REVIT_DRAW_LINE))
+                    {
+                        curves.Append(curLeg.Line.RevitLine(_Document));
+                    }
+                }
+                else if (curLeg.Arc != null)
+                {
+                    curves.Append(curLeg.Arc.RevitArc(_Document));
+                }
+                else if (curLeg.HermiteSpline != null || curLeg.NurbSpline != null)
+                {
+                    curves.Append(curLeg.HermiteSpline != null ? (Curve)curLeg.HermiteSpline : curLeg.NurbSpline);
+                }
+            }
+            return curves;
+        }
+
         #region Line and arc arrays
 
         /// <summary>

@@ -326,7 +326,7 @@ namespace DraviLix
 
                 #region Completely Rebuild Surface
 
-                ProgressBarForm pbForm = new global::ProgressBarForm();
+                ProgressBarForm pbForm = new ProgressBarForm();
 
                 pbForm.ShowForm();
                 pbForm.Refresh();

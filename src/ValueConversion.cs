@@ -9,12 +9,12 @@ namespace DraviLix
     /// Static helpers only. Text parsing picks its number format from the separator found in the
     /// text, and output is produced in the current culture before its decimal separator is swapped.
     /// </summary>
-    public class ValueConversion
+    public static class ValueConversion
     {
         /// <summary>
         /// This method converts the item value into the double value.
         /// </summary>
-        public static double ToDouble(String _strValue)
+        public static double ToDouble(this String _strValue)
         {
             double dResult = 0;
 
