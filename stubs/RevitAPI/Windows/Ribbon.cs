@@ -3,6 +3,11 @@ using System.Collections.ObjectModel;
 
 namespace Autodesk.Windows
 {
+    /// <summary>The host's manager of its UI components; the add-in names it (in a using alias) and calls nothing on it.</summary>
+    public static class ComponentManager
+    {
+    }
+
     public class RibbonControl
     {
         public ObservableCollection<RibbonTab> Tabs { get; } = new ObservableCollection<RibbonTab>();
