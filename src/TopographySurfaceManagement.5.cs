@@ -4,7 +4,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.DB.Analysis;
-using ComponentManager = Autodesk.Windows.ComponentManager;
 
 using Autodesk.Revit.Attributes;
 
