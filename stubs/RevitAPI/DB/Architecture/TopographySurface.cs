@@ -203,14 +203,4 @@ namespace Autodesk.Revit.DB.Architecture
             if (IsActive) Cancel();
         }
     }
-
-    /// <summary>The host's preprocessor for committing a toposurface edit: it lets warnings pass.</summary>
-    public class TopographyEditFailuresPreprocessor : IFailuresPreprocessor
-    {
-        public FailureProcessingResult PreprocessFailures(FailuresAccessor failuresAccessor)
-        {
-            failuresAccessor.DeleteAllWarnings();
-            return FailureProcessingResult.Continue;
-        }
-    }
 }
