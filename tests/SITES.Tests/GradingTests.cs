@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using DraviLix;
+using RevitHost;
+using Xunit;
+
+namespace SITES.Tests
+{
+    /// <summary>
+    /// Grading through the engine's stand-in, as the Modify job rebuilds a placed component: a
+    /// soft terrain leg, 60 east then a quarter turn left of radius 40, flat at 20, across ground
+    /// rising 1 in 5 to the north (z = y / 5, so 20 under the straight).
+    /// </summary>
+    public class GradingTests
+    {
+        private const double Width = 6.0, CutRun = 2.0, FillRun = 4.0, LegZ = 20.0;
+        private static readonly string s_Folder = Path.GetDirectoryName(typeof(TopographySurfaceManagement).Assembly.Location);
+
+        private static double Ground(IxteRel p) => p.y / 5.0;
+
+        /// <summary>Plan distance from the leg: the line (40,100)-(100,100), the arc about (100,140).</summary>
+        private static double DistanceFromLeg(IxteRel p)
+        {
+            double x = Math.Max(40.0, Math.Min(100.0, p.x));
+            double line = Math.Sqrt((p.x - x) * (p.x - x) + (p.y - 100.0) * (p.y - 100.0));
+            bool inArc = p.x >= 100.0 && p.y <= 140.0;
+            double arc = inArc ? Math.Abs(Math.Sqrt((p.x - 100) * (p.x - 100) + (p.y - 140) * (p.y - 140)) - 40.0) : double.MaxValue;
+            return Math.Min(line, arc);
+        }
+
+        /// <summary>The soft terrain type of the shipped family, given the widths and slopes.</summary>
+        private static FamilySymbol SoftTerrainType(Document doc)
+        {
+            using (var t = new Transaction(doc, "Load"))
+            {
+                t.Start();
+                Family family;
+                Assert.True(doc.LoadFamily(Path.Combine(s_Folder, "Data", "Library", "Site", "Soft Terrain.rfa"), out family));
+                FamilySymbol type = (FamilySymbol)doc.GetElement(family.GetFamilySymbolIds().First());
+                type.LookupParameter("Left Offset Width").Set(Width);
+                type.LookupParameter("Right Offset Width").Set(Width);
+                type.LookupParameter("Cut Slope").Set(1.0 / CutRun);
+                type.LookupParameter("Fill Slope").Set(1.0 / FillRun);
+                t.Commit();
+                return type;
+            }
+        }
+
+        [Fact]
+        public void GradingALegWithAnArcPutsEdgesAtDesignAndCatchPointsOnTheGroundAtTheSlopes()
+        {
+            Host host = new Host();
+            host.Start(Path.Combine(s_Folder, "SITES.addin"));
+            if (ApplicationUtility.Settings == null)
+            {
+                ApplicationUtility.Initialize(host.ControlledApplication, @"Software\SITES Tests", "SitesRevit.ini", "Site Designer for Revit.chm", IntPtr.Zero, RevitProduct.SITES);
+            }
+            Document doc = host.OpenNewProject();
+            FamilySymbol type = SoftTerrainType(doc);
+
+            List<IxteRel> ground = new List<IxteRel>();
+            for (int x = 3; x <= 203; x += 10)
+                for (int y = 0; y <= 200; y += 10)
+                    ground.Add(new IxteRel(x, y, y / 5.0));
+            Eps_Leg leg = null;
+            Eps_Line line = new Eps_Line();
+            line.StartPnt = new IxteRel(40, 100, LegZ);
+            line.EndPnt = new IxteRel(100, 100, LegZ);
+            EPShared.eplDsmE_AddLineToLegList(line, ref leg);
+            Eps_Arc arc = new Eps_Arc();
+            arc.StartPnt = new IxteRel(100, 100, LegZ);
+            arc.EndPnt = new IxteRel(140, 140, LegZ);
+            arc.RadiusPnt = new IxteRel(100, 140, LegZ);
+            arc.Radius = 40;
+            arc.Delta = Math.PI / 2;
+            arc.Direction = 1;
+            EPShared.eplDsmE_AddArcToLegList(arc, ref leg);
+
+            List<IxteRel> points = new List<IxteRel>(ground);
+            List<IxteRel> crown = new List<IxteRel>();
+            using (var t = new Transaction(doc, "Modify"))
+            {
+                t.Start();
+                SitePlacementSettings settings = new SitePlacementSettings(IxnelixID.SoftTerrain, null, type, null, "Soft Terrain - 1", 1, null);
+                Assert.True(TopographySurfaceManagement.RebuildProposedTopographySurface(doc, settings, 5.0, leg, null, new List<Element>(), false,
+                    new List<Eps_Leg>(), new List<Element>(), new List<double>(), null, null, null, new List<IntersectionContainer>(), ref points, ref crown));
+                t.Commit();
+            }
+
+            List<IxteRel> added = points.Where(p => !ground.Any(g => g.IsEqual(p))).ToList();
+            List<IxteRel> edges = added.Where(p => Math.Abs(DistanceFromLeg(p) - Width) < 1e-6).ToList();
+            List<IxteRel> catches = added.Where(p => DistanceFromLeg(p) > Width + 1e-6).ToList();
+            Assert.True(edges.Count > 20, "edge points along both sides");
+            Assert.All(edges, p => Assert.Equal(LegZ, p.z, 6));
+            Assert.Equal(edges.Count, catches.Count);
+            // Each catch point lies on the ground, at the cut slope above its edge or the fill
+            // slope below it: cut where the ground at the edge is above 20, fill where below.
+            foreach (IxteRel p in catches)
+            {
+                Assert.Equal(Ground(p), p.z, 6);
+                double run = p.z > LegZ ? CutRun : FillRun;
+                Assert.Equal(DistanceFromLeg(p) - Width, Math.Abs(p.z - LegZ) * run, 6);
+            }
+            Assert.Contains(catches, p => p.z > LegZ);
+            Assert.Contains(catches, p => p.z < LegZ);
+            // The old ground between the catch lines is gone.
+            Assert.DoesNotContain(points, p => ground.Contains(p) && p.x > 45 && p.x < 95 && Math.Abs(p.y - 100) < Width);
+        }
+    }
+}
