@@ -65,7 +65,9 @@ namespace Autodesk.Revit.DB
             foreach (XElement p in root.Elements("parameter"))
             {
                 var type = (ParameterType)Enum.Parse(typeof(ParameterType), (string)p.Attribute("type"));
-                var group = (BuiltInParameterGroup)Enum.Parse(typeof(BuiltInParameterGroup), (string)p.Attribute("group") ?? "INVALID");
+                // a group the stand-in does not name shows the parameter under no group
+                BuiltInParameterGroup group;
+                if (!Enum.TryParse((string)p.Attribute("group") ?? "INVALID", out group)) group = BuiltInParameterGroup.INVALID;
                 bool isInstance = (bool?)p.Attribute("instance") ?? false;
                 string name = (string)p.Attribute("name");
                 Definition def;
