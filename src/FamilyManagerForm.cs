@@ -788,6 +788,9 @@ namespace DraviLix
                                     // picked or confirmed the path.
                                     Options.OverwriteExistingFile = true;
                                     CurrentBinder.FamilyDocument.SaveAs(CurrentBinder.FamilyPath, Options);
+                                    // A container's transaction starts only once, so each family
+                                    // is loaded in a new one.
+                                    m_TransactionContainer = new IxneZo(m_Document);
                                     m_TransactionContainer.Start(LocalRM.GetString("LoadFamilyToolTip") + CurrentBinder.FamilyPath);
                                     // The container is passed by ref, so LoadFamily may begin and
                                     // end its own transaction inside it.
@@ -804,6 +807,7 @@ namespace DraviLix
                             {
                                 if (CurrentBinder.FamilyPath != string.Empty)
                                 {
+                                    m_TransactionContainer = new IxneZo(m_Document);
                                     m_TransactionContainer.Start(LocalRM.GetString("LoadFamilyToolTip") + CurrentBinder.FamilyPath);
                                     m_TransactionContainer.BeginTransaction();
                                     RevitUtility.LoadFamily(m_Document, CurrentBinder.FamilyPath, true, ref m_TransactionContainer);
