@@ -283,7 +283,7 @@ namespace DraviLix {
                             if (SiteParam != null) { dTemp2 = SiteParam.AsDouble(); }
                             SiteParam = m_FamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(
                                 SITES.Utilities.RevitParameters.StreetGutterWidthParameter);
-                            if (SiteParam != null) { m_dMarkerHeight = dTemp2 * SiteParam.AsInteger(); }
+                            if (SiteParam != null) { m_dMarkerHeight = dTemp2 * SiteParam.AsDouble(); }
                             m_dMarkerHeight *= 2.0;
                             break;
                     } //switch ()
