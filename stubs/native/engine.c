@@ -329,7 +329,7 @@ void epl_CreateCutAndFillFromTopo(const unsigned short *strFileName, const Line 
     re = malloc((n + 1) * sizeof(Pnt));
     lc = malloc((n + 1) * sizeof(Pnt));
     rc = malloc((n + 1) * sizeof(Pnt));
-    pts = g_aOut[0] = malloc((6 * n + 1) * sizeof(Pnt));
+    pts = g_aOut[0] = malloc((7 * n + 1) * sizeof(Pnt));
     for (i = 0; i < n; i++)
     {
         const Sample *sm = &ss.s[i];

@@ -10,13 +10,16 @@ using Xunit;
 namespace SITES.Tests
 {
     /// <summary>
-    /// Grading through the engine's stand-in, as the Modify job rebuilds a placed component: a
-    /// soft terrain leg, 60 east then a quarter turn left of radius 40, flat at 20, across ground
-    /// rising 1 in 5 to the north (z = y / 5, so 20 under the straight).
+    /// Grading through the engine's stand-in, as the Modify job rebuilds a placed component: the
+    /// shipped two-lane street (half width 12 + 1.5 gutter + 0.5 curb + 4 boulevard = 18) on a leg
+    /// 60 east then a quarter turn left of radius 40, flat at 20, across ground rising 1 in 5 to
+    /// the north (z = y / 5, so 20 under the straight).
     /// </summary>
     public class GradingTests
     {
-        private const double Width = 6.0, CutRun = 2.0, FillRun = 4.0, LegZ = 20.0;
+        private const double Width = 18.0, CutRun = 2.0, FillRun = 4.0, LegZ = 20.0, PavementDepth = 0.5;
+        // The street's edge: the cross slope's fall over 12, the curb's height, the gutter's fall.
+        private const double EdgeZ = LegZ - 12 * 0.02 + 0.5 - 1.5 * 0.0833;
         private static readonly string s_Folder = Path.GetDirectoryName(typeof(TopographySurfaceManagement).Assembly.Location);
 
         private static double Ground(IxteRel p) => p.y / 5.0;
@@ -31,17 +34,15 @@ namespace SITES.Tests
             return Math.Min(line, arc);
         }
 
-        /// <summary>The soft terrain type of the shipped family, given the widths and slopes.</summary>
-        private static FamilySymbol SoftTerrainType(Document doc)
+        /// <summary>The street type of the shipped family, given the slopes.</summary>
+        private static FamilySymbol StreetType(Document doc)
         {
             using (var t = new Transaction(doc, "Load"))
             {
                 t.Start();
                 Family family;
-                Assert.True(doc.LoadFamily(Path.Combine(s_Folder, "Data", "Library", "Site", "Soft Terrain.rfa"), out family));
+                Assert.True(doc.LoadFamily(Path.Combine(s_Folder, "Data", "Library", "Site", "Street.rfa"), out family));
                 FamilySymbol type = (FamilySymbol)doc.GetElement(family.GetFamilySymbolIds().First());
-                type.LookupParameter("Left Offset Width").Set(Width);
-                type.LookupParameter("Right Offset Width").Set(Width);
                 type.LookupParameter("Cut Slope").Set(1.0 / CutRun);
                 type.LookupParameter("Fill Slope").Set(1.0 / FillRun);
                 t.Commit();
@@ -59,7 +60,7 @@ namespace SITES.Tests
                 ApplicationUtility.Initialize(host.ControlledApplication, @"Software\SITES Tests", "SitesRevit.ini", "Site Designer for Revit.chm", IntPtr.Zero, RevitProduct.SITES);
             }
             Document doc = host.OpenNewProject();
-            FamilySymbol type = SoftTerrainType(doc);
+            FamilySymbol type = StreetType(doc);
 
             List<IxteRel> ground = new List<IxteRel>();
             for (int x = 3; x <= 203; x += 10)
@@ -84,7 +85,7 @@ namespace SITES.Tests
             using (var t = new Transaction(doc, "Modify"))
             {
                 t.Start();
-                SitePlacementSettings settings = new SitePlacementSettings(IxnelixID.SoftTerrain, null, type, null, "Soft Terrain - 1", 1, null);
+                SitePlacementSettings settings = new SitePlacementSettings(IxnelixID.Street, null, type, null, "Street - 1", 1, null);
                 Assert.True(TopographySurfaceManagement.RebuildProposedTopographySurface(doc, settings, 5.0, leg, null, new List<Element>(), false,
                     new List<Eps_Leg>(), new List<Element>(), new List<double>(), null, null, null, new List<IntersectionContainer>(), ref points, ref crown));
                 t.Commit();
@@ -94,18 +95,21 @@ namespace SITES.Tests
             List<IxteRel> edges = added.Where(p => Math.Abs(DistanceFromLeg(p) - Width) < 1e-6).ToList();
             List<IxteRel> catches = added.Where(p => DistanceFromLeg(p) > Width + 1e-6).ToList();
             Assert.True(edges.Count > 20, "edge points along both sides");
-            Assert.All(edges, p => Assert.Equal(LegZ, p.z, 6));
+            Assert.All(edges, p => Assert.Equal(EdgeZ, p.z, 6));
+            Assert.True(crown.Count > 20, "crown points along the leg");
+            Assert.All(crown, p => Assert.Equal(0.0, DistanceFromLeg(p), 6));
+            Assert.All(crown, p => Assert.Equal(LegZ - PavementDepth, p.z, 6));
             Assert.Equal(edges.Count, catches.Count);
             // Each catch point lies on the ground, at the cut slope above its edge or the fill
             // slope below it: cut where the ground at the edge is above 20, fill where below.
             foreach (IxteRel p in catches)
             {
                 Assert.Equal(Ground(p), p.z, 6);
-                double run = p.z > LegZ ? CutRun : FillRun;
-                Assert.Equal(DistanceFromLeg(p) - Width, Math.Abs(p.z - LegZ) * run, 6);
+                double run = p.z > EdgeZ ? CutRun : FillRun;
+                Assert.Equal(DistanceFromLeg(p) - Width, Math.Abs(p.z - EdgeZ) * run, 6);
             }
-            Assert.Contains(catches, p => p.z > LegZ);
-            Assert.Contains(catches, p => p.z < LegZ);
+            Assert.Contains(catches, p => p.z > EdgeZ);
+            Assert.Contains(catches, p => p.z < EdgeZ);
             // The old ground between the catch lines is gone.
             Assert.DoesNotContain(points, p => ground.Contains(p) && p.x > 45 && p.x < 95 && Math.Abs(p.y - 100) < Width);
         }
