@@ -35,7 +35,8 @@ namespace DraviLix
         public static bool Initialize(ControlledApplication _Application, string _strCurUserRegKey, string _strIniFile, string _strHelpFile, IntPtr _MainWindow, RevitProduct _RevitProduct)
         {
             m_strCurrentUserRegistryKey = _strCurUserRegKey;
-            m_RevitWindowWrapper = new WindowWrapper(_MainWindow);
+            // Without a main window (a zero handle) there is no owner for the add-in's windows.
+            m_RevitWindowWrapper = _MainWindow != IntPtr.Zero ? new WindowWrapper(_MainWindow) : null;
             m_bIsRevitVersionValid = string.Compare(_Application.VersionNumber, RevitVersion, StringComparison.OrdinalIgnoreCase) == 0;
 
             // The program folder is the folder of this assembly.
@@ -115,7 +116,7 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// The host's main window, as owner of the add-in's windows.
+        /// The host's main window, as owner of the add-in's windows; null when it has none.
         /// </summary>
         public static WindowWrapper RevitWindowWrapper
         {

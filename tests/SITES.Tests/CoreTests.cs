@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using DraviLix;
 using Xunit;
@@ -159,6 +161,30 @@ namespace SITES.Tests
             Assert.Equal("30.00°", text);
             Assert.Equal(Math.PI / 6, RevitGeometry.eplGeoE_ConvertAngleToRadians(text), 9);
             Assert.Equal(30.5, RevitGeometry.RadiansToDecimalDegrees(RevitGeometry.eplGeoE_ConvertAngleToRadians("30°30'00\"")), 9);
+        }
+
+        [Fact]
+        public void NewerVersionOfferedOnlyFromTheServiceTheSettingNames()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sites-update-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Assert.True(ApplicationUtility.Initialize(new ControlledApplication(new Application()), @"Software\Sites Tests\" + Path.GetFileName(folder), "SitesRevit.ini", "Site Designer for Revit.chm", IntPtr.Zero, RevitProduct.SITES));
+            Assert.True(ApplicationUtility.IsRevitVersionValid);
+
+            // No address: nothing is asked and nothing shown.
+            new FormDriver().Run(() => ApplicationUtility.VerifyProductVersion(false));
+
+            string answer = Path.Combine(folder, "version.txt");
+            File.WriteAllText(answer, "99.0\n" + new Uri(Path.Combine(folder, "setup.exe")).AbsoluteUri);
+            ApplicationUtility.Settings.eplSetE_SetSetting("ProductUpdateAddress", new Uri(answer).AbsoluteUri);
+            FormDriver driver = new FormDriver().On<ProductUpdateForm>(form => FormDriver.Click(form, "m_CancelButton"));
+            driver.Run(() => ApplicationUtility.VerifyProductVersion(false));
+
+            // The daily check is not made again once the user asked not to see it.
+            ApplicationUtility.Settings.eplSetE_SetSetting("CheckForUpdateNotificationDoNotShowAgainOption", 1);
+            new FormDriver().Run(() => ApplicationUtility.VerifyProductVersion());
+            Directory.Delete(folder, true);
+            Directory.Delete(Path.GetDirectoryName(ApplicationUtility.Settings.ProjectIniFileName), true);
         }
 
         private static Units TestUnits(DisplayUnit system) => new Units(system);
