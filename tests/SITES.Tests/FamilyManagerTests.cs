@@ -19,15 +19,12 @@ namespace SITES.Tests
     /// </summary>
     public class FamilyManagerTests
     {
-        private static readonly Form s_MainWindow = new Form();
-
         /// <summary>The host's stand-in with the add-in started and a new project open.</summary>
         private static RevitHost.Host StartHost()
         {
             RevitHost.Host host = new RevitHost.Host();
             host.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SITES.addin"));
-            // The host's main window, which the add-in's windows are shown over.
-            ApplicationUtility.Initialize(host.ControlledApplication, "Software\\Autodesk\\Siteworks for Revit", "SitesRevit.ini", "", s_MainWindow.Handle, RevitProduct.SITES);
+            ApplicationUtility.Initialize(host.ControlledApplication, "Software\\Autodesk\\Siteworks for Revit", "SitesRevit.ini", "", host.UIControlledApplication.MainWindowHandle, RevitProduct.SITES);
             // The host's content library; the site template is looked for beside it.
             host.Application.m_LibraryPaths["Imperial Library"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Library", "US Imperial");
             host.OpenNewProject();
