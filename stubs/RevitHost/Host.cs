@@ -51,6 +51,8 @@ namespace RevitHost
         public void Start(string manifestPath)
         {
             string folder = Path.GetDirectoryName(Path.GetFullPath(manifestPath));
+            // The host's content library, where the add-in's content and templates are installed.
+            Application.m_LibraryPaths["Imperial Library"] = Path.Combine(folder, "Data", "Library");
             foreach (XElement addIn in XDocument.Load(manifestPath).Root.Elements("AddIn"))
             {
                 string assemblyPath = Path.Combine(folder, (string)addIn.Element("Assembly"));

@@ -24,9 +24,8 @@ namespace SITES.Tests
         {
             RevitHost.Host host = new RevitHost.Host();
             host.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SITES.addin"));
-            ApplicationUtility.Initialize(host.ControlledApplication, "Software\\Autodesk\\Siteworks for Revit", "SitesRevit.ini", "", host.UIControlledApplication.MainWindowHandle, RevitProduct.SITES);
-            // The host's content library; the site template is looked for beside it.
-            host.Application.m_LibraryPaths["Imperial Library"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Library", "US Imperial");
+            // Settings of its own, so that no template found by an earlier test is remembered.
+            ApplicationUtility.Initialize(host.ControlledApplication, "Software\\Sites Tests\\families-" + Guid.NewGuid().ToString("N"), "SitesRevit.ini", "", host.UIControlledApplication.MainWindowHandle, RevitProduct.SITES);
             host.OpenNewProject();
             return host;
         }
