@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 using System.Collections.Generic;

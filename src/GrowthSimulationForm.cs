@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using View = System.Windows.Forms.View;
 using System.Linq;
 
 // Local Directives 

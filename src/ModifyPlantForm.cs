@@ -629,7 +629,7 @@ namespace DraviLix
                 dialog.RestoreDirectory = true;
                 dialog.Filter = ApplicationUtility.GetString("FamilyFilePickerFilter");
 
-                if (ApplicationUtility.RegistryPaths.GetLibraryPath(string.Empty, ref szDirectory) == RegistryResult_t.REGISTRY_SUCCESS)
+                if (ApplicationUtility.RegistryPaths.GetLibraryPath(string.Empty, ref szDirectory) == 0)
                 {
                     dialog.InitialDirectory = szDirectory;
                 }

@@ -4,6 +4,7 @@ namespace DraviLix
     using System.Collections.Generic;
     using System.Windows.Forms;
     using Autodesk.Revit.DB;
+    using View = Autodesk.Revit.DB.View;
     using Autodesk.Revit.DB.Structure;
     using static DraviLix.EPShared;
     using SITES.Utilities;
@@ -1448,7 +1449,7 @@ namespace DraviLix
 
                 // Check to see if there is a site designer Library folder
                 if (ApplicationUtility.RegistryPaths.GetLibraryPath(string.Empty, ref strLibPath) ==
-                    ApplicationResult.Success)
+                    0)
                 {
                     FamilyOpenDialog.InitialDirectory = strLibPath;
                 }

@@ -56,7 +56,7 @@ namespace DraviLix
         {
             #region Get plant symbol list
             FilteredElementCollector collector = new FilteredElementCollector(m_Document);
-            IList<Element> elemList = collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_PlantingOrnament).ToElements();
+            IList<Element> elemList = collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Planting).ToElements();
             FamilyInstance fs = null;
             foreach (Element elem in elemList)
             {
@@ -68,7 +68,7 @@ namespace DraviLix
                     // The collector already filters by category; this compares the type's own
                     // category as well, so an instance whose symbol is in another category is left
                     // out.
-                    if (fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_PlantingOrnament)
+                    if (fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Planting)
                     {
                         UpdateFamilySymbolContainerList(fs.Symbol);
                     }
@@ -148,7 +148,7 @@ namespace DraviLix
                     // Elements without a point location, such as line-based families, are rejected
                     // here because no point can be recorded for them.
                     if (null != fs && null != fs.Symbol && null != fs.Symbol.Category
-                        && fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_PlantingOrnament
+                        && fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Planting
                         && null != lp)
                     {
                         IxteRel ixteRel = new IxteRel(lp.Point);
@@ -200,7 +200,7 @@ namespace DraviLix
                     // location.
                     if (null != fs && null != fs.Symbol && null != fs.Symbol.Category)
                     {
-                        if (fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_PlantingOrnament)
+                        if (fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Planting)
                         {
                             if (null != lp)
                             {
@@ -225,7 +225,7 @@ namespace DraviLix
         private bool GetAllPointsWithType(ref ElementSet _InstanceSet, ref List<IxteRel> _PointList)
         {
             FilteredElementCollector collector = new FilteredElementCollector(m_Document);
-            IList<Element> elemList = collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_PlantingOrnament).ToElements();
+            IList<Element> elemList = collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Planting).ToElements();
             // When the project holds no planting instances this returns false and the previous
             // instance set is kept.
             if (null != elemList && elemList.Count > 0)
@@ -238,7 +238,7 @@ namespace DraviLix
                     lp = elem.Location as LocationPoint;
                     if (null != fs && null != fs.Symbol && null != fs.Symbol.Category)
                     {
-                        if (fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_PlantingOrnament)
+                        if (fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Planting)
                         {
                             if (null != lp)
                             {
