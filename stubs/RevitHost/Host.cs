@@ -51,6 +51,13 @@ namespace RevitHost
         public void Start(string manifestPath)
         {
             string folder = Path.GetDirectoryName(Path.GetFullPath(manifestPath));
+            // The add-in's own dependencies are looked for in its folder (whatever version is asked
+            // for: its resources name System.Resources.Extensions 4.0.0.0, it ships a later one).
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
+            {
+                string path = Path.Combine(folder, new AssemblyName(args.Name).Name + ".dll");
+                return File.Exists(path) ? Assembly.LoadFrom(path) : null;
+            };
             // The host's content library, where the add-in's content and templates are installed.
             Application.m_LibraryPaths["Imperial Library"] = Path.Combine(folder, "Data", "Library");
             foreach (XElement addIn in XDocument.Load(manifestPath).Root.Elements("AddIn"))
