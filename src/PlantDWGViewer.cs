@@ -4,6 +4,7 @@ using static DraviLix.EPShared;
 using System;
 using System.IO;
 using System.Windows.Forms;
+using View = Autodesk.Revit.DB.View;
 
 namespace DraviLix {
 	public class PlantDWGViewer {

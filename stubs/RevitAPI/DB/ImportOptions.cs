@@ -21,8 +21,10 @@ namespace Autodesk.Revit.DB
         Foot,
         Inch,
         Meter,
+        Decimeter,
         Centimeter,
         Millimeter,
+        Custom,
     }
 
     public class DWGImportOptions

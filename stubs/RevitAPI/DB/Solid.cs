@@ -29,6 +29,29 @@ namespace Autodesk.Revit.DB
             }
         }
 
+        /// <summary>The edges: the sides of each face's triangles that no other triangle of the face shares.</summary>
+        public EdgeArray Edges
+        {
+            get
+            {
+                var edges = new EdgeArray();
+                var seen = new HashSet<string>();
+                foreach (List<XYZ[]> f in m_Faces)
+                {
+                    var sides = f.SelectMany(t => new[] { new[] { t[0], t[1] }, new[] { t[1], t[2] }, new[] { t[2], t[0] } }).ToList();
+                    foreach (XYZ[] side in sides)
+                    {
+                        bool inner = sides.Any(o => o[0].IsAlmostEqualTo(side[1]) && o[1].IsAlmostEqualTo(side[0]));
+                        // an edge two faces share is given once
+                        string key = string.Join("|", new[] { side[0].ToString(), side[1].ToString() }.OrderBy(k => k));
+                        if (!inner && seen.Add(key))
+                            edges.Append(new Edge(Line.CreateBound(side[0], side[1])));
+                    }
+                }
+                return edges;
+            }
+        }
+
         /// <summary>The enclosed volume (divergence theorem over the boundary triangles).</summary>
         public double Volume => Math.Abs(m_Triangles.Sum(t => t[0].DotProduct(t[1].CrossProduct(t[2]))) / 6);
 
@@ -64,4 +87,5 @@ namespace Autodesk.Revit.DB
     }
 
     public class FaceArray : APIObjectArray<Face> { }
+    public class EdgeArray : APIObjectArray<Edge> { }
 }

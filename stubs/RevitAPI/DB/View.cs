@@ -68,7 +68,7 @@ namespace Autodesk.Revit.DB
 
         public ElementId ViewTemplateId => ElementId.InvalidElementId;
 
-        internal bool IsTemplate => false;
+        public bool IsTemplate => false;
 
         public int Scale
         {
