@@ -1,4 +1,6 @@
 // Stand-in for the host's API: a plain Delaunay triangulation (Bowyer-Watson) of points in plan, for toposurfaces.
+// The points are inserted from west to east, so a triangle whose circumcircle lies wholly west of the point being
+// inserted is finished and leaves the working list.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,6 +9,12 @@ namespace Autodesk.Revit.DB.Architecture
 {
     internal static class Delaunay
     {
+        private class Tri
+        {
+            internal int A, B, C;
+            internal double Cx, Cy, R2;
+        }
+
         /// <summary>The triangles (indices into the points, counter-clockwise in plan) of the points' XY positions.</summary>
         internal static List<int[]> Triangulate(IList<XYZ> points)
         {
@@ -17,44 +25,60 @@ namespace Autodesk.Revit.DB.Architecture
             double minX = points.Min(p => p.X), minY = points.Min(p => p.Y);
             double maxX = points.Max(p => p.X), maxY = points.Max(p => p.Y);
             double d = Math.Max(maxX - minX, maxY - minY) * 20 + 1;
-            double cx = (minX + maxX) / 2, cy = (minY + maxY) / 2;
+            double mx = (minX + maxX) / 2, my = (minY + maxY) / 2;
             // the working points: the input ones, then the three of a super triangle around them all
-            var px = points.Select(p => p.X).Concat(new[] { cx - d, cx + d, cx }).ToArray();
-            var py = points.Select(p => p.Y).Concat(new[] { cy - d, cy - d, cy + d }).ToArray();
+            double[] px = points.Select(p => p.X).Concat(new[] { mx - d, mx + d, mx }).ToArray();
+            double[] py = points.Select(p => p.Y).Concat(new[] { my - d, my - d, my + d }).ToArray();
 
-            var triangles = new List<int[]> { new[] { n, n + 1, n + 2 } };
-            for (int i = 0; i < n; i++)
+            var open = new List<Tri> { Make(px, py, n, n + 1, n + 2) };
+            var done = new List<Tri>();
+            foreach (int i in Enumerable.Range(0, n).OrderBy(k => px[k]))
             {
+                double x = px[i], y = py[i];
                 // the triangles whose circumcircle holds the point make a hole; fill it from the point
-                var bad = triangles.Where(t => InCircumcircle(px, py, t, px[i], py[i])).ToList();
-                var edges = new List<int[]>();
-                foreach (int[] t in bad)
-                    for (int k = 0; k < 3; k++)
-                        edges.Add(new[] { t[k], t[(k + 1) % 3] });
-                var boundary = edges.Where(e => edges.Count(o => o[0] == e[1] && o[1] == e[0]) == 0).ToList();
-                triangles.RemoveAll(bad.Contains);
-                foreach (int[] e in boundary)
-                    triangles.Add(new[] { e[0], e[1], i });
+                var edges = new List<(int, int)>();
+                var keep = new List<Tri>(open.Count);
+                foreach (Tri t in open)
+                {
+                    double dx = x - t.Cx;
+                    if (dx > 0 && dx * dx > t.R2) { done.Add(t); continue; }
+                    double dy = y - t.Cy;
+                    if (dx * dx + dy * dy < t.R2 - 1e-12 * (1 + t.R2))
+                    {
+                        edges.Add((t.A, t.B)); edges.Add((t.B, t.C)); edges.Add((t.C, t.A));
+                    }
+                    else keep.Add(t);
+                }
+                var edgeSet = new HashSet<(int, int)>(edges);
+                foreach ((int a, int b) in edges)
+                    if (!edgeSet.Contains((b, a)))
+                        keep.Add(Make(px, py, a, b, i));
+                open = keep;
             }
-            foreach (int[] t in triangles)
-                if (t.All(v => v < n) && Math.Abs(Cross(px, py, t)) > 1e-12)
-                    result.Add(t);
+            foreach (Tri t in done.Concat(open))
+                if (t.A < n && t.B < n && t.C < n)
+                    result.Add(new[] { t.A, t.B, t.C });
             return result;
         }
 
-        private static double Cross(double[] x, double[] y, int[] t) =>
-            (x[t[1]] - x[t[0]]) * (y[t[2]] - y[t[0]]) - (y[t[1]] - y[t[0]]) * (x[t[2]] - x[t[0]]);
-
-        /// <summary>True when (x, y) lies inside the circumcircle of the counter-clockwise triangle t.</summary>
-        private static bool InCircumcircle(double[] px, double[] py, int[] t, double x, double y)
+        /// <summary>A counter-clockwise triangle and its circumcircle.</summary>
+        private static Tri Make(double[] x, double[] y, int a, int b, int c)
         {
-            double ax = px[t[0]] - x, ay = py[t[0]] - y;
-            double bx = px[t[1]] - x, by = py[t[1]] - y;
-            double cx = px[t[2]] - x, cy = py[t[2]] - y;
-            double det = (ax * ax + ay * ay) * (bx * cy - cx * by)
-                       - (bx * bx + by * by) * (ax * cy - cx * ay)
-                       + (cx * cx + cy * cy) * (ax * by - bx * ay);
-            return det > 1e-12;
+            double ax = x[a], ay = y[a], bx = x[b], by = y[b], cx = x[c], cy = y[c];
+            double det = 2 * (ax * (by - cy) + bx * (cy - ay) + cx * (ay - by));
+            if (det < 0) { int s = b; b = c; c = s; det = -det; double t = bx; bx = cx; cx = t; t = by; by = cy; cy = t; }
+            var tri = new Tri { A = a, B = b, C = c };
+            if (Math.Abs(det) < 1e-30)
+            {
+                // collinear: no circle; it never holds a point and is dropped at the end as degenerate
+                tri.Cx = double.MaxValue / 4; tri.Cy = 0; tri.R2 = 0;
+                return tri;
+            }
+            double a2 = ax * ax + ay * ay, b2 = bx * bx + by * by, c2 = cx * cx + cy * cy;
+            tri.Cx = (a2 * (by - cy) + b2 * (cy - ay) + c2 * (ay - by)) / det;
+            tri.Cy = (a2 * (cx - bx) + b2 * (ax - cx) + c2 * (bx - ax)) / det;
+            tri.R2 = (ax - tri.Cx) * (ax - tri.Cx) + (ay - tri.Cy) * (ay - tri.Cy);
+            return tri;
         }
     }
 }

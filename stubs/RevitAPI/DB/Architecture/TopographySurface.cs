@@ -55,7 +55,7 @@ namespace Autodesk.Revit.DB.Architecture
         /// <summary>The points on the outer boundary of the triangulation (its convex hull in plan).</summary>
         public IList<XYZ> GetBoundaryPoints()
         {
-            List<int[]> tris = Delaunay.Triangulate(m_Points);
+            List<int[]> tris = Triangulation();
             var edges = tris.SelectMany(t => new[] { (t[0], t[1]), (t[1], t[2]), (t[2], t[0]) }).ToList();
             var edgeSet = new HashSet<(int, int)>(edges);
             var onBoundary = new HashSet<int>(edges.Where(e => !edgeSet.Contains((e.Item2, e.Item1))).SelectMany(e => new[] { e.Item1, e.Item2 }));
@@ -112,8 +112,22 @@ namespace Autodesk.Revit.DB.Architecture
                 throw new Exceptions.InvalidOperationException("The toposurface is not being edited in a TopographyEditScope.");
         }
 
+        // the triangulation of the points it was made for (the point list is replaced on every change)
+        private List<XYZ> m_TriangulatedPoints;
+        private List<int[]> m_Triangulation;
+
+        private List<int[]> Triangulation()
+        {
+            if (m_TriangulatedPoints != m_Points)
+            {
+                m_Triangulation = Delaunay.Triangulate(m_Points);
+                m_TriangulatedPoints = m_Points;
+            }
+            return m_Triangulation;
+        }
+
         private IEnumerable<XYZ[]> Triangles() =>
-            Delaunay.Triangulate(m_Points).Select(t => new[] { m_Points[t[0]], m_Points[t[1]], m_Points[t[2]] });
+            Triangulation().Select(t => new[] { m_Points[t[0]], m_Points[t[1]], m_Points[t[2]] });
 
         private static double PlanCross(XYZ[] t) => (t[1].X - t[0].X) * (t[2].Y - t[0].Y) - (t[1].Y - t[0].Y) * (t[2].X - t[0].X);
 
@@ -127,7 +141,7 @@ namespace Autodesk.Revit.DB.Architecture
         internal override void MoveBy(XYZ translation) => Translate(translation);
 
         internal override GeometryElement BuildGeometry(Options options) =>
-            new GeometryElement(new GeometryObject[] { new Mesh(m_Points, Delaunay.Triangulate(m_Points)) });
+            new GeometryElement(new GeometryObject[] { new Mesh(m_Points, Triangulation()) });
     }
 
     /// <summary>The scope in which a toposurface's points are edited (by transactions inside it); kept or undone as a whole.</summary>
