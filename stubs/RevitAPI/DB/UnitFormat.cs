@@ -6,7 +6,8 @@ namespace Autodesk.Revit.DB
 {
     internal static class UnitFormat
     {
-        /// <summary>The value in the document's display units for its unit type, rounded to the format's accuracy.</summary>
+        /// <summary>The value in the document's display units for its unit type, rounded to the format's accuracy
+        /// (in the display unit; for the fractional inch formats, a fraction of an inch).</summary>
         internal static string Format(Units units, UnitType unitType, double value)
         {
             if (unitType == UnitType.UT_Undefined)
@@ -17,9 +18,9 @@ namespace Autodesk.Revit.DB
             {
                 case DisplayUnitType.DUT_FEET_FRACTIONAL_INCHES:
                     {
-                        double inches = RoundTo(Math.Abs(value) * 12, fo.Accuracy * 12);
+                        double inches = RoundTo(Math.Abs(value) * 12, fo.Accuracy);
                         int feet = (int)Math.Floor(inches / 12 + 1e-9);
-                        text = (value < 0 ? "-" : "") + feet + "' - " + Inches(inches - feet * 12, fo.Accuracy * 12) + "\"";
+                        text = (value < 0 ? "-" : "") + feet + "' - " + Inches(inches - feet * 12, fo.Accuracy) + "\"";
                         break;
                     }
                 case DisplayUnitType.DUT_FRACTIONAL_INCHES:
