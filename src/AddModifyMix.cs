@@ -658,10 +658,9 @@ namespace DraviLix
                     for (int count = 0; count < m_ParameterListView.Items.Count; count++)
                     {
                         paramType = StorageType.String;
-                        // The subitem Name is set only if the list view's Add stores the key on
-                        // the first subitem. If it does not, tempParameterName is empty and the
-                        // FindParameter checks below cannot match rows from the list.
-                        tempParameterName = m_ParameterListView.Items[count].SubItems[0].Name;
+                        // The item's Name is the key the row was added with (Windows keeps it on
+                        // the first subitem, Mono on the item only).
+                        tempParameterName = m_ParameterListView.Items[count].Name;
                         tempDisplayName = m_ParameterListView.Items[count].SubItems[0].Text;
                         tempValue = m_ParameterListView.Items[count].SubItems[1].Text;
 
@@ -1006,7 +1005,7 @@ namespace DraviLix
                     for (int count = 0; count < m_ParameterListView.Items.Count; count++)
                     {
                         paramType = StorageType.String;
-                        tempParameterName = m_ParameterListView.Items[count].SubItems[0].Name;
+                        tempParameterName = m_ParameterListView.Items[count].Name;
                         tempDisplayName = m_ParameterListView.Items[count].SubItems[0].Text;
                         tempValue = m_ParameterListView.Items[count].SubItems[1].Text;
 

@@ -50,6 +50,13 @@ namespace Autodesk.Revit.DB.Architecture
 
         public bool IsSiteSubRegion => m_HostId != ElementId.InvalidElementId;
 
+        /// <summary>The host names every subregion "Subregion".</summary>
+        public override string Name
+        {
+            get => IsSiteSubRegion ? "Subregion" : base.Name;
+            set => base.Name = value;
+        }
+
         public IList<XYZ> GetPoints() => m_Points.ToList();
 
         /// <summary>The points on the outer boundary of the triangulation (its convex hull in plan).</summary>
