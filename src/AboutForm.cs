@@ -22,6 +22,8 @@ namespace DraviLix
         private System.Windows.Forms.Label m_CopyrightLabel;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.RichTextBox richTextBox1;
+        private System.Windows.Forms.LinkLabel m_CheckForUpdatesLinkLabel;
+        private System.Windows.Forms.Button m_CloseButton;
         #endregion
 
         #region Constructor
@@ -39,6 +41,8 @@ namespace DraviLix
 
             // Set for localization
             this.Text = DraviLix.EPShared.LocalRM.GetString("AboutSiteDesignerForRevitDialog");
+            m_CheckForUpdatesLinkLabel.Text = DraviLix.EPShared.LocalRM.GetString("CheckForUpdateNotification");
+            m_CloseButton.Text = DraviLix.EPShared.LocalRM.GetString("AMP_CloseDialog");
 
             // Set the about information
             m_ProductForRevitLabel.Text = GetAssemblyDescription();
@@ -136,6 +140,8 @@ namespace DraviLix
             this.m_CopyrightLabel = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.richTextBox1 = new System.Windows.Forms.RichTextBox();
+            this.m_CheckForUpdatesLinkLabel = new System.Windows.Forms.LinkLabel();
+            this.m_CloseButton = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -184,11 +190,34 @@ namespace DraviLix
             this.richTextBox1.TabIndex = 5;
             this.richTextBox1.Text = resources.GetString("richTextBox1.Text");
             // 
+            // m_CheckForUpdatesLinkLabel
+            // 
+            this.m_CheckForUpdatesLinkLabel.AutoSize = true;
+            this.m_CheckForUpdatesLinkLabel.Location = new System.Drawing.Point(14, 330);
+            this.m_CheckForUpdatesLinkLabel.Name = "m_CheckForUpdatesLinkLabel";
+            this.m_CheckForUpdatesLinkLabel.Size = new System.Drawing.Size(97, 13);
+            this.m_CheckForUpdatesLinkLabel.TabIndex = 6;
+            this.m_CheckForUpdatesLinkLabel.TabStop = true;
+            this.m_CheckForUpdatesLinkLabel.Text = "Check for Updates";
+            this.m_CheckForUpdatesLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnCheckForUpdatesLinkClicked);
+            // 
+            // m_CloseButton
+            // 
+            this.m_CloseButton.Location = new System.Drawing.Point(331, 325);
+            this.m_CloseButton.Name = "m_CloseButton";
+            this.m_CloseButton.Size = new System.Drawing.Size(75, 23);
+            this.m_CloseButton.TabIndex = 7;
+            this.m_CloseButton.Text = "&Close";
+            this.m_CloseButton.UseVisualStyleBackColor = true;
+            this.m_CloseButton.Click += new System.EventHandler(this.OnCloseButtton);
+            // 
             // AboutForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(419, 326);
+            this.ClientSize = new System.Drawing.Size(419, 358);
+            this.Controls.Add(this.m_CloseButton);
+            this.Controls.Add(this.m_CheckForUpdatesLinkLabel);
             this.Controls.Add(this.richTextBox1);
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.m_CopyrightLabel);

@@ -73,7 +73,7 @@ namespace Autodesk.Revit.DB
 
         internal GeometryElement GetSymbolGeometry() => m_Symbol;
         public GeometryElement SymbolGeometry => m_Symbol;
-        internal GeometryElement GetInstanceGeometry() => m_Symbol.GetTransformed(Transform);
+        public GeometryElement GetInstanceGeometry() => m_Symbol.GetTransformed(Transform);
     }
 
     public class BoundingBoxXYZ

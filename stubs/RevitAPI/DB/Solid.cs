@@ -32,7 +32,8 @@ namespace Autodesk.Revit.DB
         /// <summary>The enclosed volume (divergence theorem over the boundary triangles).</summary>
         public double Volume => Math.Abs(m_Triangles.Sum(t => t[0].DotProduct(t[1].CrossProduct(t[2]))) / 6);
 
-        internal double SurfaceArea => m_Faces.Sum(f => Face.AreaOf(f));
+        /// <summary>The area of the boundary.</summary>
+        public double SurfaceArea => m_Faces.Sum(f => Face.AreaOf(f));
 
         internal Solid GetTransformed(Transform t) =>
             new Solid(m_Faces.Select(f => f.Select(tri => tri.Select(t.OfPoint).ToArray())));
