@@ -72,9 +72,9 @@ namespace DraviLix
 
             // filter the elements
             FilteredElementCollector collector = new FilteredElementCollector(m_Document);
-            collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Site);
+            collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_GenericModel);
 
-            // This query keeps only site family instances whose type ID equals the three-digit
+            // This query keeps only generic model family instances whose type ID equals the three-digit
             // site component placement code and that carry the locate type and unique ID
             // parameters. The loop below checks the same conditions again and also needs a
             // non-empty chain ID.
@@ -108,7 +108,7 @@ namespace DraviLix
                 if (siteFamilyInstance != null && siteFamilyInstance.Category != null)
                 {
                     // site component family instance?
-                    if (siteFamilyInstance.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Site)
+                    if (siteFamilyInstance.Category.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel)
                     {
                         // Get the ixnelixID.
                         ixnelixIDParameter = siteFamilyInstance.Symbol.LookupParameter(RevitParameters.SiteworksIDFamilyParameter);

@@ -520,7 +520,7 @@ namespace DraviLix
             nMaxExistingTopoDrawOrder = -1;
 
             FilteredElementCollector ElementCollector = new FilteredElementCollector(_Document);
-            ElementCollector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Site);
+            ElementCollector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_GenericModel);
 
             // The same test is repeated in the loop below. A helper must carry the siteworks id on
             // its symbol, equal to the padded SiteComponentPlacement value, and must also have a
@@ -655,7 +655,7 @@ namespace DraviLix
                 {
                     // GetHashCode on BuiltInCategory yields its integer value, which is compared
                     // with the category's ElementId integer.
-                    if (SiteFamilyInstance.Category.Id.IntegerValue == BuiltInCategory.OST_Site.GetHashCode())
+                    if (SiteFamilyInstance.Category.Id.IntegerValue == BuiltInCategory.OST_GenericModel.GetHashCode())
                     {
                         SiteworksIDParameter = SiteFamilyInstance.Symbol.LookupParameter(RevitParameters.SiteworksIDFamilyParameter);
                         if (SiteworksIDParameter != null)
@@ -830,7 +830,7 @@ namespace DraviLix
             int nMaxTopoDrawOrder = -1;
 
             FilteredElementCollector ElementCollector = new FilteredElementCollector(_Document);
-            ElementCollector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Site);
+            ElementCollector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_GenericModel);
 
             IEnumerable<Element> SiteFamilyInstanceQuery = ElementCollector.Where(CandidateElement =>
             {
@@ -856,7 +856,7 @@ namespace DraviLix
                 FamilyInstance SiteFamilyInstance = SiteElement as FamilyInstance;
                 if (SiteFamilyInstance != null && SiteFamilyInstance.Category != null)
                 {
-                    if (SiteFamilyInstance.Category.Id.IntegerValue == BuiltInCategory.OST_Site.GetHashCode())
+                    if (SiteFamilyInstance.Category.Id.IntegerValue == BuiltInCategory.OST_GenericModel.GetHashCode())
                     {
                         // A helper without a draw order parameter contributes nothing. A stored
                         // negative value never lowers the -1 start.

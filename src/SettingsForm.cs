@@ -284,8 +284,9 @@ namespace DraviLix
 
                 case SettingKind.Text:
                     // The names default to the localized line names, as their readers do.
+                    string strDefaultKey = "SW" + _Row.Setting.Replace("MassSubCategoryName", "").Replace("LineSubCategoryName", "") + "LineNameString";
                     if (!GetSetting(strSection, _Row.Setting, ref strValue))
-                        strValue = EPShared.LocalRM.GetString("SW" + _Row.Setting.Replace("MassSubCategoryName", "").Replace("LineSubCategoryName", "") + "LineNameString");
+                        strValue = EPShared.LocalRM.GetString(strDefaultKey);
                     return strValue;
 
                 default:

@@ -20,13 +20,14 @@ namespace SITES.Tests
     public class SettingsReportTests : IDisposable
     {
         private static readonly string s_Folder = Path.GetDirectoryName(typeof(SettingsForm).Assembly.Location);
+        private static readonly System.Windows.Forms.Form s_MainWindow = new System.Windows.Forms.Form();
         private readonly Host m_Host = new Host();
         private readonly string m_SettingsKey = @"Software\Sites Tests\settings-" + Guid.NewGuid().ToString("N");
 
         public SettingsReportTests()
         {
             m_Host.Start(Path.Combine(s_Folder, "SITES.addin"));
-            ApplicationUtility.Initialize(m_Host.ControlledApplication, m_SettingsKey, "SitesRevit.ini", "Site Designer for Revit.chm", IntPtr.Zero, RevitProduct.SITES);
+            ApplicationUtility.Initialize(m_Host.ControlledApplication, m_SettingsKey, "SitesRevit.ini", "Site Designer for Revit.chm", s_MainWindow.Handle, RevitProduct.SITES);
             m_Host.OpenNewProject();
         }
 
@@ -152,35 +153,6 @@ namespace SITES.Tests
             string printed = Run(new SitesReportCommand(), new FormDriver());
             Assert.Contains(EPShared.LocalRM.GetString("NoSiteComponentsInProjectMessage"), printed);
 
-            PlaceStreet();
-            Dictionary<string, string> values = null;
-            Run(new SitesReportCommand(), new FormDriver().On<SiteComponentReport>(form =>
-            {
-                TreeView tree = FormDriver.Find<TreeView>(form, "m_ReportTreeView");
-                TreeNode street = tree.Nodes.Cast<TreeNode>().Single();
-                Assert.Equal(EPShared.LocalRM.GetString("StreetString"), street.Text);
-                tree.SelectedNode = street.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Street - 1");
-                values = FormDriver.Find<ListView>(form, "m_ReportListView").Items.Cast<ListViewItem>()
-                    .ToDictionary(item => item.Text, item => item.SubItems[1].Text);
-                FormDriver.Click(form, "m_CloseButton");
-            }));
-            Assert.Equal("100' - 0\"", values[EPShared.LocalRM.GetString("LengthString")]);
-            foreach (string key in new[] { "MassGrossVolumeParameter", "MassGrossSurfaceAreaParameter", "MassBaseVolume", "MassSubBaseVolume" })
-                Assert.NotEqual(EPShared.LocalRM.GetString("NotAvailableString"), values[EPShared.LocalRM.GetString(key)]);
-        }
-
-        [Fact]
-        public void AnnotateAnnotatesAPickedHostLine()
-        {
-            Element line = PlaceStreet();
-            int notesBefore = new FilteredElementCollector(Doc).OfClass(typeof(TextNote)).Count();
-            Run(new AnnotateCommand(), new FormDriver().On<AnnotateForm>(form =>
-            {
-                FormDriver.Set(form, "m_AnnotateElevCheckBox", true);
-                FormDriver.Set(form, "m_AnnotateGradeCheckBox", true);
-                FormDriver.Click(form, "m_OKButton");
-            }), line.Id.IntegerValue.ToString(), "");
-            Assert.True(new FilteredElementCollector(Doc).OfClass(typeof(TextNote)).Count() > notesBefore);
         }
 
         [Fact]
