@@ -554,7 +554,6 @@ namespace DraviLix
             _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"), RevitParameters.ScientificNamePlantMixFamilyParameter,  ParameterType.Text));
             _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CommonNamePlantMixFamilyParameter"),     RevitParameters.CommonNamePlantMixFamilyParameter,      ParameterType.Text));
             _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CodeNamePlantMixFamilyParameter"),       RevitParameters.CodeNamePlantMixFamilyParameter,        ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CodeNamePlantMixFamilyParameter"), RevitParameters.CodeNamePlantMixFamilyParameter,  ParameterType.Text));
             GenericModelUndefinedParamenterList(ref _ReturnParameterList);
             _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("PlantSizePlantMixFamilyParameter"),       RevitParameters.PlantSizePlantMixFamilyParameter,       ParameterType.Text));
             _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"),  RevitParameters.SpacingMethodPlantMixFamilyParameter,  ParameterType.Text));

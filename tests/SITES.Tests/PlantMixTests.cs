@@ -24,6 +24,8 @@ namespace SITES.Tests
             RevitHost.Host host = new RevitHost.Host();
             host.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SITES.addin"));
             ApplicationUtility.Initialize(host.ControlledApplication, "Software\\Sites Tests\\plantmix-" + Guid.NewGuid().ToString("N"), "SitesRevit.ini", "", host.UIControlledApplication.MainWindowHandle, RevitProduct.SITES);
+            // The user's shared parameter file, not made yet: the plant jobs copy the add-in's there.
+            host.Application.SharedParametersFilename = Path.Combine(Path.GetTempPath(), "sites-plantmix-" + Guid.NewGuid().ToString("N") + ".txt");
             host.OpenNewProject();
             HostPrompts.Clear();
             return host;
@@ -159,6 +161,7 @@ namespace SITES.Tests
                 {
                     Type(manager, "m_SourceTxtBox", sample);
                     FormDriver.Click(manager, "m_AddButton");
+                    FormDriver.Click(manager, "m_SearchButton");
                     FormDriver.Click(manager, "m_EqualButton");
                     foreach (ListViewItem item in FormDriver.Find<ListView>(manager, "m_MixListView").Items)
                         item.Selected = true;
@@ -172,18 +175,133 @@ namespace SITES.Tests
                     SetRow(dialog, "Plant Common Name", "Yarrow");
                     FormDriver.Click(dialog, "m_ButtonOk");
                 })
+                .On<PlantMixSearchForm>(search =>
+                {
+                    // plants from a list: a mix takes the plants' names and no more
+                    FormDriver.Set(search, "m_SingleFileRadioButton", true);
+                    FormDriver.Set(search, "m_CommaSingleFileRadioButton", true);
+                    Type(search, "m_SingleFileTextBox", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Oaks.csv"));
+                    foreach (ListViewItem item in FormDriver.Find<ListView>(search, "m_PlantListView").Items)
+                        item.Selected = true;
+                    FormDriver.Click(search, "m_SaveFamilyButton");
+                })
                 .Run(() => new PlantMixFamilyManager(DialogType.PlantMix, doc).ShowDialog());
 
-            // the sample's three types and the new one, shared equally, in a plant mix family
+            // the sample's three types, the new one and the two found, shared equally, in a plant mix family
             List<FamilySymbol> types = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
                 .Where(symbol => symbol.Family.Name == "Meadow Mix").ToList();
-            Assert.Equal(new[] { "Creeping Red Fescue", "Kentucky Bluegrass", "Perennial Ryegrass", "Yarrow/Achillea millefolium" },
+            Assert.Equal(new[] { "Creeping Red Fescue", "Kentucky Bluegrass", "Perennial Ryegrass", "Red Oak", "White Oak", "Yarrow/Achillea millefolium" },
                          types.Select(symbol => symbol.Name).OrderBy(name => name));
-            Assert.All(types, symbol => Assert.Equal(25.0, symbol.LookupParameter("Percentage").AsDouble()));
+            Assert.All(types, symbol => Assert.Equal(16.67, symbol.LookupParameter("Percentage").AsDouble()));
             Assert.All(types, symbol => Assert.Equal("001", symbol.LookupParameter("IxnelixID").AsString()));
             FamilySymbol yarrow = types.Single(symbol => symbol.Name.StartsWith("Yarrow"));
             Assert.Equal("Triangular", yarrow.LookupParameter("Spacing Method").AsString());
             Assert.Equal(1.0, yarrow.LookupParameter("Plant Spacing").AsDouble());
+        }
+
+        [Fact]
+        public void PlantFamilyMadeFromADrawing()
+        {
+            RevitHost.Host host = StartHost();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sites-dwg-" + Guid.NewGuid().ToString("N"))).FullName;
+            string symbol = folder + "\\Oak Symbol.rfa";
+            new FormDriver()
+                .On<PlantViewForm>(form =>
+                {
+                    FormDriver.Set(form, "m_SingleFileRadioButton", true);
+                    FormDriver.Set(form, "m_CommaSingleFileRadioButton", true);
+                    Type(form, "m_SingleFileTextBox", Path.Combine(data, "Oaks.csv"));
+                    FormDriver.Set(form, "m_CreateSymbolFromDWGCheckBox", true);
+                    FormDriver.Click(form, "m_DWGSymbolBaseButton");
+                    // the new symbol family's name is in the symbol file box: it is read when left
+                    FormDriver.Set(form, "m_CreateSymbolFromDWGCheckBox", false);
+                    Type(form, "m_FamilySymbolFileTextBox", symbol);
+                    foreach (ListViewItem item in FormDriver.Find<ListView>(form, "m_PlantListView").Items)
+                        item.Selected = true;
+                    Type(form, "m_DestinationFileTextBox", folder + "\\Oaks.rfa");
+                    FormDriver.Click(form, "m_SaveFamilyButton");
+                    FormDriver.Click(form, "m_CancelButton");
+                })
+                .On<PlantDWGCreatorForm>(form =>
+                {
+                    // the drawing is previewed when its name is typed, then made a family
+                    Type(form, "m_DrawingFileTextBox", Path.Combine(data, "Oak Symbol.dwg"));
+                    Type(form, "m_FilenameTextBox", symbol);
+                    FormDriver.Click(form, "m_OKButton");
+                })
+                .Run(() => new PlantFamilyCreation(doc).Run());
+
+            // the plant family has the list's types and the drawing, in the plan, from its symbol
+            // family; the preview's import is gone from the project
+            List<FamilySymbol> oaks = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
+                .Where(type => type.Family.Name == "Oaks").OrderBy(type => type.Name).ToList();
+            Assert.Equal(new[] { "Red Oak", "White Oak" }, oaks.Select(type => type.Name));
+            Assert.Equal("Quercus rubra", oaks[0].LookupParameter("Description").AsString());
+            Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)));
+            foreach (string family in new[] { symbol, folder + "\\Oaks.rfa" })
+            {
+                Document familyDoc = host.Application.OpenDocumentFile(family);
+                ImportInstance drawing = new FilteredElementCollector(familyDoc).OfClass(typeof(ImportInstance)).Cast<ImportInstance>().Single();
+                Assert.Equal("Oak Symbol.dwg", Path.GetFileName(drawing.FilePath));
+                Assert.Equal("Ref. Level", familyDoc.GetElement(drawing.OwnerViewId).Name);
+                familyDoc.Close(false);
+            }
+        }
+
+        /// <summary>The pixels a sketch draws on a white 200 x 200 image: their bounding box.</summary>
+        private static System.Drawing.Rectangle Drawn(Sketch3D sketch)
+        {
+            using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(200, 200))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    sketch.Draw(g);
+                }
+                int minX = 200, minY = 200, maxX = -1, maxY = -1;
+                for (int x = 0; x < 200; x++)
+                    for (int y = 0; y < 200; y++)
+                        if (image.GetPixel(x, y).R < 128)
+                        {
+                            minX = Math.Min(minX, x); maxX = Math.Max(maxX, x);
+                            minY = Math.Min(minY, y); maxY = Math.Max(maxY, y);
+                        }
+                return System.Drawing.Rectangle.FromLTRB(minX, minY, maxX, maxY);
+            }
+        }
+
+        [Fact]
+        public void PreviewFitsTheWireframeTurnsAndZoomsIt()
+        {
+            RevitHost.Host host = StartHost();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            TopographySurface region = AddSubregion(doc);
+            Sketch3D sketch = new Sketch3D(new GeometryData(host.Application, region, doc.ActiveView).Data3D);
+            int updates = 0;
+            sketch.UpdateViewEvent += () => updates++;
+            sketch.DisplayBBox = new System.Drawing.RectangleF(0, 0, 200, 200);
+
+            // from the top the 40 x 50 ft region fills nine tenths of the box's height, centred
+            System.Drawing.Rectangle top = Drawn(sketch);
+            Assert.InRange(top.Height, 178, 181);
+            Assert.InRange(top.Width, 142, 145);
+            Assert.InRange(top.X + top.Width / 2, 98, 102);
+
+            // the flat region seen from the front is a line; zooming out shrinks it
+            sketch.Data3D.SetViewDirection(Graphics3DData.ViewDirections.Front);
+            System.Drawing.Rectangle front = Drawn(sketch);
+            Assert.True(front.Height <= 1, "front " + front);
+            sketch.Zoom(false);
+            Assert.True(Drawn(sketch).Width < front.Width);
+
+            // a turn about the screen's vertical axis keeps it a line, about the horizontal opens it
+            sketch.Data3D.RotateY(true);
+            Assert.True(Drawn(sketch).Height <= 1);
+            sketch.Data3D.RotateX(true);
+            Assert.True(Drawn(sketch).Height > 5);
+            Assert.Equal(5, updates);
         }
     }
 }

@@ -5,6 +5,7 @@
 //     <parameter name="Plant Height" type="Length" group="PG_GEOMETRY" instance="false"
 //                [builtin="ALL_MODEL_URL"] [guid="..."] [formula="Plant Width * 2"] />
 //     <material name="Grass" />                       materials of the family (values of Material parameters name them)
+//     <view name="Ref. Level" type="FloorPlan" />      the family's views: a plan of the level of that name, or a 3D view
 //     <nested name="Oak"><family ...>...</family></nested>   a family loaded into this one (its file's content, its
 //                                                     types being the ones loaded, with their values)
 //     <type name="Small">                             the family's types and their values (one <value> per parameter set)
@@ -16,6 +17,7 @@
 //     <curve plane="..." arc="cx cy cz r xx xy xz yx yy yz a0 a1" />           a model arc
 //     <form subcategory="Curb"><face>x y z x y z x y z;x y z ...</face>...</form> a form's solid: its faces' triangles
 //     <instance symbol="Oak:Large" point="x y z" rotation="r"><value .../></instance>   a nested family's instance
+//     <import file="C:\Plants\Oak.dwg" [view="Ref. Level"] />  an imported drawing (in that view only)
 //   </family>
 // A template (.rft) is the same format; a new family document made from it starts with its content.
 // The family's name is its file's name (without the extension).
@@ -84,6 +86,22 @@ namespace Autodesk.Revit.DB
             }
             foreach (XElement m in root.Elements("material"))
                 doc.AddElement(new Material(doc, (string)m.Attribute("name")));
+            foreach (XElement v in root.Elements("view"))
+            {
+                string viewName = (string)v.Attribute("name");
+                View view;
+                if ((string)v.Attribute("type") == "ThreeD")
+                {
+                    view = View3D.CreateIsometric(doc, ViewTypeId(doc, "3D View", ViewFamily.ThreeDimensional));
+                    view.Name = viewName;
+                }
+                else
+                {
+                    Level level = doc.Elements.OfType<Level>().FirstOrDefault(l => l.Name == viewName) ?? doc.AddElement(new Level(doc, viewName, 0));
+                    view = ViewPlan.Create(doc, ViewTypeId(doc, "Floor Plan", ViewFamily.FloorPlan), level.Id);
+                }
+                if (doc.ActiveView == null) doc.ActiveView = view;
+            }
             foreach (XElement n in root.Elements("nested"))
                 doc.LoadFamilyXml(n.Element("family"), (string)n.Attribute("name"), null, null, null, out bool _);
             foreach (XElement t in root.Elements("type"))
@@ -126,11 +144,21 @@ namespace Autodesk.Revit.DB
                     if (p != null) p.SetInternal(ParseValue(doc, p.StorageType, v));
                 }
             }
+            foreach (XElement i in root.Elements("import"))
+            {
+                View view = doc.Elements.OfType<View>().FirstOrDefault(v => v.Name == (string)i.Attribute("view"));
+                doc.AddElement(new ImportInstance(doc, (string)i.Attribute("file"), view, new DWGImportOptions { ThisViewOnly = view != null }));
+            }
             fm.ApplyFormulas();
             doc.Loading = false;
             doc.IsModified = false;
             return doc;
         }
+
+        /// <summary>The family document's view type of that family (made when it has none).</summary>
+        private static ElementId ViewTypeId(Document doc, string name, ViewFamily family) =>
+            (doc.Elements.OfType<ViewFamilyType>().FirstOrDefault(t => t.ViewFamily == family)
+             ?? doc.AddElement(new ViewFamilyType(doc, name, family))).Id;
 
         /// <summary>The family document as the file's XML.</summary>
         internal static XElement ToXml(Document doc)
@@ -153,6 +181,8 @@ namespace Autodesk.Revit.DB
             }
             foreach (Material m in doc.Elements.OfType<Material>())
                 root.Add(new XElement("material", new XAttribute("name", m.Name)));
+            foreach (View view in doc.Elements.OfType<View>())
+                root.Add(new XElement("view", new XAttribute("name", view.Name), new XAttribute("type", view.ViewType)));
             foreach (Family nested in doc.Elements.OfType<Family>().Where(f => f != doc.OwnerFamily && f.m_Xml != null))
                 root.Add(new XElement("nested", new XAttribute("name", nested.Name), NestedXml(doc, nested)));
             foreach (FamilyType t in fm.m_Types)
@@ -194,6 +224,13 @@ namespace Autodesk.Revit.DB
                     new XAttribute("point", Join(lp.Point)), new XAttribute("rotation", lp.Rotation.ToString("R", Inv)));
                 foreach (Parameter p in fi.m_Parameters.Where(q => q.HasValue && q.m_Getter == null && !q.IsReadOnly))
                     i.Add(FormatValue(doc, p.Definition.Name, p.Value));
+                root.Add(i);
+            }
+            foreach (ImportInstance import in doc.Elements.OfType<ImportInstance>())
+            {
+                var i = new XElement("import", new XAttribute("file", import.FilePath));
+                if (import.OwnerViewId != ElementId.InvalidElementId)
+                    i.Add(new XAttribute("view", doc.GetElement(import.OwnerViewId).Name));
                 root.Add(i);
             }
             return root;
