@@ -147,6 +147,13 @@ namespace Autodesk.Revit.DB
             deleted.Add(e.Id);
         }
 
+        /// <summary>The phase new elements are created in: the last phase (the views show it), if the document has phases.</summary>
+        internal ElementId NewElementPhaseId()
+        {
+            PhaseArray phases = Phases;
+            return phases.IsEmpty ? ElementId.InvalidElementId : phases.get_Item(phases.Size - 1).Id;
+        }
+
         /// <summary>A new id for something that is not an element (a subcategory).</summary>
         internal ElementId NewId() => new ElementId(m_NextId++);
 

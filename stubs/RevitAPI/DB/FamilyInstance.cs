@@ -22,8 +22,7 @@ namespace Autodesk.Revit.DB
                 AddParameter(fp.Definition, fp.StorageType, value);
             }
             AddParameter(BuiltInParameter.ALL_MODEL_MARK, "Mark", StorageType.String, "");
-            AddParameter(BuiltInParameter.PHASE_CREATED, "Phase Created", StorageType.ElementId,
-                         document.Phases.IsEmpty ? ElementId.InvalidElementId : document.Phases.get_Item(document.Phases.Size - 1).Id);
+            AddParameter(BuiltInParameter.PHASE_CREATED, "Phase Created", StorageType.ElementId, document.NewElementPhaseId());
             AddParameter(BuiltInParameter.PHASE_DEMOLISHED, "Phase Demolished", StorageType.ElementId, ElementId.InvalidElementId);
         }
 

@@ -21,7 +21,7 @@ namespace Autodesk.Revit.DB.Architecture
             AddParameter(BuiltInParameter.TOPOGRAPHY_SURFACE_NAME, "Name", StorageType.String, "");
             AddParameter(BuiltInParameter.TOPO_COMMENTS_PARAM, "Comments", StorageType.String, "");
             AddParameter(BuiltInParameter.ALL_MODEL_MARK, "Mark", StorageType.String, "");
-            AddParameter(BuiltInParameter.PHASE_CREATED, "Phase Created", StorageType.ElementId, ElementId.InvalidElementId);
+            AddParameter(BuiltInParameter.PHASE_CREATED, "Phase Created", StorageType.ElementId, document.NewElementPhaseId());
             AddParameter(BuiltInParameter.PHASE_DEMOLISHED, "Phase Demolished", StorageType.ElementId, ElementId.InvalidElementId);
             AddComputedParameter(BuiltInParameter.PROJECTED_SURFACE_AREA, "Projected Area", StorageType.Double,
                                  () => Triangles().Sum(t => Math.Abs(PlanCross(t)) / 2), UnitType.UT_Area);
