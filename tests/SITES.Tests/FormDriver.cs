@@ -78,7 +78,7 @@ namespace SITES.Tests
                 if (m_Steps.Count > 0 && m_Steps.Peek().Key(form))
                 {
                     Action<Form> step = m_Steps.Dequeue().Value;
-                    m_Seen.Add(form);
+                    Seen(form);
                     Shown.Add(form.Text);
                     // Posted, so this tick returns before a step that opens another modal dialog.
                     form.BeginInvoke(new Action(() =>
@@ -92,11 +92,26 @@ namespace SITES.Tests
                     m_Waiting[form] = DateTime.Now;
                 else if ((DateTime.Now - m_Waiting[form]).TotalSeconds > StrayTimeout && form.Modal)
                 {
-                    m_Seen.Add(form);
+                    Seen(form);
                     m_Errors.Add("no step for form '" + form.Text + "' (" + form.GetType().Name + ")" + ControlTexts(form));
                     form.DialogResult = DialogResult.Cancel;
                 }
             }
+        }
+
+        /// <summary>A form is seen until it is hidden: a dialog a job shows again in a loop is a new showing.</summary>
+        private void Seen(Form form)
+        {
+            m_Seen.Add(form);
+            EventHandler hidden = null;
+            hidden = (s, e) =>
+            {
+                if (form.Visible) return;
+                m_Seen.Remove(form);
+                m_Waiting.Remove(form);
+                form.VisibleChanged -= hidden;
+            };
+            form.VisibleChanged += hidden;
         }
 
         private static string ControlTexts(Control c)

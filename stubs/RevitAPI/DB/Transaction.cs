@@ -36,8 +36,8 @@ namespace Autodesk.Revit.DB
         public void SetName(string name) => m_Name = name;
 
         internal TransactionStatus GetStatus() => m_Status;
-        /// <summary>True once started (also after it ended).</summary>
-        public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
+        /// <summary>True while started; an ended transaction can be started again (IxneZo reuses its one transaction).</summary>
+        public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
         public FailureHandlingOptions GetFailureHandlingOptions() => new FailureHandlingOptions(m_Options);
