@@ -36,7 +36,7 @@ namespace Autodesk.Revit.DB
         public void SetName(string name) => m_Name = name;
 
         internal TransactionStatus GetStatus() => m_Status;
-        /// <summary>True while started; an ended transaction can be started again (IxneZo reuses its one transaction).</summary>
+        /// <summary>True while started and not yet ended (an ended transaction can be started again).</summary>
         public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
@@ -138,7 +138,7 @@ namespace Autodesk.Revit.DB
         }
 
         internal TransactionStatus GetStatus() => m_Status;
-        public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
+        public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
         public TransactionStatus Start()
@@ -202,7 +202,7 @@ namespace Autodesk.Revit.DB
         public string GetName() => m_Name;
         public void SetName(string name) => m_Name = name;
         internal TransactionStatus GetStatus() => m_Status;
-        public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
+        public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
         public TransactionStatus Start(string name)
