@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using Autodesk.Revit.DB;
 
 namespace DraviLix
@@ -5,6 +6,7 @@ namespace DraviLix
     /// <summary>
     /// A vertex of a topography surface, numbered within its surface.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
     public class TopoPoint : IxteRel
     {
         public uint Number;

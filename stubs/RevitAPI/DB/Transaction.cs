@@ -36,8 +36,9 @@ namespace Autodesk.Revit.DB
         public void SetName(string name) => m_Name = name;
 
         internal TransactionStatus GetStatus() => m_Status;
-        /// <summary>True once started (also after it ended).</summary>
-        public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
+        /// <summary>True while started and not ended: a transaction object is started again after it ended
+        /// (the add-in's IxneZo reuses one transaction, sub-transaction and group and tests this first).</summary>
+        public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
         public FailureHandlingOptions GetFailureHandlingOptions() => new FailureHandlingOptions(m_Options);
@@ -138,7 +139,7 @@ namespace Autodesk.Revit.DB
         }
 
         internal TransactionStatus GetStatus() => m_Status;
-        public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
+        public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
         public TransactionStatus Start()
@@ -202,7 +203,7 @@ namespace Autodesk.Revit.DB
         public string GetName() => m_Name;
         public void SetName(string name) => m_Name = name;
         internal TransactionStatus GetStatus() => m_Status;
-        public bool HasStarted() => m_Status != TransactionStatus.Uninitialized;
+        public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
         public TransactionStatus Start(string name)
