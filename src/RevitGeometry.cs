@@ -1293,11 +1293,12 @@ namespace DraviLix
 
         /// <summary>
         /// Twice the signed area of the triangle of the line and the point: positive when the
-        /// point is left of the line.
+        /// point is right of the line (Eps_Triangle takes a point inside a counter-clockwise
+        /// triangle, as the host's surface meshes give them, when it is right of no edge).
         /// </summary>
         public static double GeoE_CalcSignedArea(Eps_Line _Line, IxteRel _Point)
         {
-            return (_Line.EndPnt.x - _Line.StartPnt.x) * (_Point.y - _Line.StartPnt.y) - (_Point.x - _Line.StartPnt.x) * (_Line.EndPnt.y - _Line.StartPnt.y);
+            return (_Point.x - _Line.StartPnt.x) * (_Line.EndPnt.y - _Line.StartPnt.y) - (_Line.EndPnt.x - _Line.StartPnt.x) * (_Point.y - _Line.StartPnt.y);
         }
 
         #endregion

@@ -107,7 +107,6 @@ namespace SITES.Tests
         {
             Document doc = NewProjectWithBaseSurface();
             LoadFamily(doc, Path.Combine("Site", "Street.rfa"));
-            int nPointsBefore = ProposedSurface(doc).GetPoints().Count;
 
             Locate(doc, IxnelixID.Street, new FormDriver().On<LocateSiteComponentForm>(form =>
             {
@@ -121,7 +120,8 @@ namespace SITES.Tests
             List<FamilyInstance> markers = Markers(doc, "Street - 1");
             Assert.Single(markers);
             Assert.Equal("102", markers[0].LookupParameter(RevitParameters.LocateTypeGenericFamilyParameter).AsString());
-            Assert.NotEqual(nPointsBefore, ProposedSurface(doc).GetPoints().Count);
+            // Graded: the crown line lies a pavement depth (0.5) under the ground along the street.
+            Assert.Contains(ProposedSurface(doc).GetPoints(), p => p.X > 60 && p.X < 140 && Math.Abs(p.Y - 100) < 1e-6 && Math.Abs(p.Z - (p.X / 20 - 0.5)) < 1e-6);
             string formId = markers[0].LookupParameter(RevitParameters.PrimaryFormIDFamilyParameter).AsString();
             Assert.IsType<DirectShape>(doc.GetElement(formId));
         }
