@@ -36,8 +36,7 @@ namespace Autodesk.Revit.DB
         public void SetName(string name) => m_Name = name;
 
         internal TransactionStatus GetStatus() => m_Status;
-        /// <summary>True while started and not ended: a transaction object is started again after it ended
-        /// (the add-in's IxneZo reuses one transaction, sub-transaction and group and tests this first).</summary>
+        /// <summary>True while started and not yet ended (an ended transaction can be started again).</summary>
         public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 

@@ -21,7 +21,7 @@ namespace Autodesk.Revit.DB.Architecture
             AddParameter(BuiltInParameter.TOPOGRAPHY_SURFACE_NAME, "Name", StorageType.String, "");
             AddParameter(BuiltInParameter.TOPO_COMMENTS_PARAM, "Comments", StorageType.String, "");
             AddParameter(BuiltInParameter.ALL_MODEL_MARK, "Mark", StorageType.String, "");
-            AddParameter(BuiltInParameter.PHASE_CREATED, "Phase Created", StorageType.ElementId, ElementId.InvalidElementId);
+            AddParameter(BuiltInParameter.PHASE_CREATED, "Phase Created", StorageType.ElementId, document.NewElementPhaseId());
             AddParameter(BuiltInParameter.PHASE_DEMOLISHED, "Phase Demolished", StorageType.ElementId, ElementId.InvalidElementId);
             AddComputedParameter(BuiltInParameter.PROJECTED_SURFACE_AREA, "Projected Area", StorageType.Double,
                                  () => Triangles().Sum(t => Math.Abs(PlanCross(t)) / 2), UnitType.UT_Area);
@@ -50,12 +50,19 @@ namespace Autodesk.Revit.DB.Architecture
 
         public bool IsSiteSubRegion => m_HostId != ElementId.InvalidElementId;
 
+        /// <summary>The host names every subregion "Subregion".</summary>
+        public override string Name
+        {
+            get => IsSiteSubRegion ? "Subregion" : base.Name;
+            set => base.Name = value;
+        }
+
         public IList<XYZ> GetPoints() => m_Points.ToList();
 
         /// <summary>The points on the outer boundary of the triangulation (its convex hull in plan).</summary>
         public IList<XYZ> GetBoundaryPoints()
         {
-            List<int[]> tris = Delaunay.Triangulate(m_Points);
+            List<int[]> tris = Triangulation();
             var edges = tris.SelectMany(t => new[] { (t[0], t[1]), (t[1], t[2]), (t[2], t[0]) }).ToList();
             var edgeSet = new HashSet<(int, int)>(edges);
             var onBoundary = new HashSet<int>(edges.Where(e => !edgeSet.Contains((e.Item2, e.Item1))).SelectMany(e => new[] { e.Item1, e.Item2 }));
@@ -112,8 +119,22 @@ namespace Autodesk.Revit.DB.Architecture
                 throw new Exceptions.InvalidOperationException("The toposurface is not being edited in a TopographyEditScope.");
         }
 
+        // the triangulation of the points it was made for (the point list is replaced on every change)
+        private List<XYZ> m_TriangulatedPoints;
+        private List<int[]> m_Triangulation;
+
+        private List<int[]> Triangulation()
+        {
+            if (m_TriangulatedPoints != m_Points)
+            {
+                m_Triangulation = Delaunay.Triangulate(m_Points);
+                m_TriangulatedPoints = m_Points;
+            }
+            return m_Triangulation;
+        }
+
         private IEnumerable<XYZ[]> Triangles() =>
-            Delaunay.Triangulate(m_Points).Select(t => new[] { m_Points[t[0]], m_Points[t[1]], m_Points[t[2]] });
+            Triangulation().Select(t => new[] { m_Points[t[0]], m_Points[t[1]], m_Points[t[2]] });
 
         private static double PlanCross(XYZ[] t) => (t[1].X - t[0].X) * (t[2].Y - t[0].Y) - (t[1].Y - t[0].Y) * (t[2].X - t[0].X);
 
@@ -127,7 +148,7 @@ namespace Autodesk.Revit.DB.Architecture
         internal override void MoveBy(XYZ translation) => Translate(translation);
 
         internal override GeometryElement BuildGeometry(Options options) =>
-            new GeometryElement(new GeometryObject[] { new Mesh(m_Points, Delaunay.Triangulate(m_Points)) });
+            new GeometryElement(new GeometryObject[] { new Mesh(m_Points, Triangulation()) });
     }
 
     /// <summary>The scope in which a toposurface's points are edited (by transactions inside it); kept or undone as a whole.</summary>
