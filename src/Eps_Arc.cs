@@ -51,8 +51,9 @@ namespace DraviLix
             double dStartDir = 0.0;
             double dEndDir = 0.0;
             double dSweep = 0.0;
-            StartPnt = new IxteRel(_Arc.GetEndPoint(0));
-            EndPnt = new IxteRel(_Arc.GetEndPoint(1));
+            // A circle has no bounds, so no end points: both ends at its first point.
+            StartPnt = new IxteRel(_Arc.IsBound ? _Arc.GetEndPoint(0) : _Arc.Tessellate()[0]);
+            EndPnt = new IxteRel(_Arc.IsBound ? _Arc.GetEndPoint(1) : _Arc.Tessellate()[0]);
             RadiusPnt = new IxteRel(_Arc.Center);
             Radius = _Arc.Radius;
             Direction = _Arc.Normal.Z < 0.0 ? RevitDefines.EPC_CLOCKWISE : RevitDefines.EPC_COUNTERCLOCKWISE;

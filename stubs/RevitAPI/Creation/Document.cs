@@ -15,7 +15,8 @@ namespace Autodesk.Revit.Creation
 
         public ModelCurve NewModelCurve(Curve geometryCurve, SketchPlane sketchPlane)
         {
-            if (!geometryCurve.IsBound)
+            // a circle (an arc without bounds) is drawn whole; other curves need bounds
+            if (!geometryCurve.IsBound && !(geometryCurve is Arc))
                 throw new Exceptions.ArgumentException("The curve is unbound.");
             Plane plane = sketchPlane.GetPlane();
             if (geometryCurve.Tessellate().Any(p => System.Math.Abs(plane.SignedDistanceTo(p)) > 1e-6))

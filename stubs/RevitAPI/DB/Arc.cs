@@ -40,11 +40,14 @@ namespace Autodesk.Revit.DB
             return new Arc(center, radius, x, y, 0, endAngle, true);
         }
 
+        // A whole turn is a circle: an arc without bounds (the add-in tells circles by IsBound).
         public static Arc Create(Plane plane, double radius, double startAngle, double endAngle) =>
-            new Arc(plane.Origin, radius, plane.XVec, plane.YVec, startAngle, endAngle, true);
+            new Arc(plane.Origin, radius, plane.XVec, plane.YVec, startAngle, endAngle, !IsWholeTurn(startAngle, endAngle));
 
         public static Arc Create(XYZ center, double radius, double startAngle, double endAngle, XYZ xAxis, XYZ yAxis) =>
-            new Arc(center, radius, xAxis.Normalize(), yAxis.Normalize(), startAngle, endAngle, true);
+            new Arc(center, radius, xAxis.Normalize(), yAxis.Normalize(), startAngle, endAngle, !IsWholeTurn(startAngle, endAngle));
+
+        private static bool IsWholeTurn(double startAngle, double endAngle) => Math.Abs(endAngle - startAngle) >= 2 * Math.PI - 1e-9;
 
         /// <summary>The angle (0..2pi) of a vector in the arc's plane.</summary>
         private static double AngleOf(XYZ v, XYZ x, XYZ y)
