@@ -68,8 +68,6 @@ namespace SITES.Tests
         {
             // a folder and a file name, as the dialog checks them
             string file = Path.GetTempPath().TrimEnd('/') + "\\sites-mix-" + Guid.NewGuid().ToString("N") + ".csv";
-            bool ok = false;
-            IxnelixMixReport report = null;
             new FormDriver()
                 .On<IxnelixMixReport>(form =>
                 {
@@ -83,7 +81,8 @@ namespace SITES.Tests
                 })
                 .Run(() =>
                 {
-                    report = new IxnelixMixReport(kind, doc, ref ok);
+                    bool ok = false;
+                    IxnelixMixReport report = new IxnelixMixReport(kind, doc, ref ok);
                     Assert.True(ok);
                     report.ShowDialog();
                 });
