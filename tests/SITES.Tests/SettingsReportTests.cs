@@ -153,6 +153,45 @@ namespace SITES.Tests
             string printed = Run(new SitesReportCommand(), new FormDriver());
             Assert.Contains(EPShared.LocalRM.GetString("NoSiteComponentsInProjectMessage"), printed);
 
+            PlaceStreet();
+            Dictionary<string, string> values = null;
+            Run(new SitesReportCommand(), new FormDriver().On<SiteComponentReport>(form =>
+            {
+                TreeView tree = FormDriver.Find<TreeView>(form, "m_ReportTreeView");
+                TreeNode street = tree.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal(EPShared.LocalRM.GetString("StreetString"), street.Text);
+                tree.SelectedNode = street.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Street - 1");
+                values = FormDriver.Find<ListView>(form, "m_ReportListView").Items.Cast<ListViewItem>()
+                    .ToDictionary(item => item.Text, item => item.SubItems[1].Text);
+                FormDriver.Click(form, "m_CloseButton");
+            }));
+            Assert.Equal("100' - 0\"", values[EPShared.LocalRM.GetString("LengthString")]);
+            // The 24' street's base and sub-base are 6" deep each: 1200 cubic feet along 100'.
+            foreach (string key in new[] { "MassBaseVolume", "MassSubBaseVolume" })
+            {
+                double volume = 0;
+                Assert.True(RevitGeometry.Units_ConvertStringToDouble(values[EPShared.LocalRM.GetString(key)], Doc.GetUnits(), UnitType.UT_Volume, ref volume));
+                Assert.InRange(volume, 1164, 1236);
+            }
+            foreach (string key in new[] { "MassGrossVolumeParameter", "MassGrossSurfaceAreaParameter" })
+                Assert.NotEqual(EPShared.LocalRM.GetString("NotAvailableString"), values[EPShared.LocalRM.GetString(key)]);
+        }
+
+        [Fact]
+        public void AnnotateAnnotatesAPickedHostLine()
+        {
+            Element line = PlaceStreet();
+            Run(new AnnotateCommand(), new FormDriver().On<AnnotateForm>(form =>
+            {
+                FormDriver.Set(form, "m_AnnotateElevCheckBox", true);
+                FormDriver.Set(form, "m_AnnotateGradeCheckBox", true);
+                FormDriver.Click(form, "m_OKButton");
+            }), line.Id.IntegerValue.ToString());
+
+            // An elevation at each end of the picked line and its grade halfway along.
+            List<TextNote> notes = new FilteredElementCollector(Doc).OfClass(typeof(TextNote)).Cast<TextNote>().ToList();
+            Assert.Equal(new[] { 50.0, 100.0, 150.0 }, notes.Select(note => Math.Round(note.Coord.X, 6)).OrderBy(x => x));
+            Assert.All(notes, note => Assert.Equal(100.0, note.Coord.Y, 6));
         }
 
         [Fact]
