@@ -188,10 +188,13 @@ namespace SITES.Tests
                 FormDriver.Click(form, "m_OKButton");
             }), line.Id.IntegerValue.ToString());
 
-            // An elevation at each end of the picked line and its grade halfway along.
-            List<TextNote> notes = new FilteredElementCollector(Doc).OfClass(typeof(TextNote)).Cast<TextNote>().ToList();
-            Assert.Equal(new[] { 50.0, 100.0, 150.0 }, notes.Select(note => Math.Round(note.Coord.X, 6)).OrderBy(x => x));
-            Assert.All(notes, note => Assert.Equal(100.0, note.Coord.Y, 6));
+            // The elevations at the ends of the picked line (the surface rises 1 in 20 to the
+            // east) and its grade, atan(0.05), halfway along.
+            List<TextNote> notes = new FilteredElementCollector(Doc).OfClass(typeof(TextNote)).Cast<TextNote>().OrderBy(note => note.Coord.X).ToList();
+            Assert.Equal(new[] { 50.0, 100.0, 150.0 }, notes.Select(note => Math.Round(note.Coord.X, 6)));
+            Assert.Equal("2' - 6\"", notes[0].Text);
+            Assert.StartsWith("2.86", notes[1].Text);
+            Assert.Equal("7' - 6\"", notes[2].Text);
         }
 
         [Fact]
