@@ -79,6 +79,8 @@ namespace SITES.Tests
                 {
                     Action<Form> step = m_Steps.Dequeue().Value;
                     m_Seen.Add(form);
+                    // A form closed and shown again (one dialog reused in a loop) takes a step again.
+                    form.VisibleChanged += (s, e) => { if (!form.Visible) m_Seen.Remove(form); };
                     Shown.Add(form.Text);
                     // Posted, so this tick returns before a step that opens another modal dialog.
                     form.BeginInvoke(new Action(() =>
