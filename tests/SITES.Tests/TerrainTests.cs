@@ -44,9 +44,9 @@ namespace SITES.Tests
                                     .Select(fi => fi.LookupParameter("UniqueID").AsString()).ToList();
 
         /// <summary>Runs the import of the test file with the positioning given.</summary>
-        private static void Import(Document doc, LandXMLImportOptions positioning, bool alignments = true)
+        private static void Import(Document doc, LandXMLImportOptions positioning, bool alignments = true, string nameSuffix = "")
         {
-            new FormDriver()
+            FormDriver driver = new FormDriver()
                 .On<ImportLandXMLManager>(f =>
                 {
                     FormDriver.Set(f, "m_FileNameTextBox", s_DataFile);
@@ -60,10 +60,29 @@ namespace SITES.Tests
                         item.Selected = true;
                     FormDriver.Click(f, "m_ButtonOk");
                 })
-                .On<SurfaceInformation>(f => FormDriver.Click(f, "m_ButtonOk"))
-                .On<SurfaceInformation>(f => FormDriver.Click(f, "m_ButtonOk"))
-                .On<LandXMLTypeList>(f => { if (alignments) FormDriver.Click(f, "m_ButtonOk"); })
-                .Run(() => new ImportLandXMLClass(doc).Run());
+                .On<SurfaceInformation>(f => Name(f, nameSuffix))
+                .On<SurfaceInformation>(f => Name(f, nameSuffix));
+            if (alignments)
+                driver.On<LandXMLTypeList>(f => FormDriver.Click(f, "m_ButtonOk"));
+            driver.Run(() => new ImportLandXMLClass(doc).Run());
+        }
+
+        private static void Name(SurfaceInformation f, string nameSuffix)
+        {
+            TextBox name = FormDriver.Find<TextBox>(f, "m_NameTextBox");
+            name.Text = name.Text + nameSuffix;
+            FormDriver.Click(f, "m_ButtonOk");
+        }
+
+        /// <summary>What the host printed (its task dialogs) while the job ran.</summary>
+        private static string HostOutput(Action job)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try { job(); }
+            finally { Console.SetOut(console); }
+            return output.ToString();
         }
 
         [Fact]
@@ -89,6 +108,192 @@ namespace SITES.Tests
             Arc arc = curves.OfType<Arc>().Single();
             Assert.Equal(100.0, arc.Radius, 6);
             Assert.True(arc.Center.IsAlmostEqualTo(new XYZ(2100, 5100, 0)));
+        }
+
+        [Fact]
+        public void ImportPositionsTheDataCentreAtTheProjectCentreAtAPickedPointOrAsBefore()
+        {
+            // An empty project's centre is its origin; the surfaces' centre is (2050, 5050).
+            Document doc = NewProject();
+            Import(doc, LandXMLImportOptions.AutoCenterToCenter, false);
+            Assert.Contains(Surface(doc, "EG").GetPoints(), p => p.IsAlmostEqualTo(new XYZ(0, 0, 102.5)));
+
+            // A manual centre is picked once the dialog is closed.
+            doc = NewProject();
+            HostPrompts.Enqueue("100 200 0");
+            Import(doc, LandXMLImportOptions.ManualCenter, false);
+            Assert.Contains(Surface(doc, "EG").GetPoints(), p => p.IsAlmostEqualTo(new XYZ(100, 200, 102.5)));
+
+            // The move stored on the first import's placements is used again.
+            Import(doc, LandXMLImportOptions.UsePreviousTranslation, false, "2");
+            Assert.Contains(Surface(doc, "EG2").GetPoints(), p => p.IsAlmostEqualTo(new XYZ(100, 200, 102.5)));
+        }
+
+        [Fact]
+        public void ImportRefusesAWrongFileNameAndAFileWithNoSurfaces()
+        {
+            Document doc = NewProject();
+            string noSurfaces = Path.Combine(Path.GetTempPath(), "sites-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(noSurfaces, "<LandXML><Units><Imperial linearUnit=\"foot\"/></Units><Alignments><Alignment name=\"A\"/></Alignments></LandXML>");
+
+            string output = HostOutput(() => new FormDriver()
+                .On<ImportLandXMLManager>(f =>
+                {
+                    foreach (string file in new[] { "site.txt", Path.ChangeExtension(noSurfaces, ".missing.xml"), noSurfaces })
+                    {
+                        FormDriver.Set(f, "m_FileNameTextBox", file);
+                        FormDriver.Click(f, "m_OKButton");
+                    }
+                    FormDriver.Click(f, "m_CancelButton");
+                })
+                .Run(() => new ImportLandXMLClass(doc).Run()));
+
+            Assert.Contains(EPShared.LocalRM.GetString("NoXMLExtension"), output);
+            Assert.Contains(EPShared.LocalRM.GetString("InvalidXMLFileName"), output);
+            Assert.Contains(EPShared.LocalRM.GetString("NoSurfacesInLandXMLString"), output);
+            Assert.Empty(All<TopographySurface>(doc));
+            File.Delete(noSurfaces);
+        }
+
+        [Fact]
+        public void ParserReadsMetricUnitsPointReferencesRepeatedNamesAndDmsAngles()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "sites-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<LandXML><Units><Metric linearUnit=\"meter\" angularUnit=\"decimal dd.mm.ss\"/></Units>" +
+                "<CgPoints><CgPoint name=\"7\">10 20 3</CgPoint></CgPoints><Surfaces>" +
+                "<Surface name=\"S\"><Definition><Pnts><P id=\"1\">1 2 3</P><P id=\"2\" pntRef=\"7\"/></Pnts></Definition></Surface>" +
+                "<Surface name=\"S\"><Definition><Pnts><P id=\"1\">4 5 6</P></Pnts></Definition></Surface>" +
+                "<Surface name=\"Empty\"><Definition><Pnts/></Definition></Surface></Surfaces>" +
+                "<Alignments><Alignment name=\"A\"><CoordGeom><Curve rot=\"ccw\" radius=\"10\" delta=\"45.3015\">" +
+                "<Start>0 0</Start><Center>0 10</Center><End>10 10</End></Curve></CoordGeom></Alignment>" +
+                "<Alignment name=\"B\"><CoordGeom><Spiral/></CoordGeom></Alignment></Alignments></LandXML>");
+            const double m = 3.280839895;
+            LandXMLParser parser = new LandXMLParser(file);
+
+            // A repeated name gets a number; a surface with no points is left out.
+            parser.ParseLandXMLSurfaces();
+            Assert.Equal(new[] { "S", "S1" }, parser.Surfaces.Select(x => x.SurfaceName));
+            ProgressBarForm progress = null;
+            LandXMLSurface surface = parser.Surfaces[0];
+            parser.ParseLandXMLSurfacePoints(ref surface, ref progress, 3);
+            progress.Close();
+            Assert.True(surface.SurfacePoints[0].XYZ.IsAlmostEqualTo(new XYZ(2 * m, 1 * m, 3 * m)));
+            Assert.True(surface.SurfacePoints[1].XYZ.IsAlmostEqualTo(new XYZ(20 * m, 10 * m, 3 * m)));
+
+            // An alignment with a spiral is left out.
+            parser.ParseLandXMLAlignments();
+            Assert.True(parser.HasSpiral);
+            LandXMLAlignment alignment = parser.Allignments.Single();
+            progress = null;
+            parser.ParseLandXMLAlignmentSegments(ref alignment, ref progress, 1);
+            progress.Close();
+            Eps_Arc arc = alignment.Curves.Single();
+            Assert.Equal(1, arc.Direction);
+            Assert.Equal(10 * m, arc.Radius, 6);
+            Assert.Equal((45 + 30 / 60.0 + 15 / 3600.0) * Math.PI / 180.0, arc.Delta, 9);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void ExportLandXMLWritesAFileThatImportsBackToTheSamePoints()
+        {
+            Document doc = NewProject();
+            Import(doc, LandXMLImportOptions.AutoOriginToOrigin, false);
+            string file = Path.Combine(Path.GetTempPath(), "sites-" + Guid.NewGuid().ToString("N") + ".xml");
+
+            new FormDriver()
+                .On<ExportLandXMLManager>(f =>
+                {
+                    FormDriver.Set(f, "m_FileNameTextBox", file);
+                    FormDriver.Set(f, "m_ProjectNameTextBox", "Site");
+                    FormDriver.Click(f, "m_ExportButton");
+                })
+                .On<ExportLandXMLTypeList>(f =>
+                {
+                    foreach (ListViewItem item in FormDriver.Find<ListView>(f, "m_LandXMLTypeListView").Items)
+                        item.Selected = true;
+                    FormDriver.Click(f, "m_ButtonOk");
+                })
+                .Run(() => new ExportLandXMLManager(doc).ShowDialog());
+
+            LandXMLParser parser = new LandXMLParser(file);
+            parser.ParseLandXMLSurfaces();
+            Assert.Equal(new[] { "EG", "FG" }, parser.Surfaces.Select(x => x.SurfaceName).OrderBy(x => x));
+            ProgressBarForm progress = null;
+            foreach (LandXMLSurface exported in parser.Surfaces)
+            {
+                LandXMLSurface surface = exported;
+                parser.ParseLandXMLSurfacePoints(ref surface, ref progress, 9);
+                IList<XYZ> expected = Surface(doc, surface.SurfaceName).GetPoints();
+                Assert.Equal(expected.Count, surface.SurfacePoints.Count);
+                Assert.All(surface.SurfacePoints, p => Assert.Contains(expected, e => e.IsAlmostEqualTo(p.XYZ)));
+            }
+            progress.Close();
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void SetBaseToposurfaceMarksTheBaseAndCreatesTheProposedSurface()
+        {
+            Document doc = NewProject();
+            Import(doc, LandXMLImportOptions.AutoOriginToOrigin);
+            TopographySurface eg = Surface(doc, "EG");
+            CurveElement line = All<CurveElement>(doc).First();
+
+            // A model line picked is refused; the surface picked is selected in the list.
+            HostPrompts.Enqueue(line.Id.IntegerValue.ToString(), "", eg.Id.IntegerValue.ToString());
+            bool set = new FormDriver()
+                .On<SetBaseToposurfaceForm>(f => FormDriver.Click(f, "m_PickButton"))
+                .On<SetBaseToposurfaceForm>(f => FormDriver.Click(f, "m_PickButton"))
+                .On<SetBaseToposurfaceForm>(f =>
+                {
+                    ListView list = FormDriver.Find<ListView>(f, "m_ToposurfaceListView");
+                    Assert.Equal(new[] { eg.UniqueId }, list.SelectedItems.Cast<ListViewItem>().Select(i => (string)i.Tag));
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .Run(() => new SetBaseToposurface(doc).Run());
+            Assert.True(set);
+
+            TopographySurfaceContainer baseSurface = null, proposedSurface = null;
+            FamilyInstance basePlacement = null, proposedPlacement = null;
+            TopographySurfaceManagement.FindBaseIxnelixTopographySurface(doc, ref baseSurface, ref basePlacement, ref proposedSurface, ref proposedPlacement);
+            Assert.Equal(eg.UniqueId, baseSurface.TopographySurface.UniqueId);
+            Assert.NotEqual(eg.UniqueId, proposedSurface.TopographySurface.UniqueId);
+            Assert.Equal(eg.GetPoints().Count, proposedSurface.TopographySurface.GetPoints().Count);
+            Assert.Equal(1, proposedPlacement.LookupParameter("Is Proposed Surface").AsInteger());
+        }
+
+        [Fact]
+        public void ConvertObjectToToposurfaceMakesASurfaceOfAGroupOfModelLines()
+        {
+            Document doc = NewProject();
+            var lines = new List<ElementId>();
+            using (Transaction t = new Transaction(doc, "Contours"))
+            {
+                t.Start();
+                for (int i = 0; i < 3; i++)
+                {
+                    SketchPlane plane = SketchPlane.Create(doc, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, 5 * i)));
+                    lines.Add(doc.Create.NewModelCurve(Line.CreateBound(new XYZ(0, 20 * i, 5 * i), new XYZ(50, 20 * i, 5 * i)), plane).Id);
+                }
+                doc.AddElement(new Group(doc, lines));
+                t.Commit();
+            }
+            Group group = All<Group>(doc).Single();
+
+            HostPrompts.Enqueue(group.Id.IntegerValue.ToString());
+            new FormDriver()
+                .On<ConvertToToposurfaceForm>(f => FormDriver.Click(f, "m_PickButton"))
+                .On<ConvertToToposurfaceForm>(f =>
+                {
+                    FormDriver.Set(f, "m_ToposurfaceNameTextBox", "Contours");
+                    FormDriver.Click(f, "m_ConvertButton");
+                })
+                .Run(() => new ConvertToToposurface(doc).Run());
+
+            TopographySurface surface = Surface(doc, "Contours");
+            Assert.Equal(6, surface.GetPoints().Count);
+            Assert.Contains(surface.GetPoints(), p => p.IsAlmostEqualTo(new XYZ(50, 40, 10)));
         }
     }
 }
