@@ -55,7 +55,7 @@ namespace DraviLix
         // Mass sub-category names, read by the component forms of the mass path.
         private static readonly string[] m_MassKinds = new string[] { "Street", "Curb", "Sidewalk", "RetainingWall" };
 
-        private const int m_nListWidth = 560;
+        private const int m_nListWidth = 640;
         private const int m_nRowHeight = 19;
 
         private Document m_Document;
@@ -178,8 +178,8 @@ namespace DraviLix
             QuantumListView CurList = new QuantumListView(m_nListWidth, m_nRowHeight);
             CurList.Name = _strTitleKey + "ListView";
             CurList.Location = new Point(3, 3);
-            CurList.Columns.Add(EPShared.LocalRM.GetString("Parameter"), 250);
-            CurList.Columns.Add(EPShared.LocalRM.GetString("Value"), m_nListWidth - 254);
+            CurList.Columns.Add(EPShared.LocalRM.GetString("Parameter"), 320);
+            CurList.Columns.Add(EPShared.LocalRM.GetString("Value"), m_nListWidth - 324);
             CurList.OnListViewItemChanged += OnListViewItemChanged;
             CurPage.Controls.Add(CurList);
             m_SettingsTabControl.TabPages.Add(CurPage);
