@@ -228,13 +228,15 @@ namespace DraviLix
 
                 TransactionContainer.StartTopographyEditScope(strTransactionName, _ProposedSurface.TopographySurface.Id);
                 TransactionContainer.Start(PelteLix.LocalRM.GetString("ProgressBarUpdatingModelMessage"));
-                if (AddPoints.Count > 0)
-                {
-                    _ProposedSurface.TopographySurface.AddPoints(AddPoints);
-                }
+                // Points deleted first: a point moved in elevation is deleted and added again at
+                // the same plan position.
                 if (DeletePoints.Count > 0)
                 {
                     _ProposedSurface.TopographySurface.DeletePoints(DeletePoints);
+                }
+                if (AddPoints.Count > 0)
+                {
+                    _ProposedSurface.TopographySurface.AddPoints(AddPoints);
                 }
                 TransactionContainer.Commit();
 

@@ -10,6 +10,7 @@ using DraviLix;
 using RevitHost;
 using SITES.Utilities;
 using Xunit;
+using Form = System.Windows.Forms.Form;
 
 namespace SITES.Tests
 {
@@ -69,37 +70,83 @@ namespace SITES.Tests
         }
 
         /// <summary>
-        /// Runs the job on the project's base and proposed surfaces, answering the host's prompts
-        /// with the answers; the driver's steps fill the dialog, and the dialog shown again after
-        /// the placement is closed.
+        /// Runs the job on the project's base and proposed surfaces as the command does, answering
+        /// the host's prompts with the answers; the driver's steps fill the dialog, and the dialog
+        /// shown again after the placement is closed. Returns what the host printed.
         /// </summary>
-        private static void Locate(Document doc, IxnelixID id, FormDriver driver, params string[] answers)
+        private static string Locate(Document doc, IxnelixID id, FormDriver driver, params string[] answers)
+        {
+            return Run(doc, id, driver.On<VelraRio>(form => FormDriver.Click(form, DialogResult.Cancel)), answers);
+        }
+
+        /// <summary>The same, with no step for the dialog shown again.</summary>
+        private static string Run(Document doc, IxnelixID id, FormDriver driver, string[] answers)
         {
             TopographySurfaceContainer baseSurface = null, proposedSurface = null;
             FamilyInstance basePlacement = null, proposedPlacement = null;
             TopographySurfaceManagement.FindAndCreateProposedIxnelixTopographySurface(doc, ref baseSurface, ref basePlacement, ref proposedSurface, ref proposedPlacement);
             HostPrompts.Clear();
             HostPrompts.Enqueue(answers);
-            driver.On<VelraRio>(form => FormDriver.Click(form, DialogResult.Cancel))
-                  .Run(() => new SiteComponentCreation(doc, baseSurface, basePlacement, proposedSurface, proposedPlacement, id).Run());
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                driver.Run(() => new SiteComponentCreation(doc, baseSurface, basePlacement, proposedSurface, proposedPlacement, id).Run());
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
             Assert.Equal(0, HostPrompts.Count);
+            return output.ToString();
         }
 
-        /// <summary>The site component placements of the component of that name.</summary>
-        private static List<FamilyInstance> Markers(Document doc, string name)
+        /// <summary>Draws the host line with the dialog's other values as they are, at elevation 0 above the ground.</summary>
+        private static Action<Form> Draw(string radius = "0")
+        {
+            return form =>
+            {
+                FormDriver.Set(form, "m_DrawHostLineRadioButton", true);
+                FormDriver.Set(form, "m_RadiusTextBox", radius);
+                if (form is LocateSiteComponentForm)
+                {
+                    FormDriver.Set(form, "m_ChainRadioButton", true);
+                    FormDriver.Set(form, "m_RelativeElevationRadioButton", true);
+                    FormDriver.Set(form, "m_RelativeElevationTextBox", "0");
+                }
+                FormDriver.Click(form, "m_InsertButton");
+            };
+        }
+
+        /// <summary>The site component placements of the kind, by name when one is given.</summary>
+        private static List<FamilyInstance> Markers(Document doc, IxnelixID id, string name = null)
         {
             return new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_GenericModel)
                 .Cast<FamilyInstance>()
-                .Where(fi => fi.LookupParameter(RevitParameters.SiteComponentNameFamilyParameter)?.AsString() == name)
+                .Where(fi => fi.LookupParameter(RevitParameters.LocateTypeGenericFamilyParameter)?.AsString() == Convert.ToInt32(id).ToString("000")
+                             && (name == null || fi.LookupParameter(RevitParameters.SiteComponentNameFamilyParameter).AsString() == name))
                 .ToList();
         }
 
-        private static TopographySurface ProposedSurface(Document doc)
+        /// <summary>The component's form, through the id its first marker keeps.</summary>
+        private static Element FormOf(Document doc, FamilyInstance marker)
+        {
+            return doc.GetElement(marker.LookupParameter(RevitParameters.PrimaryFormIDFamilyParameter).AsString());
+        }
+
+        private static IList<XYZ> ProposedPoints(Document doc)
         {
             TopographySurfaceContainer proposed = null;
             FamilyInstance placement = null;
             TopographySurfaceManagement.FindBaseIxnelixTopographySurface(doc, true, ref proposed, ref placement);
-            return proposed.TopographySurface;
+            return proposed.TopographySurface.GetPoints();
+        }
+
+        private static int ElementCount(Document doc)
+        {
+            return new FilteredElementCollector(doc).WhereElementIsNotElementType().ToElements().Count
+                 + new FilteredElementCollector(doc).WhereElementIsElementType().ToElements().Count;
         }
 
         [Fact]
@@ -111,19 +158,172 @@ namespace SITES.Tests
             Locate(doc, IxnelixID.Street, new FormDriver().On<LocateSiteComponentForm>(form =>
             {
                 Assert.Equal("Street - 1", FormDriver.Find<TextBox>(form, "m_NameTextBox").Text);
-                FormDriver.Set(form, "m_DrawHostLineRadioButton", true);
-                FormDriver.Set(form, "m_RelativeElevationRadioButton", true);
-                FormDriver.Set(form, "m_RelativeElevationTextBox", "0");
-                FormDriver.Click(form, "m_InsertButton");
+                Draw()(form);
             }), "50 100 0", "150 100 0", "");
 
-            List<FamilyInstance> markers = Markers(doc, "Street - 1");
+            List<FamilyInstance> markers = Markers(doc, IxnelixID.Street, "Street - 1");
             Assert.Single(markers);
-            Assert.Equal("102", markers[0].LookupParameter(RevitParameters.LocateTypeGenericFamilyParameter).AsString());
             // Graded: the crown line lies a pavement depth (0.5) under the ground along the street.
-            Assert.Contains(ProposedSurface(doc).GetPoints(), p => p.X > 60 && p.X < 140 && Math.Abs(p.Y - 100) < 1e-6 && Math.Abs(p.Z - (p.X / 20 - 0.5)) < 1e-6);
-            string formId = markers[0].LookupParameter(RevitParameters.PrimaryFormIDFamilyParameter).AsString();
-            Assert.IsType<DirectShape>(doc.GetElement(formId));
+            Assert.Contains(ProposedPoints(doc), p => p.X > 60 && p.X < 140 && Math.Abs(p.Y - 100) < 1e-6 && Math.Abs(p.Z - (p.X / 20 - 0.5)) < 1e-6);
+            Assert.IsType<DirectShape>(FormOf(doc, markers[0]));
+        }
+        [Fact]
+        public void LocateSidewalkFilletsTheDrawnCornerAndBuildsTheForm()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Sidewalk.rfa"));
+
+            Locate(doc, IxnelixID.Sidewalk, new FormDriver().On<LocateSiteComponentForm>(Draw("10")),
+                   "40 60 0", "100 60 0", "100 140 0", "");
+
+            // Line, 10 ft arc, line: a host line and a marker each.
+            List<FamilyInstance> markers = Markers(doc, IxnelixID.Sidewalk, "Sidewalk - 1");
+            Assert.Equal(3, markers.Count);
+            Arc arc = markers.Select(m => ((LocationCurve)doc.GetElement(m.LookupParameter(RevitParameters.UniqueIDGenericModelFamilyParameter).AsString()).Location).Curve)
+                             .OfType<Arc>().Single();
+            Assert.Equal(10.0, arc.Radius, 6);
+            Assert.IsType<DirectShape>(FormOf(doc, markers[0]));
+        }
+
+        [Fact]
+        public void LocateRetainingWallAtAConstantElevationBuildsTheWall()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Retaining Wall.rfa"));
+
+            Locate(doc, IxnelixID.RetainingWall, new FormDriver().On<LocateSiteComponentForm>(form =>
+            {
+                FormDriver.Set(form, "m_ConstantElevationRadioButton", true);
+                FormDriver.Set(form, "m_ConstantElevationTextBox", "6");
+                FormDriver.Set(form, "m_DrawHostLineRadioButton", true);
+                FormDriver.Click(form, "m_InsertButton");
+            }), "100 40 0", "100 160 0", "");
+
+            FamilyInstance marker = Markers(doc, IxnelixID.RetainingWall, "Retaining Wall - 1").Single();
+            Assert.Equal(6.0, marker.LookupParameter(RevitParameters.ElevationFamilyParameter).AsDouble(), 6);
+            Assert.Equal(0, marker.LookupParameter(RevitParameters.SiteComponentIsRelativeElevationParameter).AsInteger());
+            Element wall = FormOf(doc, marker);
+            Assert.IsType<DirectShape>(wall);
+            Assert.Equal((int)BuiltInCategory.OST_Walls, wall.Category.Id.IntegerValue);
+        }
+
+        [Fact]
+        public void LocateSoftTerrainRaisesTheGroundAlongTheLine()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Soft Terrain.rfa"));
+
+            Locate(doc, IxnelixID.SoftTerrain, new FormDriver().On<LocateSiteComponentForm>(form =>
+            {
+                Assert.Equal("Soft Terrain", FormDriver.Find<TextBox>(form, "m_NameTextBox").Text);
+                FormDriver.Set(form, "m_DrawHostLineRadioButton", true);
+                FormDriver.Set(form, "m_RelativeElevationRadioButton", true);
+                FormDriver.Set(form, "m_RelativeElevationTextBox", "2");
+                FormDriver.Click(form, "m_InsertButton");
+            }), "60 100 0", "140 100 0", "");
+
+            Assert.Single(Markers(doc, IxnelixID.SoftTerrain, "Soft Terrain"));
+            // The berm's top edges, 5 ft each side of the line, lie 2 ft over the ground.
+            Assert.Contains(ProposedPoints(doc), p => p.X > 60 && p.X < 140 && Math.Abs(p.Y - 105) < 1e-6 && Math.Abs(p.Z - (p.X / 20 + 2)) < 1e-6);
+        }
+
+        [Fact]
+        public void LocateCurbTakesTheSidePickedAndBuildsTheCurb()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Curb.rfa"));
+
+            // The face of curb is picked south of the eastward line: its right.
+            Locate(doc, IxnelixID.Curb, new FormDriver().On<LocateSiteCurbComponentForm>(Draw()), "50 100 0", "150 100 0", "", "100 90 0");
+
+            FamilyInstance marker = Markers(doc, IxnelixID.Curb, "Curb - 1").Single();
+            Assert.Equal(1, marker.LookupParameter(RevitParameters.UseRightSideGenericFamilyParameter).AsInteger());
+            Assert.IsType<DirectShape>(FormOf(doc, marker));
+        }
+
+        [Fact]
+        public void LocateParkingLotOnAClosedBoundary()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Parking Lot.rfa"));
+
+            Locate(doc, IxnelixID.ParkingLot, new FormDriver().On<LocateSiteParkingLotComponentForm>(Draw()),
+                   "60 60 0", "140 60 0", "140 140 0", "60 140 0", "60 60 0");
+
+            Assert.Equal(4, Markers(doc, IxnelixID.ParkingLot, "Parking Lot").Count);
+        }
+
+        [Fact]
+        public void LocateFeatureLineOnAGrade()
+        {
+            Document doc = NewProjectWithBaseSurface();
+
+            Locate(doc, IxnelixID.FeatureLine, new FormDriver().On<LocateSiteFeatureLineComponentForm>(form =>
+            {
+                FormDriver.Set(form, "m_GradeRadioButton", true);
+                FormDriver.Set(form, "m_GradeBeginningElevationTextBox", "5");
+                FormDriver.Set(form, "m_GradeTextBox", "2%");
+                FormDriver.Set(form, "m_LinearIntervalTextBox", "10");
+                Draw()(form);
+            }), "50 100 0", "150 100 0", "");
+
+            FamilyInstance marker = Markers(doc, IxnelixID.FeatureLine).Single();
+            Assert.Equal(5.0, marker.LookupParameter(RevitParameters.BeginningElevationFamilyParameter).AsDouble(), 6);
+            Assert.Equal(7.0, marker.LookupParameter(RevitParameters.EndingElevationFamilyParameter).AsDouble(), 6);
+            Assert.Contains(ProposedPoints(doc), p => Math.Abs(p.Y - 100) < 1e-6 && Math.Abs(p.X - 100) < 1e-6 && Math.Abs(p.Z - 6) < 1e-6);
+        }
+
+        [Fact]
+        public void LocatePointWipeoutRemovesThePointsInsideOnceConfirmed()
+        {
+            Document doc = NewProjectWithBaseSurface();
+
+            string output = Locate(doc, IxnelixID.PointWipeout, new FormDriver().On<LocateSitePointWipeoutComponentForm>(form =>
+            {
+                FormDriver.Set(form, "m_ShowAffectedPointsCheckBox", true);
+                Draw()(form);
+            }), "70 70 0", "130 70 0", "130 130 0", "70 130 0", "70 70 0", "Yes");
+
+            Assert.Contains(EPShared.LocalRM.GetString("PointsInBoundaryWillBeRemovedMessage"), output);
+            Assert.Equal(4, Markers(doc, IxnelixID.PointWipeout).Count);
+            Assert.DoesNotContain(ProposedPoints(doc), p => p.X > 71 && p.X < 129 && p.Y > 71 && p.Y < 129);
+        }
+
+        [Fact]
+        public void AUsedNameIsRefused()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Soft Terrain.rfa"));
+
+            string output = Run(doc, IxnelixID.SoftTerrain, new FormDriver()
+                .On<LocateSiteComponentForm>(Draw())
+                .On<LocateSiteComponentForm>(form =>
+                {
+                    // Shown again with the next free name; the one just placed is refused.
+                    Assert.Equal("Soft Terrain - 1", FormDriver.Find<TextBox>(form, "m_NameTextBox").Text);
+                    FormDriver.Set(form, "m_NameTextBox", "Soft Terrain");
+                    FormDriver.Click(form, "m_InsertButton");
+                    FormDriver.Click(form, DialogResult.Cancel);
+                }), new[] { "60 100 0", "140 100 0", "", "" });
+
+            Assert.Contains(EPShared.LocalRM.GetString("MassingFamilyNameAlreadyUsedMessage"), output);
+            Assert.Single(Markers(doc, IxnelixID.SoftTerrain));
+        }
+
+        [Fact]
+        public void CancelledPlacementLeavesTheModelUnchanged()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Street.rfa"));
+            LoadFamily(doc, "Site Component Placement.rfa");
+            int nElements = ElementCount(doc);
+            IList<XYZ> points = ProposedPoints(doc);
+
+            // Insert, then Escape at the first pick; then the dialog is closed.
+            Locate(doc, IxnelixID.Street, new FormDriver().On<LocateSiteComponentForm>(Draw()), "");
+
+            Assert.Equal(nElements, ElementCount(doc));
+            Assert.Equal(points, ProposedPoints(doc));
         }
     }
 }
