@@ -178,8 +178,11 @@ namespace DraviLix
             LocationPoint location = _Instance.Location as LocationPoint;
             if (location == null)
                 return;
+            // The shorter way round.
             double dTurn = EPShared.eplGeoE_NormalizeRadians(_dDirection - location.Rotation);
-            if (!RevitDefines.EQ(dTurn, 0.0) && !RevitDefines.EQ(dTurn, 2.0 * Math.PI))
+            if (dTurn > Math.PI)
+                dTurn -= 2.0 * Math.PI;
+            if (!RevitDefines.EQ(dTurn, 0.0))
                 location.Rotate(Line.CreateBound(location.Point, location.Point + new XYZ(0.0, 0.0, 1.0)), dTurn);
         }
 

@@ -103,10 +103,13 @@ namespace DraviLix
 
         /// <summary>
         /// The arc as a host arc through its start, middle and end points. The middle point lies
-        /// halfway between the end elevations.
+        /// halfway between the end elevations. An arc whose ends meet is the whole circle (the
+        /// pick markers are such circles about their centres).
         /// </summary>
         public Arc RevitArc(Document _Document)
         {
+            if (EPShared.eplGeoE_ArePntsDuplicates2D(StartPnt, EndPnt))
+                return Arc.Create(Plane.CreateByNormalAndOrigin(new XYZ(0.0, 0.0, 1.0), RadiusPnt.XYZ), Radius, 0.0, 2.0 * Math.PI);
             IxteRel midPoint = new IxteRel();
             double dStartDir = 0.0;
             EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(RadiusPnt, StartPnt, ref dStartDir);
