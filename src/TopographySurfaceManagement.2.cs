@@ -21,7 +21,7 @@ namespace DraviLix
         {
             // Stepping the index back after RemoveAt keeps it on the element that shifted into the
             // freed slot, so a run of matching neighbours is all removed.
-            for (int loopIndex = 0; loopIndex < pointXYZList.Count - 1; loopIndex++)
+            for (int loopIndex = 0; loopIndex < pointXYZList.Count; loopIndex++)
             {
                 // Each point is wrapped in IxteRel and compared through its XYZ with
                 // IsAlmostEqualTo, so points that are only nearly equal to a remove point are also

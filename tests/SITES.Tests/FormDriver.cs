@@ -24,6 +24,7 @@ namespace SITES.Tests
     {
         private readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> m_Steps = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         private readonly HashSet<Form> m_Seen = new HashSet<Form>();
+        private readonly HashSet<Form> m_Stepped = new HashSet<Form>();
         private readonly List<string> m_Errors = new List<string>();
         private readonly Dictionary<Form, DateTime> m_Waiting = new Dictionary<Form, DateTime>();
 
@@ -71,7 +72,8 @@ namespace SITES.Tests
 
         private void Poll()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            // Mono leaves a form shown again out of OpenForms: the forms stepped before are looked at too.
+            foreach (Form form in Application.OpenForms.Cast<Form>().Concat(m_Stepped).Distinct().ToList())
             {
                 if (!form.Visible || m_Seen.Contains(form) || form.IsDisposed)
                     continue;
@@ -79,6 +81,9 @@ namespace SITES.Tests
                 {
                     Action<Form> step = m_Steps.Dequeue().Value;
                     m_Seen.Add(form);
+                    // A form closed and shown again (a dialog loop reusing its form) takes the next step.
+                    if (m_Stepped.Add(form))
+                        form.VisibleChanged += (s, e) => { if (!form.Visible) m_Seen.Remove(form); };
                     Shown.Add(form.Text);
                     // Posted, so this tick returns before a step that opens another modal dialog.
                     form.BeginInvoke(new Action(() =>

@@ -126,22 +126,36 @@ namespace SITES.Tests
             Assert.Equal(0, HostPrompts.Count);
         }
 
+        /// <summary>The proposed surface's points that are not points of the base grid, rounded.</summary>
+        private static List<string> GradedPoints(Document doc, double dy = 0)
+        {
+            return ProposedSurface(doc).GetPoints()
+                .Where(p => Math.Abs(p.X % 20) > 1e-6 || Math.Abs(p.Y % 20) > 1e-6 || Math.Abs(p.Z - p.X / 20) > 1e-6)
+                .Select(p => string.Format("{0:F3} {1:F3} {2:F3}", p.X, p.Y + dy, p.Z)).OrderBy(p => p).ToList();
+        }
+
         [Fact]
         public void ModifyStreetMovesTheStreetAndRegrades()
         {
             Document doc = NewProjectWithBaseSurface();
             Locate(doc, IxnelixID.Street, "Street.rfa", "50 100 0", "150 100 0");
             FamilyInstance marker = Markers(doc, IxnelixID.Street).Single();
-            CurveElement line = HostLine(doc, marker);
+            string form = marker.LookupParameter(RevitParameters.PrimaryFormIDFamilyParameter).AsString();
+            List<string> graded = GradedPoints(doc, 30);
+            Assert.NotEmpty(graded);
 
             Modify(doc, IxnelixID.Street, new FormDriver()
-                .On<ModifySiteComponentForm>(form => FormDriver.Click(form, "m_MoveButton"))
-                .On<ModifySiteComponentForm>(form => FormDriver.Click(form, "m_ApplyButton")),
-                line.Id.ToString(), "100 100 0", "100 120 0", "");
+                .On<ModifySiteComponentForm>(f => FormDriver.Click(f, "m_MoveButton"))
+                .On<ModifySiteComponentForm>(f => FormDriver.Click(f, "m_ApplyButton")),
+                HostLine(doc, marker).Id.ToString(), "100 100 0", "100 130 0", "");
 
-            FamilyInstance moved = Markers(doc, IxnelixID.Street).Single();
-            Curve curve = ((LocationCurve)HostLine(doc, moved).Location).Curve;
-            Assert.Equal(120.0, curve.GetEndPoint(0).Y, 6);
+            // The street, its form and the proposed surface's grading all moved 30 north (the base rises only eastward).
+            marker = Markers(doc, IxnelixID.Street).Single();
+            Curve curve = ((LocationCurve)HostLine(doc, marker).Location).Curve;
+            Assert.Equal(130.0, curve.GetEndPoint(0).Y, 6);
+            Assert.Null(doc.GetElement(form));
+            Assert.IsType<DirectShape>(doc.GetElement(marker.LookupParameter(RevitParameters.PrimaryFormIDFamilyParameter).AsString()));
+            Assert.Equal(graded, GradedPoints(doc));
         }
     }
 }
