@@ -23,8 +23,8 @@ namespace SITES.Tests
         private static Host s_Host;
         private static readonly string s_Folder = Path.GetDirectoryName(typeof(SiteComponentCreation).Assembly.Location);
 
-        /// <summary>A new project with a 200 x 200 surface (z = x / 20) set as the base surface.</summary>
-        private static Document NewProjectWithBaseSurface()
+        /// <summary>A new project with a 200 x 200 surface, z = x / 20.</summary>
+        private static Document NewProjectWithSurface()
         {
             if (s_Host == null)
             {
@@ -47,13 +47,21 @@ namespace SITES.Tests
                 TopographySurface.Create(doc, points);
                 t.Commit();
             }
-            new FormDriver()
-                .On<SetBaseToposurfaceForm>(form =>
-                {
-                    FormDriver.Find<ListView>(form, "m_ToposurfaceListView").Items[0].Selected = true;
-                    FormDriver.Click(form, "m_OKButton");
-                })
-                .Run(() => new SetBaseToposurface(doc).Run());
+            return doc;
+        }
+
+        /// <summary>The base surface dialog's step: the project's surface is the base.</summary>
+        private static void ChooseBase(SetBaseToposurfaceForm form)
+        {
+            FormDriver.Find<ListView>(form, "m_ToposurfaceListView").Items[0].Selected = true;
+            FormDriver.Click(form, "m_OKButton");
+        }
+
+        /// <summary>The same with the surface set as the base surface (and the proposed surface made).</summary>
+        private static Document NewProjectWithBaseSurface()
+        {
+            Document doc = NewProjectWithSurface();
+            new FormDriver().On<SetBaseToposurfaceForm>(ChooseBase).Run(() => new SetBaseToposurface(doc).Run());
             return doc;
         }
 
@@ -70,21 +78,30 @@ namespace SITES.Tests
         }
 
         /// <summary>
-        /// Runs the job on the project's base and proposed surfaces as the command does, answering
-        /// the host's prompts with the answers; the driver's steps fill the dialog, and the dialog
-        /// shown again after the placement is closed. Returns what the host printed.
+        /// Runs the Locate command of the kind on the active project, answering the host's prompts
+        /// with the answers; the driver's steps fill the dialog, and the dialog shown again after
+        /// the placement is closed. Returns what the host printed.
         /// </summary>
-        private static string Locate(Document doc, IxnelixID id, FormDriver driver, params string[] answers)
+        private static string Locate(IxnelixID id, FormDriver driver, params string[] answers)
         {
-            return Run(doc, id, driver.On<VelraRio>(form => FormDriver.Click(form, DialogResult.Cancel)), answers);
+            return Run(id, driver.On<VelraRio>(form => FormDriver.Click(form, DialogResult.Cancel)), answers);
         }
 
         /// <summary>The same, with no step for the dialog shown again.</summary>
-        private static string Run(Document doc, IxnelixID id, FormDriver driver, string[] answers)
+        private static string Run(IxnelixID id, FormDriver driver, string[] answers)
         {
-            TopographySurfaceContainer baseSurface = null, proposedSurface = null;
-            FamilyInstance basePlacement = null, proposedPlacement = null;
-            TopographySurfaceManagement.FindAndCreateProposedIxnelixTopographySurface(doc, ref baseSurface, ref basePlacement, ref proposedSurface, ref proposedPlacement);
+            IExternalCommand command = null;
+            switch (id)
+            {
+                case IxnelixID.SoftTerrain: command = new LocateSoftTerrainCommand(); break;
+                case IxnelixID.Sidewalk: command = new LocateSideWalkCommand(); break;
+                case IxnelixID.Street: command = new LocateStreetCommand(); break;
+                case IxnelixID.RetainingWall: command = new LocateRetainingWallCommand(); break;
+                case IxnelixID.Curb: command = new LocateCurbCommand(); break;
+                case IxnelixID.ParkingLot: command = new LocateParkingLotCommand(); break;
+                case IxnelixID.FeatureLine: command = new LocateFeatureLineCommand(); break;
+                case IxnelixID.PointWipeout: command = new LocatePointWipeoutCommand(); break;
+            }
             HostPrompts.Clear();
             HostPrompts.Enqueue(answers);
             TextWriter console = Console.Out;
@@ -92,7 +109,8 @@ namespace SITES.Tests
             Console.SetOut(output);
             try
             {
-                driver.Run(() => new SiteComponentCreation(doc, baseSurface, basePlacement, proposedSurface, proposedPlacement, id).Run());
+                string message;
+                Assert.Equal(Result.Succeeded, driver.Run(() => s_Host.Run(command, out message)));
             }
             finally
             {
@@ -152,10 +170,11 @@ namespace SITES.Tests
         [Fact]
         public void LocateStreetDrawsTheHostLineGradesAndBuildsTheForm()
         {
-            Document doc = NewProjectWithBaseSurface();
+            // No base surface yet: the command asks for it first.
+            Document doc = NewProjectWithSurface();
             LoadFamily(doc, Path.Combine("Site", "Street.rfa"));
 
-            Locate(doc, IxnelixID.Street, new FormDriver().On<LocateSiteComponentForm>(form =>
+            Locate(IxnelixID.Street, new FormDriver().On<SetBaseToposurfaceForm>(ChooseBase).On<LocateSiteComponentForm>(form =>
             {
                 Assert.Equal("Street - 1", FormDriver.Find<TextBox>(form, "m_NameTextBox").Text);
                 Draw()(form);
@@ -173,7 +192,7 @@ namespace SITES.Tests
             Document doc = NewProjectWithBaseSurface();
             LoadFamily(doc, Path.Combine("Site", "Sidewalk.rfa"));
 
-            Locate(doc, IxnelixID.Sidewalk, new FormDriver().On<LocateSiteComponentForm>(Draw("10")),
+            Locate(IxnelixID.Sidewalk, new FormDriver().On<LocateSiteComponentForm>(Draw("10")),
                    "40 60 0", "100 60 0", "100 140 0", "");
 
             // Line, 10 ft arc, line: a host line and a marker each.
@@ -191,7 +210,7 @@ namespace SITES.Tests
             Document doc = NewProjectWithBaseSurface();
             LoadFamily(doc, Path.Combine("Site", "Retaining Wall.rfa"));
 
-            Locate(doc, IxnelixID.RetainingWall, new FormDriver().On<LocateSiteComponentForm>(form =>
+            Locate(IxnelixID.RetainingWall, new FormDriver().On<LocateSiteComponentForm>(form =>
             {
                 FormDriver.Set(form, "m_ConstantElevationRadioButton", true);
                 FormDriver.Set(form, "m_ConstantElevationTextBox", "6");
@@ -213,7 +232,7 @@ namespace SITES.Tests
             Document doc = NewProjectWithBaseSurface();
             LoadFamily(doc, Path.Combine("Site", "Soft Terrain.rfa"));
 
-            Locate(doc, IxnelixID.SoftTerrain, new FormDriver().On<LocateSiteComponentForm>(form =>
+            Locate(IxnelixID.SoftTerrain, new FormDriver().On<LocateSiteComponentForm>(form =>
             {
                 Assert.Equal("Soft Terrain", FormDriver.Find<TextBox>(form, "m_NameTextBox").Text);
                 FormDriver.Set(form, "m_DrawHostLineRadioButton", true);
@@ -234,7 +253,7 @@ namespace SITES.Tests
             LoadFamily(doc, Path.Combine("Site", "Curb.rfa"));
 
             // The face of curb is picked south of the eastward line: its right.
-            Locate(doc, IxnelixID.Curb, new FormDriver().On<LocateSiteCurbComponentForm>(Draw()), "50 100 0", "150 100 0", "", "100 90 0");
+            Locate(IxnelixID.Curb, new FormDriver().On<LocateSiteCurbComponentForm>(Draw()), "50 100 0", "150 100 0", "", "100 90 0");
 
             FamilyInstance marker = Markers(doc, IxnelixID.Curb, "Curb - 1").Single();
             Assert.Equal(1, marker.LookupParameter(RevitParameters.UseRightSideGenericFamilyParameter).AsInteger());
@@ -247,7 +266,7 @@ namespace SITES.Tests
             Document doc = NewProjectWithBaseSurface();
             LoadFamily(doc, Path.Combine("Site", "Parking Lot.rfa"));
 
-            Locate(doc, IxnelixID.ParkingLot, new FormDriver().On<LocateSiteParkingLotComponentForm>(Draw()),
+            Locate(IxnelixID.ParkingLot, new FormDriver().On<LocateSiteParkingLotComponentForm>(Draw()),
                    "60 60 0", "140 60 0", "140 140 0", "60 140 0", "60 60 0");
 
             Assert.Equal(4, Markers(doc, IxnelixID.ParkingLot, "Parking Lot").Count);
@@ -258,7 +277,7 @@ namespace SITES.Tests
         {
             Document doc = NewProjectWithBaseSurface();
 
-            Locate(doc, IxnelixID.FeatureLine, new FormDriver().On<LocateSiteFeatureLineComponentForm>(form =>
+            Locate(IxnelixID.FeatureLine, new FormDriver().On<LocateSiteFeatureLineComponentForm>(form =>
             {
                 FormDriver.Set(form, "m_GradeRadioButton", true);
                 FormDriver.Set(form, "m_GradeBeginningElevationTextBox", "5");
@@ -278,7 +297,7 @@ namespace SITES.Tests
         {
             Document doc = NewProjectWithBaseSurface();
 
-            string output = Locate(doc, IxnelixID.PointWipeout, new FormDriver().On<LocateSitePointWipeoutComponentForm>(form =>
+            string output = Locate(IxnelixID.PointWipeout, new FormDriver().On<LocateSitePointWipeoutComponentForm>(form =>
             {
                 FormDriver.Set(form, "m_ShowAffectedPointsCheckBox", true);
                 Draw()(form);
@@ -295,7 +314,7 @@ namespace SITES.Tests
             Document doc = NewProjectWithBaseSurface();
             LoadFamily(doc, Path.Combine("Site", "Soft Terrain.rfa"));
 
-            string output = Run(doc, IxnelixID.SoftTerrain, new FormDriver()
+            string output = Run(IxnelixID.SoftTerrain, new FormDriver()
                 .On<LocateSiteComponentForm>(Draw())
                 .On<LocateSiteComponentForm>(form =>
                 {
@@ -320,7 +339,7 @@ namespace SITES.Tests
             IList<XYZ> points = ProposedPoints(doc);
 
             // Insert, then Escape at the first pick; then the dialog is closed.
-            Locate(doc, IxnelixID.Street, new FormDriver().On<LocateSiteComponentForm>(Draw()), "");
+            Locate(IxnelixID.Street, new FormDriver().On<LocateSiteComponentForm>(Draw()), "");
 
             Assert.Equal(nElements, ElementCount(doc));
             Assert.Equal(points, ProposedPoints(doc));
