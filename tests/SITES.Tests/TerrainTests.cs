@@ -44,7 +44,7 @@ namespace SITES.Tests
                                     .Select(fi => fi.LookupParameter("UniqueID").AsString()).ToList();
 
         /// <summary>Runs the import of the test file with the positioning given.</summary>
-        private static void Import(Document doc, LandXMLImportOptions positioning, bool alignments = true, string nameSuffix = "")
+        private static void Import(Document doc, LandXMLImportOptions positioning, bool alignments = true, string nameSuffix = "", bool overwrite = false)
         {
             FormDriver driver = new FormDriver()
                 .On<ImportLandXMLManager>(f =>
@@ -60,8 +60,13 @@ namespace SITES.Tests
                         item.Selected = true;
                     FormDriver.Click(f, "m_ButtonOk");
                 })
-                .On<SurfaceInformation>(f => Name(f, nameSuffix))
                 .On<SurfaceInformation>(f => Name(f, nameSuffix));
+            // A surface of the same name and phase is overwritten, the option offered first.
+            if (overwrite)
+                driver.On<WarningOptionsForm>(f => FormDriver.Click(f, "m_OKButton"));
+            driver.On<SurfaceInformation>(f => Name(f, nameSuffix));
+            if (overwrite)
+                driver.On<WarningOptionsForm>(f => FormDriver.Click(f, "m_OKButton"));
             if (alignments)
                 driver.On<LandXMLTypeList>(f => FormDriver.Click(f, "m_ButtonOk"));
             driver.Run(() => new ImportLandXMLClass(doc).Run());
@@ -261,6 +266,32 @@ namespace SITES.Tests
             Assert.NotEqual(eg.UniqueId, proposedSurface.TopographySurface.UniqueId);
             Assert.Equal(eg.GetPoints().Count, proposedSurface.TopographySurface.GetPoints().Count);
             Assert.Equal(1, proposedPlacement.LookupParameter("Is Proposed Surface").AsInteger());
+        }
+
+        [Fact]
+        public void ImportOverwritingASurfaceRelinksWhatNamedIt()
+        {
+            Document doc = NewProject();
+            Import(doc, LandXMLImportOptions.AutoOriginToOrigin, false);
+            string oldEG = Surface(doc, "EG").UniqueId;
+            new FormDriver()
+                .On<SetBaseToposurfaceForm>(f =>
+                {
+                    FormDriver.Find<ListView>(f, "m_ToposurfaceListView").Items[0].Selected = true;
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .Run(() => new SetBaseToposurface(doc).Run());
+
+            Import(doc, LandXMLImportOptions.AutoOriginToOrigin, false, "", true);
+
+            TopographySurface eg = Surface(doc, "EG");
+            Assert.NotEqual(oldEG, eg.UniqueId);
+            Assert.Null(doc.GetElement(oldEG));
+            TopographySurfaceContainer baseSurface = null;
+            FamilyInstance basePlacement = null;
+            TopographySurfaceManagement.FindBaseIxnelixTopographySurface(doc, false, ref baseSurface, ref basePlacement);
+            Assert.Equal(eg.UniqueId, baseSurface.TopographySurface.UniqueId);
+            Assert.Equal(2, PlacedSurfaces(doc, IxnelixID.LandXMLSurfacePlacement).Count);
         }
 
         [Fact]
