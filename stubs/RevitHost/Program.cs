@@ -1,6 +1,7 @@
 // Stand-in for the host program: loads the add-in named by SITES.addin and runs commands (README.md).
 //   RevitHost.exe <path of SITES.addin> <CommandClassName>...
-// The host's prompts (picks, task dialogs) are answered from standard input, one line an answer.
+// The host's prompts (picks, task dialogs) are answered from standard input, one line an answer;
+// while a dialog of the add-in waits, a line is what the user does on it (DialogInput).
 using System;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -17,7 +18,7 @@ namespace RevitHost
                 Console.Error.WriteLine("usage: RevitHost.exe <SITES.addin> <CommandClassName>...");
                 return 2;
             }
-            HostPrompts.Input = Console.In;
+            HostPrompts.Input = new DialogInput(Console.In);
             var host = new Host();
             host.Start(args[0]);
             Document document = host.OpenNewProject();
