@@ -159,11 +159,14 @@ namespace RevitHost
             return result;
         }
 
-        /// <summary>Raises DocumentSavingAs and saves the document to the path.</summary>
+        /// <summary>Raises DocumentSavingAs and saves the document to the path (a project stays in memory under that path).</summary>
         public void SaveAs(Document document, string path)
         {
             ControlledApplication.RaiseDocumentSavingAs(document, path);
-            document.SaveAs(path);
+            if (document.IsFamilyDocument)
+                document.SaveAs(path);
+            else
+                document.PathName = path;
         }
 
         /// <summary>Raises DocumentClosing for the document.</summary>

@@ -14,6 +14,7 @@ namespace Autodesk.Revit.DB
             Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_Lines);
             SetLocation(new LocationCurve(curve));
             m_LineStyle = Category.GetGraphicsStyle(GraphicsStyleType.Projection);
+            AddComputedParameter(BuiltInParameter.BUILDING_CURVE_GSTYLE, "Line Style", StorageType.ElementId, () => m_LineStyle.Id);
         }
 
         public SketchPlane SketchPlane { get; }
