@@ -22,7 +22,7 @@ namespace RevitHost
         // The parameter values of each element when the project was opened, to tell what the add-in set.
         private readonly Dictionary<int, Dictionary<string, string>> m_Opened = new Dictionary<int, Dictionary<string, string>>();
 
-        // The add-in ids of the manifest: of each class named there, and of the application (its ribbon's commands).
+        // The add-in ids of the manifest: of each class named there, and of the first application (its ribbon's commands).
         private readonly Dictionary<string, AddInId> m_AddInIds = new Dictionary<string, AddInId>();
         private AddInId m_ApplicationAddInId;
 
@@ -69,8 +69,9 @@ namespace RevitHost
                 m_AddInIds[className] = new AddInId(new Guid((string)addIn.Element("AddInId")));
                 if ((string)addIn.Attribute("Type") != "Application")
                     continue;
-                m_ApplicationAddInId = m_AddInIds[className];
-                Application.ActiveAddInId = m_ApplicationAddInId;
+                // The commands no manifest entry names are the first application's (its ribbon's).
+                m_ApplicationAddInId = m_ApplicationAddInId ?? m_AddInIds[className];
+                Application.ActiveAddInId = m_AddInIds[className];
                 Type type = assembly.GetType(className);
                 if (type == null)
                 {

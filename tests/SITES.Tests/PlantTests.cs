@@ -26,15 +26,6 @@ namespace SITES.Tests
             // The user's shared parameter file, not made yet: the jobs copy the add-in's there.
             host.Application.SharedParametersFilename = Path.Combine(Path.GetTempPath(), "sites-plants-" + Guid.NewGuid().ToString("N") + ".txt");
             Document doc = host.OpenNewProject();
-            using (Transaction t = new Transaction(doc, "Floor plan"))
-            {
-                t.Start();
-                Level level = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().First();
-                ViewFamilyType plan = new FilteredElementCollector(doc).OfClass(typeof(ViewFamilyType)).Cast<ViewFamilyType>()
-                    .First(v => v.ViewFamily == ViewFamily.FloorPlan);
-                ViewPlan.Create(doc, plan.Id, level.Id);
-                t.Commit();
-            }
             HostPrompts.Clear();
             return doc;
         }

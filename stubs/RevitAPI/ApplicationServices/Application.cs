@@ -15,6 +15,8 @@ namespace Autodesk.Revit.ApplicationServices
             SharedParametersFilename = "";
             FamilyTemplatePath = "";
             Username = System.Environment.UserName;
+            // A new session of the host: no updater is registered yet.
+            UpdaterRegistry.Clear();
         }
 
         public Creation.Application Create { get; }
@@ -65,7 +67,7 @@ namespace Autodesk.Revit.ApplicationServices
         }
 
         /// <summary>A new project document as the host opens one from its default template: a level, a site plan view,
-        /// a 3D view, the phases, the survey and project base points, a text type, line styles and a few materials.</summary>
+        /// the level's floor plan, a 3D view, the phases, the survey and project base points, a text type, line styles and a few materials.</summary>
         internal Document NewProjectDocument(DisplayUnit unitSystem)
         {
             var doc = new Document(this, false, "Project1", unitSystem);
@@ -77,6 +79,8 @@ namespace Autodesk.Revit.ApplicationServices
             ViewFamilyType threeDType = doc.AddElement(new ViewFamilyType(doc, "3D View", ViewFamily.ThreeDimensional));
             ViewPlan site = ViewPlan.Create(doc, planType.Id, level.Id);
             site.Name = "Site";
+            ViewFamilyType floorPlanType = doc.AddElement(new ViewFamilyType(doc, "Floor Plan", ViewFamily.FloorPlan));
+            ViewPlan.Create(doc, floorPlanType.Id, level.Id);
             View3D threeD = View3D.CreateIsometric(doc, threeDType.Id);
             threeD.Name = "{3D}";
             doc.AddElement(new BasePoint(doc, true));

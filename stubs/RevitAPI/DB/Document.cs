@@ -38,6 +38,9 @@ namespace Autodesk.Revit.DB
         internal Architecture.TopographyEditScope m_TopographyEditScope;
         /// <summary>The ids of the elements created or changed in the open transaction.</summary>
         internal readonly HashSet<int> m_Touched = new HashSet<int>();
+        /// <summary>What the open transaction added, deleted and moved (for the updaters, UpdaterRegistry).</summary>
+        internal readonly List<Element> m_Added = new List<Element>(), m_Removed = new List<Element>();
+        internal readonly HashSet<int> m_GeometryChanged = new HashSet<int>();
 
         internal Document(Application application, bool isFamilyDocument, string title, DisplayUnit unitSystem)
         {
@@ -143,6 +146,7 @@ namespace Autodesk.Revit.DB
                 if (d != null && d != e) DeleteElement(d, deleted);
             }
             Record(() => Register(e));
+            if (!Loading) m_Removed.Add(e);
             Unregister(e);
             deleted.Add(e.Id);
         }
@@ -171,6 +175,7 @@ namespace Autodesk.Revit.DB
             e.Id = new ElementId(m_NextId++);
             e.UniqueId = Guid.NewGuid().ToString() + "-" + e.Id.IntegerValue.ToString("x8");
             if (recorded) Record(() => Unregister(e), e);
+            if (recorded && !Loading) m_Added.Add(e);
             Register(e);
             ParameterBindings.AttachAll(e);
             return e;

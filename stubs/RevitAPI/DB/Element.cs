@@ -173,6 +173,20 @@ namespace Autodesk.Revit.DB
             if (Id.IntegerValue != -1) Document.Record(undo, this);
         }
 
+        /// <summary>Records a change of where the element is (its location): a geometry change for the updaters.</summary>
+        internal void RecordGeometry(Action undo)
+        {
+            Record(undo);
+            if (Id.IntegerValue != -1 && !Document.Loading) Document.m_GeometryChanged.Add(Id.IntegerValue);
+        }
+
+        // ---- the change types of the updaters' triggers ----
+
+        public static ChangeType GetChangeTypeElementAddition() => new ChangeType(ChangeType.Kind.Addition);
+        public static ChangeType GetChangeTypeElementDeletion() => new ChangeType(ChangeType.Kind.Deletion);
+        /// <summary>A change of the element's location (a moved line, a moved instance).</summary>
+        public static ChangeType GetChangeTypeGeometry() => new ChangeType(ChangeType.Kind.Geometry);
+
         /// <summary>The elements deleted with this one (its instances, its types, its sub-elements).</summary>
         internal virtual IEnumerable<ElementId> GetDependentIds() => Enumerable.Empty<ElementId>();
 

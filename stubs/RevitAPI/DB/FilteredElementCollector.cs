@@ -119,4 +119,14 @@ namespace Autodesk.Revit.DB
 
         internal override bool Passes(Element e) => e.Category != null && e.Category.Id.IntegerValue == m_CategoryId;
     }
+
+    /// <summary>Passes the elements that pass any of the filters.</summary>
+    public class LogicalOrFilter : ElementFilter
+    {
+        private readonly List<ElementFilter> m_Filters;
+
+        public LogicalOrFilter(IList<ElementFilter> filters) { m_Filters = filters.ToList(); }
+
+        internal override bool Passes(Element e) => m_Filters.Any(f => f.Passes(e));
+    }
 }

@@ -26,7 +26,7 @@ namespace Autodesk.Revit.DB
         public XYZ Point
         {
             get => m_Point;
-            set { XYZ old = m_Point; m_Element?.Record(() => m_Point = old); m_Point = value; }
+            set { XYZ old = m_Point; m_Element?.RecordGeometry(() => m_Point = old); m_Point = value; }
         }
 
         /// <summary>The rotation about the Z axis, in radians.</summary>
@@ -42,7 +42,7 @@ namespace Autodesk.Revit.DB
         {
             XYZ oldPoint = m_Point;
             double oldRotation = m_Rotation;
-            m_Element?.Record(() => { m_Point = oldPoint; m_Rotation = oldRotation; });
+            m_Element?.RecordGeometry(() => { m_Point = oldPoint; m_Rotation = oldRotation; });
             m_Point = Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin).OfPoint(m_Point);
             if (axis.Direction.Z < 0) angle = -angle;
             m_Rotation += angle;
@@ -59,7 +59,7 @@ namespace Autodesk.Revit.DB
         public Curve Curve
         {
             get => m_Curve;
-            set { Curve old = m_Curve; m_Element?.Record(() => m_Curve = old); m_Curve = value; }
+            set { Curve old = m_Curve; m_Element?.RecordGeometry(() => m_Curve = old); m_Curve = value; }
         }
 
         public override bool Move(XYZ translation)

@@ -58,6 +58,9 @@ namespace Autodesk.Revit.DB
             m_Document.m_OpenTransaction = this;
             m_Document.m_PostedFailures.Clear();
             m_Document.m_Touched.Clear();
+            m_Document.m_Added.Clear();
+            m_Document.m_Removed.Clear();
+            m_Document.m_GeometryChanged.Clear();
             m_Mark = m_Document.m_UndoLog.Count;
             m_Status = TransactionStatus.Started;
             return m_Status;
@@ -71,6 +74,7 @@ namespace Autodesk.Revit.DB
             CheckOpen();
             if (m_Document.m_OpenSubTransactions.Count > 0)
                 throw new Exceptions.InvalidOperationException("A sub-transaction is still open.");
+            UpdaterRegistry.ExecuteUpdaters(m_Document);
             m_Document.PostModelFailures();
             if (m_Document.m_PostedFailures.Count > 0)
             {

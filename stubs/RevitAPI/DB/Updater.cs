@@ -65,6 +65,16 @@ namespace Autodesk.Revit.DB
         public ICollection<ElementId> GetDeletedElementIds() => m_Deleted;
     }
 
+    /// <summary>The kind of change a trigger answers (made by Element.GetChangeType...).</summary>
+    public class ChangeType
+    {
+        internal enum Kind { Addition, Deletion, Geometry }
+
+        internal readonly Kind m_Kind;
+
+        internal ChangeType(Kind kind) { m_Kind = kind; }
+    }
+
     public interface IUpdater
     {
         void Execute(UpdaterData data);
