@@ -19,6 +19,12 @@ namespace RevitHost
             }
             HostPrompts.Input = Console.In;
             var host = new Host();
+            // The user's shared parameter file, as the host's options name it: in the host's folder of the user's
+            // application data.
+            string folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Autodesk", "Revit",
+                                                   "Autodesk Revit " + host.ControlledApplication.VersionNumber);
+            System.IO.Directory.CreateDirectory(folder);
+            host.Application.SharedParametersFilename = System.IO.Path.Combine(folder, "Shared Parameters.txt");
             host.Start(args[0]);
             Document document = host.OpenNewProject();
             int failed = 0;

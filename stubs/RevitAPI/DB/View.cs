@@ -56,6 +56,9 @@ namespace Autodesk.Revit.DB
             }
         }
 
+        /// <summary>The view's name (lists of views show it: their DisplayMember).</summary>
+        public string ViewName => Name;
+
         /// <summary>The level a plan is made from; null for other views.</summary>
         public virtual Level GenLevel => null;
 
