@@ -187,6 +187,31 @@ namespace SITES.Tests
             Assert.IsType<DirectShape>(FormOf(doc, markers[0]));
         }
         [Fact]
+        public void LocateStreetAsMassFamiliesLoftsTheStreetAndItsCurbs()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Street.rfa"));
+            ApplicationUtility.Settings.eplSetE_SetSetting("UseMass", 1);
+            ApplicationUtility.Settings.eplSetE_SetSetting("MassTemplateFileName", Path.Combine(s_Folder, "Data", "Library", "Imperial Templates", "Conceptual Mass", "Mass.rft"));
+            try
+            {
+                Locate(IxnelixID.Street, new FormDriver().On<LocateSiteComponentForm>(Draw()), "50 100 0", "150 100 0", "");
+            }
+            finally
+            {
+                ApplicationUtility.Settings.eplSetE_SetSetting("UseMass", 0);
+            }
+
+            // The street's family (pavement, base, sub-base) and its curb family, each placed once.
+            FamilyInstance marker = Markers(doc, IxnelixID.Street, "Street - 1").Single();
+            FamilyInstance street = (FamilyInstance)FormOf(doc, marker);
+            Assert.Equal("Street - 1", street.Symbol.Family.Name);
+            Assert.Equal(3, doc.EditFamily(street.Symbol.Family).Elements.OfType<Autodesk.Revit.DB.Form>().Count());
+            FamilyInstance curbs = (FamilyInstance)doc.GetElement(marker.LookupParameter(RevitParameters.AdditionalFormIDFamilyParameter).AsString());
+            Assert.Equal(2, doc.EditFamily(curbs.Symbol.Family).Elements.OfType<Autodesk.Revit.DB.Form>().Count());
+        }
+
+        [Fact]
         public void LocateSidewalkFilletsTheDrawnCornerAndBuildsTheForm()
         {
             Document doc = NewProjectWithBaseSurface();
