@@ -30,11 +30,8 @@ namespace SITES.Tests
             {
                 s_Host = new Host();
                 s_Host.Start(Path.Combine(s_Folder, "SITES.addin"));
-                if (ApplicationUtility.Settings == null)
-                {
-                    // The host's main window owns the add-in's progress windows.
-                    ApplicationUtility.Initialize(s_Host.ControlledApplication, @"Software\SITES Tests", "SitesRevit.ini", "Site Designer for Revit.chm", new System.Windows.Forms.Form().Handle, RevitProduct.SITES);
-                }
+                // Settings of their own; the host's main window owns the add-in's progress windows.
+                ApplicationUtility.Initialize(s_Host.ControlledApplication, "Software\\Sites Tests\\locate-" + Guid.NewGuid().ToString("N"), "SitesRevit.ini", "Site Designer for Revit.chm", new System.Windows.Forms.Form().Handle, RevitProduct.SITES);
             }
             Document doc = s_Host.OpenNewProject();
             var points = new List<XYZ>();
