@@ -152,28 +152,28 @@ namespace SITES.Tests
             }));
             Assert.Equal("80' - 0\"", values[EPShared.LocalRM.GetString("LengthString")]);
 
-            // A view activated for the first time hides the site components; later activations,
-            // and the views the project was opened with, leave them.
+            // A view activated for the first time hides the site components; later activations leave
+            // the user's changes alone.
             FamilyInstance placement = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
                 .Single(fi => fi.LookupParameter(RevitParameters.SiteComponentNameFamilyParameter)?.AsString() == "Street - 1");
-            ViewPlan plan;
+            View3D view;
             using (var t = new Transaction(doc, "View"))
             {
                 t.Start();
-                plan = ViewPlan.Create(doc, site.GetTypeId(), site.GenLevel.Id);
+                view = View3D.CreateIsometric(doc, new FilteredElementCollector(doc).OfClass(typeof(View3D)).First().GetTypeId());
                 t.Commit();
             }
-            m_Host.Activate(plan);
-            Assert.True(placement.IsHidden(plan));
+            m_Host.Activate(view);
+            Assert.True(placement.IsHidden(view));
             using (var t = new Transaction(doc, "Unhide"))
             {
                 t.Start();
-                plan.UnhideElements(new List<ElementId> { placement.Id });
+                view.UnhideElements(new List<ElementId> { placement.Id });
                 t.Commit();
             }
             m_Host.Activate(site);
-            m_Host.Activate(plan);
-            Assert.False(placement.IsHidden(plan));
+            m_Host.Activate(view);
+            Assert.False(placement.IsHidden(view));
         }
     }
 }
