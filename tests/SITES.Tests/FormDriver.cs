@@ -24,7 +24,6 @@ namespace SITES.Tests
     {
         private readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> m_Steps = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         private readonly HashSet<Form> m_Seen = new HashSet<Form>();
-        private readonly HashSet<Form> m_Stepped = new HashSet<Form>();
         private readonly List<string> m_Errors = new List<string>();
         private readonly Dictionary<Form, DateTime> m_Waiting = new Dictionary<Form, DateTime>();
 
@@ -72,18 +71,14 @@ namespace SITES.Tests
 
         private void Poll()
         {
-            // Mono leaves a form shown again out of OpenForms: the forms stepped before are looked at too.
-            foreach (Form form in Application.OpenForms.Cast<Form>().Concat(m_Stepped).Distinct().ToList())
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!form.Visible || m_Seen.Contains(form) || form.IsDisposed)
                     continue;
                 if (m_Steps.Count > 0 && m_Steps.Peek().Key(form))
                 {
                     Action<Form> step = m_Steps.Dequeue().Value;
-                    m_Seen.Add(form);
-                    // A form closed and shown again (a dialog loop reusing its form) takes the next step.
-                    if (m_Stepped.Add(form))
-                        form.VisibleChanged += (s, e) => { if (!form.Visible) m_Seen.Remove(form); };
+                    Seen(form);
                     Shown.Add(form.Text);
                     // Posted, so this tick returns before a step that opens another modal dialog.
                     form.BeginInvoke(new Action(() =>
@@ -97,11 +92,26 @@ namespace SITES.Tests
                     m_Waiting[form] = DateTime.Now;
                 else if ((DateTime.Now - m_Waiting[form]).TotalSeconds > StrayTimeout && form.Modal)
                 {
-                    m_Seen.Add(form);
+                    Seen(form);
                     m_Errors.Add("no step for form '" + form.Text + "' (" + form.GetType().Name + ")" + ControlTexts(form));
                     form.DialogResult = DialogResult.Cancel;
                 }
             }
+        }
+
+        /// <summary>A form is seen until it is hidden: a dialog a job shows again in a loop is a new showing.</summary>
+        private void Seen(Form form)
+        {
+            m_Seen.Add(form);
+            EventHandler hidden = null;
+            hidden = (s, e) =>
+            {
+                if (form.Visible) return;
+                m_Seen.Remove(form);
+                m_Waiting.Remove(form);
+                form.VisibleChanged -= hidden;
+            };
+            form.VisibleChanged += hidden;
         }
 
         private static string ControlTexts(Control c)

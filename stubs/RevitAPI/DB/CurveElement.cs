@@ -14,6 +14,8 @@ namespace Autodesk.Revit.DB
             Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_Lines);
             SetLocation(new LocationCurve(curve));
             m_LineStyle = Category.GetGraphicsStyle(GraphicsStyleType.Projection);
+            AddComputedParameter(BuiltInParameter.BUILDING_CURVE_GSTYLE, "Line Style", StorageType.ElementId, () => m_LineStyle.Id);
+            // the same style under the other id the add-in reads it by
             AddComputedParameter(BuiltInParameter.CURVE_ELEM_LINE_STYLE, "Line Style", StorageType.ElementId, () => m_LineStyle.Id);
         }
 

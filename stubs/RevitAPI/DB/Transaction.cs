@@ -36,8 +36,7 @@ namespace Autodesk.Revit.DB
         public void SetName(string name) => m_Name = name;
 
         internal TransactionStatus GetStatus() => m_Status;
-        /// <summary>True while started and not ended: a transaction object is started again after it ended
-        /// (the add-in's IxneZo reuses one transaction, sub-transaction and group and tests this first).</summary>
+        /// <summary>True while started and not yet ended (an ended transaction can be started again).</summary>
         public bool HasStarted() => m_Status == TransactionStatus.Started;
         public bool HasEnded() => m_Status == TransactionStatus.Committed || m_Status == TransactionStatus.RolledBack;
 
@@ -59,6 +58,9 @@ namespace Autodesk.Revit.DB
             m_Document.m_OpenTransaction = this;
             m_Document.m_PostedFailures.Clear();
             m_Document.m_Touched.Clear();
+            m_Document.m_Added.Clear();
+            m_Document.m_Removed.Clear();
+            m_Document.m_GeometryChanged.Clear();
             m_Mark = m_Document.m_UndoLog.Count;
             m_Status = TransactionStatus.Started;
             return m_Status;
@@ -72,6 +74,7 @@ namespace Autodesk.Revit.DB
             CheckOpen();
             if (m_Document.m_OpenSubTransactions.Count > 0)
                 throw new Exceptions.InvalidOperationException("A sub-transaction is still open.");
+            UpdaterRegistry.ExecuteUpdaters(m_Document);
             m_Document.PostModelFailures();
             if (m_Document.m_PostedFailures.Count > 0)
             {
