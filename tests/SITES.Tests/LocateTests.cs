@@ -283,7 +283,7 @@ namespace SITES.Tests
         }
 
         [Fact]
-        public void LocateParkingLotOnAClosedBoundary()
+        public void LocateParkingLotOnAClosedBoundaryOnly()
         {
             Document doc = NewProjectWithBaseSurface();
             LoadFamily(doc, Path.Combine("Site", "Parking Lot.rfa"));
@@ -292,6 +292,12 @@ namespace SITES.Tests
                    "60 60 0", "140 60 0", "140 140 0", "60 140 0", "60 60 0");
 
             Assert.Equal(4, Markers(doc, IxnelixID.ParkingLot, "Parking Lot").Count);
+
+            // A boundary left open is refused, and nothing more is placed.
+            string output = Locate(IxnelixID.ParkingLot, new FormDriver().On<LocateSiteParkingLotComponentForm>(Draw()),
+                                   "60 160 0", "140 160 0", "140 190 0", "", "");
+            Assert.Contains(EPShared.LocalRM.GetString("ParkingLotBoundaryClosedChainMessage"), output);
+            Assert.Equal(4, Markers(doc, IxnelixID.ParkingLot).Count);
         }
 
         [Fact]
