@@ -9,7 +9,7 @@ using SITES.Utilities;
 namespace DraviLix
 {
     /// <summary>
-    /// Dialog for choosing a new family and type for an element. It only offers Generic Model
+    /// Dialog for choosing a new family and type for an element. It only offers Site
     /// symbols whose SiteworksID parameter equals the current IxnelixID as three digits. The
     /// choice is read through NewTypeValue after OK.
     /// </summary>
@@ -165,7 +165,7 @@ namespace DraviLix
             List<Element> FamilySymbols = 
                 new FilteredElementCollector(m_Document)
                 .OfClass(typeof(Autodesk.Revit.DB.FamilySymbol))
-                .OfCategory(BuiltInCategory.OST_GenericModel)
+                .OfCategory(BuiltInCategory.OST_Site)
                 .Where(CurrentElement => 
                     (CurSiteworksID = CurrentElement.LookupParameter(RevitParameters.SiteworksIDFamilyParameter)) != null && 
                     string.Compare(CurSiteworksID.AsString(), Convert.ToInt32(m_CurrentIxnelixId).ToString("000"), true) == 0)

@@ -823,8 +823,14 @@ namespace DraviLix
                 return;
             }
 
+            // The containers are set up from the placed type; a type chosen in the session stays the proposed one.
+            FamilySymbol ChosenFamilySymbol = _SelectedFamilyInstanceComponentWrapper.ProposedFamilySymbol;
             SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface,
                                                         _AllFamilyInstanceComponentWrappers, ref _SelectedFamilyInstanceComponentWrapper);
+            if (ChosenFamilySymbol != null)
+            {
+                _SelectedFamilyInstanceComponentWrapper.ProposedFamilySymbol = ChosenFamilySymbol;
+            }
 
             for (int i = 0; i < _AllFamilyInstanceComponentWrappers.Count; i++)
             {
