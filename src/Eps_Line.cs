@@ -74,11 +74,12 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// Same start and end points within the point tolerance.
+        /// Same end points within the point tolerance, in either direction (a surface's outline
+        /// drops the triangle edges it finds twice, which two triangles run in opposite directions).
         /// </summary>
         public bool IsEqual(Eps_Line _Line)
         {
-            return _Line != null && StartPnt.IsEqual(_Line.StartPnt) && EndPnt.IsEqual(_Line.EndPnt);
+            return _Line != null && (StartPnt.IsEqual(_Line.StartPnt) && EndPnt.IsEqual(_Line.EndPnt) || StartPnt.IsEqual(_Line.EndPnt) && EndPnt.IsEqual(_Line.StartPnt));
         }
 
         /// <summary>

@@ -800,6 +800,9 @@ namespace DraviLix
                 }
 
                 FamilyInstanceComponentWrapper CurrentWrapper = _AllFamilyInstanceComponentWrappers[i];
+                // A component not read yet gets its leg first, as the rebuild below does.
+                if (CurrentWrapper.OriginalLeg == null && CurrentWrapper.ProposedLeg == null)
+                    CurrentWrapper.CreateOriginalLeg(_ProposedSurface);
                 SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface, _IgnoreChainID,
                                                             _AllFamilyInstanceComponentWrappers, ref CurrentWrapper);
                 _AllFamilyInstanceComponentWrappers[i] = CurrentWrapper;
