@@ -635,15 +635,15 @@ namespace DraviLix
 
         #region Updaters methods
 	        /// <summary>
-	        /// Looks in the program folder taken from the registry, then calls
-	        /// UpdateGenericModelElementList by reflection on IXNELIX.ExternalApplication in an
-	        /// already loaded assembly. The arguments are the old id, the new id and the document,
-	        /// in that order.
+	        /// Calls UpdateGenericModelElementList by reflection on IXNELIX.ExternalApplication in an
+	        /// already loaded assembly: the companion's, which is built into this one (no separate
+	        /// IXNELIXWrapper file is found in the program folder). The arguments are the old id, the
+	        /// new id and the document, in that order.
 	        /// </summary>
 	        public static void InvokeUpdaters(string strOldSurfaceId, string strNewSurfaceId, Document _Document)
 	        {
 		        string strCurrentPath = string.Empty;
-		        string exportFilePath = string.Empty;
+		        string exportFilePath = Path.GetFileName(typeof(IXNELIX.ExternalApplication).Assembly.Location);
 
 		        ApplicationUtility.RegistryPaths.GetProgramPath(string.Empty, ref strCurrentPath);
 		        if (!string.IsNullOrEmpty(strCurrentPath))

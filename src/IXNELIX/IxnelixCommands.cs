@@ -409,4 +409,109 @@ namespace IXNELIX
       return rc;
     }
   }
+  /// <summary>
+  /// Places fence panels along lines and arcs (FenceCreation).
+  /// </summary>
+  [Transaction(TransactionMode.Manual), Journaling(JournalingMode.NoCommandData), Regeneration(RegenerationOption.Manual)]
+  public class LocateFenceCommand : IExternalCommand
+  {
+    public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+    {
+      if (!DraviLix.ApplicationUtility.IsRevitVersionValid) return Result.Failed;
+      Result rc = Result.Succeeded;
+      try
+      {
+        if (DraviLix.EPShared.eplLicM_GetLicense())
+        {
+          // Check compatibility.
+          DraviLix.ApplicationUtility.VerifyProductVersion();
+          Document m_RevitDocument = commandData.Application.ActiveUIDocument.Document;
+          if (m_RevitDocument.ActiveView is ViewSection)
+          {
+            DraviLix.RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("InvalidViewForImportString"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+          }
+          else if (!m_RevitDocument.IsFamilyDocument)
+          {
+            DraviLix.FenceCreation oFenceCreation = new DraviLix.FenceCreation(m_RevitDocument);
+            oFenceCreation.Run();
+          }
+          else DraviLix.RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("NoProjectMessage"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+        }
+      }
+      catch (Exception ex)
+      { DraviLix.RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); }
+
+      return rc;
+    }
+  }
+  /// <summary>
+  /// Places components in rows and groves (ComponentCreation).
+  /// </summary>
+  [Transaction(TransactionMode.Manual), Journaling(JournalingMode.NoCommandData), Regeneration(RegenerationOption.Manual)]
+  public class LocateComponentsCommand : IExternalCommand
+  {
+    public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+    {
+      if (!DraviLix.ApplicationUtility.IsRevitVersionValid) return Result.Failed;
+      Result rc = Result.Succeeded;
+      try
+      {
+        if (DraviLix.EPShared.eplLicM_GetLicense())
+        {
+          // Check compatibility.
+          DraviLix.ApplicationUtility.VerifyProductVersion();
+          Document m_RevitDocument = commandData.Application.ActiveUIDocument.Document;
+          if (m_RevitDocument.ActiveView is ViewSection)
+          {
+            DraviLix.RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("InvalidViewForImportString"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+          }
+          else if (!m_RevitDocument.IsFamilyDocument)
+          {
+            DraviLix.ComponentCreation oComponentCreation = new DraviLix.ComponentCreation(m_RevitDocument);
+            oComponentCreation.Run();
+          }
+          else DraviLix.RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("NoProjectMessage"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+        }
+      }
+      catch (Exception ex)
+      { DraviLix.RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); }
+
+      return rc;
+    }
+  }
+  /// <summary>
+  /// Places parking stalls along lines and in areas (ParkingLotPlacement).
+  /// </summary>
+  [Transaction(TransactionMode.Manual), Journaling(JournalingMode.NoCommandData), Regeneration(RegenerationOption.Manual)]
+  public class LocateParkingStallsCommand : IExternalCommand
+  {
+    public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+    {
+      if (!DraviLix.ApplicationUtility.IsRevitVersionValid) return Result.Failed;
+      Result rc = Result.Succeeded;
+      try
+      {
+        if (DraviLix.EPShared.eplLicM_GetLicense())
+        {
+          // Check compatibility.
+          DraviLix.ApplicationUtility.VerifyProductVersion();
+          Document m_RevitDocument = commandData.Application.ActiveUIDocument.Document;
+          if (m_RevitDocument.ActiveView is ViewSection)
+          {
+            DraviLix.RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("InvalidViewForImportString"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+          }
+          else if (!m_RevitDocument.IsFamilyDocument)
+          {
+            DraviLix.ParkingLotPlacement oParkingLotPlacement = new DraviLix.ParkingLotPlacement(m_RevitDocument);
+            oParkingLotPlacement.Run();
+          }
+          else DraviLix.RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("NoProjectMessage"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+        }
+      }
+      catch (Exception ex)
+      { DraviLix.RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); }
+
+      return rc;
+    }
+  }
 }

@@ -8,6 +8,7 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using DraviLix;
 using Form = System.Windows.Forms.Form;
+using SITES.Utilities;
 using Xunit;
 
 namespace SITES.Tests
@@ -38,6 +39,8 @@ namespace SITES.Tests
         [InlineData("PlantMixFamilyManagerCommand", typeof(PlantMixFamilyManager), false)]
         [InlineData("PatioWalkFamilyManagerCommand", typeof(PlantMixFamilyManager), false)]
         [InlineData("PlantFamilyManagerCommand", typeof(PlantViewForm), false)]
+        [InlineData("LocateComponentsCommand", typeof(WarningOptionsForm), false)]
+        [InlineData("LocateParkingStallsCommand", typeof(ParkingLotPlacementForm), true)]
         public void CommandOpensItsDialog(string command, Type dialog, bool familiesNotLoaded)
         {
             RevitHost.Host host = Start();
@@ -53,14 +56,9 @@ namespace SITES.Tests
             Assert.Equal(Result.Succeeded, driver.Run(() => host.Run(command)));
         }
 
-        [Theory]
-        [InlineData("PlantMixReportCommand", "PlantMixReportNoFamilyMessage")]
-        [InlineData("PatioWalkReportCommand", "PatiowalkReportNoFamilyMessage")]
-        [InlineData("PlantBookletCommand", "PlantBookletNoFamilyMessage")]
-        [InlineData("GrowthSimulationCommand", "GrowthSimulationNoFamilyMessage")]
-        public void CommandOnAProjectWithoutItsFamiliesSaysSo(string command, string message)
+        /// <summary>Runs the command by name; what the host printed meanwhile (its task dialogs).</summary>
+        private static string Said(RevitHost.Host host, string command)
         {
-            RevitHost.Host host = Start();
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
             Console.SetOut(output);
@@ -72,7 +70,174 @@ namespace SITES.Tests
             {
                 Console.SetOut(console);
             }
-            Assert.Contains(EPShared.LocalRM.GetString(message), output.ToString());
+            return output.ToString();
+        }
+
+        [Theory]
+        [InlineData("PlantMixReportCommand", "PlantMixReportNoFamilyMessage")]
+        [InlineData("PatioWalkReportCommand", "PatiowalkReportNoFamilyMessage")]
+        [InlineData("PlantBookletCommand", "PlantBookletNoFamilyMessage")]
+        [InlineData("GrowthSimulationCommand", "GrowthSimulationNoFamilyMessage")]
+        public void CommandOnAProjectWithoutItsFamiliesSaysSo(string command, string message)
+        {
+            Assert.Contains(EPShared.LocalRM.GetString(message), Said(Start(), command));
+        }
+
+        [Fact]
+        public void PlacingCommandRefusesAFamilyDocument()
+        {
+            RevitHost.Host host = Start();
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Library", "Imperial Templates", "Generic Model.rft");
+            host.UIApplication.ActiveUIDocument = new UIDocument(host.Application.NewFamilyDocument(template));
+            Assert.Contains(EPShared.LocalRM.GetString("NoProjectMessage"), Said(host, "LocatePlantsCommand"));
+        }
+
+        private static ModelCurve DrawLine(Document doc, XYZ start, XYZ end)
+        {
+            using (Transaction t = new Transaction(doc, "Line"))
+            {
+                t.Start();
+                ModelCurve line = doc.Create.NewModelCurve(Line.CreateBound(start, end), SketchPlane.Create(doc, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, XYZ.Zero)));
+                t.Commit();
+                return line;
+            }
+        }
+
+        private static void Move(Document doc, Element element, XYZ by)
+        {
+            using (Transaction t = new Transaction(doc, "Move"))
+            {
+                t.Start();
+                ElementTransformUtils.MoveElement(doc, element.Id, by);
+                t.Commit();
+            }
+        }
+
+        /// <summary>The fence command by name: 8 ft panels along the picked line from its start, on the first surface if asked.</summary>
+        private static void LocateFence(RevitHost.Host host, ModelCurve line, bool onSurface)
+        {
+            HostPrompts.Enqueue(line.Id.IntegerValue.ToString(), "0 0 0");
+            new FormDriver()
+                .On<WarningOptionsForm>(f =>
+                {
+                    FormDriver.Set(f, "m_WarningOptions0", true);
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .On<LocateFenceForm>(f =>
+                {
+                    FormDriver.Set(f, "m_ExistingElementCheckBox", true);
+                    FormDriver.Set(f, "m_SegmentRadioButton", true);
+                    FormDriver.Set(f, "m_ToposurfaceCheckBox", onSurface);
+                    if (onSurface)
+                        FormDriver.Set(f, "m_SurfaceList", 0);
+                    FormDriver.Set(f, "m_FenceSpanTextBox", "8'");
+                    FormDriver.Set(f, "m_SetbackTextBox", "0'");
+                    FormDriver.Set(f, "m_StartingDistanceTextBox", "0'");
+                    FormDriver.Click(f, "m_InsertButton");
+                })
+                .On<LocateFenceForm>(f => FormDriver.Click(f, "m_CancelButton"))
+                .Run(() => Assert.Equal(Result.Succeeded, host.Run("LocateFenceCommand")));
+        }
+
+        /// <summary>The generic models of an IxnelixID (fence panels 007, placement markers 009).</summary>
+        private static List<FamilyInstance> Placed(Document doc, string ixnelixID)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
+                .Where(f => f.Symbol.LookupParameter(RevitParameters.IxnelixIDGenericModelFamilyParameter)?.AsString() == ixnelixID).ToList();
+        }
+
+        private static string Panels(Document doc)
+        {
+            return string.Join(" ", Placed(doc, "007").Select(f => ((LocationPoint)f.Location).Point).OrderBy(p => p.X)
+                                                     .Select(p => Math.Round(p.X, 3) + "," + Math.Round(p.Y, 3)));
+        }
+
+        [Fact]
+        public void FenceFollowsItsLineWhileItsDocumentIsOpen()
+        {
+            RevitHost.Host host = Start();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            ModelCurve line = DrawLine(doc, new XYZ(0, 0, 0), new XYZ(20, 0, 0));
+            LocateFence(host, line, false);
+            Assert.Equal("0,0 8,0 16,0", Panels(doc));
+
+            // The updater the start registered re-places the fence when the line moves.
+            Move(doc, line, new XYZ(0, 10, 0));
+            Assert.Equal("0,10 8,10 16,10", Panels(doc));
+            // A closing document is taken from it; an opened one is handed to it, its fences found again.
+            host.Close(doc);
+            Move(doc, line, new XYZ(0, 10, 0));
+            Assert.Equal("0,10 8,10 16,10", Panels(doc));
+            host.ControlledApplication.RaiseDocumentOpened(doc);
+            Move(doc, line, new XYZ(0, 10, 0));
+            Assert.Equal("0,30 8,30 16,30", Panels(doc));
+        }
+
+        [Fact]
+        public void FenceMarkerFollowsAReplacedSurface()
+        {
+            RevitHost.Host host = Start();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            TopographySurface surface, replacement;
+            using (Transaction t = new Transaction(doc, "Surfaces"))
+            {
+                t.Start();
+                surface = TopographySurface.Create(doc, new List<XYZ> { new XYZ(-50, -50, 10), new XYZ(50, -50, 10), new XYZ(50, 50, 10), new XYZ(-50, 50, 10) });
+                replacement = TopographySurface.Create(doc, new List<XYZ> { new XYZ(-50, -50, 20), new XYZ(50, -50, 20), new XYZ(50, 50, 20), new XYZ(-50, 50, 20) });
+                t.Commit();
+            }
+            LocateFence(host, DrawLine(doc, new XYZ(0, 0, 0), new XYZ(20, 0, 0)), true);
+            FamilyInstance marker = Placed(doc, "009").Single();
+            Assert.Equal(surface.UniqueId, marker.LookupParameter(RevitParameters.ToposurfaceIDFamilyParameter).AsString());
+
+            // As grading does when it replaces a surface: the companion's updater moves the marker to the new one.
+            using (Transaction t = new Transaction(doc, "Replace surface"))
+            {
+                t.Start();
+                TopographySurfaceManagement.InvokeUpdaters(surface.UniqueId, replacement.UniqueId, doc);
+                t.Commit();
+            }
+            Assert.Equal(replacement.UniqueId, marker.LookupParameter(RevitParameters.ToposurfaceIDFamilyParameter).AsString());
+        }
+
+        [Fact]
+        public void PlantMixAssignedToARegionGoesWithIt()
+        {
+            RevitHost.Host host = Start();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            TopographySurface region;
+            using (Transaction t = new Transaction(doc, "Regions"))
+            {
+                t.Start();
+                TopographySurface surface = TopographySurface.Create(doc, new List<XYZ> { new XYZ(0, 0, 10), new XYZ(100, 0, 10), new XYZ(100, 100, 10), new XYZ(0, 100, 10) });
+                region = doc.AddElement(new TopographySurface(doc, new List<XYZ> { new XYZ(10, 10, 10), new XYZ(50, 10, 10), new XYZ(50, 60, 10), new XYZ(10, 60, 10) }, surface.Id));
+                t.Commit();
+            }
+            HostPrompts.Enqueue(region.Id.IntegerValue.ToString());
+            new FormDriver()
+                .On<WarningOptionsForm>(f =>
+                {
+                    FormDriver.Set(f, "m_WarningOptions0", true);
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .On<PlantMixForm>(f =>
+                {
+                    FormDriver.Set(f, "m_PlantMixComboBox", 0);
+                    FormDriver.Set(f, "m_RegionName", "Front Lawn");
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .Run(() => Assert.Equal(Result.Succeeded, host.Run("AssignPlantMixCommand")));
+            FamilyInstance mix = Placed(doc, "001").Single();
+            Assert.Equal(region.UniqueId, mix.LookupParameter(RevitParameters.UniqueIDGenericModelFamilyParameter).AsString());
+
+            // The plant mix updater the start registered deletes the mix with its region.
+            using (Transaction t = new Transaction(doc, "Delete region"))
+            {
+                t.Start();
+                doc.Delete(region.Id);
+                t.Commit();
+            }
+            Assert.Empty(Placed(doc, "001"));
         }
     }
 }
