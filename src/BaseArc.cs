@@ -25,14 +25,15 @@ namespace DraviLix
         public int Direction = RevitDefines.EPC_COUNTERCLOCKWISE;
 
         /// <summary>
-        /// Same end points, centre, radius, sweep and direction within the point tolerance.
+        /// Same end points and centre in plan, radius, sweep and direction within the point
+        /// tolerance (as Eps_Line.IsEqual).
         /// </summary>
         public bool IsEqual(BaseArc _Arc)
         {
             return _Arc != null
-                && StartPnt.IsEqual(_Arc.StartPnt)
-                && EndPnt.IsEqual(_Arc.EndPnt)
-                && RadiusPnt.IsEqual(_Arc.RadiusPnt)
+                && EPShared.eplGeoE_ArePntsDuplicates2D(StartPnt, _Arc.StartPnt, RevitDefines.EPC_TOL_POINTS)
+                && EPShared.eplGeoE_ArePntsDuplicates2D(EndPnt, _Arc.EndPnt, RevitDefines.EPC_TOL_POINTS)
+                && EPShared.eplGeoE_ArePntsDuplicates2D(RadiusPnt, _Arc.RadiusPnt, RevitDefines.EPC_TOL_POINTS)
                 && RevitDefines.EQ(Radius, _Arc.Radius, RevitDefines.EPC_TOL_POINTS)
                 && RevitDefines.EQ(Delta, _Arc.Delta, RevitDefines.EPC_TOL_POINTS)
                 && Direction == _Arc.Direction;

@@ -107,6 +107,11 @@ namespace DraviLix
         /// </summary>
         public Arc RevitArc(Document _Document)
         {
+            // Ends that meet make a whole circle about the radius point (the pick circles).
+            if (EPShared.eplGeoE_ArePntsDuplicates2D(StartPnt, EndPnt))
+            {
+                return Arc.Create(Plane.CreateByNormalAndOrigin(new XYZ(0.0, 0.0, 1.0), new XYZ(RadiusPnt.x, RadiusPnt.y, StartPnt.z)), Radius, 0.0, 2.0 * Math.PI);
+            }
             IxteRel midPoint = new IxteRel();
             double dStartDir = 0.0;
             EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(RadiusPnt, StartPnt, ref dStartDir);

@@ -74,11 +74,13 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// Same start and end points within the point tolerance.
+        /// Same start and end points in plan within the point tolerance (a host line drawn on its
+        /// sketch plane matches the leg it was drawn from at any elevation).
         /// </summary>
         public bool IsEqual(Eps_Line _Line)
         {
-            return _Line != null && StartPnt.IsEqual(_Line.StartPnt) && EndPnt.IsEqual(_Line.EndPnt);
+            return _Line != null && EPShared.eplGeoE_ArePntsDuplicates2D(StartPnt, _Line.StartPnt, RevitDefines.EPC_TOL_POINTS)
+                && EPShared.eplGeoE_ArePntsDuplicates2D(EndPnt, _Line.EndPnt, RevitDefines.EPC_TOL_POINTS);
         }
 
         /// <summary>
