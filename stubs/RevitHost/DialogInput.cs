@@ -2,7 +2,8 @@
 // standard input (README.md). Not part of the host: there a user clicks the dialogs; here, while a
 // dialog of the add-in waits, the next input line is what the user does on it:
 //   name=value   sets the control of that name (or text): text, check box/radio button true/false,
-//                a list's choice by text or index, list view items by text or index (a,b or *)
+//                a list's choice by text or index, list view items by text or index (a,b or *);
+//                or the value of the row of that name in a list of values
 //   name         clicks the button of that name (or text)
 //   (empty)      cancels the dialog, as Escape does; so does the end of input.
 // The dialog can still be clicked by hand; a line is only taken while a dialog waits.
@@ -22,6 +23,7 @@ namespace RevitHost
         private readonly HashSet<Form> m_Shown = new HashSet<Form>();
         private readonly System.Windows.Forms.Timer m_Timer = new System.Windows.Forms.Timer { Interval = 100 };
         private bool m_Posted;
+        private Form m_Current;
 
         /// <summary>Reads the input on a thread of its own; the lines go to the dialogs and the host's prompts in the order they ask.</summary>
         public DialogInput(TextReader input)
@@ -50,10 +52,14 @@ namespace RevitHost
             Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !f.IsDisposed);
             if (form == null || m_Posted)
                 return;
-            if (m_Shown.Add(form))
-            {
-                Host.Say("dialog '" + form.Text + "' (" + form.GetType().Name + ")");
+            bool shown = m_Shown.Add(form);
+            if (shown)
                 form.VisibleChanged += (s, e) => { if (!form.Visible) m_Shown.Remove(form); };
+            // Said when it is shown, and again when it is on top once more after another dialog.
+            if (shown || form != m_Current)
+            {
+                m_Current = form;
+                Host.Say("dialog '" + form.Text + "' (" + form.GetType().Name + ")");
             }
             string line;
             if (!m_Lines.TryTake(out line))
@@ -69,37 +75,48 @@ namespace RevitHost
             form.BeginInvoke(new Action(() =>
             {
                 m_Posted = false;
+                Action step;
                 try
                 {
-                    Act(form, line);
+                    step = Step(form, line);
                 }
-                catch (Exception ex) when (ex is ArgumentException || ex is FormatException || ex is InvalidCastException)
+                catch (ArgumentException ex)
                 {
                     Host.Say(ex.Message + "; its controls: " + string.Join(", ", All(form).Where(c => c.Name != "").Select(c => c.Name + " (" + c.GetType().Name + ")")));
+                    return;
                 }
+                // What the dialog's own code throws is reported, as the host reports an add-in's error.
+                try { step(); }
+                catch (Exception ex) { Host.Say("The dialog '" + form.Text + "' failed: " + Host.Describe(ex)); }
             }));
         }
 
-        private static void Act(Form form, string line)
+        /// <summary>What the line does on the dialog; throws ArgumentException for a control it has not.</summary>
+        private static Action Step(Form form, string line)
         {
             int equals = line.IndexOf('=');
             if (line.Trim() == "")
             {
                 Button cancel = All(form).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Cancel);
                 if (cancel != null)
-                    cancel.PerformClick();
-                else
-                    form.DialogResult = DialogResult.Cancel;
+                    return cancel.PerformClick;
+                return () => form.DialogResult = DialogResult.Cancel;
             }
-            else if (equals < 0)
+            if (equals < 0)
             {
                 Button button = Find(form, line.Trim()) as Button;
                 if (button == null)
                     throw new ArgumentException("'" + line.Trim() + "' is no button");
-                button.PerformClick();
+                return button.PerformClick;
             }
-            else
-                Set(Field(Find(form, line.Substring(0, equals).Trim())), line.Substring(equals + 1).Trim());
+            string name = line.Substring(0, equals).Trim(), value = line.Substring(equals + 1).Trim();
+            // A row of a list of values (name, value) is set in its value column.
+            ListViewItem row = All(form).OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>())
+                .FirstOrDefault(i => (i.Name == name || i.Text == name) && i.SubItems.Count > 1);
+            if (row != null && form.Controls.Find(name, true).Length == 0)
+                return () => row.SubItems[1].Text = value;
+            Control control = Field(Find(form, name));
+            return () => Set(control, value);
         }
 
         /// <summary>For a label, the field it names: the control beside it on its right (a file dialog's file name).</summary>

@@ -220,7 +220,7 @@ namespace RevitHost
         }
 
         /// <summary>The exception and its causes, and where the last one was thrown.</summary>
-        private static string Describe(Exception ex)
+        internal static string Describe(Exception ex)
         {
             string text = ex.GetType().Name + ": " + ex.Message;
             while (ex.InnerException != null)
