@@ -74,12 +74,19 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// Same end points within the point tolerance, in either direction (a surface's outline
-        /// drops the triangle edges it finds twice, which two triangles run in opposite directions).
+        /// Same end points in plan within the point tolerance, in either direction (a surface's
+        /// outline drops the triangle edges it finds twice, which two triangles run in opposite
+        /// directions; a host line drawn on its sketch plane matches the leg it was drawn from at
+        /// any elevation).
         /// </summary>
         public bool IsEqual(Eps_Line _Line)
         {
-            return _Line != null && (StartPnt.IsEqual(_Line.StartPnt) && EndPnt.IsEqual(_Line.EndPnt) || StartPnt.IsEqual(_Line.EndPnt) && EndPnt.IsEqual(_Line.StartPnt));
+            return _Line != null && (Same(StartPnt, _Line.StartPnt) && Same(EndPnt, _Line.EndPnt) || Same(StartPnt, _Line.EndPnt) && Same(EndPnt, _Line.StartPnt));
+        }
+
+        private static bool Same(IxteRel _First, IxteRel _Second)
+        {
+            return EPShared.eplGeoE_ArePntsDuplicates2D(_First, _Second, RevitDefines.EPC_TOL_POINTS);
         }
 
         /// <summary>
