@@ -19,7 +19,7 @@ namespace SITES.Tests
     /// </summary>
     public class FamilyManagerTests
     {
-        /// <summary>The host's stand-in with the add-in started and a new project open.</summary>
+        /// <summary>The host's stand-in with the add-in started (settings of its own) and a new project open.</summary>
         private static RevitHost.Host StartHost()
         {
             RevitHost.Host host = new RevitHost.Host();
@@ -28,12 +28,6 @@ namespace SITES.Tests
             ApplicationUtility.Initialize(host.ControlledApplication, "Software\\Sites Tests\\families-" + Guid.NewGuid().ToString("N"), "SitesRevit.ini", "", host.UIControlledApplication.MainWindowHandle, RevitProduct.SITES);
             host.OpenNewProject();
             return host;
-        }
-
-        /// <summary>What each family manager command does once its checks pass.</summary>
-        private static void OpenManager(RevitHost.Host host, IxnelixID kind)
-        {
-            new FamilyManagerForm(host.UIApplication.ActiveUIDocument.Document, kind).ShowDialog();
         }
 
         /// <summary>Sets the value cell of the type dialog's row that stands for a parameter.</summary>
@@ -75,7 +69,7 @@ namespace SITES.Tests
         /// Runs the command and walks the manager: Add (two types, then the first one modified),
         /// Copy, Save. Returns the project's symbols of the two families by family name.
         /// </summary>
-        private static Dictionary<string, List<FamilySymbol>> AddModifyCopySave(IxnelixID kind, string familyName, string parameterName)
+        private static Dictionary<string, List<FamilySymbol>> AddModifyCopySave(IExternalCommand command, string familyName, string parameterName)
         {
             string folder = Path.Combine(Path.GetTempPath(), "sites-families-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -106,7 +100,7 @@ namespace SITES.Tests
                 .On(TypeStep("Type A", parameterName, "5"))
                 .On<CopyFamilyForm>(form => FormDriver.Click(form, "m_OkButton"))
                 .On<TypeManagerForm>(types => FormDriver.Click(types, "m_OkButton"))
-                .Run(() => OpenManager(host, kind));
+                .Run(() => host.Run(command, out string message));
 
             Document project = host.UIApplication.ActiveUIDocument.Document;
             return new FilteredElementCollector(project).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
@@ -115,9 +109,9 @@ namespace SITES.Tests
         }
 
         /// <summary>Both families are in the project with Type A (modified) and Type B and their values.</summary>
-        private static void CheckFamilies(IxnelixID kind, string familyName, string parameterName)
+        private static void CheckFamilies(IExternalCommand command, IxnelixID kind, string familyName, string parameterName)
         {
-            Dictionary<string, List<FamilySymbol>> families = AddModifyCopySave(kind, familyName, parameterName);
+            Dictionary<string, List<FamilySymbol>> families = AddModifyCopySave(command, familyName, parameterName);
             foreach (string name in new[] { familyName, "Copy of " + familyName })
             {
                 Assert.True(families.ContainsKey(name), name + " not loaded; families: " + string.Join(", ", families.Keys));
@@ -177,7 +171,7 @@ namespace SITES.Tests
                         Assert.Equal(DialogResult.None, dialog.DialogResult);
                         FormDriver.Click(dialog, "m_ButtonCancel");
                     })
-                    .Run(() => OpenManager(host, IxnelixID.Curb));
+                    .Run(() => host.Run(new SITES.CurbFamilyManagerCommand(), out string message));
             }
             finally
             {
@@ -188,24 +182,24 @@ namespace SITES.Tests
         }
 
         [Fact]
-        public void StreetsFamilyManager() => CheckFamilies(IxnelixID.Street, "Street A", RevitParameters.StreetLaneWidthParameter);
+        public void StreetsFamilyManager() => CheckFamilies(new SITES.StreetsFamilyManagerCommand(), IxnelixID.Street, "Street A", RevitParameters.StreetLaneWidthParameter);
 
         [Fact]
-        public void SoftTerrainFamilyManager() => CheckFamilies(IxnelixID.SoftTerrain, "Soft Terrain A", RevitParameters.SoftTerrainLeftOffsetWidthParameter);
+        public void SoftTerrainFamilyManager() => CheckFamilies(new SITES.SoftTerrainFamilyManagerCommand(), IxnelixID.SoftTerrain, "Soft Terrain A", RevitParameters.SoftTerrainLeftOffsetWidthParameter);
 
         [Fact]
-        public void CurbFamilyManager() => CheckFamilies(IxnelixID.Curb, "Curb A", RevitParameters.CurbGutterHeightParameter);
+        public void CurbFamilyManager() => CheckFamilies(new SITES.CurbFamilyManagerCommand(), IxnelixID.Curb, "Curb A", RevitParameters.CurbGutterHeightParameter);
 
         [Fact]
-        public void SidewalkFamilyManager() => CheckFamilies(IxnelixID.Sidewalk, "Sidewalk A", RevitParameters.SideWalkWidthParameter);
+        public void SidewalkFamilyManager() => CheckFamilies(new SITES.SidewalkFamilyManagerCommand(), IxnelixID.Sidewalk, "Sidewalk A", RevitParameters.SideWalkWidthParameter);
 
         [Fact]
-        public void RetainingWallFamilyManager() => CheckFamilies(IxnelixID.RetainingWall, "Retaining Wall A", RevitParameters.RetainingWallHeightParameter);
+        public void RetainingWallFamilyManager() => CheckFamilies(new SITES.RetainingWallFamilyManagerCommand(), IxnelixID.RetainingWall, "Retaining Wall A", RevitParameters.RetainingWallHeightParameter);
 
         [Fact]
-        public void StepsFamilyManager() => CheckFamilies(IxnelixID.Steps, "Steps A", RevitParameters.StepsHeightParameter);
+        public void StepsFamilyManager() => CheckFamilies(new SITES.StepsFamilyManagerCommand(), IxnelixID.Steps, "Steps A", RevitParameters.StepsHeightParameter);
 
         [Fact]
-        public void ParkingLotFamilyManager() => CheckFamilies(IxnelixID.ParkingLot, "Parking Lot A", RevitParameters.ParkingLotPavementDepthParameter);
+        public void ParkingLotFamilyManager() => CheckFamilies(new SITES.ParkingLotFamilyManagerCommand(), IxnelixID.ParkingLot, "Parking Lot A", RevitParameters.ParkingLotPavementDepthParameter);
     }
 }
