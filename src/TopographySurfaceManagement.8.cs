@@ -800,6 +800,9 @@ namespace DraviLix
                 }
 
                 FamilyInstanceComponentWrapper CurrentWrapper = _AllFamilyInstanceComponentWrappers[i];
+                // A component not read yet gets its leg first, as the rebuild below does.
+                if (CurrentWrapper.OriginalLeg == null && CurrentWrapper.ProposedLeg == null)
+                    CurrentWrapper.CreateOriginalLeg(_ProposedSurface);
                 SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface, _IgnoreChainID,
                                                             _AllFamilyInstanceComponentWrappers, ref CurrentWrapper);
                 _AllFamilyInstanceComponentWrappers[i] = CurrentWrapper;
@@ -823,8 +826,14 @@ namespace DraviLix
                 return;
             }
 
+            // The containers are set up from the placed type; a type chosen in the session stays the proposed one.
+            FamilySymbol ChosenFamilySymbol = _SelectedFamilyInstanceComponentWrapper.ProposedFamilySymbol;
             SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface,
                                                         _AllFamilyInstanceComponentWrappers, ref _SelectedFamilyInstanceComponentWrapper);
+            if (ChosenFamilySymbol != null)
+            {
+                _SelectedFamilyInstanceComponentWrapper.ProposedFamilySymbol = ChosenFamilySymbol;
+            }
 
             for (int i = 0; i < _AllFamilyInstanceComponentWrappers.Count; i++)
             {
