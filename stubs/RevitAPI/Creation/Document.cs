@@ -53,6 +53,8 @@ namespace Autodesk.Revit.Creation
         {
             if (symbol == null || symbol.Document != m_Document)
                 throw new Exceptions.ArgumentException("The family type is not in this document.");
+            double? elevation = (host as DB.Architecture.TopographySurface)?.ElevationAt(location);
+            if (elevation != null) location = new XYZ(location.X, location.Y, elevation.Value);
             return m_Document.AddElement(new FamilyInstance(m_Document, symbol, new LocationPoint(location, 0), host, level));
         }
 

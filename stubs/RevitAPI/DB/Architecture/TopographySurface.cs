@@ -136,6 +136,21 @@ namespace Autodesk.Revit.DB.Architecture
         private IEnumerable<XYZ[]> Triangles() =>
             Triangulation().Select(t => new[] { m_Points[t[0]], m_Points[t[1]], m_Points[t[2]] });
 
+        /// <summary>The surface's elevation under a plan point, or null outside it; an instance the surface hosts stands there.</summary>
+        internal double? ElevationAt(XYZ point)
+        {
+            if (IsSiteSubRegion)
+                return (Document.GetElement(m_HostId) as TopographySurface)?.ElevationAt(point);
+            foreach (XYZ[] t in Triangles())
+            {
+                double d = PlanCross(t);
+                if (Math.Abs(d) < 1e-12) continue;
+                double a = PlanCross(new[] { point, t[1], t[2] }) / d, b = PlanCross(new[] { t[0], point, t[2] }) / d, c = 1 - a - b;
+                if (a >= -1e-9 && b >= -1e-9 && c >= -1e-9) return a * t[0].Z + b * t[1].Z + c * t[2].Z;
+            }
+            return null;
+        }
+
         private static double PlanCross(XYZ[] t) => (t[1].X - t[0].X) * (t[2].Y - t[0].Y) - (t[1].Y - t[0].Y) * (t[2].X - t[0].X);
 
         internal override Element CopyElement()
