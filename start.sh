@@ -4,10 +4,8 @@
 set -e
 cd "$(dirname "$0")"
 host=stubs/RevitHost/bin/Debug/net48/RevitHost.exe
-if [ ! -f "$host" ] || [ ! -f src/bin/Debug/net48/SITES.dll ]; then
-    make -s -C stubs/native
-    dotnet build SITES.sln -nologo -v q >&2
-fi
+make -s -C stubs/native
+dotnet build SITES.sln -nologo -v q >&2
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:98
     Xvfb "$DISPLAY" -screen 0 1280x1024x24 >/dev/null 2>&1 &
