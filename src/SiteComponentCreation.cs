@@ -697,12 +697,13 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// The names of the families in the document; a mass family is named after its component.
+        /// The names of the families in the document (a mass family is named after its component)
+        /// and of the components placed, whose forms are not families unless built as masses.
         /// </summary>
         private List<string> GetFamilyNames()
         {
             FilteredElementCollector Families = new FilteredElementCollector(m_Document);
-            return Families.OfClass(typeof(Family)).Select(CurElement => CurElement.Name).ToList();
+            return Families.OfClass(typeof(Family)).Select(CurElement => CurElement.Name).Concat(GetPlacementNames()).ToList();
         }
 
         /// <summary>

@@ -355,6 +355,21 @@ namespace SITES.Tests
 
             Assert.Contains(EPShared.LocalRM.GetString("MassingFamilyNameAlreadyUsedMessage"), output);
             Assert.Single(Markers(doc, IxnelixID.SoftTerrain));
+
+            // A street's name is checked against family names; a street built in the project is no family.
+            LoadFamily(doc, Path.Combine("Site", "Street.rfa"));
+            output = Run(IxnelixID.Street, new FormDriver()
+                .On<LocateSiteComponentForm>(Draw())
+                .On<LocateSiteComponentForm>(form =>
+                {
+                    Assert.Equal("Street - 2", FormDriver.Find<TextBox>(form, "m_NameTextBox").Text);
+                    FormDriver.Set(form, "m_NameTextBox", "Street - 1");
+                    FormDriver.Click(form, "m_InsertButton");
+                    FormDriver.Click(form, DialogResult.Cancel);
+                }), new[] { "60 40 0", "140 40 0", "", "" });
+
+            Assert.Contains(EPShared.LocalRM.GetString("MassingFamilyNameAlreadyUsedMessage"), output);
+            Assert.Single(Markers(doc, IxnelixID.Street));
         }
 
         [Fact]
