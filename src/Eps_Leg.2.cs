@@ -81,11 +81,12 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// Fills the arrays from the list, with its elevations taken from the surface.
+        /// Fills the arrays from the list with its own elevations (a parking lot's outline, whose
+        /// lot surface takes them); the surface does not replace them.
         /// </summary>
         public void ConvertLegToLineArcArrays(ref Eps_Line[] _aLines, ref int _nLineCount, ref Eps_Arc[] _aArcs, ref int _nArcCount, ref int[] _aLegOrder, TopographySurfaceContainer _Surface)
         {
-            ApplyElevationsToLeg(_Surface, false, false, 0.0).ConvertLegToLineArcArrays(ref _aLines, ref _nLineCount, ref _aArcs, ref _nArcCount, ref _aLegOrder, true);
+            ConvertLegToLineArcArrays(ref _aLines, ref _nLineCount, ref _aArcs, ref _nArcCount, ref _aLegOrder, true);
         }
 
         /// <summary>

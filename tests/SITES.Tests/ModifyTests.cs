@@ -302,6 +302,28 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void ModifyParkingLotChangesTheElevationAtACorner()
+        {
+            Document doc = NewProject("Parking Lot.rfa");
+            Locate(new LocateParkingLotCommand(), "65 65 0", "125 65 0", "125 125 0", "65 125 0", "65 65 0");
+
+            Run(new ModifyParkingLotCommand(), new FormDriver()
+                .On<ModifySiteParkingLotComponentForm>(f => FormDriver.Click(f, "m_ChangeElevationButton"))
+                .On<ChangeValueForm>(f =>
+                {
+                    FormDriver.Set(f, "m_NewFieldTextBox", "7");
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .On<ModifySiteParkingLotComponentForm>(f => FormDriver.Click(f, "m_ApplyButton")),
+                HostLineId(doc, IxnelixID.ParkingLot), "125 125 0", "");
+
+            // The corner, on the ground at 6.25 before, is raised to 7 on the markers and on the lot's own surface.
+            Assert.Contains(Markers(doc, IxnelixID.ParkingLot), m => Math.Abs(m.LookupParameter(RevitParameters.EndingElevationFamilyParameter).AsDouble() - 7) < 1e-6);
+            TopographySurface lot = (TopographySurface)doc.GetElement(Markers(doc, IxnelixID.ParkingLot)[0].LookupParameter(RevitParameters.ParkingLotSurfaceIDFamilyParameter).AsString());
+            Assert.Contains(lot.GetPoints(), p => p.IsAlmostEqualTo(new XYZ(125, 125, 7), 1e-6));
+        }
+
+        [Fact]
         public void ModifyFeatureLineChangesTheGradeOfASegment()
         {
             Document doc = NewProject();
