@@ -305,22 +305,22 @@ namespace SITES.Tests
         public void ModifyParkingLotChangesTheElevationAtACorner()
         {
             Document doc = NewProject("Parking Lot.rfa");
-            Locate(new LocateParkingLotCommand(), "65 65 0", "125 65 0", "125 125 0", "65 125 0", "65 65 0");
+            Locate(new LocateParkingLotCommand(), "60 60 0", "140 60 0", "140 140 0", "60 140 0", "60 60 0");
 
             Run(new ModifyParkingLotCommand(), new FormDriver()
                 .On<ModifySiteParkingLotComponentForm>(f => FormDriver.Click(f, "m_ChangeElevationButton"))
                 .On<ChangeValueForm>(f =>
                 {
-                    FormDriver.Set(f, "m_NewFieldTextBox", "7");
+                    FormDriver.Set(f, "m_NewFieldTextBox", "8");
                     FormDriver.Click(f, "m_OKButton");
                 })
                 .On<ModifySiteParkingLotComponentForm>(f => FormDriver.Click(f, "m_ApplyButton")),
-                HostLineId(doc, IxnelixID.ParkingLot), "125 125 0", "");
+                HostLineId(doc, IxnelixID.ParkingLot), "140 140 0", "");
 
-            // The corner, on the ground at 6.25 before, is raised to 7 on the markers and on the lot's own surface.
-            Assert.Contains(Markers(doc, IxnelixID.ParkingLot), m => Math.Abs(m.LookupParameter(RevitParameters.EndingElevationFamilyParameter).AsDouble() - 7) < 1e-6);
+            // The corner, on the ground at 7 before, is raised to 8 on the markers and on the lot's own surface.
+            Assert.Contains(Markers(doc, IxnelixID.ParkingLot), m => Math.Abs(m.LookupParameter(RevitParameters.EndingElevationFamilyParameter).AsDouble() - 8) < 1e-6);
             TopographySurface lot = (TopographySurface)doc.GetElement(Markers(doc, IxnelixID.ParkingLot)[0].LookupParameter(RevitParameters.ParkingLotSurfaceIDFamilyParameter).AsString());
-            Assert.Contains(lot.GetPoints(), p => p.IsAlmostEqualTo(new XYZ(125, 125, 7), 1e-6));
+            Assert.Contains(lot.GetPoints(), p => p.IsAlmostEqualTo(new XYZ(140, 140, 8), 1e-6));
         }
 
         [Fact]

@@ -12,7 +12,8 @@ namespace Autodesk.Revit.DB.Architecture
         private class Tri
         {
             internal int A, B, C;
-            internal double Cx, Cy, R2;
+            internal double Cx, R2;
+            internal (int, int)[] Edges => new[] { (A, B), (B, C), (C, A) };
         }
 
         /// <summary>The triangles (indices into the points, counter-clockwise in plan) of the points' XY positions.</summary>
@@ -35,24 +36,38 @@ namespace Autodesk.Revit.DB.Architecture
             foreach (int i in Enumerable.Range(0, n).OrderBy(k => px[k]))
             {
                 double x = px[i], y = py[i];
-                // the triangles whose circumcircle holds the point make a hole; fill it from the point
-                var edges = new List<(int, int)>();
+                // the triangles whose circumcircle holds the point (the incircle determinant, relative to the point)
+                var bad = new Dictionary<(int, int), Tri>();
                 var keep = new List<Tri>(open.Count);
+                Tri first = null;
                 foreach (Tri t in open)
                 {
                     double dx = x - t.Cx;
-                    if (dx > 0 && dx * dx > t.R2) { done.Add(t); continue; }
-                    double dy = y - t.Cy;
-                    if (dx * dx + dy * dy < t.R2 - 1e-12 * (1 + t.R2))
-                    {
-                        edges.Add((t.A, t.B)); edges.Add((t.B, t.C)); edges.Add((t.C, t.A));
-                    }
+                    if (dx > 0 && dx * dx > t.R2 + 1e-9 * (1 + t.R2)) { done.Add(t); continue; }
+                    double ax = px[t.A] - x, ay = py[t.A] - y, bx = px[t.B] - x, by = py[t.B] - y, cx = px[t.C] - x, cy = py[t.C] - y;
+                    if ((ax * ax + ay * ay) * (bx * cy - cx * by) + (bx * bx + by * by) * (cx * ay - ax * cy) + (cx * cx + cy * cy) * (ax * by - bx * ay) > 0)
+                        foreach (var e in t.Edges) bad[e] = t;
                     else keep.Add(t);
+                    if (Orient(px, py, t.A, t.B, i) >= 0 && Orient(px, py, t.B, t.C, i) >= 0 && Orient(px, py, t.C, t.A, i) >= 0) first = t;
                 }
-                var edgeSet = new HashSet<(int, int)>(edges);
-                foreach ((int a, int b) in edges)
-                    if (!edgeSet.Contains((b, a)))
-                        keep.Add(Make(px, py, a, b, i));
+                // they make a hole, grown from the triangle that holds the point across their edges, and across any edge the
+                // point does not see from inside, so that it stays star-shaped; fill it from the point
+                var hole = new HashSet<Tri>();
+                for (var todo = new Stack<Tri>(new[] { first ?? bad.Values.FirstOrDefault() }); todo.Count > 0;)
+                {
+                    Tri t = todo.Pop();
+                    if (t != null && hole.Add(t))
+                        foreach ((int a, int b) in t.Edges)
+                            if (bad.TryGetValue((b, a), out Tri u) || Orient(px, py, a, b, i) <= 0 && (u = keep.Find(v => v.Edges.Contains((b, a)))) != null)
+                                todo.Push(u);
+                }
+                keep.RemoveAll(hole.Contains);
+                keep.AddRange(bad.Values.Distinct().Where(t => !hole.Contains(t)));
+                var edgeSet = new HashSet<(int, int)>(hole.SelectMany(t => t.Edges));
+                foreach (Tri t in hole)
+                    foreach ((int a, int b) in t.Edges)
+                        if (!edgeSet.Contains((b, a)))
+                            keep.Add(Make(px, py, a, b, i));
                 open = keep;
             }
             foreach (Tri t in done.Concat(open))
@@ -61,24 +76,17 @@ namespace Autodesk.Revit.DB.Architecture
             return result;
         }
 
-        /// <summary>A counter-clockwise triangle and its circumcircle.</summary>
+        /// <summary>Twice the signed area of the triangle (positive if counter-clockwise), relative to its last point.</summary>
+        private static double Orient(double[] x, double[] y, int a, int b, int c) =>
+            (x[a] - x[c]) * (y[b] - y[c]) - (y[a] - y[c]) * (x[b] - x[c]);
+
+        /// <summary>A triangle that c sees counter-clockwise, and its circumcircle (relative to c).</summary>
         private static Tri Make(double[] x, double[] y, int a, int b, int c)
         {
-            double ax = x[a], ay = y[a], bx = x[b], by = y[b], cx = x[c], cy = y[c];
-            double det = 2 * (ax * (by - cy) + bx * (cy - ay) + cx * (ay - by));
-            if (det < 0) { int s = b; b = c; c = s; det = -det; double t = bx; bx = cx; cx = t; t = by; by = cy; cy = t; }
-            var tri = new Tri { A = a, B = b, C = c };
-            if (Math.Abs(det) < 1e-30)
-            {
-                // collinear: no circle; it never holds a point and is dropped at the end as degenerate
-                tri.Cx = double.MaxValue / 4; tri.Cy = 0; tri.R2 = 0;
-                return tri;
-            }
-            double a2 = ax * ax + ay * ay, b2 = bx * bx + by * by, c2 = cx * cx + cy * cy;
-            tri.Cx = (a2 * (by - cy) + b2 * (cy - ay) + c2 * (ay - by)) / det;
-            tri.Cy = (a2 * (cx - bx) + b2 * (ax - cx) + c2 * (bx - ax)) / det;
-            tri.R2 = (ax - tri.Cx) * (ax - tri.Cx) + (ay - tri.Cy) * (ay - tri.Cy);
-            return tri;
+            double ax = x[a] - x[c], ay = y[a] - y[c], bx = x[b] - x[c], by = y[b] - y[c];
+            double det = 2 * Orient(x, y, a, b, c), a2 = ax * ax + ay * ay, b2 = bx * bx + by * by;
+            double ux = (by * a2 - ay * b2) / det, uy = (ax * b2 - bx * a2) / det;
+            return new Tri { A = a, B = b, C = c, Cx = x[c] + ux, R2 = ux * ux + uy * uy };
         }
     }
 }
