@@ -46,7 +46,7 @@ namespace DraviLix
 			double dRadius = 0.0, dOffset = 0.0, dILength = 0.0, dSLength = 0.0, dIWidth = 0.0, dSWidth = 0.0, dCrossSlope = 0.0, dLeftMaxCurveOffset = 0.0, dRightMaxCurveOffset = 0.0, dFromStation = 0.0, dToStation = 0.0, dILegLength = 0.0, dSStationOnLeg = 0.0, dSOffsetOnLeg = 0.0;
 			List<double> startStationValues = new List<double>();
 			List<double> endStationValues = new List<double>();
-			bool bIntersectionAlreadyFound = false, bIntersectionStationIsSolid = true;
+			bool bIntersectionAlreadyFound = false, bIntersectionStationIsSolid = true, bIsFirstIntersectionFourWay = false;
 
 
 			currentFamilyInstance = _CurrentFamilyInstanceComponentWrapper.GetFirstExistingFamilyInstance();
@@ -136,9 +136,9 @@ namespace DraviLix
 								continue;
 							}
 							// Both boundary legs are offset by half the current width, left with
-							// side 1 and right with side 2. They are built only on the first index
-							// and reused for every later pair.
-							if (i == 0)
+							// side 1 and right with side 2. They are built for the first pair and
+							// reused for every later pair.
+							if (leftBoundaryLeg == null)
 							{
 								if (_CurrentFamilyInstanceComponentWrapper.InstanceLeg == null)
 								{
@@ -292,13 +292,32 @@ namespace DraviLix
 														}
 														if (!bIntersectionAlreadyFound)
 														{
+															// The first crossing along the current leg is a starting
+															// one, as in a four-way crossing, when the current leg
+															// starts outside the other's width.
+															RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CurrentFamilyInstanceComponentWrapper.InstanceLeg.LegStartPnt, _CommonFamilyInstanceComponentWrappers[i].InstanceLeg, ref dSStationOnLeg, ref dSOffsetOnLeg);
+															bIsFirstIntersectionFourWay = Math.Abs(dSOffsetOnLeg) > dSWidth / 2.0;
 															if (FindIntersectionStationAndProfiles(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, rightBoundaryLeg, leftBoundaryLeg, _CommonFamilyInstanceComponentWrappers[i].InstanceLeg, rightBoundaryLegOfOtherIntersectingLeg, leftBoundaryLegOfOtherIntersectingLeg, dSWidth, dRightMaxCurveOffset, dRadius, dOffset, bIntersectionStationIsSolid,
-																		false, 0.0, _Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, ref existingLeftIntersections, ref finalIntersectionStations, ref existingRightIntersections) == false)
+																		bIsFirstIntersectionFourWay, 0.0, _Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, ref existingLeftIntersections, ref finalIntersectionStations, ref existingRightIntersections) == false)
 															{
 																// A failed profile step ends the whole method.
 																// Points added for earlier pairs stay in the
 																// caller's list.
 																return;
+															}
+															// When the stations are to be found, the crossing's
+															// radii may be changed in the dialog (kept when it is
+															// finished, the defaults when it is cancelled), and its
+															// stations, named by the pair, replace those the current
+															// one held.
+															if (_bFindIntersectionStations && existingLeftIntersections.Count > 0)
+															{
+																bIntersectionStationIsSolid = ChangeIntersectionRadius(_Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, leftBoundaryLegOfOtherIntersectingLeg, rightBoundaryLegOfOtherIntersectingLeg, leftBoundaryLeg, rightBoundaryLeg, dRightMaxCurveOffset, bIsFirstIntersectionFourWay, 0.0, existingLeftIntersections, existingRightIntersections);
+																FindIntersectionStationAndProfiles(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, rightBoundaryLeg, leftBoundaryLeg, _CommonFamilyInstanceComponentWrappers[i].InstanceLeg, rightBoundaryLegOfOtherIntersectingLeg, leftBoundaryLegOfOtherIntersectingLeg, dSWidth, dRightMaxCurveOffset, dRadius, dOffset, bIntersectionStationIsSolid,
+																	bIsFirstIntersectionFourWay, 0.0, _Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, ref existingLeftIntersections, ref finalIntersectionStations, ref existingRightIntersections);
+																StoreIntersectionStations(otherFamilyInstance.UniqueId, currentFamilyInstance.UniqueId, existingLeftIntersections, _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations);
+																StoreIntersectionStations(otherFamilyInstance.UniqueId, currentFamilyInstance.UniqueId, finalIntersectionStations, _CurrentFamilyInstanceComponentWrapper.CenterIntersectionStations);
+																StoreIntersectionStations(otherFamilyInstance.UniqueId, currentFamilyInstance.UniqueId, existingRightIntersections, _CurrentFamilyInstanceComponentWrapper.RightIntersectionStations);
 															}
 															// The flag goes back to true after each computed
 															// crossing, so a later pair without existing
@@ -479,6 +498,71 @@ namespace DraviLix
 				default:
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Puts the stations of one crossing in place of those the list held for the same pair.
+		/// </summary>
+		private static void StoreIntersectionStations(string _strPrimaryPlacementId, string _strSecondaryPlacementId, List<IntersectionStationContainer> _NewStations, List<IntersectionStationContainer> _Stations)
+		{
+			_Stations.RemoveAll(delegate(IntersectionStationContainer c) { return string.Compare(c.PrimaryPlacementId, _strPrimaryPlacementId, true) == 0 && string.Compare(c.SecondaryPlacementId, _strSecondaryPlacementId, true) == 0; });
+			foreach (IntersectionStationContainer Container in _NewStations)
+			{
+				Container.PrimaryPlacementId = _strPrimaryPlacementId;
+				Container.SecondaryPlacementId = _strSecondaryPlacementId;
+				_Stations.Add(Container);
+			}
+		}
+
+		/// <summary>
+		/// Shows the Change Radius dialog on the stations of a crossing until it is finished or
+		/// cancelled: Select (Retry, also Finish with invalid points) has the user pick a curb
+		/// return and shows the dialog again for it, Apply (Ignore) draws the new curb return.
+		/// Returns false when the dialog was cancelled, so the caller keeps the default radius.
+		/// </summary>
+		private static bool ChangeIntersectionRadius(Document _Document, IxneZo _TransactionContainer, IxnelixID _LocateType, Eps_Leg _LeftExistingOffsetLeg, Eps_Leg _RightExistingOffsetLeg, Eps_Leg _LeftOffsetLeg, Eps_Leg _RightOffsetLeg,
+			double _dExistingAdjustSubgradeElev, bool _bIsFirstIntersectionFourWay, double _dMinimumRadius, List<IntersectionStationContainer> _LeftIntersectionStations, List<IntersectionStationContainer> _RightIntersectionStations)
+		{
+			ChangeIntersectionRadiusForm RadiusForm = new ChangeIntersectionRadiusForm(_Document, _TransactionContainer, _LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg,
+				_LeftOffsetLeg, _RightOffsetLeg, _dExistingAdjustSubgradeElev, _bIsFirstIntersectionFourWay, _dMinimumRadius);
+			RadiusForm.LeftIntersectionStations = _LeftIntersectionStations;
+			RadiusForm.RightIntersectionStations = _RightIntersectionStations;
+			System.Windows.Forms.DialogResult Result = System.Windows.Forms.DialogResult.Ignore;
+			IxteRel PickedPoint = null;
+			while (Result == System.Windows.Forms.DialogResult.Retry || Result == System.Windows.Forms.DialogResult.Ignore)
+			{
+				RadiusForm.Draw();
+				// The points drawn are those of the left stations, then the right ones, each that
+				// has a curb return or an invalid point; the one picked names its station.
+				if (Result == System.Windows.Forms.DialogResult.Retry && RevitUtility.PickSide(_Document, _TransactionContainer, 1.0, RadiusForm.MidPointList, ref PickedPoint, null, false, EPShared.LocalRM.GetString("PickPointPrompt")))
+				{
+					int nPoint = 0;
+					for (int nSide = 0; nSide < 2; nSide++)
+					{
+						List<IntersectionStationContainer> Stations = nSide == 0 ? _LeftIntersectionStations : _RightIntersectionStations;
+						for (int x = 0; x < Stations.Count; x++)
+						{
+							for (int y = 0; y < Stations[x].IntersectionStations.Count; y++)
+							{
+								IntersectionStation Station = Stations[x].IntersectionStations[y];
+								if (Station.InvalidIntersectionPnt == null && (Station.IntersectionLeg == null || (Station.IntersectionLeg.Arc == null && Station.IntersectionLeg.Line == null)))
+								{
+									continue;
+								}
+								if (RadiusForm.MidPointList[nPoint++] == PickedPoint)
+								{
+									RadiusForm.RightSide = nSide == 1;
+									RadiusForm.IntersectStationContainerIndex = x;
+									RadiusForm.IntersectStationIndex = y;
+									RadiusForm.SetNewRadius(Station.Radius);
+								}
+							}
+						}
+					}
+				}
+				RadiusForm.ShowDialog(ref Result);
+			}
+			return Result == System.Windows.Forms.DialogResult.OK;
 		}
 
 		/// <summary>

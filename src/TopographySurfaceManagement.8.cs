@@ -828,6 +828,10 @@ namespace DraviLix
 
             // The containers are set up from the placed type; a type chosen in the session stays the proposed one.
             FamilySymbol ChosenFamilySymbol = _SelectedFamilyInstanceComponentWrapper.ProposedFamilySymbol;
+            // The crossings with the others are found again first, their stations kept on the component.
+            List<IxteRel> GradeAndElevationPnts = new List<IxteRel>();
+            FindAllGradeAndElevationPointsInIntersection(_Document, _ProposedSurface, _TransactionContainer, true,
+                _SelectedFamilyInstanceComponentWrapper, _AllFamilyInstanceComponentWrappers, ref GradeAndElevationPnts);
             SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface,
                                                         _AllFamilyInstanceComponentWrappers, ref _SelectedFamilyInstanceComponentWrapper);
             if (ChosenFamilySymbol != null)

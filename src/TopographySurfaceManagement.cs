@@ -201,6 +201,37 @@ namespace DraviLix
                 return false;
             }
 
+            // A street or sidewalk located across one of its kind: its crossings are found as the
+            // Modify command finds them, and it is graded again with its curb returns in place of
+            // the form and placements just made.
+            if ((_PlacementSettings.LocateType == IxnelixID.Street || _PlacementSettings.LocateType == IxnelixID.Sidewalk) && FamilyInstanceList != null && FamilyInstanceList.Count > 0)
+            {
+                List<FamilyInstanceComponentWrapper> AllSiteComponentList = RevitUtility.FindAllSiteComponents(_Document, TransactionContainer);
+                FamilyInstanceComponentWrapper LocatedComponent = AllSiteComponentList.Find(delegate(FamilyInstanceComponentWrapper w) { FamilyInstance fi = w.GetFirstExistingFamilyInstance(); return fi != null && FamilyInstanceList.Exists(delegate(FamilyInstance f) { return f.Id == fi.Id; }); });
+                SetupAllIntersectionStationsForSelectedSiteComponent(_Document, _ProposedSurface, TransactionContainer, true, ref LocatedComponent, ref AllSiteComponentList);
+                if (LocatedComponent != null && LocatedComponent.LeftIntersectionStations.Count > 0)
+                {
+                    foreach (string strFormID in new string[] { _PlacementSettings.LoftFormID, _PlacementSettings.AdditionalLoftFormID })
+                    {
+                        DirectShape Form = RevitUtility.FindDirectShape(_Document, strFormID);
+                        if (Form != null)
+                        {
+                            _Document.Delete(Form.Id);
+                        }
+                    }
+                    _Document.Delete(FamilyInstanceList.ConvertAll(delegate(FamilyInstance f) { return f.Id; }));
+                    TopoPointList = _ProposedSurface.GetAllVertices();
+                    CrownPointList = new List<IxteRel>();
+                    if (!RebuildProposedTopographySurface(_Document, _PlacementSettings, _dArcPointInterval, Eps_Leg.CopyLeg(LocatedComponent.InstanceLeg), _ProposedSurface,
+                            _LineElementList, true, new List<Eps_Leg>(), new List<Element>(), new List<double>(), LocatedComponent.LeftIntersectionStations,
+                            LocatedComponent.CenterIntersectionStations, LocatedComponent.RightIntersectionStations, LocatedComponent.IntersectionContainerList,
+                            ref TopoPointList, ref CrownPointList, ref ParkingLotSurface, ref ParkingLotTopoPointList, ref FamilyInstanceList))
+                    {
+                        return false;
+                    }
+                }
+            }
+
             List<XYZ> GradePointList = new List<XYZ>();
             for (int i = 0; i < TopoPointList.Count; i++)
             {

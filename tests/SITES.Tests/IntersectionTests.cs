@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.UI;
+using DraviLix;
+using RevitHost;
+using SITES.Utilities;
+using Xunit;
+using Form = System.Windows.Forms.Form;
+
+namespace SITES.Tests
+{
+    /// <summary>
+    /// Streets and sidewalks located across one of their kind, on a base surface z = 10 + x/20 + y/40:
+    /// the crossing's curb returns are graded into the proposed surface, their radius set in the
+    /// Change Radius dialog.
+    /// </summary>
+    public class IntersectionTests
+    {
+        private static Host s_Host;
+        private static readonly string s_Folder = Path.GetDirectoryName(typeof(ModifySiteComponent).Assembly.Location);
+
+        private static Document NewProject()
+        {
+            if (s_Host == null)
+            {
+                s_Host = new Host();
+                s_Host.Start(Path.Combine(s_Folder, "SITES.addin"));
+                ApplicationUtility.Initialize(s_Host.ControlledApplication, "Software\\Sites Tests\\crossing-" + Guid.NewGuid().ToString("N"), "SitesRevit.ini", "Site Designer for Revit.chm", new Form().Handle, RevitProduct.SITES);
+            }
+            Document doc = s_Host.OpenNewProject();
+            var points = new List<XYZ>();
+            for (int x = 0; x <= 200; x += 20)
+                for (int y = 0; y <= 200; y += 20)
+                    points.Add(new XYZ(x, y, 10 + x / 20.0 + y / 40.0));
+            using (var t = new Transaction(doc, "Base surface"))
+            {
+                t.Start();
+                TopographySurface.Create(doc, points);
+                Family family;
+                foreach (string file in new[] { "Street.rfa", "Sidewalk.rfa" })
+                    Assert.True(doc.LoadFamily(Path.Combine(s_Folder, "Data", "Library", "Site", file), out family));
+                t.Commit();
+            }
+            new FormDriver().On<SetBaseToposurfaceForm>(form =>
+            {
+                FormDriver.Find<ListView>(form, "m_ToposurfaceListView").Items[0].Selected = true;
+                FormDriver.Click(form, "m_OKButton");
+            }).Run(() => new SetBaseToposurface(doc).Run());
+            return doc;
+        }
+
+        private static string Run(IExternalCommand command, FormDriver driver, params string[] answers)
+        {
+            HostPrompts.Clear();
+            HostPrompts.Enqueue(answers);
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                string message;
+                Assert.Equal(Result.Succeeded, driver.Run(() => s_Host.Run(command, out message)));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Equal(0, HostPrompts.Count);
+            return output.ToString();
+        }
+
+        private static void Draw(Form form)
+        {
+            FormDriver.Set(form, "m_DrawHostLineRadioButton", true);
+            FormDriver.Set(form, "m_RadiusTextBox", "0");
+            FormDriver.Set(form, "m_ChainRadioButton", true);
+            FormDriver.Set(form, "m_RelativeElevationRadioButton", true);
+            FormDriver.Set(form, "m_RelativeElevationTextBox", "0");
+            FormDriver.Click(form, "m_InsertButton");
+        }
+
+        private static IList<XYZ> ProposedPoints(Document doc)
+        {
+            TopographySurfaceContainer proposed = null;
+            FamilyInstance placement = null;
+            TopographySurfaceManagement.FindBaseIxnelixTopographySurface(doc, true, ref proposed, ref placement);
+            return proposed.TopographySurface.GetPoints();
+        }
+
+        /// <summary>How many proposed points lie at that distance from the centre (a curb return graded 2 ft behind its curb face).</summary>
+        private static int OnCircle(Document doc, double x, double y, double r)
+        {
+            return ProposedPoints(doc).Count(p => Math.Abs(Math.Sqrt((p.X - x) * (p.X - x) + (p.Y - y) * (p.Y - y)) - r) < 0.01);
+        }
+
+        [Fact]
+        public void LocatingAStreetAcrossAnotherGradesTheCurbReturns()
+        {
+            Document doc = NewProject();
+            var driver = new FormDriver().On<VelraRio>(Draw).On<VelraRio>(Draw)
+                .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_FinishButton"))
+                .On<VelraRio>(f => FormDriver.Click(f, DialogResult.Cancel));
+            Run(new LocateStreetCommand(), driver, "40 100 0", "160 100 0", "", "100 40 0", "100 160 0", "");
+
+            // 24 ft streets crossing at (100, 100): a curb return of the default radius (5 ft) at each corner.
+            foreach (double x in new[] { 83.0, 117.0 })
+                foreach (double y in new[] { 83.0, 117.0 })
+                    Assert.True(OnCircle(doc, x, y, 7) > 20);
+        }
+
+        [Fact]
+        public void ARadiusChangedInTheDialogRegradesTheCurbReturn()
+        {
+            Document doc = NewProject();
+            Run(new LocateStreetCommand(), new FormDriver().On<VelraRio>(Draw).On<VelraRio>(Draw).On<VelraRio>(f => FormDriver.Click(f, DialogResult.Cancel)),
+                "40 100 0", "160 100 0", "", "100 130 0", "100 190 0", "");
+            string line = new FilteredElementCollector(doc).OfClass(typeof(CurveElement)).ToElements().Last().Id.ToString();
+
+            // Street 2 moved across street 1; its south-west curb return picked and given a radius of 10 ft, after -1 is refused.
+            string output = Run(new ModifyStreetCommand(), new FormDriver()
+                .On<ModifySiteComponentForm>(f => FormDriver.Click(f, "m_MoveButton"))
+                .On<ModifySiteComponentForm>(f => FormDriver.Click(f, "m_ApplyButton"))
+                .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_EditRadiusButton"))
+                .On<ChangeIntersectionRadiusForm>(f =>
+                {
+                    FormDriver.Set(f, "m_NewRadiusTextBox", "-1");
+                    FormDriver.Click(f, "m_ApplyButton");
+                    FormDriver.Set(f, "m_NewRadiusTextBox", "10");
+                    FormDriver.Click(f, "m_ApplyButton");
+                })
+                .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_FinishButton")),
+                line, "100 160 0", "100 100 0", "", "91.5 86.5 0", "");
+            Assert.Contains("Enter a valid radius.", output);
+            Assert.True(OnCircle(doc, 78, 78, 12) > 20);
+            Assert.Equal(0, OnCircle(doc, 83, 83, 7));
+            Assert.True(OnCircle(doc, 117, 117, 7) > 20);
+        }
+    }
+}
