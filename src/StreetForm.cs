@@ -94,8 +94,13 @@ namespace DraviLix
             List<CurbForm> CurbList = new List<CurbForm>();
             foreach (bool bIsLeftCurb in new bool[] { false, true })
             {
-                CurbForm Curb = new CurbForm(m_StreetFamilySymbol, CurrentLeg, true, bIsLeftCurb);
-                Curb.MassLeg = m_MassLeg;
+                // Each edge curb on its own leg: the street's leg offset to its side's edge, down
+                // by the cross-slope to the edge's elevation.
+                Eps_Leg EdgeLeg = null;
+                RevitGeometry.OffsetLegList(m_MassLeg, m_dHalfWidth, bIsLeftCurb ? 2 : 1, ref EdgeLeg, true);
+                EdgeLeg = (EdgeLeg != null) ? EdgeLeg.MoveLeg(0.0, 0.0, -m_dHalfWidth * m_dCrossSlope) : null;
+                CurbForm Curb = new CurbForm(m_StreetFamilySymbol, EdgeLeg, true, bIsLeftCurb);
+                Curb.MassLeg = EdgeLeg;
                 CurbList.Add(Curb);
             }
             if (m_IntersectionContainers != null)
@@ -117,16 +122,6 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// Where a curb starts: the right and the left street edge for the first two curbs, the
-        /// offset leg itself for an intersection curb.
-        /// </summary>
-        private void GetCurbStart(int _nIndex, ref double _dOffset, ref double _dElevation)
-        {
-            _dOffset = (_nIndex > 1) ? 0.0 : ((_nIndex == 1) ? -m_dHalfWidth : m_dHalfWidth);
-            _dElevation = (_nIndex > 1) ? 0.0 : -m_dHalfWidth * m_dCrossSlope;
-        }
-
-        /// <summary>
         /// Mass path: the street lofts in the mass family with the pavement material, and the curb
         /// lofts in the additional family with the curb material.
         /// </summary>
@@ -141,10 +136,8 @@ namespace DraviLix
                 List<CurbForm> CurbList = GetCurbs();
                 for (int i = 0; i < CurbList.Count; i++)
                 {
-                    double dOffset = 0.0, dElevation = 0.0;
-                    GetCurbStart(i, ref dOffset, ref dElevation);
                     CurbList[i].MassDocument = m_AdditionalMassDocument;
-                    foreach (ReferenceArrayArray RefArrayArray in CurbList[i].GetReferenceArrayArray(dOffset, dElevation))
+                    foreach (ReferenceArrayArray RefArrayArray in CurbList[i].GetReferenceArrayArray(0.0, 0.0))
                     {
                         if (RefArrayArray != null && RefArrayArray.Size > 0)
                         {
@@ -176,9 +169,7 @@ namespace DraviLix
                 List<CurbForm> CurbList = GetCurbs();
                 for (int i = 0; i < CurbList.Count; i++)
                 {
-                    double dOffset = 0.0, dElevation = 0.0;
-                    GetCurbStart(i, ref dOffset, ref dElevation);
-                    foreach (List<CurveLoop> CurveLoops in CurbList[i].GetCurveLoopArray(dOffset, dElevation))
+                    foreach (List<CurveLoop> CurveLoops in CurbList[i].GetCurveLoopArray(0.0, 0.0))
                     {
                         if (CurveLoops != null && CurveLoops.Count > 1)
                         {

@@ -182,6 +182,11 @@ namespace SITES.Tests
             // Graded: the crown line lies a pavement depth (0.5) under the ground along the street.
             Assert.Contains(ProposedPoints(doc), p => p.X > 60 && p.X < 140 && Math.Abs(p.Y - 100) < 1e-6 && Math.Abs(p.Z - (p.X / 20 - 0.5)) < 1e-6);
             Assert.IsType<DirectShape>(FormOf(doc, markers[0]));
+            // The curbs stand on the street's edges, 12' to 14' each side, their tops where the surface has them.
+            BoundingBoxXYZ curbs = doc.GetElement(markers[0].LookupParameter(RevitParameters.AdditionalFormIDFamilyParameter).AsString()).get_BoundingBox(null);
+            Assert.Equal(86.0, curbs.Min.Y, 6);
+            Assert.Equal(114.0, curbs.Max.Y, 6);
+            Assert.Contains(ProposedPoints(doc), p => p.X == 150 && p.Y == 86 && Math.Abs(p.Z - curbs.Max.Z) < 1e-6);
         }
         [Fact]
         public void LocateStreetAsMassFamiliesLoftsTheStreetAndItsCurbs()
