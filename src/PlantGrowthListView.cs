@@ -751,7 +751,7 @@ namespace DraviLix
                                     _FamilyImportContainer.FamilyTypeWrapper.FamilyTypeName = strFieldValue + _FamilyImportContainer.FamilyTypeWrapper.FamilyTypeName;
                                 }
                             }
-                            else if (FieldName.Value == PlantField.Height || FieldName.Value == PlantField.PlantHeight || FieldName.Value == PlantField.PlantWidth || FieldName.Value == PlantField.CharacteristicsFoliageSize || FieldName.Value == PlantField.PlantSpacing || FieldName.Value == PlantField.GrowthServiceLife)
+                            else if (FieldName.Value == PlantField.Height || FieldName.Value == PlantField.PlantHeight || FieldName.Value == PlantField.PlantWidth || FieldName.Value == PlantField.CharacteristicsFoliageSize || FieldName.Value == PlantField.PlantSpacing)
                             {
                                 storageType = StorageType.Double;
                                 if (FieldName.Value == PlantField.Height

@@ -238,6 +238,7 @@ namespace SITES.Tests
                 .Where(type => type.Family.Name == "Oaks").OrderBy(type => type.Name).ToList();
             Assert.Equal(new[] { "Red Oak", "White Oak" }, oaks.Select(type => type.Name));
             Assert.Equal("Quercus rubra", oaks[0].LookupParameter("Description").AsString());
+            Assert.Equal(new[] { "80", "120" }, oaks.Select(type => type.LookupParameter("Growth Service Life").AsString()));
             Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)));
             foreach (string family in new[] { symbol, folder + "\\Oaks.rfa" })
             {
