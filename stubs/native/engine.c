@@ -12,7 +12,8 @@
    of the given points: up at 1/cut slope where the ground is above the edge, down at 1/fill slope
    where it is below. Left lines run along the leg and right lines back, so that joined they go
    round the graded area. The side codes of the projected inner slopes are already carried by the
-   edge elevations the add-in passes, so both sides are graded by the one rule. */
+   edge elevations the add-in passes, so both sides are graded by the one rule, but for code 1 (a
+   parking lot's closed outline): its inside is not graded, the inner catch line stays on the edge. */
 #include <math.h>
 #include <stdlib.h>
 #include <string.h>
@@ -318,13 +319,18 @@ void epl_CreateCutAndFillFromTopo(const unsigned short *strFileName, const Line 
     Ground g;
     Samples ss = { 0 };
     Pnt *le, *re, *lc, *rc, *pts;
-    int i, n, np = 0;
+    int i, n, np = 0, inner = 0;               /* the side not graded: 1 left, -1 right */
+    double area = 0;
     (void)strFileName;
-    (void)nProjectInnerSlopes;
     release();
     ground_build(&g, pPnts, pPnts ? nPointCount : 0);
     if (pLegOrder) sample_leg(pLines, nLineCount, pArcs, nArcCount, pLegOrder, dLinearInterval, dRadialInterval, dArcPointInterval, &ss);
     n = ss.n;
+    if (nProjectInnerSlopes == 1 && n > 2 && hypot(ss.s[n - 1].p.x - ss.s[0].p.x, ss.s[n - 1].p.y - ss.s[0].p.y) < 1e-6)
+    {
+        for (i = 0; i + 1 < n; i++) area += ss.s[i].p.x * ss.s[i + 1].p.y - ss.s[i + 1].p.x * ss.s[i].p.y;
+        inner = area > 0 ? 1 : -1;             /* counter-clockwise: the inside is on the left */
+    }
     le = malloc((n + 1) * sizeof(Pnt));
     re = malloc((n + 1) * sizeof(Pnt));
     lc = malloc((n + 1) * sizeof(Pnt));
@@ -336,8 +342,8 @@ void epl_CreateCutAndFillFromTopo(const unsigned short *strFileName, const Line 
         double zl = sm->p.z + dLeftEdgeAdjustElev, zr = sm->p.z + dRightEdgeAdjustElev;
         le[i] = offset(sm, dLeftOffsetWidth, zl);
         re[i] = offset(sm, -dRightOffsetWidth, zr);
-        lc[i] = catch_point(&g, le[i], sm->nx, sm->ny, dCutSlope, dFillSlope);
-        rc[i] = catch_point(&g, re[i], -sm->nx, -sm->ny, dCutSlope, dFillSlope);
+        lc[i] = inner == 1 ? le[i] : catch_point(&g, le[i], sm->nx, sm->ny, dCutSlope, dFillSlope);
+        rc[i] = inner == -1 ? re[i] : catch_point(&g, re[i], -sm->nx, -sm->ny, dCutSlope, dFillSlope);
         /* the cross-section: edges, boulevard lines at edge elevation, subgrade just inside them,
            and the crown at subgrade (or the leg itself when it is projected into the ground) */
         pts[np++] = le[i];

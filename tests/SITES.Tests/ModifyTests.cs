@@ -321,6 +321,8 @@ namespace SITES.Tests
             Assert.Contains(Markers(doc, IxnelixID.ParkingLot), m => Math.Abs(m.LookupParameter(RevitParameters.EndingElevationFamilyParameter).AsDouble() - 8) < 1e-6);
             TopographySurface lot = (TopographySurface)doc.GetElement(Markers(doc, IxnelixID.ParkingLot)[0].LookupParameter(RevitParameters.ParkingLotSurfaceIDFamilyParameter).AsString());
             Assert.Contains(lot.GetPoints(), p => p.IsAlmostEqualTo(new XYZ(140, 140, 8), 1e-6));
+            // Its inside is not graded down to the old ground: no point just inside the edges.
+            Assert.DoesNotContain(lot.GetPoints(), p => p.X > 60.001 && p.X < 139.999 && p.Y > 60.001 && p.Y < 139.999);
         }
 
         [Fact]
