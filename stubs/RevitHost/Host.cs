@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 
@@ -160,6 +161,82 @@ namespace RevitHost
             return result;
         }
 
+        /// <summary>
+        /// Does what one of the host's own tools does on the active project, through the API so that
+        /// events and updaters fire, and prints it: <c>LoadFamily:path</c>, <c>Subregion:toposurface id:x y; x y; ...</c>,
+        /// <c>Move:id:dx dy dz</c>, <c>Delete:id</c>, <c>Activate:view id</c>, <c>SaveAs:path</c>. A bad step is refused.
+        /// </summary>
+        public Result Step(string step)
+        {
+            Document document = UIApplication.ActiveUIDocument.Document;
+            string[] parts = step.Split(new[] { ':' }, 2);
+            string tool = parts[0], rest = parts.Length > 1 ? parts[1] : "";
+            string[] idAnd = rest.Split(new[] { ':' }, 2);
+            try
+            {
+                string done;
+                if (tool == "Activate" && document.GetElement(Id(rest)) is View view)
+                {
+                    Activate(view);
+                    done = "view " + view.Name + " active";
+                }
+                else if (tool == "SaveAs" && rest != "")
+                {
+                    SaveAs(document, Path.GetFullPath(rest));
+                    done = "saved as " + document.PathName;
+                }
+                else
+                {
+                    using (var t = new Transaction(document, tool))
+                    {
+                        t.Start();
+                        if (tool == "LoadFamily" && rest != "")
+                        {
+                            Family family;
+                            if (!document.LoadFamily(Path.GetFullPath(rest), out family))
+                                throw new ArgumentException("the family " + family?.Name + " is loaded already");
+                            done = "family " + family.Name + " loaded (" + family.Id + ")";
+                        }
+                        else if (tool == "Subregion" && idAnd.Length == 2 && document.GetElement(Id(idAnd[0])) is TopographySurface surface && !surface.IsSiteSubRegion)
+                        {
+                            var points = new List<XYZ>();
+                            foreach (double[] p in idAnd[1].Split(';').Select(Point))
+                                points.Add(new XYZ(p[0], p[1], surface.ElevationAt(new XYZ(p[0], p[1], 0)) ?? throw new ArgumentException(p[0] + " " + p[1] + " is off the toposurface")));
+                            if (points.Count < 3 || !TopographySurface.ArePointsDistinct(points))
+                                throw new ArgumentException("an outline needs three or more points, distinct in plan");
+                            done = "subregion " + document.AddElement(new TopographySurface(document, points, surface.Id)).Id + " made";
+                        }
+                        else if (tool == "Move" && idAnd.Length == 2)
+                        {
+                            double[] by = Point(idAnd[1]);
+                            ElementTransformUtils.MoveElement(document, Id(idAnd[0]), new XYZ(by[0], by[1], by.Length > 2 ? by[2] : 0));
+                            done = "moved";
+                        }
+                        else if (tool == "Delete")
+                            done = "deleted " + string.Join(" ", document.Delete(Id(rest)));
+                        else
+                            throw new ArgumentException("bad host step (LoadFamily:path, Subregion:toposurface id:x y; x y; ..., Move:id:dx dy dz, Delete:id, Activate:view id, SaveAs:path)");
+                        t.Commit();
+                    }
+                }
+                Say(step + ": " + done);
+                return Result.Succeeded;
+            }
+            catch (Exception ex)
+            {
+                Say(step + ": refused: " + ex.Message);
+                return Result.Failed;
+            }
+        }
+
+        private static ElementId Id(string text) => new ElementId(int.Parse(text.Trim(), System.Globalization.CultureInfo.InvariantCulture));
+
+        private static double[] Point(string text)
+        {
+            double[] numbers = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(n => double.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return numbers.Length >= 2 ? numbers : throw new FormatException("'" + text.Trim() + "' is not a point (x y)");
+        }
+
         /// <summary>Raises DocumentSavingAs and saves the document to the path (a project stays in memory under that path).</summary>
         public void SaveAs(Document document, string path)
         {
@@ -184,13 +261,19 @@ namespace RevitHost
                 application.OnShutdown(UIControlledApplication);
         }
 
-        /// <summary>Each element: id, class, category, name, and the parameters the add-in set.</summary>
+        /// <summary>Each element: id, class, category, name, where an instance or a line stands, the elements hidden in a view, and the parameters the add-in set.</summary>
         public void PrintSummary(Document document, TextWriter output)
         {
             output.WriteLine("Model summary:");
             foreach (Element element in Elements(document).OrderBy(e => e.Id.IntegerValue))
             {
                 output.WriteLine("{0,8}  {1}  {2}  {3}", element.Id, element.GetType().Name, element.Category?.Name ?? "-", element.Name);
+                if (element is FamilyInstance && element.Location is LocationPoint point)
+                    output.WriteLine("            at {0}", Text(point.Point));
+                else if (element.Location is LocationCurve curve)
+                    output.WriteLine("            from {0} to {1}", Text(curve.Curve.GetEndPoint(0)), Text(curve.Curve.GetEndPoint(1)));
+                if (element is View view && view.m_HiddenElements.Any(i => document.GetElement(new ElementId(i)) != null))
+                    output.WriteLine("            hidden: {0}", string.Join(" ", view.m_HiddenElements.Where(i => document.GetElement(new ElementId(i)) != null).OrderBy(i => i)));
                 Dictionary<string, string> opened;
                 m_Opened.TryGetValue(element.Id.IntegerValue, out opened);
                 foreach (Parameter parameter in element.Parameters)
@@ -208,6 +291,8 @@ namespace RevitHost
             return new FilteredElementCollector(document).WhereElementIsNotElementType().ToElements()
                 .Concat(new FilteredElementCollector(document).WhereElementIsElementType().ToElements());
         }
+
+        private static string Text(XYZ p) => string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###})", p.X, p.Y, p.Z);
 
         private static string Value(Parameter parameter)
         {

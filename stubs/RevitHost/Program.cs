@@ -1,5 +1,5 @@
 // Stand-in for the host program: loads the add-in named by SITES.addin and runs commands (README.md).
-//   RevitHost.exe <path of SITES.addin> <CommandClassName>...
+//   RevitHost.exe <path of SITES.addin> <CommandClassName or host step (Host.Step), e.g. Delete:345>...
 // The host's prompts (picks, task dialogs) are answered from standard input, one line an answer;
 // while a dialog of the add-in waits, a line is what the user does on it (DialogInput).
 using System;
@@ -31,7 +31,7 @@ namespace RevitHost
             int failed = 0;
             for (int i = 1; i < args.Length; i++)
             {
-                if (host.Run(args[i]) == Result.Failed)
+                if ((args[i].Contains(":") ? host.Step(args[i]) : host.Run(args[i])) == Result.Failed)
                     failed++;
             }
             host.Close(document);

@@ -205,14 +205,17 @@ namespace SITES.Tests
         {
             RevitHost.Host host = Start();
             Document doc = host.UIApplication.ActiveUIDocument.Document;
-            TopographySurface region;
-            using (Transaction t = new Transaction(doc, "Regions"))
+            TopographySurface surface;
+            using (Transaction t = new Transaction(doc, "Surface"))
             {
                 t.Start();
-                TopographySurface surface = TopographySurface.Create(doc, new List<XYZ> { new XYZ(0, 0, 10), new XYZ(100, 0, 10), new XYZ(100, 100, 10), new XYZ(0, 100, 10) });
-                region = doc.AddElement(new TopographySurface(doc, new List<XYZ> { new XYZ(10, 10, 10), new XYZ(50, 10, 10), new XYZ(50, 60, 10), new XYZ(10, 60, 10) }, surface.Id));
+                surface = TopographySurface.Create(doc, new List<XYZ> { new XYZ(0, 0, 10), new XYZ(100, 0, 10), new XYZ(100, 100, 10), new XYZ(0, 100, 10) });
                 t.Commit();
             }
+            // The host's Subregion tool, as a host step on the command line.
+            Assert.Equal(Result.Succeeded, host.Step("Subregion:" + surface.Id + ":10 10; 50 10; 50 60; 10 60"));
+            TopographySurface region = new FilteredElementCollector(doc).OfClass(typeof(TopographySurface)).Cast<TopographySurface>().Single(s => s.IsSiteSubRegion);
+            Assert.Equal(2000, region.get_Parameter(BuiltInParameter.PROJECTED_SURFACE_AREA).AsDouble(), 6);
             HostPrompts.Enqueue(region.Id.IntegerValue.ToString());
             new FormDriver()
                 .On<WarningOptionsForm>(f =>
@@ -231,12 +234,7 @@ namespace SITES.Tests
             Assert.Equal(region.UniqueId, mix.LookupParameter(RevitParameters.UniqueIDGenericModelFamilyParameter).AsString());
 
             // The plant mix updater the start registered deletes the mix with its region.
-            using (Transaction t = new Transaction(doc, "Delete region"))
-            {
-                t.Start();
-                doc.Delete(region.Id);
-                t.Commit();
-            }
+            Assert.Equal(Result.Succeeded, host.Step("Delete:" + region.Id));
             Assert.Empty(Placed(doc, "001"));
         }
     }
