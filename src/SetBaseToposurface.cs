@@ -127,7 +127,8 @@ namespace DraviLix
 
             m_TransactionContainer.Start(PelteLix.LocalRM.GetString("SetBaseToposurfaceTransaction"));
 
-            // The old markers go, so the proposed surface is made again from the new base.
+            // The old markers and the old proposed surface go, so the proposed surface is made
+            // again from the new base.
             m_TransactionContainer.BeginTransaction();
             if (oBasePlacement != null)
             {
@@ -136,6 +137,10 @@ namespace DraviLix
             if (oProposedPlacement != null)
             {
                 m_Document.Delete(oProposedPlacement.Id);
+            }
+            if (oProposedContainer != null && oProposedContainer.TopographySurface.Id != _BaseSurface.TopographySurface.Id)
+            {
+                m_Document.Delete(oProposedContainer.TopographySurface.Id);
             }
             m_TransactionContainer.EndTransaction();
 

@@ -266,6 +266,17 @@ namespace SITES.Tests
             Assert.NotEqual(eg.UniqueId, proposedSurface.TopographySurface.UniqueId);
             Assert.Equal(eg.GetPoints().Count, proposedSurface.TopographySurface.GetPoints().Count);
             Assert.Equal(1, proposedPlacement.LookupParameter("Is Proposed Surface").AsInteger());
+
+            // Set again on FG, answering Yes: the old proposed surface goes with the old markers.
+            string oldProposed = proposedSurface.TopographySurface.UniqueId;
+            HostPrompts.Enqueue("Yes");
+            new FormDriver().On<SetBaseToposurfaceForm>(f =>
+            {
+                FormDriver.Find<ListView>(f, "m_ToposurfaceListView").Items.Cast<ListViewItem>().Single(i => (string)i.Tag == Surface(doc, "FG").UniqueId).Selected = true;
+                FormDriver.Click(f, "m_OKButton");
+            }).Run(() => new SetBaseToposurface(doc).Run());
+            Assert.Null(doc.GetElement(oldProposed));
+            Assert.Equal(3, All<TopographySurface>(doc).Count());
         }
 
         [Fact]
