@@ -644,6 +644,8 @@ namespace DraviLix
 
         /// <summary>
         /// Offsets every line and arc of the list to the right (1) or left (2) into a new list.
+        /// An arc offset to or past its centre is left out, but an arc on its own (a curb return)
+        /// gives a point at its centre, so that no point goes past it.
         /// With _bJoinLegs the offset legs are cut or carried on to meet where their ends no
         /// longer touch (a gap next to an arc is bridged by a line); a closed list stays closed.
         /// Returns 0.
@@ -675,6 +677,14 @@ namespace DraviLix
                     }
                     else if (eplGeoE_ConstructOffsetArc(curLeg.Arc, _dDistance, _nSide, ref offsetArc) != 0 || offsetArc.Radius <= 0.0)
                     {
+                        if (_Leg.Next != null)
+                        {
+                            continue;
+                        }
+                        newLeg.Line = new Eps_Line();
+                        newLeg.Line.StartPnt = new IxteRel(curLeg.Arc.RadiusPnt.x, curLeg.Arc.RadiusPnt.y, curLeg.Arc.StartPnt.z);
+                        newLeg.Line.EndPnt = new IxteRel(curLeg.Arc.RadiusPnt.x, curLeg.Arc.RadiusPnt.y, curLeg.Arc.EndPnt.z);
+                        eplDsmE_AddLegToList(newLeg, ref newList, 0.0, 0.0);
                         continue;
                     }
                     offsetArc.RadiusPnt = new IxteRel(offsetArc.RadiusPnt);

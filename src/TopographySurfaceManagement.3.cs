@@ -1103,8 +1103,8 @@ namespace DraviLix
         /// </summary>
         private static bool FindIntersectionStationAndProfiles(
             Eps_Leg _CurrentLeg,
-            Eps_Leg _RightOffsetLeg,
             Eps_Leg _LeftOffsetLeg,
+            Eps_Leg _RightOffsetLeg,
             Eps_Leg _ExistingLeg,
             Eps_Leg _RightExistingOffsetLeg,
             Eps_Leg _LeftExistingOffsetLeg,

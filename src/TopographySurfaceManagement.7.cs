@@ -312,7 +312,7 @@ namespace DraviLix
 															// one held.
 															if (_bFindIntersectionStations && existingLeftIntersections.Count > 0)
 															{
-																bIntersectionStationIsSolid = ChangeIntersectionRadius(_Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, leftBoundaryLegOfOtherIntersectingLeg, rightBoundaryLegOfOtherIntersectingLeg, leftBoundaryLeg, rightBoundaryLeg, dRightMaxCurveOffset, bIsFirstIntersectionFourWay, 0.0, existingLeftIntersections, existingRightIntersections);
+																bIntersectionStationIsSolid = ChangeIntersectionRadius(_Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, leftBoundaryLegOfOtherIntersectingLeg, rightBoundaryLegOfOtherIntersectingLeg, rightBoundaryLeg, leftBoundaryLeg, dRightMaxCurveOffset, bIsFirstIntersectionFourWay, 0.0, existingLeftIntersections, existingRightIntersections);
 																FindIntersectionStationAndProfiles(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, rightBoundaryLeg, leftBoundaryLeg, _CommonFamilyInstanceComponentWrappers[i].InstanceLeg, rightBoundaryLegOfOtherIntersectingLeg, leftBoundaryLegOfOtherIntersectingLeg, dSWidth, dRightMaxCurveOffset, dRadius, dOffset, bIntersectionStationIsSolid,
 																	bIsFirstIntersectionFourWay, 0.0, _Document, _TransactionContainer, otherFamilyInstanceGenericObjectID, ref existingLeftIntersections, ref finalIntersectionStations, ref existingRightIntersections);
 																StoreIntersectionStations(otherFamilyInstance.UniqueId, currentFamilyInstance.UniqueId, existingLeftIntersections, _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations);

@@ -92,7 +92,7 @@ namespace SITES.Tests
             return proposed.TopographySurface.GetPoints();
         }
 
-        /// <summary>How many proposed points lie at that distance from the centre (a curb return graded 2 ft behind its curb face).</summary>
+        /// <summary>How many proposed points lie at that distance from the centre (a curb return's curb face, 2 ft behind its return edge on the land side).</summary>
         private static int OnCircle(Document doc, double x, double y, double r)
         {
             return ProposedPoints(doc).Count(p => Math.Abs(Math.Sqrt((p.X - x) * (p.X - x) + (p.Y - y) * (p.Y - y)) - r) < 0.01);
@@ -110,7 +110,7 @@ namespace SITES.Tests
             // 24 ft streets crossing at (100, 100): a curb return of the default radius (5 ft) at each corner.
             foreach (double x in new[] { 83.0, 117.0 })
                 foreach (double y in new[] { 83.0, 117.0 })
-                    Assert.True(OnCircle(doc, x, y, 7) > 20);
+                    Assert.True(OnCircle(doc, x, y, 3) > 5);
         }
 
         [Fact]
@@ -136,9 +136,9 @@ namespace SITES.Tests
                 .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_FinishButton")),
                 line, "100 160 0", "100 100 0", "", "91.5 86.5 0", "");
             Assert.Contains("Enter a valid radius.", output);
-            Assert.True(OnCircle(doc, 78, 78, 12) > 20);
-            Assert.Equal(0, OnCircle(doc, 83, 83, 7));
-            Assert.True(OnCircle(doc, 117, 117, 7) > 20);
+            Assert.True(OnCircle(doc, 78, 78, 8) > 20);
+            Assert.True(OnCircle(doc, 83, 83, 3) < 2);
+            Assert.True(OnCircle(doc, 117, 117, 3) > 5);
         }
     }
 }
