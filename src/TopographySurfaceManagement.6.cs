@@ -989,6 +989,15 @@ namespace DraviLix
                     bool bOnEndPoint = false;
                     IxteRel tempLegStart = null;
                     IxteRel tempLegEnd = null;
+                    // The centre stations have no leg of their own to give their points, so the
+                    // leg's points at the split stations are left out as well.
+                    foreach (double dStation in additionalStationList)
+                    {
+                        if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_CurrentLeg, dStation, 0, ref tempPoint) == RevitDefines.EPC_SUCCESS)
+                        {
+                            emptyPointList.Add(tempPoint);
+                        }
+                    }
                     for (Eps_Leg currentLegTemp = _CurrentLeg; currentLegTemp != null; currentLegTemp = currentLegTemp.Next)
                     {
                         if (currentLegTemp.Line != null)

@@ -106,6 +106,10 @@ namespace SITES.Tests
                 .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_FinishButton"))
                 .On<VelraRio>(f => FormDriver.Click(f, DialogResult.Cancel));
             Run(new LocateStreetCommand(), driver, "40 100 0", "160 100 0", "", "100 40 0", "100 160 0", "");
+            // Street 2 keeps the ground at its own end (100, 160) as its Ending Elevation, not the crossing's.
+            FamilyInstance street2 = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
+                .Single(fi => fi.LookupParameter(RevitParameters.SiteComponentNameFamilyParameter)?.AsString() == "Street - 2");
+            Assert.Equal(19.0, street2.LookupParameter(RevitParameters.EndingElevationFamilyParameter).AsDouble(), 6);
 
             // 24 ft streets crossing at (100, 100): a curb return of the default radius (5 ft) at each corner.
             foreach (double x in new[] { 83.0, 117.0 })
