@@ -1035,22 +1035,24 @@ namespace DraviLix
 
         /// <summary>
         /// Splits an offset list at the stations where the legs of the other list join it and
-        /// wraps the pieces: a piece before the first station (when _bIncludeStart is set), the
-        /// pieces between stations, the piece after the last, and each joining leg at its
-        /// station. Station and EndingStation come from the centre stations paired with the
-        /// stations, the list's own stations where there is no pair.
+        /// wraps the pieces outside the crossings and each joining leg at its station. The legs
+        /// enter and leave a crossing in turn, the first one leaving it when _bStartsInCrossing
+        /// is set (the list begins in a crossing: its first station is not a starting one). A
+        /// leg entering starts on the list at its station; one leaving ends on it, where the
+        /// piece after it starts. Station and EndingStation come from the centre stations
+        /// paired with the stations, the list's own stations where there is no pair.
         /// </summary>
-        public static List<OffsetLegWrapper> InsertLegsAtStations(Eps_Leg _OffsetLeg, List<double> _Stations, List<Eps_Leg> _InsertLegs, List<double> _CenterStations, bool _bIncludeStart)
+        public static List<OffsetLegWrapper> InsertLegsAtStations(Eps_Leg _OffsetLeg, List<double> _Stations, List<Eps_Leg> _InsertLegs, List<double> _CenterStations, bool _bStartsInCrossing)
         {
             List<OffsetLegWrapper> wrappers = new List<OffsetLegWrapper>();
             double dLength = eplGeoE_CalcLegListLength(_OffsetLeg);
             List<double> stations = new List<double>(_Stations);
             Eps_Leg splitLeg = _OffsetLeg.SplitLegAtStations(stations);
-            double dPieceStart = 0.0;
+            double dPieceStart = 0.0, dOffset = 0.0;
             for (int i = 0; i <= stations.Count; i++)
             {
                 double dPieceEnd = i < stations.Count ? stations[i] : dLength;
-                if ((i > 0 || _bIncludeStart) && dPieceEnd - dPieceStart > RevitDefines.EPC_TOL_STATION)
+                if ((i % 2 == 0) != _bStartsInCrossing && dPieceEnd - dPieceStart > RevitDefines.EPC_TOL_STATION)
                 {
                     OffsetLegWrapper wrapper = new OffsetLegWrapper();
                     wrapper.OriginalLeg = LegBetweenStations(splitLeg, dPieceStart, dPieceEnd);
@@ -1058,14 +1060,19 @@ namespace DraviLix
                     wrapper.EndingStation = i < stations.Count ? PairedStation(_CenterStations, i, dPieceEnd) : dPieceEnd;
                     wrappers.Add(wrapper);
                 }
+                dPieceStart = dPieceEnd;
                 if (i < stations.Count && _InsertLegs != null && i < _InsertLegs.Count && _InsertLegs[i] != null)
                 {
                     OffsetLegWrapper wrapper = new OffsetLegWrapper();
                     wrapper.OriginalLeg = Eps_Leg.CopyLeg(_InsertLegs[i]);
                     wrapper.Station = wrapper.EndingStation = PairedStation(_CenterStations, i, stations[i]);
                     wrappers.Add(wrapper);
+                    if ((i % 2 == 0) == _bStartsInCrossing)
+                    {
+                        eplGeoE_CalcStationOffsetAlongLegList(_InsertLegs[i].LegEndPnt, _OffsetLeg, ref dPieceStart, ref dOffset);
+                        splitLeg = splitLeg.SplitLegAtStations(new List<double> { dPieceStart });
+                    }
                 }
-                dPieceStart = dPieceEnd;
             }
             return wrappers;
         }

@@ -115,6 +115,9 @@ namespace SITES.Tests
             foreach (double x in new[] { 83.0, 117.0 })
                 foreach (double y in new[] { 83.0, 117.0 })
                     Assert.True(OnCircle(doc, x, y, 3) > 5);
+            // Street 2 graded south of the crossing as north of it, and no curb strip of it (x = 82, 86, 114, 118) on street 1's pavement.
+            Assert.Contains(ProposedPoints(doc), p => Math.Abs(p.X - 100) < 0.01 && p.Y > 45 && p.Y < 80 && Math.Abs(p.Z - (9.5 + p.X / 20 + p.Y / 40)) < 0.01);
+            Assert.DoesNotContain(ProposedPoints(doc), p => new[] { 82.0, 86.0, 114.0, 118.0 }.Any(x => Math.Abs(p.X - x) < 0.005) && Math.Abs(p.Y - 100) < 14);
         }
 
         [Fact]
