@@ -1040,7 +1040,9 @@ namespace DraviLix
         /// is set (the list begins in a crossing: its first station is not a starting one). A
         /// leg entering starts on the list at its station; one leaving ends on it, where the
         /// piece after it starts. Station and EndingStation come from the centre stations
-        /// paired with the stations, the list's own stations where there is no pair.
+        /// paired with the stations, the list's own stations where there is no pair. The wrappers
+        /// are listed from the list's start, or from its end when _bStartsInCrossing is set, so
+        /// the caller's boundary ring crosses the crossing's mouth with its closing line.
         /// </summary>
         public static List<OffsetLegWrapper> InsertLegsAtStations(Eps_Leg _OffsetLeg, List<double> _Stations, List<Eps_Leg> _InsertLegs, List<double> _CenterStations, bool _bStartsInCrossing)
         {
@@ -1073,6 +1075,10 @@ namespace DraviLix
                         splitLeg = splitLeg.SplitLegAtStations(new List<double> { dPieceStart });
                     }
                 }
+            }
+            if (_bStartsInCrossing)
+            {
+                wrappers.Reverse();
             }
             return wrappers;
         }
