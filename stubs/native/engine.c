@@ -161,10 +161,11 @@ static int ground_z(const Ground *g, double x, double y, double *z)
 /* Where the slope from the edge point e along the unit direction (dx, dy) meets the ground: up at
    1/cut where the ground is above the edge, down at 1/fill where it is below. A run of 0 is a
    vertical face. Off the ground the edge is its own catch point; a slope that leaves the ground
-   before meeting it ends at the ground's edge. */
-static Pnt catch_point(const Ground *g, Pnt e, double dx, double dy, double cut, double fill)
+   before meeting it ends at the ground's edge; one run toward the centre c of an arc leg (NULL on a
+   line) stops at that centre. */
+static Pnt catch_point(const Ground *g, Pnt e, double dx, double dy, double cut, double fill, const Pnt *c)
 {
-    double z0, s, best = HUGE_VAL, far = 0, lo, hi, A, B, C;
+    double z0, s, best = HUGE_VAL, far = 0, lo, hi, A, B, C, tc = c ? (c->x - e.x) * dx + (c->y - e.y) * dy : 0;
     if (!ground_z(g, e.x, e.y, &z0) || fabs(z0 - e.z) < EPS) return e;
     if (z0 > e.z && cut <= 0) return (Pnt){ e.x, e.y, z0 };
     if (z0 < e.z && fill <= 0) return (Pnt){ e.x, e.y, z0 };
@@ -179,21 +180,22 @@ static Pnt catch_point(const Ground *g, Pnt e, double dx, double dy, double cut,
         if (t >= 0 && t >= lo - 1e-7 && t <= hi + 1e-7 && t < best) best = t;
     }
     if (best == HUGE_VAL) best = far;
+    if (tc > 0 && tc < best) best = tc;
     return (Pnt){ e.x + best * dx, e.y + best * dy, e.z + s * best };
 }
 
 /* ---- the leg: samples with position, elevation and left normal (mitred at vertices) ---- */
-typedef struct { Pnt p; double nx, ny, scale; } Sample;
+typedef struct { Pnt p; double nx, ny, scale; const Pnt *c; } Sample;   /* c: an arc's centre */
 typedef struct { Sample *s; int n, cap; } Samples;
 
-static void add_sample(Samples *ss, Pnt p, double tx, double ty)
+static void add_sample(Samples *ss, Pnt p, double tx, double ty, const Pnt *c)
 {
     if (ss->n == ss->cap)
     {
         ss->cap = ss->cap ? 2 * ss->cap : 64;
         ss->s = realloc(ss->s, ss->cap * sizeof(Sample));
     }
-    ss->s[ss->n++] = (Sample){ p, -ty, tx, 1 };
+    ss->s[ss->n++] = (Sample){ p, -ty, tx, 1, c };
 }
 
 /* Mitres the normal at a vertex between the incoming tangent (ix, iy) and the sample's own. */
@@ -232,7 +234,7 @@ static void sample_leg(const Line *lines, int nl, const Arc *arcs, int na, const
             {
                 double f = (double)i / n;
                 add_sample(ss, (Pnt){ l->s.x + f * (l->e.x - l->s.x), l->s.y + f * (l->e.y - l->s.y),
-                                      l->s.z + f * (l->e.z - l->s.z) }, tx, ty);
+                                      l->s.z + f * (l->e.z - l->s.z) }, tx, ty, NULL);
             }
             last = l->e;
             if (start > 0) mitre(&ss->s[start], ix, iy);
@@ -256,7 +258,7 @@ static void sample_leg(const Line *lines, int nl, const Arc *arcs, int na, const
             {
                 double f = (double)i / n, ang = a0 + d * f * sweep;
                 add_sample(ss, (Pnt){ a->c.x + r * cos(ang), a->c.y + r * sin(ang), a->s.z + f * (a->e.z - a->s.z) },
-                           -d * sin(ang), d * cos(ang));
+                           -d * sin(ang), d * cos(ang), &a->c);
             }
             last = a->e;
             if (start > 0) mitre(&ss->s[start], ix, iy);
@@ -266,7 +268,7 @@ static void sample_leg(const Line *lines, int nl, const Arc *arcs, int na, const
         }
     }
     if (ss->n == 0) return;
-    add_sample(ss, last, ix, iy);
+    add_sample(ss, last, ix, iy, ss->s[ss->n - 1].c);
     if (hypot(last.x - first.x, last.y - first.y) < 1e-6 && ss->n > 2)
     {                                           /* a closed leg mitres its closing vertex too */
         mitre(&ss->s[0], ix, iy);
@@ -342,8 +344,8 @@ void epl_CreateCutAndFillFromTopo(const unsigned short *strFileName, const Line 
         double zl = sm->p.z + dLeftEdgeAdjustElev, zr = sm->p.z + dRightEdgeAdjustElev;
         le[i] = offset(sm, dLeftOffsetWidth, zl);
         re[i] = offset(sm, -dRightOffsetWidth, zr);
-        lc[i] = inner == 1 ? le[i] : catch_point(&g, le[i], sm->nx, sm->ny, dCutSlope, dFillSlope);
-        rc[i] = inner == -1 ? re[i] : catch_point(&g, re[i], -sm->nx, -sm->ny, dCutSlope, dFillSlope);
+        lc[i] = inner == 1 ? le[i] : catch_point(&g, le[i], sm->nx, sm->ny, dCutSlope, dFillSlope, sm->c);
+        rc[i] = inner == -1 ? re[i] : catch_point(&g, re[i], -sm->nx, -sm->ny, dCutSlope, dFillSlope, sm->c);
         /* the cross-section: edges, boulevard lines at edge elevation, subgrade just inside them,
            and the crown at subgrade (or the leg itself when it is projected into the ground) */
         pts[np++] = le[i];
@@ -397,7 +399,7 @@ void epl_CreateCatchLinesAndFeatureLinesFromTopo(const unsigned short *strFileNa
     for (i = 0; i < n; i++)
     {
         fe[i] = ss.s[i].p;
-        ca[i] = catch_point(&g, fe[i], side * ss.s[i].nx, side * ss.s[i].ny, dCutSlope, dFillSlope);
+        ca[i] = catch_point(&g, fe[i], side * ss.s[i].nx, side * ss.s[i].ny, dCutSlope, dFillSlope, ss.s[i].c);
     }
     *aCatchLines = chain(ca, n, 0, 1, nNumCatchLines);
     *aFeatureLines = chain(fe, n, 0, 3, nNumFeatureLines);
