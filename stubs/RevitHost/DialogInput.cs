@@ -6,7 +6,8 @@
 //                or the value of the row of that name in a list of values
 //   name         clicks the button of that name (or text)
 //   (empty)      cancels the dialog, as Escape does; so does the end of input.
-// The dialog can still be clicked by hand; a line is only taken while a dialog waits.
+// The dialog can still be clicked by hand; a line is only taken while a dialog waits, not while a
+// step on it (a click, a value set) still runs, though a dialog that step opens takes lines.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -21,6 +22,7 @@ namespace RevitHost
     {
         private readonly BlockingCollection<string> m_Lines = new BlockingCollection<string>();
         private readonly HashSet<Form> m_Shown = new HashSet<Form>();
+        private readonly HashSet<Form> m_Busy = new HashSet<Form>();
         private readonly System.Windows.Forms.Timer m_Timer = new System.Windows.Forms.Timer { Interval = 100 };
         private bool m_Posted;
         private Form m_Current;
@@ -50,7 +52,7 @@ namespace RevitHost
         private void Poll()
         {
             Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !f.IsDisposed);
-            if (form == null || m_Posted)
+            if (form == null || m_Posted || m_Busy.Contains(form))
                 return;
             bool shown = m_Shown.Add(form);
             if (shown)
@@ -86,8 +88,10 @@ namespace RevitHost
                     return;
                 }
                 // What the dialog's own code throws is reported, as the host reports an add-in's error.
+                m_Busy.Add(form);
                 try { step(); }
                 catch (Exception ex) { Host.Say("The dialog '" + form.Text + "' failed: " + Host.Describe(ex)); }
+                finally { m_Busy.Remove(form); }
             }));
         }
 
