@@ -317,6 +317,7 @@ namespace DraviLix
 
                 PopulateFamilyList();
 
+                m_NewFamilyComboBox.DataSource = null;
                 m_NewFamilyComboBox.DataSource = m_FamilyList;
                 m_NewFamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
 
