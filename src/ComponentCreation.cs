@@ -64,9 +64,9 @@ namespace DraviLix
 				IList<Element> curFilteredElements;
 				if (m_CategoryList.ElementAt(j) == BuiltInCategory.OST_GenericModel)
 				{
-					// Generic models are kept here only when they carry the Ixnelix ID parameter.
+					// Generic models are kept here only when they lack the Ixnelix ID parameter.
 					// Site families are kept only when they lack the Siteworks ID parameter.
-					var filteredElements = from CurrentElement in fec where ((CurrentElement as Element).GetParameters(RevitParameters.IxnelixIDGenericModelFamilyParameter).FirstOrDefault() != null) select CurrentElement;
+					var filteredElements = from CurrentElement in fec where ((CurrentElement as Element).GetParameters(RevitParameters.IxnelixIDGenericModelFamilyParameter).FirstOrDefault() == null) select CurrentElement;
 					curFilteredElements = filteredElements.ToList<Element>();
 				}
 				else if (m_CategoryList.ElementAt(j) == BuiltInCategory.OST_Site)
