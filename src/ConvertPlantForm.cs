@@ -304,6 +304,10 @@ namespace DraviLix
             // SaveSettings also captures m_CurView and m_CurType, which the caller reads after the
             // dialog returns OK.
             SaveSettings();
+            if (m_CurView == null || m_CurType == null)
+            {
+                return;
+            }
             DialogResult = DialogResult.OK;
             Close();
         }
