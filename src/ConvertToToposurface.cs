@@ -263,7 +263,7 @@ namespace DraviLix
 
         // When the user chooses a numbered copy, the old surface is kept and only the markers move
         // to the copy.
-        if (bOverwrite)
+        if (bOverwrite && oNewToposurface != null)
         {
           m_Document.Delete(oTopoToOverwrite.Id);
         }
@@ -594,9 +594,8 @@ namespace DraviLix
        GeometryInstance oGeomInstanceSymbol = _Object as GeometryInstance;
        if (oGeomInstanceSymbol == null)
           return;
-       // Uses SymbolGeometry, the symbol's own geometry, not instance geometry placed by the
-       // transform.
-       GeometryElement geomElem = oGeomInstanceSymbol.SymbolGeometry;
+       // Uses the instance geometry, placed by the instance transform.
+       GeometryElement geomElem = oGeomInstanceSymbol.GetInstanceGeometry();
        if (geomElem == null)
           return;
        List<GeometryObject> listGeomObjects = new List<GeometryObject>();
