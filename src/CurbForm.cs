@@ -312,15 +312,15 @@ namespace DraviLix
             try
             {
                 SolidOptions SolidOpt = null;
-                // The family's curb material parameter, read as an element id, becomes the solid's
-                // material. Without the parameter, null options are passed and Revit applies its
-                // default.
-                Parameter prm = CurbFamilySymbol.LookupParameter(RevitParameters.StreetCurbMaterialParameter);
+                // The family's curb material parameter, an element id (or its integer value, as the
+                // family manager stores it), becomes the solid's material. Without the parameter,
+                // null options are passed and Revit applies its default.
+                Parameter prm = CurbFamilySymbol != null ? CurbFamilySymbol.LookupParameter(RevitParameters.StreetCurbMaterialParameter) : null;
                 if (prm != null)
                 {
                     int nID = 0;
                     nID = prm.AsInteger();
-                    SolidOpt = new SolidOptions(new ElementId(nID), ElementId.InvalidElementId);
+                    SolidOpt = new SolidOptions(prm.StorageType == StorageType.ElementId ? prm.AsElementId() : new ElementId(nID), ElementId.InvalidElementId);
                 }
 
                 rvtSolid = GeometryCreationUtilities.CreateLoftGeometry(_CurbReferenceArrayArray, SolidOpt);
@@ -551,6 +551,7 @@ namespace DraviLix
                         }
                         if (nCount < _nProcessLegSegment)
                         {
+                            dNext += RevitGeometry.eplGeoE_CalcLegLength(pLeg);
                             nCount++;
                             continue;
                         }
@@ -914,16 +915,13 @@ namespace DraviLix
                 pLeg = m_MassLeg;
                 for (; pLeg != null; pLeg = pLeg.Next)
                 {
+                    // Single-segment mode: earlier segments are walked too, for the station and a
+                    // miter carried to the requested one, which alone is kept.
                     if (_nProcessLegSegment > -1)
                     {
                         if (nCount > _nProcessLegSegment)
                         {
                             break;
-                        }
-                        if (nCount < _nProcessLegSegment)
-                        {
-                            nCount++;
-                            continue;
                         }
                     }
                     RefArrayArray = new List<CurveLoop>();
@@ -1202,7 +1200,10 @@ namespace DraviLix
                             CurveLoopArray = null;
                         }
                     }
-                    Legs.Add(RefArrayArray);
+                    if (nCount >= _nProcessLegSegment)
+                    {
+                        Legs.Add(RefArrayArray);
+                    }
                     nCount++;
                 }
             }
