@@ -135,10 +135,11 @@ namespace DraviLix
             // The flag is cleared before the replay so the replayed command decides on its own
             // whether another delayed run is needed.
             m_bUseTimer = false;
-            //  Execute the command
-            InvokePinnacleCmd(m_nCommandID);
+            int nCommandID = m_nCommandID;
             //  Invalidate the command ID.
             m_nCommandID = -1;
+            //  Execute the command
+            InvokePinnacleCmd(nCommandID);
         }
 
 
