@@ -31,7 +31,15 @@ namespace DraviLix
                         // Distance is measured in X and Y only, so Z is ignored. Example: from
                         // (0,0), a point at (3,4,10) scores 5. This assumes both locations are
                         // LocationPoint; other location kinds give null here.
-                        nResult = (Math.Sqrt(Math.Pow(m_ProximityPoint.X - p1.Point.X, 2) + Math.Pow(m_ProximityPoint.Y - p1.Point.Y, 2))).CompareTo(Math.Sqrt(Math.Pow(m_ProximityPoint.X - p2.Point.X, 2) + Math.Pow(m_ProximityPoint.Y - p2.Point.Y, 2)));
+                        if ((null != p1) && (null != p2))
+                        {
+                            nResult = (Math.Sqrt(Math.Pow(m_ProximityPoint.X - p1.Point.X, 2) + Math.Pow(m_ProximityPoint.Y - p1.Point.Y, 2))).CompareTo(Math.Sqrt(Math.Pow(m_ProximityPoint.X - p2.Point.X, 2) + Math.Pow(m_ProximityPoint.Y - p2.Point.Y, 2)));
+                        }
+                        else
+                        {
+                            // An instance located by a point sorts before one located otherwise.
+                            nResult = (null != p1) ? -1 : ((null != p2) ? 1 : 0);
+                        }
                     }
                     else
                     {
