@@ -474,7 +474,7 @@ namespace DraviLix
             {
                 // Form depth counts as already applied when every curve carried its own placement
                 // elevations. ApplyFormDepthToLegs then skips the vertical offset.
-                m_bFormDepthApplied = bUseBeginningAndEndingElevationForThisFamilyInstance;
+                m_bFormDepthApplied = m_bFormDepthApplied || bUseBeginningAndEndingElevationForThisFamilyInstance;
                 if (!bUseBeginningAndEndingElevationForThisFamilyInstance)
                 {
                     if (_bIsOriginalLeg)
