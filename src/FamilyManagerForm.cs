@@ -214,12 +214,12 @@ namespace DraviLix
 
         /// <summary>
         /// Runs after the Load dialog. It assumes the binder just added is the last entry of
-        /// m_FamilyList and its row is the last list view row.
+        /// m_FamilyList.
         /// </summary>
         private void CheckForDuplicates(DialogResult _CurrentResult)
         {
             // A cancelled file dialog added nothing, so there is nothing to check.
-            if (_CurrentResult != DialogResult.OK)
+            if (_CurrentResult != DialogResult.OK || m_FamilyList.Count == 0)
             {
                 return;
             }
@@ -228,12 +228,12 @@ namespace DraviLix
             string strName = CurrentBinder.FamilyName;
             string strPath = CurrentBinder.FamilyPath;
             bool bIsDuplicate = false;
-            // Stops one short of the last row because that row is the new binder itself, which
+            // Stops one short of the last entry because that entry is the new binder itself, which
             // would always match.
-            for (int i = 0; i < m_FamilyManagerListView.Items.Count - 1; i++)
+            for (int i = 0; i < m_FamilyList.Count - 1; i++)
             {
-                // subitem[0] = name, subitem[1] = path
-                if (string.Compare(m_FamilyManagerListView.Items[i].SubItems[0].Text, strName, false) == 0 && string.Compare(m_FamilyManagerListView.Items[i].SubItems[1].Text, strPath, false) == 0)
+                // compare name and path
+                if (string.Compare(m_FamilyList[i].FamilyName, strName, false) == 0 && string.Compare(m_FamilyList[i].FamilyPath, strPath, false) == 0)
                 {
                     bIsDuplicate = true;
                     break;
@@ -245,6 +245,21 @@ namespace DraviLix
                 // Drops the new binder again and rebuilds the rows so list and view stay aligned.
                 m_FamilyList.RemoveAt(m_FamilyList.Count - 1);
                 UpdateListView();
+            }
+        }
+
+        /// <summary>
+        /// Selects the row whose Tag holds the binder's family name.
+        /// </summary>
+        private void SelectRowOfBinder(FamilyBinder _Binder)
+        {
+            foreach (ListViewItem CurrentItem in m_FamilyManagerListView.Items)
+            {
+                if (string.Compare((string)CurrentItem.Tag, _Binder.FamilyName, false) == 0)
+                {
+                    CurrentItem.Selected = true;
+                    return;
+                }
             }
         }
 
@@ -433,9 +448,9 @@ namespace DraviLix
                         UpdateListView();                        
                         if (m_FamilyManagerListView.Items.Count > 0)
                         {
-                            // The new binder is last in m_FamilyList, so the last row is selected
-                            // and Modify edits it.
-                            m_FamilyManagerListView.Items[m_FamilyManagerListView.Items.Count - 1].Selected = true;
+                            // The new binder is last in m_FamilyList; its row is selected and
+                            // Modify edits it.
+                            SelectRowOfBinder(CurrentBinder);
                             Modify();
                         }
                     }
@@ -945,13 +960,13 @@ namespace DraviLix
                             }
                             
                             
-                            // The new binder goes last so the last row below is the copy.
+                            // The new binder goes last and its row is selected below.
                             m_FamilyList.Add(To);
                             UpdateListView();
 
                             if (m_FamilyManagerListView.Items.Count > 0)
                             {
-                                m_FamilyManagerListView.Items[m_FamilyManagerListView.Items.Count - 1].Selected = true;
+                                SelectRowOfBinder(To);
                                 Modify();
                             }
                           
@@ -1038,7 +1053,7 @@ namespace DraviLix
 
                     if (m_FamilyManagerListView.Items.Count > 0)
                     {
-                        m_FamilyManagerListView.Items[m_FamilyManagerListView.Items.Count - 1].Selected = true;
+                        SelectRowOfBinder(From);
                         Modify();
                     }
                 }
