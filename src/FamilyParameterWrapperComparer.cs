@@ -49,6 +49,13 @@ namespace DraviLix
                             nResult = -1;
                         }
                     }
+                    else if (second == null)
+                    {
+                        if (first.ParameterName != String.Empty)
+                        {
+                            nResult = -1;
+                        }
+                    }
                     else if (second.FamilyParameter != null && second.FamilyParameter.Definition != null)
                     {
                         nResult = String.Compare(first.ParameterName, second.FamilyParameter.Definition.Name);
