@@ -136,14 +136,14 @@ namespace DraviLix
                 // Set a default value
                 sValue = PelteLix.LocalRM.GetString("NotAvailableString");
                         
-                 // Rows are inserted in the same order as m_LocalList, so row index i refers to
-                 // m_LocalList[i]. Modify, UpdateList and FamilySymbolLocalList all index
-                 // m_LocalList by list view index, so they depend on this mapping.
+                 // Each row's Tag holds its index in m_LocalList. Modify, UpdateList and
+                 // FamilySymbolLocalList read m_LocalList through the Tag, so the mapping
+                 // still holds after the rows are sorted.
                  item = m_TypeListView.Items.Insert(i, m_LocalList[i].FamilySymbol.Family.Name,
                      m_LocalList[i].FamilySymbol.Family.Name, 
                          String.Empty);
 
-                        item.Tag = m_LocalList[i].FamilySymbol.Family.Name;
+                        item.Tag = i;
 
                 if (String.Compare(m_LocalList[i].FamilySymbol.Name,
                                   PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
@@ -277,12 +277,12 @@ namespace DraviLix
             // modify dialog.
             if (m_TypeListView.SelectedItems.Count >= 1)
             {
-                // The list is passed by ref together with the first selected index, so edits land
+                // The list is passed by ref together with the list index of the first selected row, so edits land
                 // in the shared m_LocalList entry. The row is rebuilt from that entry afterwards.
                 using (PlantGrowthModify dlg = new PlantGrowthModify(ref m_LocalList, m_dataBuffer.Document.GetUnits(),
                                                                         m_DisplayUnitSystem, m_FormatOptions,
                                                                             m_UnitSymbolType, m_DecimalSymbolType,
-                                                                                    m_TypeListView.SelectedIndices[0]))
+                                                                                    (int)m_TypeListView.SelectedItems[0].Tag))
                 {
                     dlg.ShowDialog();
                     if (dlg.DialogResult == DialogResult.OK)
@@ -343,17 +343,19 @@ namespace DraviLix
                     
         private void UpdateList(int _nSelectedListIndex)
         {
-            // Remove the selected list item, and update the list with modified plant symbol
-            m_TypeListView.Items.RemoveAt(_nSelectedListIndex);
+            // Update the selected list item in place with the modified plant symbol. A row inserted
+            // again into a sorted list would be sorted before its columns exist.
+            int nViewIndex = _nSelectedListIndex;
+            _nSelectedListIndex = (int)m_TypeListView.Items[nViewIndex].Tag;
 
-                // Create and insert the item we are going to add
+                // Clear the item's columns and fill them again
 
                 ListViewItem item = null;
                 string sValue = PelteLix.LocalRM.GetString("NotAvailableString");
 
-                item = new ListViewItem();
-                item = m_TypeListView.Items.Insert(_nSelectedListIndex, m_LocalList[_nSelectedListIndex].FamilySymbol.Family.Name,
-                        m_LocalList[_nSelectedListIndex].FamilySymbol.Family.Name, String.Empty);
+                item = m_TypeListView.Items[nViewIndex];
+                item.SubItems.Clear();
+                item.Text = m_LocalList[_nSelectedListIndex].FamilySymbol.Family.Name;
 
                 if (String.Compare(m_LocalList[_nSelectedListIndex].FamilySymbol.Name, 
                                            PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
@@ -411,7 +413,7 @@ namespace DraviLix
                 {
                     for (int i = 0; i < m_TypeListView.SelectedIndices.Count; i++)
                     {
-                        selectedList.Add(m_LocalList[m_TypeListView.SelectedIndices[i]]);
+                        selectedList.Add(m_LocalList[(int)m_TypeListView.SelectedItems[i].Tag]);
                     }
                 }
                 else
