@@ -140,8 +140,8 @@ namespace DraviLix
            return this.ProfileUsage == another.ProfileUsage &&
                   this.StartingIntersection == another.StartingIntersection &&
                   IsProfileEqual(Profiles, another.Profiles) &&
-                  this.LeftOffsetLeg.IsEqual(another.LeftOffsetLeg) &&
-                  this.RightOffsetLeg.IsEqual(another.RightOffsetLeg);
+                  (this.LeftOffsetLeg == null ? another.LeftOffsetLeg == null : another.LeftOffsetLeg != null && this.LeftOffsetLeg.IsEqual(another.LeftOffsetLeg)) &&
+                  (this.RightOffsetLeg == null ? another.RightOffsetLeg == null : another.RightOffsetLeg != null && this.RightOffsetLeg.IsEqual(another.RightOffsetLeg));
        }
 
        /// <summary>
