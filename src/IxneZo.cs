@@ -167,7 +167,10 @@ namespace DraviLix
             {
                 // An active scope is left undisposed, so commit it before calling this.
                 if (m_TopographyEditScope != null && !m_TopographyEditScope.IsActive)
+                {
                     m_TopographyEditScope.Dispose();
+                    m_TopographyEditScope = null;
+                }
                 return true;
             }
             catch
@@ -300,7 +303,7 @@ namespace DraviLix
                 {
                     if (m_SubTransaction != null)
                     {
-                        if (!m_SubTransaction.HasEnded())
+                        if (m_SubTransaction.HasStarted() && !m_SubTransaction.HasEnded())
                         {
                             TransactionStatus iTransactionStatus = m_SubTransaction.Commit();
                             if (iTransactionStatus == TransactionStatus.Committed)
@@ -326,7 +329,7 @@ namespace DraviLix
                 {
                     if (m_SubTransaction != null)
                     {
-                        if (!m_SubTransaction.HasEnded())
+                        if (m_SubTransaction.HasStarted() && !m_SubTransaction.HasEnded())
                             m_SubTransaction.RollBack();
                     }
                 }
