@@ -863,6 +863,7 @@ namespace DraviLix
 
 					if (nEdge == 1)
 					{
+						double dFamilyMowingStripArea = 0.0;
 						foreach (RegionContainer innerElement in _ListOfRegions)
                         {
                             if (string.Compare(innerElement.RegionElement.Name, EPShared.LocalRM.GetString("SubRegionElement"),true) == 0)
@@ -881,17 +882,17 @@ namespace DraviLix
                                         // example, 120 − 100 = 20. It is only computed when both
                                         // thickness and edge width are positive.
                                         dMowingStripArea += dSubRegionArea - dMowingStripModifiedArea;
+                                        dFamilyMowingStripArea += dSubRegionArea - dMowingStripModifiedArea;
                                     }
                             }
                             else if (m_RegionEdgingWarning == RegionEdgingWarning.RegionEdgingNotFound)
                                 m_RegionEdgingWarning = RegionEdgingWarning.IssueWarning;
                         }
 
-                        // dMowingStripArea is never reset between families, so the volume
-                        // subtracted here uses the running total over all edged families seen so
-                        // far.
+                        // The volume subtracted here uses only this family's own mowing-strip
+                        // area; dMowingStripArea keeps the running total for the summary lines.
                         dMowingStripVolume = dMowingStripArea * dThickness;
-                        dFamilyVolume -= dMowingStripVolume;
+                        dFamilyVolume -= dFamilyMowingStripArea * dThickness;
                     }
 
                     // Mowing-strip flag and edge width are cleared per family so one family's
