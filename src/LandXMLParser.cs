@@ -247,32 +247,57 @@ namespace DraviLix
             ProgressFrm.Message = EPShared.LocalRM.GetString("ProgressBarProcessingPointsForSurfaceMessage") + _CurrentSurface.SurfaceName;
             // get last surface node list
             XmlNodeList nodeSurfaceList = xmlSurfaceDoc.GetElementsByTagName("Surface");
-            // This counter is local to this call and starts at zero, while the counter used for
-            // naming starts at one. A surface node whose name only begins the target name moves
-            // the counter forward by one.
-            int nReDup = 0;
+            // Like the counter used for naming, this one starts at one and moves forward by one
+            // for each surface node whose name repeats a name given to an earlier node.
+            int nReDup = 1;
+            List<string> lstAssignedNames = new List<string>();
             foreach (XmlNode CurSurfaceNode in nodeSurfaceList)
             {
                 bool isFoundSurfaceMatch = false;
                 List<IxteRel> DefinitionPntLst = new List<IxteRel>();
+                // ParseLandXMLSurfaces keeps, and so names, only the surfaces that hold points.
+                int nNodePointCount = 0;
+                foreach (XmlNode curDefinitionNode in CurSurfaceNode.ChildNodes)
+                {
+                    if (String.Compare(curDefinitionNode.Name, "Definition", true) == 0)
+                    {
+                        foreach (XmlNode curDefinitionChildNode in curDefinitionNode.ChildNodes)
+                        {
+                            if (String.Compare(curDefinitionChildNode.Name, "Pnts", true) == 0)
+                            {
+                                nNodePointCount += curDefinitionChildNode.ChildNodes.Count;
+                            }
+                        }
+                    }
+                }
                 foreach (XmlAttribute CurAttribute in CurSurfaceNode.Attributes)
                 {
                     if (String.Compare(CurAttribute.Name, "name", true) == 0)
                     {
-                        // An exact name match, ignoring case, takes priority. The branch below is
-                        // reached only for names that another surface's renaming has extended.
-                        if (String.Compare(CurAttribute.Value, _CurrentSurface.XMLSurfaceName, true) == 0)
+                        // The name this node received in ParseLandXMLSurfaces is rebuilt here.
+                        string strAssignedName = CurAttribute.Value;
+                        bool isRepeatedName = lstAssignedNames.Contains(strAssignedName);
+                        if (isRepeatedName)
+                        {
+                            strAssignedName = CurAttribute.Value + nReDup.ToString();
+                        }
+                        if (nNodePointCount > 0)
+                        {
+                            lstAssignedNames.Add(strAssignedName);
+                        }
+                        // An exact name match, with case respected as in ParseLandXMLSurfaces, takes
+                        // priority. The branch below is reached only for repeated names.
+                        if (nNodePointCount > 0 && String.Compare(CurAttribute.Value, _CurrentSurface.XMLSurfaceName, false) == 0)
                         {
                             isFoundSurfaceMatch = true;
                             break;
                         }
                         #region for getting sequence no
-                        else if (_CurrentSurface.XMLSurfaceName.StartsWith(CurAttribute.Value) && _CurrentSurface.XMLSurfaceName.Length > CurAttribute.Value.Length)
+                        else if (isRepeatedName)
                         {
-                            // A longer name that starts with this node's name counts as a renamed
-                            // duplicate when the counter's text is found in it. Otherwise the
-                            // counter moves on to the next candidate.
-                            if (_CurrentSurface.XMLSurfaceName.LastIndexOf(Convert.ToString(nReDup), CurAttribute.Value.Length) >= 0)
+                            // A repeated node matches when the name it received equals the target.
+                            // Otherwise the counter moves on to the next repeated node.
+                            if (nNodePointCount > 0 && String.Compare(strAssignedName, _CurrentSurface.XMLSurfaceName, false) == 0)
                             {
                                 isFoundSurfaceMatch = true;
                                 break;
@@ -611,26 +636,54 @@ namespace DraviLix
              EPShared.LocalRM.GetString("ProgressBarProcessingPointsForAlignmentMessage") + _CurrentAlignment.Name;
             XmlNodeList nodeAlignmentList = xmlSurfaceDoc.GetElementsByTagName("Alignment");
             bool isSpiralExist = false, bisValid = true;
+            // Like the counter used for naming, this one starts at one and moves forward by one
+            // for each alignment node whose name repeats a name given to an earlier node.
+            int nReDup = 1;
+            List<string> lstAssignedNames = new List<string>();
 
             foreach (XmlNode CurAlignmentNode in nodeAlignmentList)
             {
+                // ParseLandXMLAlignments leaves out, and so does not name, an alignment with a
+                // spiral.
+                bool isSpiralAlignment = false;
+                foreach (XmlNode curAlignmentChildNode in CurAlignmentNode.ChildNodes)
+                {
+                    if (String.Compare(curAlignmentChildNode.Name, "CoordGeom", true) == 0)
+                    {
+                        foreach (XmlNode curCoordGeomChildNode in curAlignmentChildNode.ChildNodes)
+                        {
+                            if (String.Compare(curCoordGeomChildNode.Name, "Spiral", true) == 0)
+                            {
+                                isSpiralAlignment = true;
+                            }
+                        }
+                    }
+                }
+                if (isSpiralAlignment)
+                {
+                    continue;
+                }
                 bool isFoundAlignMatch = false;
-                // Unlike the surface loader, this counter restarts at one for every alignment
-                // node. It is used only to recognise a renamed duplicate, and it matches the first
-                // suffix handed out by ParseLandXMLAlignments.
-                int nReDup = 1;
                 foreach (XmlAttribute CurAttribute in CurAlignmentNode.Attributes)
                 {
                     if (String.Compare(CurAttribute.Name, "name", true) == 0)
                     {
-                        if (String.Compare(CurAttribute.Value, _CurrentAlignment.Name, true) == 0)
+                        // The name this node received in ParseLandXMLAlignments is rebuilt here.
+                        string strAssignedName = CurAttribute.Value;
+                        bool isRepeatedName = lstAssignedNames.Contains(strAssignedName);
+                        if (isRepeatedName)
+                        {
+                            strAssignedName = CurAttribute.Value + nReDup.ToString();
+                        }
+                        lstAssignedNames.Add(strAssignedName);
+                        if (String.Compare(CurAttribute.Value, _CurrentAlignment.Name, false) == 0)
                         {
                             isFoundAlignMatch = true;
                             break;
                         }
-                        else if (_CurrentAlignment.Name.StartsWith(CurAttribute.Value) && _CurrentAlignment.Name.Length > CurAttribute.Value.Length)
+                        else if (isRepeatedName)
                         {
-                            if (_CurrentAlignment.Name.LastIndexOf(Convert.ToString(nReDup), CurAttribute.Value.Length) >= 0)
+                            if (String.Compare(strAssignedName, _CurrentAlignment.Name, false) == 0)
                             {
                                 isFoundAlignMatch = true;
                                 break;
@@ -1239,7 +1292,7 @@ namespace DraviLix
                         if (String.Compare(attr.Name, "name", true) == 0)
                         {
                             strName = attr.Value;
-                            bisValid = true;
+                            bisValid = strName.Length > 0;
                             for (int i = 0; i < strName.Length; i++)
                             {
                                 if (!char.IsDigit(strName[i]))
@@ -1251,7 +1304,7 @@ namespace DraviLix
                             if (bisValid)
                             {
                                 // A name made only of digits becomes the key directly. An empty
-                                // name also passes the digit check.
+                                // name is handled like any other non-numeric name.
                                 name = Convert.ToInt32(strName);
                             }
                             else
@@ -1353,7 +1406,7 @@ namespace DraviLix
 
         /// <summary>
         /// The comparison respects case, so "Road" and "road" are not treated as duplicates and
-        /// keep their names. The segment loader, though, matches names without regard to case.
+        /// keep their names. The segment loader matches names with case respected too.
         /// </summary>
         private bool CheckForDuplicateAlignments(LandXMLAlignment _SelectedAlignment)
         {
