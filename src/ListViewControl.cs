@@ -285,6 +285,10 @@ namespace DraviLix
                 if (dialogResult == DialogResult.OK)
                 {
                     m_ListItem.SubItems[m_nSubItemSelected].Text = fileDialog.FileName;
+                    if (OnListViewItemChanged != null)
+                    {
+                        OnListViewItemChanged.Invoke(m_ListItem.Index);
+                    }
                 }
                 m_FileEditBox.Hide();
                 m_FileOpenButton.Hide();
@@ -302,10 +306,14 @@ namespace DraviLix
             {
                 fbdDialog.SelectedPath = Path.GetDirectoryName(m_ListItem.SubItems[m_nSubItemSelected].Text);
             }
-            // The cell changes only on OK, and no change notice is raised here.
+            // The cell changes only on OK, and the change notice is raised with it.
             if (fbdDialog.ShowDialog() == DialogResult.OK)
             {
                 m_ListItem.SubItems[m_nSubItemSelected].Text = fbdDialog.SelectedPath;
+                if (OnListViewItemChanged != null)
+                {
+                    OnListViewItemChanged.Invoke(m_ListItem.Index);
+                }
             }
             m_DirectoryEditBox.Hide();
             m_DirectoryOpenButton.Hide();
@@ -362,7 +370,9 @@ namespace DraviLix
             // handled above.
             if(e.KeyChar == ((char)Keys.Escape))
             {
+                m_bHandleListViewItem = false;
                 m_EditBox.Hide();
+                m_bHandleListViewItem = true; // Now allow the List View to process the messages again
                 // Release the selection, remove exclusive focus
                 m_nSubItemSelected = 0;
 
@@ -609,7 +619,8 @@ namespace DraviLix
 
         private void ColumnWidthChanged(object sender, ColumnWidthChangingEventArgs e)
         {
-            Draw();
+            if (m_ListItem != null)
+                Draw();
         }
 
         /// <summary>
@@ -718,13 +729,15 @@ namespace DraviLix
                 m_OptionsCmbBox.SelectAll();
 
                 // FindString matches by prefix. If nothing matches and nothing is selected yet,
-                // the first entry is chosen. Setting SelectedIndex raises SelectedIndexChanged,
-                // which may write the value back and hide the box at once.
+                // the first entry is chosen. The selection handler is detached while the index
+                // is set, so the box stays open for the user.
+                m_OptionsCmbBox.SelectedIndexChanged -= CmbSelected;
                 int index = m_OptionsCmbBox.FindString(m_strSubItemText);
                 if (index >= 0)
                     m_OptionsCmbBox.SelectedIndex = index;
                 else if (m_OptionsCmbBox.SelectedIndex < 0 && m_OptionsCmbBox.Items.Count > 0)
                     m_OptionsCmbBox.SelectedIndex = 0;
+                m_OptionsCmbBox.SelectedIndexChanged += CmbSelected;
 
                 m_OptionsCmbBox.Focus();
             }
@@ -885,8 +898,8 @@ namespace DraviLix
         // Remembers the item and the position under the pointer
         public void ListViewMouseDown(object sender, MouseEventArgs e)
         {
-            // GetItemAt returns null when the click is below the last row. Draw then dereferences
-            // m_ListItem.
+            // GetItemAt returns null when the click is below the last row. A column resize then
+            // skips Draw.
             m_ListItem = GetItemAt(e.X, e.Y);
             m_nX = e.X;
             m_nY = e.Y;
@@ -903,9 +916,8 @@ namespace DraviLix
                 Rectangle r = GetItemRect(SelectedIndices[0]);
                 m_nX = r.X + Columns[1].Width;
                 m_nY = r.Y;
-                // The item is found again by its first-column text, so rows with duplicate names
-                // resolve to the first match.
-                m_ListItem = FindItemWithText(SelectedItems[0].Text);
+                // The selected item itself is the one edited.
+                m_ListItem = SelectedItems[0];
                 Draw();
             }
 
