@@ -549,6 +549,8 @@ namespace DraviLix
             if (ValidateFields())
             {
                 SaveSettings();
+                if (null == m_CurView || null == m_CurType)
+                    return;
                 DialogResult = DialogResult.OK;
                 this.Close();
             }
