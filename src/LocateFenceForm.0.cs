@@ -382,6 +382,8 @@ public class LocateFenceForm : VelraRio
          // Settings are saved only after validation passes, so rejected input never overwrites
          // saved values.
          SaveSettings();
+         if (m_CurView == null || m_CurType == null)
+            return;
          DialogResult = DialogResult.OK;
          Close();
          }
