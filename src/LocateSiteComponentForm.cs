@@ -550,6 +550,7 @@ namespace DraviLix
                   if (loadedFamilyDoc != null)
                   {
                     string strLoadedFilePath = loadedFamilyDoc.PathName;
+                    loadedFamilyDoc.Close(false);
                     if (string.Compare(strLoadedFilePath, dlg.FileName, true) == 0)
                     {
                       strDocName = fc.FamilyName;
