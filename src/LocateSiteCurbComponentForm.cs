@@ -333,7 +333,10 @@ namespace DraviLix
 
                                     if (doc != null)
                                     {
-                                        if (String.Compare(doc.PathName, fileDialog.FileName, true) == 0)
+                                        bool isMatch = String.Compare(doc.PathName, fileDialog.FileName, true) == 0;
+                                        doc.Close(false);
+
+                                        if (isMatch)
                                         {
                                             mName = pInfo.FamilyName;
                                             isIt = true;
