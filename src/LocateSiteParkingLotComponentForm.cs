@@ -322,7 +322,10 @@ namespace DraviLix
 									// each symbol list, so every listed family must have at least
 									// one symbol.
 									document = m_dataBuffer.Document.EditFamily(familyContainer.FamilySymbolList[0].Family);
-									if ((document != null) && string.Compare(document.PathName, openFileDlg.FileName, true) == 0)
+									string familyPath = (document != null) ? document.PathName : null;
+									if (document != null)
+										document.Close(false);
+									if ((familyPath != null) && string.Compare(familyPath, openFileDlg.FileName, true) == 0)
 									{
 										siteComponentNameWithoutSeperator= familyContainer.FamilyName;										
 										found = true;
