@@ -1698,7 +1698,7 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.StreetPavementSurfaceParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetPavementSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, "", StorageType.String);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetBaseSurfaceParameter) != null)
@@ -1910,13 +1910,13 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkCutSlopeParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkCutSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkCutSlopeParameter"), RevitParameters.SideWalkCutSlopeParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkCutSlopeParameter"), RevitParameters.SideWalkCutSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkFillSlopeParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkFillSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkFillSlopeParameter"), RevitParameters.SideWalkFillSlopeParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkFillSlopeParameter"), RevitParameters.SideWalkFillSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             GetGenericModelFamilyParameterSetForType(_FamilyType, _FamilyManager, ref ReturnFamilyParameterSet);
@@ -2157,13 +2157,13 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.SoftTerrainCutSlopeParameter) != null)
                 FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainCutSlopeParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainCutSlopeParameter"), RevitParameters.SoftTerrainCutSlopeParameter, "", StorageType.Integer);
+                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainCutSlopeParameter"), RevitParameters.SoftTerrainCutSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SoftTerrainFillSlopeParameter) != null)
                 FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainFillSlopeParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainFillSlopeParameter"), RevitParameters.SoftTerrainFillSlopeParameter, "", StorageType.Integer);
+                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainFillSlopeParameter"), RevitParameters.SoftTerrainFillSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
