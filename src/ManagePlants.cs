@@ -1239,10 +1239,11 @@ namespace DraviLix
                             if (!bCandidateMatch)
                             {
                                 // With a single type left, one failure means nothing can match, so
-                                // the method stops here and skips the final rollback.
+                                // the method rolls back and stops here.
                                 if (intSymbolCount <= 1)
                                 {
                                     RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPlantsMatchingCriteriaMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                    _TransactionContainer.Rollback();
                                     return false;
                                 }
                                 else
@@ -2418,6 +2419,10 @@ namespace DraviLix
 							CurFamilyType = CurDocument.FamilyManager.NewType(ManagePlants.GetUniqueTypeName(CurDocument.FamilyManager.Types, _PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyTypeWrapper.FamilyTypeName));
 							Dlg.Message = PelteLix.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + CurFamilyType.Name;
 						}
+						else
+						{
+							continue;
+						}
 					}
 					else
 					{
@@ -3215,14 +3220,20 @@ namespace DraviLix
 			{
 				DefinitionFile SharedParameterFile = _ActiveDocument.Application.OpenSharedParameterFile();
 				DefinitionGroups CurDefinitionGroups = SharedParameterFile.Groups;
-				// Without the planting group in the shared parameter file, setup fails, and the
-				// transactions opened above are left to the caller.
+				// Without the planting group in the shared parameter file, setup fails, the
+				// transactions opened above are rolled back, and a document opened here is closed.
 				DefinitionGroup CurDefinitionGroup = CurDefinitionGroups[PelteLix.LocalRM.GetString("PlantingDefinitionGroup")];
 				if (CurDefinitionGroup == null)
 				{
+					_TransactionContainer.EndTransaction();
+					_TransactionContainer.Rollback();
+					if (!_bIsActiveDocument && !_bIsDocumentOpen)
+					{
+						_CurDocument.Close(false);
+					}
 					return false;
 				}	
-				List<Definition> SearchParameters = new List<Definition>();
+				List<Definition> SearchParameters = ManagePlants.GetPlantingSharedParameterList(SharedParameterFile);
 				// The saved plant-field columns decide which shared definitions are added. Missing
 				// settings give an empty list, so every shared parameter is included.
 				Definitions = ManagePlants.PopulateExternalDefinitionList(SearchParameters, ManagePlants.GetParameterList("PlantFields", false));
@@ -3954,6 +3965,7 @@ namespace DraviLix
             Autodesk.Revit.DB.FamilyParameter CurFamilyParameter = null;
             for (int intParameterCounter = 0; intParameterCounter < _ExternalDefinitionList.Count; intParameterCounter++)
             {
+                CurFamilyParameter = null;
                 // The shared definition is tried first, then the name.
                 if (_ExternalDefinitionList[intParameterCounter].ExternalDefinition != null)
                 {
@@ -4771,7 +4783,7 @@ namespace DraviLix
                     {
                         Plantings = TemporaryCreateSharedParameterList;
                     }
-                    else
+                    else if (TemporaryCreateSharedParameterList != null)
                     {
                         for (int intCounter = 0; intCounter < TemporaryCreateSharedParameterList.Count; intCounter++)
                         {
@@ -4867,6 +4879,11 @@ namespace DraviLix
             if (!String.IsNullOrEmpty(_Document.Application.SharedParametersFilename))
             {
                 strFilename = _Document.Application.SharedParametersFilename;
+            }
+            else
+            {
+                RevitMessageBox.Show(PelteLix.LocalRM.GetString("TheFile_Message") + _Document.Application.SharedParametersFilename + PelteLix.LocalRM.GetString("_CouldNotBeReadMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                return;
             }
             // A missing file is replaced by a copy from the support path, when that copy is found.
             SharedParamenterFileInfo = new FileInfo(strFilename);
