@@ -86,6 +86,28 @@ namespace DraviLix
             return null;
         }
 
+        private static List<MeshTriangleLine> ChainLines(List<MeshTriangleLine> _Lines)
+        {
+            List<MeshTriangleLine> Remaining = new List<MeshTriangleLine>(_Lines);
+            List<MeshTriangleLine> Ordered = new List<MeshTriangleLine>();
+            int Index = 0;
+
+            while (Remaining.Count > 0)
+            {
+                MeshTriangleLine Current = Remaining[Index];
+                Remaining.RemoveAt(Index);
+                Ordered.Add(Current);
+                Index = Remaining.FindIndex(l => l.LineStartNumber == Current.LineEndNumber);
+
+                if (Index < 0)
+                {
+                    Index = 0;
+                }
+            }
+
+            return Ordered;
+        }
+
         private void AddMesh(GeometryObject _Object)
         {
             Mesh LocalMesh = _Object as Mesh;
@@ -246,6 +268,7 @@ namespace DraviLix
             // The comparer orders by start vertex index only; each surviving line keeps its own
             // direction.
             MeshLineList.Sort(MeshLineComparer);
+            MeshLineList = ChainLines(MeshLineList);
 
             Eps_Leg LocalLeg = null;
             VerticeContainer LocalVerticeContainer = null;
