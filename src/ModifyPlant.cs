@@ -471,10 +471,11 @@ namespace DraviLix
                 CurrentFamilyInstance = CurrentElement as FamilyInstance;
                 CurrentLocationPoint = CurrentElement.Location as LocationPoint;
 
-                // Instances match by type name alone, so same-named types in other families are
-                // included too.
+                // Instances match by family name and type name, so same-named types in other
+                // families are left out.
                 if (CurrentFamilyInstance != null && CurrentFamilyInstance.Symbol != null && m_DisplayForm.ExistingType != null &&
                     String.Compare(CurrentFamilyInstance.Symbol.Name, m_DisplayForm.ExistingType.Name, true) == 0 &&
+                    String.Compare(CurrentFamilyInstance.Symbol.Family.Name, m_DisplayForm.ExistingType.Family.Name, true) == 0 &&
                     CurrentFamilyInstance.Symbol.Category != null &&
                     CurrentFamilyInstance.Symbol.Category.Id.IntegerValue == BuiltInCategory.OST_Planting.GetHashCode() && CurrentLocationPoint != null)
                 {
