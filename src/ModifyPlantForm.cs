@@ -547,6 +547,8 @@ namespace DraviLix
         {
             SaveSettings();
 
+            if (m_CurType == null) return;
+
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
