@@ -3282,6 +3282,7 @@ namespace DraviLix {
 
                         List<Element> OriginalElementList = new List<Element>();
                         bool bOriginalFlag = false;
+                        bool bCurbRemoved = false;
                         m_TransactionContainer.BeginTransaction();
                         m_Document.Delete(ElementSetConverter.ToIDList(m_ParkingLotCurbSiteCompList[i].GetOriginalElementSet()));
                         m_Document.Delete(ElementSetConverter.ToIDList(m_ParkingLotCurbSiteCompList[i].GetFamilyInstanceElementSet()));
@@ -3293,6 +3294,7 @@ namespace DraviLix {
                         }
                         else {
                             m_ParkingLotCurbSiteCompList.RemoveAt(i);
+                            bCurbRemoved = true;
                             i--;
                             bModified = true;
                         }
@@ -3331,6 +3333,12 @@ namespace DraviLix {
                             }
                         }
                         m_TransactionContainer.EndTransaction();
+                        if (bCurbRemoved) {
+                            _SitePlacementSettings.LoftFormID = string.Empty;
+                            _SitePlacementSettings.IslandSurfaceID = string.Empty;
+                            _SitePlacementSettings.ParkingLotSurfaceID = string.Empty;
+                            continue;
+                        }
                         if ((m_ParkingLotCurbSiteCompList[i].ProposedLeg != null) && (m_ParkingLotCurbSiteCompList[i].ProposedElementSet != null)) {
                             CurrentLeg = Eps_Leg.CopyLeg(m_ParkingLotCurbSiteCompList[i].ProposedLeg);
                             foreach (Element CurrentElement in m_ParkingLotCurbSiteCompList[i].ProposedElementSet) {
