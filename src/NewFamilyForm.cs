@@ -92,20 +92,20 @@ namespace DraviLix
         /// <param name="e"></param>
         private void OkButtonClicked(object sender, EventArgs e)
         {
+            // A text without a backslash is treated as a bare name and is prefixed with the
+            // folder returned by GetFullFamilyFilenameIfExist.
+            if (!string.IsNullOrEmpty(m_FileTxt.Text) && m_FileTxt.Text.LastIndexOf("\\") < 0)
+            {
+                string strFolderPath = string.Empty;
+                RevitUtility.GetFullFamilyFilenameIfExist(string.Empty, ref strFolderPath);
+                string str = m_FileTxt.Text;
+                m_FileTxt.Text = strFolderPath + str;
+            }
+
             // The check can append ".rfa" to the text box, so the code below relies on the name
             // having an extension.
             if (VerifyFileNameAndPath())
             {
-                // A text without a backslash is treated as a bare name and is prefixed with the
-                // folder returned by GetFullFamilyFilenameIfExist.
-                if (m_FileTxt.Text.LastIndexOf("\\") < 0)
-                {
-                    string strFolderPath = string.Empty;
-                    RevitUtility.GetFullFamilyFilenameIfExist(string.Empty, ref strFolderPath);
-                    string str = m_FileTxt.Text;
-                    m_FileTxt.Text = strFolderPath + str;
-                }
-
                 // When the caller passed no binder, one is created so the results still have
                 // somewhere to go.
                 if (m_NewFamilyBinder == null)
@@ -158,7 +158,10 @@ namespace DraviLix
             // become a new file.
             if (File.Exists(m_FileTxt.Text))
             {
-                Document pFamilyDoc = m_CurrentDocument.Application.OpenDocumentFile(m_FileTxt.Text);
+                // A family already open in the session is left open after the check.
+                Document pFamilyDoc = null;
+                bool bAlreadyOpen = ManagePlants.IsDocumentOpen(m_CurrentDocument.Application, m_FileTxt.Text, ref pFamilyDoc);
+                pFamilyDoc = m_CurrentDocument.Application.OpenDocumentFile(m_FileTxt.Text);
                 if (pFamilyDoc != null)
                 {
                     bool invalidPath = false;
@@ -190,6 +193,8 @@ namespace DraviLix
                             }
                         }
                     }
+                    if (!bAlreadyOpen)
+                        pFamilyDoc.Close(false);
                     if (invalidPath)
                     {
                         string strFamilyTP = string.Empty;
