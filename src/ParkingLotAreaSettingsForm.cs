@@ -241,6 +241,14 @@ namespace DraviLix
          }
       }
 
+      // Return in a length box reaches its KeyDown handler instead of the accept button.
+      protected override bool ProcessDialogKey( Keys keyData )
+      {
+         if ( keyData == Keys.Return && ( m_DistanceBetweenCenterlinesTextBox.Focused || m_AisleWidthTextBox.Focused ) )
+            return false;
+         return base.ProcessDialogKey( keyData );
+      }
+
       /// <summary>
       /// Event raised when the form is closing
       /// </summary>
