@@ -1391,6 +1391,10 @@ namespace DraviLix
 		private void OnInsertButtonClick( object sender, EventArgs e )
 		{
 			this.SaveSettings();
+			if ( this.m_CurView == null || this.m_ParkingStallSymbol == null )
+			{
+				return;
+			}
 			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}
