@@ -807,6 +807,11 @@ namespace DraviLix
                 // values stored here.
                 SaveSettings();
 
+                if (m_CurView == null || m_CurType == null)
+                {
+                    return;
+                }
+
                 DialogResult = DialogResult.OK;
                 Close();
             }
