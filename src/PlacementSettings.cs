@@ -425,14 +425,12 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// The hash uses exact X, Y and Z values, even though equality is tested in 2D and may
-        /// allow a tolerance. Two points judged duplicates but differing in Z or by a tiny amount
-        /// can then hash differently, so a HashSet or Distinct can keep both. The sum also throws
-        /// if obj is null.
+        /// Equality is tested in 2D and may allow a tolerance, so no coordinate can be hashed
+        /// safely. Every point gets the same hash and Equals alone decides duplicates.
         /// </summary>
         int IEqualityComparer<IxteRel>.GetHashCode(IxteRel obj)
         {
-            return obj.x.GetHashCode() + obj.y.GetHashCode() + obj.z.GetHashCode();
+            return 0;
         }
     }
 
@@ -449,12 +447,12 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// Mixes Number into the hash as well, so duplicate points that carry different numbers
-        /// will land in different hash buckets and may not be merged.
+        /// Equality is tested in 2D and may allow a tolerance, so neither coordinates nor Number
+        /// can be hashed safely. Every point gets the same hash and Equals alone decides duplicates.
         /// </summary>
         int IEqualityComparer<TopoPoint>.GetHashCode(TopoPoint obj)
         {
-            return obj.x.GetHashCode() + obj.y.GetHashCode() + obj.z.GetHashCode() + obj.Number.GetHashCode();
+            return 0;
         }
     }
 }
