@@ -31,10 +31,14 @@ namespace DraviLix
             if (_FamilyList.Size == 1)
             {
                 // With a single placed plant there is nothing to choose, so it is used without a
-                // pick. In this case _PickPoint keeps its incoming value.
+                // pick. In this case _PickPoint is set to the plant's location when it has one.
                 foreach (Element element in _FamilyList)
                 {
                     _FoundFamily = element as FamilyInstance;
+
+                    LocationPoint singleLocation = element.Location as LocationPoint;
+                    if (singleLocation != null)
+                        _PickPoint = new IxteRel(singleLocation.Point);
 
                     return true;
                 }
@@ -1178,7 +1182,7 @@ namespace DraviLix
                     }
 
                     // Calculate the distOnLeg we are at exactly on the leg...
-                    EPShared.eplGeoE_FindStaOffPointAlongLine(currentLeg.Line, (totalLength / 2.0), 0, ref pnt);
+                    EPShared.eplGeoE_FindStaOffPointAlongLine(currentLeg.Line, (totalLength / 2.0) - (startDist - distOnLeg), 0, ref pnt);
 
                     // Get the surface element for this point...
                     Element surfaceElement = RevitUtility.GetSurfaceContainingPoint(pnt, _PlantPlacementSettings.SurfaceList);
@@ -3667,9 +3671,8 @@ namespace DraviLix
 
             // Create the instance in the plant model...
             FamilyInstance newElement = null;
-            // The ID is set up only when the stored key matches this element. On a first placement
-            // the key is empty, so this holds only if the UniqueId compares equal to it.
-            if (!_PlantPlacementSettings.DeleteExistingChecked && _Element != null && string.Compare(restoredPlacementIdList.Key, _Element.UniqueId, true) == 0)
+            // The ID is set up on a first placement, or when the stored key matches this element.
+            if (!_PlantPlacementSettings.DeleteExistingChecked && _Element != null && (_PlantPlacementSettings.GenericModelIDList == null || string.Compare(restoredPlacementIdList.Key, _Element.UniqueId, true) == 0))
             {
                 if (RevitUtility.IsParameterIDOnFamily(_Document, _PlantPlacementSettings, _PlantPlacementSettings.Type))
                 {
