@@ -390,7 +390,7 @@ namespace DraviLix
 					// Escape closes the form here because the filter consumes the key before the
 					// CancelButton handling would see it.
 					case Keys.Escape:
-						Close();
+						OnCloseButtonClick(this, EventArgs.Empty);
 						break;
 
 					// Unlisted keys return false so they continue to their normal target. Handled
@@ -1082,6 +1082,7 @@ namespace DraviLix
 			this.m_DrawingFileTextBox.Name = "m_DrawingFileTextBox";
 			this.m_DrawingFileTextBox.Size = new System.Drawing.Size(300, 20);
 			this.m_DrawingFileTextBox.TabIndex = 1;
+			this.m_DrawingFileTextBox.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Return) e.IsInputKey = true; };
 			this.m_DrawingFileTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnFileSourceTextBoxKeyDown);
 			this.m_DrawingFileTextBox.Leave += new System.EventHandler(this.OnFileSourceLeaveFocus);
 			// 
@@ -1294,6 +1295,7 @@ namespace DraviLix
 			this.m_FilenameTextBox.Name = "m_FilenameTextBox";
 			this.m_FilenameTextBox.Size = new System.Drawing.Size(300, 20);
 			this.m_FilenameTextBox.TabIndex = 14;
+			this.m_FilenameTextBox.PreviewKeyDown += (s, e) => { if (e.KeyCode == Keys.Return) e.IsInputKey = true; };
 			this.m_FilenameTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnFilenameTextBoxKeyDown);
 			this.m_FilenameTextBox.Leave += new System.EventHandler(this.OnFilenameTextBoxLeave);
 			// 
