@@ -80,6 +80,9 @@ namespace DraviLix {
 		/// View切り替え時は、詳細度毎にDWGViewを切り替えて生成する必要がある。
 		/// </summary>
 		private void UpdateSketch3D() {
+			if (m_currentSketch3D == null || m_selected == null) {
+				return;
+			}
 			GeometryData _gd;
 			Graphics3DData updated3DData;
 			Graphics3DData original3DData;
@@ -179,6 +182,7 @@ namespace DraviLix {
 				m_TransactionContainer.BeginTransaction();
 				m_CurDocument.Delete(m_selected.Id);
 				m_TransactionContainer.EndTransaction();
+				m_selected = null;
 			}
 		}
 	}
