@@ -139,7 +139,9 @@ namespace DraviLix
             //escape key
             if (e.KeyChar == (char)27)
             {
+                m_bHandleListViewItem = false;
                 m_EditBox.Hide();
+                m_bHandleListViewItem = true;
             }
         }
         /// <summary>
@@ -209,7 +211,10 @@ namespace DraviLix
                         break;
                     }
                     nBegin = nEnd;
-                    nEnd += this.Columns[i].Width;
+                    if (i + 1 < this.Columns.Count)
+                    {
+                        nEnd += this.Columns[i + 1].Width;
+                    }
                 }
                 // A hit in the first column, or no hit at all while the previous value is still 0,
                 // leaves the grid without an editor.
@@ -299,18 +304,16 @@ namespace DraviLix
         private void ListViewKeyDown(Object sender, KeyEventArgs e)
         {
             //enter key
-            if (e.KeyCode == Keys.Enter)
+            if (e.KeyCode == Keys.Enter && SelectedIndices.Count > 0)
             {
-                // Enter edits the first selected row, so a selection must exist. The row is found
-                // again by its first-column text, so with duplicate texts the first matching row
-                // is edited.
+                // Enter edits the first selected row and is ignored when nothing is selected.
                 m_bKeyBoard = true;
                 Rectangle bBound = GetItemRect(SelectedIndices[0]);
                 // The X is set past column 0 only for consistency; the keyboard branch in Draw
                 // does not read it.
                 m_nX = bBound.X+this.Columns[1].Width;
                 m_nY = bBound.Y;
-                m_ListItem = FindItemWithText(SelectedItems[0].Text) ;
+                m_ListItem = SelectedItems[0];
                 Draw();
             }
         }
@@ -663,7 +666,11 @@ namespace DraviLix
                     if (nQuote != -1 && (nQuote < nSeparator))
                     {
                         nLastQuote = _strFileLine.IndexOf("\"", nQuote + 1);
-                        strFieldValue = _strFileLine.Substring(nQuote + 1, (nLastQuote - nQuote - 1));
+                        while (nLastQuote != -1 && nLastQuote + 1 < _strFileLine.Length && _strFileLine[nLastQuote + 1] == '\"')
+                        {
+                            nLastQuote = _strFileLine.IndexOf("\"", nLastQuote + 2);
+                        }
+                        strFieldValue = _strFileLine.Substring(nQuote + 1, (nLastQuote - nQuote - 1)).Replace("\"\"", "\"");
 
                         // skipping the seperator after the quote char
                         if (nLastQuote + 2 < _strFileLine.Length)
