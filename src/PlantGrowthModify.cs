@@ -253,11 +253,11 @@ namespace DraviLix
 						sFormattedValue = PelteLix.LocalRM.GetString("NotAvailableString");
 						if( sParameterValue != null && sParameterValue != string.Empty && string.Compare(sParameterValue, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
 						{
-							// Service life is parsed with the length unit type and rounded with
-							// Convert.ToInt32 (banker's rounding), so 2.5 is stored as "2" and 3.5
-							// as "4".
-							if( RevitGeometry.Units_ConvertStringToDouble( sParameterValue, m_Units,  Autodesk.Revit.DB.UnitType.UT_Length,ref nValue ) )
-								sFormattedValue = Convert.ToInt32( nValue ).ToString();
+							// Service life is parsed as a plain whole number of years, without
+							// any unit conversion.
+							int nYears = 0;
+							if( RevitGeometry.StrE_GetValidWholeNumber( sParameterValue, ref nYears ) )
+								sFormattedValue = nYears.ToString();
 						}
 						
 						m_FamilySymbolContainerList[ (int)m_nTypeIndex ].ServiceLife = sFormattedValue;
