@@ -1512,6 +1512,10 @@ namespace DraviLix
 			string strPlant = string.Empty;
 			string strRevitValue = string.Empty;
             double dblEqualPercentage = 0;
+            if (m_PlantListFamilyTypeList == null)
+            {
+                m_PlantListFamilyTypeList = new List<FamilyTypeContainer>();
+            }
 			for(int nRowIndex = 0; nRowIndex < m_PlantListFamilyTypeList.Count; nRowIndex++)
 			{
 				int nColumnCount = m_PlantListFamilyTypeList[nRowIndex].FamilyParameterList.Count;
