@@ -102,12 +102,10 @@ namespace DraviLix
         /// </summary>
         private void SaveSettings()
         {
-            // The combo index is used directly as an index into m_ListOfPlantMixInstances. This
-            // only picks the right symbol while the combo items and the symbol list keep the same
-            // order.
+            // The selected combo item is the family name that is saved.
             if (m_PlantMixComboBox.SelectedIndex >= 0 && m_PlantMixComboBox.SelectedIndex < m_ListOfPlantMixInstances.Count)
             {
-                string strInstance = m_ListOfPlantMixInstances[m_PlantMixComboBox.SelectedIndex].Family.Name;
+                string strInstance = m_PlantMixComboBox.SelectedItem.ToString();
                 ApplicationUtility.Settings.eplSetE_SetSetting(m_dataBuffer.Document.PathName, m_strSetttingName + "PickCurrentInstance", strInstance);  
             }
             int valueID = 0;
@@ -273,13 +271,16 @@ namespace DraviLix
                                 if(String.Compare(m_ListOfPlantMixInstances[ictr].Family.Name,currLoadedFamily.Name,true) == 0)
                                 {                                
                                     // When the family just loaded is found, it is selected by its
-                                    // index in the symbol list.
-                                    m_PlantMixComboBox.SelectedIndex = ictr;
+                                    // index in the combo.
+                                    m_PlantMixComboBox.SelectedIndex = m_PlantMixComboBox.Items.Count - 1;
                                 }
                             }
                         }
                     }
-                    m_PlantMixComboBox.SelectedIndex = 0;
+                    if (m_PlantMixComboBox.SelectedIndex < 0)
+                    {
+                        m_PlantMixComboBox.SelectedIndex = 0;
+                    }
                 }
                 // An unchanged item count means the loaded file added no new family name to the
                 // list.
@@ -319,7 +320,7 @@ namespace DraviLix
                             m_PlantMixComboBox.Items.Add(m_ListOfPlantMixInstances[ictr].Family.Name);
                             // Each newly added name becomes the selection, so after the loop the
                             // last new one is selected.
-                            m_PlantMixComboBox.SelectedIndex = ictr;
+                            m_PlantMixComboBox.SelectedIndex = m_PlantMixComboBox.Items.Count - 1;
                         }
                     }
                 }
@@ -363,7 +364,14 @@ namespace DraviLix
                 // remembered family was found.
                 if (m_PlantMixComboBox.SelectedIndex >= 0 && m_PlantMixComboBox.SelectedIndex < m_ListOfPlantMixInstances.Count)
                 {
-                   return m_ListOfPlantMixInstances[m_PlantMixComboBox.SelectedIndex];
+                   string strSelected = m_PlantMixComboBox.SelectedItem.ToString();
+                   for (int ictr = 0; ictr < m_ListOfPlantMixInstances.Count; ictr++)
+                   {
+                       if (m_ListOfPlantMixInstances[ictr].Family.Name == strSelected)
+                       {
+                           return m_ListOfPlantMixInstances[ictr];
+                       }
+                   }
                 }
                 return null;                
             }            
