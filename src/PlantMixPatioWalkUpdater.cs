@@ -44,6 +44,7 @@ namespace DraviLix
             bool bAddedElements = false;
 
             ElementId CurrentElementId = null;
+            List<string> DeletedElementUniqueIds = null;
             // Walks backwards so RemoveAt(i) does not shift entries still to be visited. Reading
             // Id on an element that no longer exists throws InvalidOperationException, which is
             // how stale entries are dropped.
@@ -55,6 +56,11 @@ namespace DraviLix
                 }
                 catch (Autodesk.Revit.Exceptions.InvalidOperationException)
                 {
+                    if (DeletedElementUniqueIds == null)
+                    {
+                        DeletedElementUniqueIds = new List<string>();
+                    }
+                    DeletedElementUniqueIds.Add(m_RegionElementList[i].Key);
                     m_RegionElementList.RemoveAt(i);
                 }
             }
@@ -173,7 +179,6 @@ namespace DraviLix
                 return;
             }
 
-            List<string> DeletedElementUniqueIds = null;
             foreach (ElementId ElementDeletedID in _Data.GetDeletedElementIds())
             {
                 for (int i = 0; i < m_RegionElementList.Count; i++)
