@@ -523,8 +523,8 @@ namespace DraviLix
       int nSelectedPlantListViewItems = -1;
       int nIndex = -1;
       int nIndex1 = -1;
-      // These flags are not reset for each selected item, so values found for one item carry into
-      // the checks for the next.
+      // These flags are reset for each selected item, so values found for one item do not carry
+      // into the checks for the next.
       bool bMissingCommonName = false;
       string strName = string.Empty;
       string strValue = string.Empty;
@@ -548,6 +548,13 @@ namespace DraviLix
             if (m_PlantListFamilyTypeList[nIndex1].Status != FamilyParameterWrapperStatus.Excluded &&
               string.Compare((string)m_PlantListView.SelectedItems[nIndex].Tag, m_PlantListFamilyTypeList[nIndex1].FamilyTypeWrapper.FamilyTypeName, true) == 0)
             {
+              bMissingCommonName = false;
+              bScientificNameDefined = false;
+              bCommonNameDefined = false;
+              nTypeNameIndex = -1;
+              strScientificName = string.Empty;
+              strCommonName = string.Empty;
+              strTypeNameList = string.Empty;
               for (int nIndex2 = 0; nIndex2 < m_PlantListFamilyTypeList[nIndex1].FamilyParameterList.Count; nIndex2++)
               {
                 strName = m_PlantListFamilyTypeList[nIndex1].FamilyParameterList[nIndex2].ParameterName;
@@ -583,14 +590,14 @@ namespace DraviLix
               }
 
               // With no type name set, both the scientific and the common name are required;
-              // otherwise the item is reported and the search moves to the next plant-list entry.
+              // otherwise the item is reported and the dialog stays open.
               if (!bMissingCommonName)
               {
                 if ((bScientificNameDefined == false) || (bCommonNameDefined == false))
                 {
                   RevitMessageBox.Show(LocalRM.GetString("ValidTypeCommonOrScientificName"), LocalRM.GetString("Error"), MessageBoxIcon.Error);
-                  nIndex1++;
-                  continue;
+                  _SelectedPlantList.Clear();
+                  return false;
                 }
               }
 
