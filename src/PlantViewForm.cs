@@ -1564,13 +1564,14 @@ namespace DraviLix
             {
                 if (!(plantFieldsForm.ShowDialog() == DialogResult.Cancel))
                 {
-                    // Columns are rebuilt from the saved settings, then every Included row is
-                    // re-added in list order. Any sort order is not re-applied.
+                    // Columns are rebuilt from the saved settings, then every Included or Selected
+                    // row is re-added in list order. Any sort order is not re-applied.
                     LoadColumnSettings();
                     m_PlantListView.Items.Clear();
                     foreach (DraviLix.FamilyTypeContainer FamilyTypeContainer in m_PlantListFamilyTypeList)
                     {
-                        if (FamilyTypeContainer.Status == FamilyParameterWrapperStatus.Included)
+                        if (FamilyTypeContainer.Status == FamilyParameterWrapperStatus.Included ||
+                            FamilyTypeContainer.Status == FamilyParameterWrapperStatus.Selected)
                         {
                             FamilyTypeContainer.Status = FamilyParameterWrapperStatus.Included;
                             PopulatePlantListView(FamilyTypeContainer);
