@@ -225,10 +225,10 @@ namespace DraviLix
                 if (MaterialParam != null)
                 {
                     int nMaterialID = 0;
-                    // The material parameter's integer value is used directly as an element id. If
-                    // the parameter is absent, null options are passed and the solid gets no
-                    // material.
-                    nMaterialID = MaterialParam.AsInteger();
+                    // The material parameter's stored element id (or its integer value, as the
+                    // family manager stores it) gives the material id. If the parameter is absent,
+                    // null options are passed and the solid gets no material.
+                    nMaterialID = MaterialParam.StorageType == StorageType.ElementId ? MaterialParam.AsElementId().IntegerValue : MaterialParam.AsInteger();
 
                     Material material = doc.GetElement(new ElementId(nMaterialID)) as Material;
                     solidOption = new SolidOptions(new ElementId(nMaterialID), ElementId.InvalidElementId);
@@ -495,6 +495,7 @@ namespace DraviLix
                         {
                             // The counter is still advanced for skipped legs, so nLegNumber stays
                             // the true leg index that the start-offset rules depend on.
+                            dCurrentStation += RevitGeometry.eplGeoE_CalcLegLength(CurrentLeg);
                             nLegNumber++;
                             continue;
                         }
@@ -796,19 +797,15 @@ namespace DraviLix
             {
                 for (CurrentLeg = m_MassLeg; CurrentLeg != null; CurrentLeg = CurrentLeg.Next)
                 {
-                    // A segment index of -1 builds every leg. Any other index skips to that leg
-                    // and stops after it, so the result holds exactly one entry, or none if the
-                    // index is past the end.
+                    // A segment index of -1 builds every leg. Any other index walks the legs
+                    // before it too, for the station and a carried mitre, keeps only that leg and
+                    // stops after it, so the result holds exactly one entry, or none if the index
+                    // is past the end.
                     if (_nProcessLegSegment > -1)
                     {
                         if (nLegNumber > _nProcessLegSegment)
                         {
                             break;
-                        }
-                        if (nLegNumber < _nProcessLegSegment)
-                        {
-                            nLegNumber++;
-                            continue;
                         }
                     }
 
@@ -1034,7 +1031,10 @@ namespace DraviLix
 
                     // One profile list is added per processed leg, even when it is empty. The
                     // caller skips empty entries.
-                    BlendList.Add(RefArrayArray);
+                    if (nLegNumber >= _nProcessLegSegment)
+                    {
+                        BlendList.Add(RefArrayArray);
+                    }
 
                     nLegNumber++;
                 }
