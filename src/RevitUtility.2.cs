@@ -345,12 +345,11 @@ namespace DraviLix
         }
 
         /// <summary>
-        /// This overload ignores _DeleteElementSet and _bDisplayError and forwards null and true,
-        /// so it always draws fresh circles.
+        /// This overload forwards _DeleteElementSet and _bDisplayError with the default prompt.
         /// </summary>
         public static bool PickSide(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError)
         {
-            return PickSide(_Document, _TransactionContainer, _dCircleRadius, _PointList, ref _UsePoint, null, true, EPShared.LocalRM.GetString("PickStartingSideMessage"));
+            return PickSide(_Document, _TransactionContainer, _dCircleRadius, _PointList, ref _UsePoint, _DeleteElementSet, _bDisplayError, EPShared.LocalRM.GetString("PickStartingSideMessage"));
         }
 
         /// <summary>
