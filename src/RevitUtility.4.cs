@@ -916,7 +916,7 @@ namespace DraviLix
             {
                 // The dialog is shown only when the flag is set and components were found.
                 if (_bIssueWarningForRemoval && RevitMessageBox.Show(EPShared.LocalRM.GetString("SiteComponentsFoundInProjectMessage"), EPShared.LocalRM.GetString("Warning"),
-                    System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
+                    System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) != System.Windows.Forms.DialogResult.Yes)
                 {
                     return false;
                 }
