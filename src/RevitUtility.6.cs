@@ -419,7 +419,7 @@ namespace DraviLix
                         // If "[Language]" is the last line of the file, ReadLine returns null
                         // here.
                         String strTempLine = sr.ReadLine();
-                        Int32 iEqualSignAt = strTempLine.IndexOf('=');
+                        Int32 iEqualSignAt = strTempLine == null ? -1 : strTempLine.IndexOf('=');
 
                         if (iEqualSignAt < 0 || iEqualSignAt >= (strTempLine.Length - 1))
                         {
@@ -950,13 +950,13 @@ namespace DraviLix
                         }
                         catch
                         {
-                            // turn the category on in the plan view template of the active view
-                            ViewPlan curView = _Document.GetElement(_Document.ActiveView.ViewTemplateId) as ViewPlan;
+                            // set the category visibility in the view template of this view
+                            View curView = _Document.GetElement(v.ViewTemplateId) as View;
                             if (curView != null)
                             {
                                 // This call is outside the try, so a failure here propagates to
                                 // the caller.
-                                cat.set_Visible(curView, true);
+                                cat.set_Visible(curView, _bShow);
                             }
                         }
 
@@ -972,11 +972,11 @@ namespace DraviLix
                             }
                             catch
                             {
-                                // turn the category on in the plan view template of the active view
-                                ViewPlan curView = _Document.GetElement(_Document.ActiveView.ViewTemplateId) as ViewPlan;
+                                // set the category visibility in the view template of this view
+                                View curView = _Document.GetElement(v.ViewTemplateId) as View;
                                 if (curView != null)
                                 {
-                                    cat.set_Visible(curView, true);
+                                    cat.set_Visible(curView, _bShow);
                                 }
                             }
 
