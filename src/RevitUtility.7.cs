@@ -752,7 +752,8 @@ namespace DraviLix {
                     }
                     // Street masses are recognized by family name. The name is the localized base
                     // name, one separator character, then a number.
-                    if (ReturnFamilyInstance.Symbol.Family.Name.StartsWith(strDefaultStreetName)) {
+                    if (ReturnFamilyInstance.Symbol.Family.Name.StartsWith(strDefaultStreetName) &&
+                        ReturnFamilyInstance.Symbol.Family.Name.Length > strDefaultStreetName.Length) {
                         // The base length plus one skips the separator character. For example, a
                         // family name of "<base> 12b" gives a substring of "12b".
                         strStreetNameSubString = 
@@ -822,7 +823,8 @@ namespace DraviLix {
                     if (string.Compare(_strFormUniqueId, ReturnDirectShape.UniqueId, true) == 0) {
                         return ReturnDirectShape;
                     }
-                    if (ReturnDirectShape.Name.StartsWith(strDefaultStreetName)) {
+                    if (ReturnDirectShape.Name.StartsWith(strDefaultStreetName) &&
+                        ReturnDirectShape.Name.Length > strDefaultStreetName.Length) {
                         strStreetNameSubString = 
                             ReturnDirectShape.Name.Substring(strDefaultStreetName.Length + 1);
                         for (int ii = 0; ii < strStreetNameSubString.Length; ii++) {
@@ -879,11 +881,16 @@ namespace DraviLix {
                     bFound = true;
                 }
             }
-            // The temporary instance is deleted in its own transaction, so the probe leaves no
-            // element in the document.
-            _PlacementSettings.TransactionContainer.BeginTransaction();
-            _Document.Delete(PlacedFamily.Id);
-            _PlacementSettings.TransactionContainer.EndTransaction();
+            // The temporary instance is deleted, in its own transaction when a container is
+            // present, so the probe leaves no element in the document.
+            if (_PlacementSettings.TransactionContainer != null) {
+                _PlacementSettings.TransactionContainer.BeginTransaction();
+                _Document.Delete(PlacedFamily.Id);
+                _PlacementSettings.TransactionContainer.EndTransaction();
+            }
+            else {
+                _Document.Delete(PlacedFamily.Id);
+            }
 
             return bFound;
         }
