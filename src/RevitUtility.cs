@@ -1086,7 +1086,7 @@ namespace DraviLix
                                     tempLeg.Line.StartPnt = CurLeg.Line.StartPnt;
                                     // The last segment is re-ended at the new start point to close
                                     // the ring without the removed first segment.
-                                    tempLeg.Line.EndPnt = _ReturnLeg.LegStartPnt;
+                                    tempLeg.Line.EndPnt = _EvalLeg.Next.LegStartPnt;
                                 }
                                 else if (CurLeg.Arc != null)
                                 {
@@ -1094,7 +1094,7 @@ namespace DraviLix
                                     tempLeg.Arc = new Eps_Arc(CurLeg.Arc);
 
                                     //  Initialize the arc segment
-                                    tempLeg.Arc.EndPnt = _ReturnLeg.LegStartPnt;
+                                    tempLeg.Arc.EndPnt = _EvalLeg.Next.LegStartPnt;
                                 }
 
                                 //  Copy the current Leg into the Primary Set
