@@ -653,12 +653,12 @@ namespace DraviLix
             if (m_ProjectSettingList == null)
             {
                 m_ProjectSettingList = new List<ProjectSettingContainer>();
-                IntPtr up = Marshal.AllocCoTaskMem(m_nMaxStringBuilderSize);
+                IntPtr up = Marshal.AllocCoTaskMem(m_nMaxStringBuilderSize * Marshal.SystemDefaultCharSize);
                 string[] strSectionNames;
                 try
                 {
-                    // The buffer size passed as nSize is the byte count given to AllocCoTaskMem.
-                    // With CharSet.Auto on Windows the call counts characters of two bytes each.
+                    // The buffer size passed as nSize is counted in characters, and AllocCoTaskMem
+                    // above reserves that many characters of the platform character size.
                     int nLength = GetPrivateProfileSectionNames(up, m_nMaxStringBuilderSize, m_strProjectIniFileName);
                     // Runs before the finally block frees the buffer, because the strings must be
                     // copied out while the native memory is still allocated.
@@ -813,7 +813,7 @@ namespace DraviLix
 
             List<KeyValuePair<string, string>> returnList;
 
-            IntPtr up = Marshal.AllocCoTaskMem(m_nMaxStringBuilderSize);
+            IntPtr up = Marshal.AllocCoTaskMem(m_nMaxStringBuilderSize * Marshal.SystemDefaultCharSize);
             string[] strArray;
             try
             {
