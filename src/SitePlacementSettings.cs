@@ -268,15 +268,14 @@ namespace DraviLix
 
             // Any instance that lacks a LocationPoint sorts after every instance that has one, so
             // unplaced or curve-based elements end up at the tail of a sorted list.
-            if ((null != first) && (null != first.Location))
+            if ((null != first) && (first.Location is Autodesk.Revit.DB.LocationPoint))
             {
                 Autodesk.Revit.DB.LocationPoint firstLocation = first.Location as Autodesk.Revit.DB.LocationPoint;
-                if ((null != firstLocation) && (null != second) && (null != second.Location))
+                if ((null != firstLocation) && (null != second) && (second.Location is Autodesk.Revit.DB.LocationPoint))
                 {
                     Autodesk.Revit.DB.LocationPoint secondLocation = second.Location as Autodesk.Revit.DB.LocationPoint;
-                    // When the first instance has a point but the second's location is not a
-                    // LocationPoint, the result stays 0 rather than -1, unlike the null case
-                    // below.
+                    // Both instances have a LocationPoint here; a second instance without one is
+                    // handled by the -1 case below.
                     if (null != secondLocation)
                     {
                         // Both sides take the square root the same way, so the order would be
@@ -295,9 +294,9 @@ namespace DraviLix
                     nCompare = -1;
                 }
             }
-            else if ((null != second) && (null != second.Location))
+            else if ((null != second) && (second.Location is Autodesk.Revit.DB.LocationPoint))
             {
-                // Only the second instance has a location, so it comes before the first; when
+                // Only the second instance has a point location, so it comes before the first; when
                 // neither has one the result stays 0.
                 nCompare = 1;
             }
