@@ -80,7 +80,7 @@ namespace DraviLix
             m_ExistingSurfaceLbl.Text = PelteLix.LocalRM.GetString("AMP_ToposurfaceToOverwriteSurfaceInfoDialog");
             m_NumberPntLbl.Text = PelteLix.LocalRM.GetString("NumberOfPntsString");
             m_PhaseComboBox.DataSource = m_PhaseList;
-            m_PhaseComboBox.DisplayMember = PelteLix.LocalRM.GetString("NameString");
+            m_PhaseComboBox.DisplayMember = "Name";
             // A document with no phases leaves nothing selected, so Phase returns null.
             if (m_PhaseComboBox.Items.Count > 0)
             {
@@ -192,6 +192,7 @@ namespace DraviLix
                         if (string.Compare(ImportWarningOptions.WarningOption, PelteLix.LocalRM.GetString("OverwriteToposurfaceOption"), true) == 0)
                         {
                             bReplaceExistingTopoWithSameName = true;
+                            m_SelectedSurface.SurfaceName = m_NameTextBox.Text;
                         }
                         else if (string.Compare(ImportWarningOptions.WarningOption, PelteLix.LocalRM.GetString("CreateNewToposurfaceOption"), true) == 0)
                         {
