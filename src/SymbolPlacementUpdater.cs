@@ -173,7 +173,7 @@ namespace DraviLix
                 // A boundary island ID takes precedence over a chain ID. A null parameter and an
                 // empty string both count as absent. A marker that has neither is matched to its
                 // line but not indexed.
-                if (curParameter == null || curParameter.AsString() == string.Empty)
+                if (curParameter == null || string.IsNullOrEmpty(curParameter.AsString()))
                 {
                   curParameter = currentElement.LookupParameter(RevitParameters.ChainIDGenericFamilyParameter);
                   if (curParameter != null && curParameter.AsString() != string.Empty)
@@ -376,9 +376,10 @@ namespace DraviLix
                 }
               }
             }
-            // deletedInstanceList is not cleared between deleted IDs, so instances collected
-            // earlier are passed again with this wrapper's index.
+            // deletedInstanceList is cleared after each pass, so each collected instance is
+            // passed only once.
             DeleteGenericModelsFromList(CurrentDocument, deletedInstanceList, nMainListIndex);
+            deletedInstanceList = null;
             isGenericPlantChanged = true;
             // Each deleted ID is handled by the first wrapper that owns it.
             break;
@@ -2619,7 +2620,7 @@ namespace DraviLix
               // Each call shares one handled list, so a chain is re-placed once even if several of
               // its markers matched.
               ModifyPlacement(_CurrentDocument,
-                curPlantGenericModel.GetFirstExistingElement(_CurrentDocument, findFamilyInstance.Id),
+                curPlantGenericModel.GetFirstExistingElement(_CurrentDocument, curPlantInstance.ID),
                 findFamilyInstance, curPlantGenericModel, ref tmpGenericModelElementList, ref tmpFamilyQueryLocateTyoeList, ref tmpGenericModelAlreadyModified);
             }
           }
@@ -2692,7 +2693,7 @@ namespace DraviLix
                 if (uniqueIDGenericModelFamilyParameter != null)
                 {
                   boundaryIslandIDFamilyParameter = findFamilyInstance.LookupParameter(RevitParameters.BoundaryIslandIDGenericFamilyParameter);
-                  if (boundaryIslandIDFamilyParameter == null || boundaryIslandIDFamilyParameter.AsString() == string.Empty)
+                  if (boundaryIslandIDFamilyParameter == null || string.IsNullOrEmpty(boundaryIslandIDFamilyParameter.AsString()))
                   {
                     bIsIslandId = false;
                     boundaryIslandIDFamilyParameter = findFamilyInstance.LookupParameter(RevitParameters.ChainIDGenericFamilyParameter);
