@@ -249,9 +249,8 @@ namespace DraviLix
             bool bRetval = false;
             try
             {
-                // The pad, sub-container lists and cached pad points are reset before the geometry
+                // The sub-container lists and cached pad points are reset before the geometry
                 // is read again. Sub-containers added earlier are not restored.
-                m_BuildingPad = null;
                 m_SubregionBuildingPadList = new List<TopographySurfaceContainer>();
                 m_BuildingPadPresentInDifferentPhaseList = new List<TopographySurfaceContainer>();
                 m_BuildingPadPoints = null;
@@ -1056,6 +1055,9 @@ namespace DraviLix
             List<IxteRel> vTempSubVertices = new List<IxteRel>();
             List<int> checkBPContainerIdx = new List<int>();
 
+
+            if (m_bIsMinMaxPointsFound == false)
+                FindMinMaxPointsOfTopographySurface();
 
             // add vertices from the main surface
             vTempVertices.AddRange(m_Vertices);
