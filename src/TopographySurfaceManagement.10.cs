@@ -43,6 +43,7 @@ namespace DraviLix
                 List<TopographySurfaceContainer> AssociatedSurfaceContainers = null;
                 ElementId SubregionCreatedPhaseId = null;
                 ElementId SubregionDemolishedPhaseId = null;
+                List<TopographySurfaceContainer> AllAssociatedSurfaceContainers = new List<TopographySurfaceContainer>();
 
 
                 // The pads are copied into a local list because matched entries are removed while
@@ -69,6 +70,10 @@ namespace DraviLix
                         {
                             for (int a = 0; a < AssociatedSurfaceContainers.Count; a++)
                             {
+                                if (!AllAssociatedSurfaceContainers.Contains(AssociatedSurfaceContainers[a]))
+                                {
+                                    AllAssociatedSurfaceContainers.Add(AssociatedSurfaceContainers[a]);
+                                }
                                 // A null created phase on the subregion or pad matches any
                                 // surface. Otherwise the containing surface or pad must share its
                                 // created phase id.
@@ -118,8 +123,9 @@ namespace DraviLix
                     }
                 }
 
-                // This pass works only on the container list from the most recent point lookup in
-                // the loop above. It is skipped when no lookup found a surface.
+                // This pass works on every container found by any point lookup in the loop above.
+                // It does nothing when no lookup found a surface.
+                AssociatedSurfaceContainers = AllAssociatedSurfaceContainers;
                 if (_bIssueBuildingPadWarning == false && AssociatedSurfaceContainers != null)
                 {
                     List<TopographySurfaceContainer> PresentInPhaseList = null;
