@@ -473,7 +473,7 @@ namespace DraviLix
                 #endregion
             }
             #endregion
-            return bCanceled;
+            return !bCanceled;
         }
 
         /// <summary>
