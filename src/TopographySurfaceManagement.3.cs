@@ -869,12 +869,11 @@ namespace DraviLix
                     else
                     {
                         // Each pass extends the leg by _dExistingOffset and measures again. The
-                        // loop stops only when the right offset turns negative, so a leg that runs
-                        // parallel to or away from the right line keeps extending. A failed
-                        // measurement also leaves dExistingRightOffset as it was, so the loop may
-                        // not end.
+                        // loop stops when the right offset turns negative, when the measurement
+                        // fails, or when the offset no longer shrinks.
                         while(dExistingRightOffset > 0.0)
                         {
+                            double dPreviousRightOffset = dExistingRightOffset;
                             _OffsetLeg = _OffsetLeg.ExtendLegList(
                                 _IsStart,
                                 _dExistingOffset);
@@ -890,8 +889,12 @@ namespace DraviLix
                                 _StartPoint,
                                 _RightExistingOffsetLeg,
                                 ref dExistingRightStation,
-                                ref dExistingRightOffset) == 1700 &&
-                                dExistingRightOffset < 0.0)
+                                ref dExistingRightOffset) != 1700 ||
+                                dExistingRightOffset >= dPreviousRightOffset)
+                            {
+                                break;
+                            }
+                            if(dExistingRightOffset < 0.0)
                             {
                                 if(_IsStart == true)
                                 {
@@ -954,10 +957,11 @@ namespace DraviLix
                     }
                     else
                     {
-                        // This mirrors the extension loop above. It stops only when the left
-                        // offset becomes positive.
+                        // This mirrors the extension loop above. It stops when the left offset
+                        // becomes positive, when the measurement fails, or when it no longer grows.
                         while(dExistingLeftOffset < 0.0)
                         {
+                            double dPreviousLeftOffset = dExistingLeftOffset;
                             _OffsetLeg = _OffsetLeg.ExtendLegList(
                                 _IsStart,
                                 _dExistingOffset);
@@ -973,8 +977,12 @@ namespace DraviLix
                                 _StartPoint,
                                 _LeftExistingOffsetLeg,
                                 ref dExistingLeftStation,
-                                ref dExistingLeftOffset) == 1700 &&
-                                dExistingLeftOffset > 0.0)
+                                ref dExistingLeftOffset) != 1700 ||
+                                dExistingLeftOffset <= dPreviousLeftOffset)
+                            {
+                                break;
+                            }
+                            if(dExistingLeftOffset > 0.0)
                             {
                                 if(_IsStart == true)
                                 {
