@@ -139,27 +139,27 @@ namespace DraviLix
                         // A built-in radius of 5.0 is used only when neither the radius setting
                         // nor the transition setting is found. When only one is found, the other
                         // keeps 0.0.
-                        if (!ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultRadius", ref dIntersectionRadius) &&
+                        if (!ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultRadius", ref dIntersectionRadius) &
                             !ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultTransitioningDistance", ref dIntersectionTransitionDistance))
                         {
                             dIntersectionRadius = 5.0;
                         }
 
-                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element).LookupParameter(SITES.Utilities.RevitParameters.StreetLaneWidthParameter);
+                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element)?.LookupParameter(SITES.Utilities.RevitParameters.StreetLaneWidthParameter);
 
                         if (ProposedParameter != null)
                         {
                             dLaneWidth = ProposedParameter.AsDouble();
                         }
 
-                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element).LookupParameter(SITES.Utilities.RevitParameters.StreetNumberOfLanesParameter);
+                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element)?.LookupParameter(SITES.Utilities.RevitParameters.StreetNumberOfLanesParameter);
 
                         if (ProposedParameter != null)
                         {
                             dSourceWidth = dLaneWidth * ProposedParameter.AsInteger();
                         }
 
-                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element).LookupParameter(SITES.Utilities.RevitParameters.StreetCrossSlopeParameter);
+                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element)?.LookupParameter(SITES.Utilities.RevitParameters.StreetCrossSlopeParameter);
 
                         if (ProposedParameter != null)
                         {
@@ -171,13 +171,13 @@ namespace DraviLix
                     }
                     else if (FamilyIxnelixID1 == IxnelixID.Sidewalk)
                     {
-                        if (!ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultRadius", ref dIntersectionRadius) &&
+                        if (!ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultRadius", ref dIntersectionRadius) &
                             !ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultTransitioningDistance", ref dIntersectionTransitionDistance))
                         {
                             dIntersectionRadius = 5.0;
                         }
 
-                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element).LookupParameter(SITES.Utilities.RevitParameters.SideWalkWidthParameter);
+                        ProposedParameter = (_CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol as Element)?.LookupParameter(SITES.Utilities.RevitParameters.SideWalkWidthParameter);
 
                         if (ProposedParameter != null)
                         {
