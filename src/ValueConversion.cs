@@ -30,7 +30,7 @@ namespace DraviLix
             else if (_strValue.IndexOf(",") >= 0)
             {
                 System.Globalization.NumberFormatInfo nfi = new NumberFormatInfo();
-                nfi.NumberGroupSeparator = ",";
+                nfi.NumberDecimalSeparator = ",";
                 dResult = Convert.ToDouble(_strValue, nfi);
             }
             else
