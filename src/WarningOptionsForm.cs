@@ -323,9 +323,9 @@ namespace DraviLix
                 // the earlier stored index is kept.
                 if (m_WarningOptions[nIndex].Checked)
                 {
-                    // The app-scoped key is written when a do-not-show index is set or
-                    // m_bUseSettingAppName is true.
-                    if (m_nDoNotShowOptionIndex != -1 || m_bUseSettingAppName)
+                    // The app-scoped key is written only when m_bUseSettingAppName is true,
+                    // matching the key read in InitializeControls.
+                    if (m_bUseSettingAppName)
                     {
                         ApplicationUtility.Settings.eplSetE_SetSetting(m_strSettingAppName,
                                                                        m_strSettingName + "WarningOption",
