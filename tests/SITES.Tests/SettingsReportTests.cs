@@ -148,6 +148,32 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void SettingsKeepsALengthUnderACommaCulture()
+        {
+            // A user whose culture writes a comma as the decimal separator: the interval is
+            // stored as "2,5" and shows again as 2' - 6" on the next run.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Run(new SitesSettingsCommand(), new FormDriver().On<SettingsForm>(form =>
+                {
+                    Row(form, "TopographySurfaceArcPointInterval").SubItems[1].Text = "2' - 6\"";
+                    FormDriver.Click(form, "m_OKButton");
+                }));
+                Run(new SitesSettingsCommand(), new FormDriver().On<SettingsForm>(form =>
+                {
+                    Assert.Equal("2' - 6\"", Row(form, "TopographySurfaceArcPointInterval").SubItems[1].Text);
+                    FormDriver.Click(form, "m_CancelButton");
+                }));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ReportListsPlacedComponentsWithLengthAndVolumes()
         {
             string printed = Run(new SitesReportCommand(), new FormDriver());
