@@ -228,9 +228,9 @@ namespace DraviLix
         }
         
         /// <summary>
-        /// Maps the selected rows back to surfaces by name, ignoring case. When names differ only
-        /// by case, the first matching surface is taken for each of them. With no selection it
-        /// shows an error and returns false, so the dialog stays open.
+        /// Maps the selected rows back to surfaces by name, with case respected as the parser
+        /// names them. With no selection it shows an error and returns false, so the dialog stays
+        /// open.
         /// </summary>
         private bool FindSelectedIndices(ref List<LandXMLSurface> _SelectedSurfaces)
         {
@@ -243,7 +243,7 @@ namespace DraviLix
                 {
                     for (nSurfaceListIndex = 0; nSurfaceListIndex < m_SurfaceList.Count; ++nSurfaceListIndex)
                     {
-                        if (string.Compare((String)m_LandXMLTypeListView.SelectedItems[nListIndex].Tag, m_SurfaceList[nSurfaceListIndex].SurfaceName, true) == 0)
+                        if (string.Compare((String)m_LandXMLTypeListView.SelectedItems[nListIndex].Tag, m_SurfaceList[nSurfaceListIndex].SurfaceName, false) == 0)
                         {
                             _SelectedSurfaces.Add(m_SurfaceList[nSurfaceListIndex]);
                             break;
@@ -274,7 +274,7 @@ namespace DraviLix
                 {
                     for (nAlignmentListIndex = 0; nAlignmentListIndex < m_AlignmentList.Count; ++nAlignmentListIndex)
                     {
-                        if (string.Compare((String)m_LandXMLTypeListView.SelectedItems[nListIndex].Tag, m_AlignmentList[nAlignmentListIndex].Name, true) == 0)
+                        if (string.Compare((String)m_LandXMLTypeListView.SelectedItems[nListIndex].Tag, m_AlignmentList[nAlignmentListIndex].Name, false) == 0)
                         {
                             _SelectedAlignment.Add(m_AlignmentList[nAlignmentListIndex]);
                             break;
