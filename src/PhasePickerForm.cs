@@ -112,9 +112,8 @@ namespace DraviLix
 
             // the combo boxes
             m_PhaseCreatedCmbBox.DataSource = m_PhaseCreatedList;
-            // DisplayMember takes a property name, so the localized resource string has to resolve
-            // to the Phase property that holds the phase name.
-            m_PhaseCreatedCmbBox.DisplayMember = LocalRM.GetString("NameString");
+            // DisplayMember takes the Phase property that holds the phase name.
+            m_PhaseCreatedCmbBox.DisplayMember = "Name";
 
             // Setting SelectedIndex on an empty list would throw, so a document with no phases
             // leaves nothing selected.
