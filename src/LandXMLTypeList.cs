@@ -167,9 +167,8 @@ namespace DraviLix
                 }
 
                 m_ViewCombo.DataSource = m_ViewList;
-                // The display member name comes from resources. It has to resolve to a property of
-                // View, or the combo falls back to the item's ToString.
-                m_ViewCombo.DisplayMember = EPShared.LocalRM.GetString("NameString");
+                // The display member is the View property that holds the view name.
+                m_ViewCombo.DisplayMember = "Name";
 
                 // select first index assuming at least one exists
                 if (m_ViewList.Count > 0)
