@@ -85,9 +85,9 @@ namespace DraviLix
 					if (currentFamilyInstanceGenericObjectID == IxnelixID.Street)
 					{
 						// The default radius of 5 is used only when both the radius and the
-						// transition settings are missing. If either one is found, that value is
-						// kept and the other stays at zero.
-						if (!ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultRadius", ref dRadius) &&
+						// transition settings are missing. If only one is found, the other stays
+						// at zero.
+						if (!ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultRadius", ref dRadius) &
 							!ApplicationUtility.Settings.eplSetE_GetSetting("StreetIntersectionDefaultTransitioningDistance", ref dOffset))
 						{
 							dRadius = 5;
@@ -113,7 +113,7 @@ namespace DraviLix
 					}
 					else if (currentFamilyInstanceGenericObjectID == IxnelixID.Sidewalk)
 					{
-						if (!ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultRadius", ref dRadius) &&
+						if (!ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultRadius", ref dRadius) &
 							!ApplicationUtility.Settings.eplSetE_GetSetting("SideWalkIntersectionDefaultTransitioningDistance", ref dOffset))
 						{
 							dRadius = 5;
