@@ -92,12 +92,12 @@ namespace DraviLix
 						{
 							dRadius = 5;
 						}
-						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.StreetLaneWidthParameter);
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol?.LookupParameter(RevitParameters.StreetLaneWidthParameter);
 						if (tmpParam != null)
 						{
 							dILength = tmpParam.AsDouble();
 						}
-						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.StreetNumberOfLanesParameter);
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol?.LookupParameter(RevitParameters.StreetNumberOfLanesParameter);
 						if (tmpParam != null)
 						{
 							// The street width is lane width times lane count, for example two
@@ -105,7 +105,7 @@ namespace DraviLix
 							// width is 0.
 							dIWidth = dILength * tmpParam.AsInteger();
 						}
-						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.StreetCrossSlopeParameter);
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol?.LookupParameter(RevitParameters.StreetCrossSlopeParameter);
 						if (tmpParam != null)
 						{
 							dLeftMaxCurveOffset = (-dSWidth / 2.0) * tmpParam.AsDouble();
@@ -118,7 +118,7 @@ namespace DraviLix
 						{
 							dRadius = 5;
 						}
-						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol.LookupParameter(RevitParameters.SideWalkWidthParameter);
+						tmpParam = _CurrentFamilyInstanceComponentWrapper.ProposedFamilySymbol?.LookupParameter(RevitParameters.SideWalkWidthParameter);
 						if (tmpParam != null)
 						{
 							dIWidth = tmpParam.AsDouble();
