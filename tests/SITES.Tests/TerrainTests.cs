@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using DraviLix;
 using Xunit;
@@ -336,6 +337,41 @@ namespace SITES.Tests
             TopographySurface surface = Surface(doc, "Contours");
             Assert.Equal(6, surface.GetPoints().Count);
             Assert.Contains(surface.GetPoints(), p => p.IsAlmostEqualTo(new XYZ(50, 40, 10)));
+        }
+
+        [Fact]
+        public void ConvertObjectToToposurfaceMakesASurfaceWhereAFamilyInstanceStands()
+        {
+            Document doc = NewProject();
+            string file = Path.Combine(Path.GetTempPath(), "Contours" + Guid.NewGuid().ToString("N") + ".rfa");
+            File.WriteAllText(file, "<family category=\"GenericModel\"><type name=\"Plain\" />" +
+                "<curve plane=\"0 0 0 0 0 1\" line=\"0 0 0 50 0 0\" /><curve plane=\"0 0 5 0 0 1\" line=\"0 20 5 50 20 5\" /></family>");
+            FamilyInstance instance;
+            using (Transaction t = new Transaction(doc, "Contours"))
+            {
+                t.Start();
+                Family family;
+                Assert.True(doc.LoadFamily(file, out family));
+                FamilySymbol symbol = All<FamilySymbol>(doc).Single(s => s.Family.Name == family.Name);
+                instance = doc.Create.NewFamilyInstance(new XYZ(100, 200, 0), symbol, StructuralType.NonStructural);
+                t.Commit();
+            }
+            File.Delete(file);
+
+            HostPrompts.Enqueue(instance.Id.IntegerValue.ToString());
+            new FormDriver()
+                .On<ConvertToToposurfaceForm>(f => FormDriver.Click(f, "m_PickButton"))
+                .On<ConvertToToposurfaceForm>(f =>
+                {
+                    FormDriver.Set(f, "m_ToposurfaceNameTextBox", "Contours");
+                    FormDriver.Click(f, "m_ConvertButton");
+                })
+                .Run(() => new ConvertToToposurface(doc).Run());
+
+            // The points stand where the instance places its type's lines.
+            IList<XYZ> points = Surface(doc, "Contours").GetPoints();
+            Assert.Contains(points, p => p.IsAlmostEqualTo(new XYZ(100, 200, 0)));
+            Assert.Contains(points, p => p.IsAlmostEqualTo(new XYZ(150, 220, 5)));
         }
     }
 }
