@@ -201,6 +201,42 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void ImportTakesEachRepeatedSurfaceAndEachAlignmentFromItsOwnNode()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "sites-" + Guid.NewGuid().ToString("N") + ".xml");
+            string surface = "<Surface name=\"{0}\"><Definition><Pnts><P id=\"1\">0 0 {1}</P><P id=\"2\">0 10 {1}</P><P id=\"3\">10 0 {1}</P></Pnts></Definition></Surface>";
+            string alignment = "<Alignment name=\"{0}\"><CoordGeom><Line><Start>0 {1}</Start><End>100 {1}</End></Line></CoordGeom></Alignment>";
+            File.WriteAllText(file, "<LandXML><Units><Imperial linearUnit=\"foot\"/></Units><Surfaces>" +
+                string.Format(surface, "EG", 1) + string.Format(surface, "EG", 2) + string.Format(surface, "FG", 3) + string.Format(surface, "FG", 4) +
+                "</Surfaces><Alignments>" + string.Format(alignment, "Road", 0) + string.Format(alignment, "road", 50) + "</Alignments></LandXML>");
+            Action<LandXMLTypeList> all = f =>
+            {
+                foreach (ListViewItem item in FormDriver.Find<ListView>(f, "m_LandXMLTypeListView").Items)
+                    item.Selected = true;
+                FormDriver.Click(f, "m_ButtonOk");
+            };
+            Document doc = NewProject();
+            FormDriver driver = new FormDriver()
+                .On<ImportLandXMLManager>(f =>
+                {
+                    FormDriver.Set(f, "m_FileNameTextBox", file);
+                    FormDriver.Set(f, "m_PositioningComboBox", (int)LandXMLImportOptions.AutoOriginToOrigin);
+                    FormDriver.Set(f, "m_AlignmentsCheckBox", true);
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .On(all);
+            for (int i = 0; i < 4; i++)
+                driver.On<SurfaceInformation>(f => FormDriver.Click(f, "m_ButtonOk"));
+            driver.On(all).Run(() => new ImportLandXMLClass(doc).Run());
+            File.Delete(file);
+
+            // The counter that names repeats is shared, so the second FG is "FG2".
+            foreach (var named in new[] { Tuple.Create("EG", 1), Tuple.Create("EG1", 2), Tuple.Create("FG", 3), Tuple.Create("FG2", 4) })
+                Assert.Equal(new double[] { named.Item2, named.Item2, named.Item2 }, Surface(doc, named.Item1).GetPoints().Select(p => p.Z));
+            Assert.Equal(new[] { 0.0, 50.0 }, All<CurveElement>(doc).Select(c => c.GeometryCurve.GetEndPoint(0).X).OrderBy(x => x));
+        }
+
+        [Fact]
         public void ExportLandXMLWritesAFileThatImportsBackToTheSamePoints()
         {
             Document doc = NewProject();
