@@ -2761,6 +2761,10 @@ namespace DraviLix
 							CurFamilyType = CurDocument.FamilyManager.NewType(ManagePlants.GetUniqueTypeName(CurDocument.FamilyManager.Types, _PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyTypeWrapper.FamilyTypeName));
 							Dlg.Message =  strCreatingFamilyTypeMessage + " " + CurFamilyType.Name;
 						}
+						else
+						{
+							continue;
+						}
 					}
 					else
 					{
