@@ -166,6 +166,44 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void ModifyAllPlantsOfATypeLeavesTheSameNamedTypeOfAnotherFamily()
+        {
+            Document doc = NewProject();
+            PlacedConifers(doc, ("Colorado Blue Spruce", 0, 0), ("Colorado Blue Spruce", 10, 0));
+            // A second planting family with the same type names.
+            string copy = Path.Combine(Path.GetTempPath(), "sites-plants-" + Guid.NewGuid().ToString("N"), "Other Conifers.rfa");
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Library", "Planting", "Conifer", "LC Conifers.rfa"), copy);
+            using (Transaction t = new Transaction(doc, "Other plant"))
+            {
+                t.Start();
+                Family other;
+                doc.LoadFamily(copy, out other);
+                FamilySymbol symbol = other.GetFamilySymbolIds().Select(id => (FamilySymbol)doc.GetElement(id)).First(s => s.Name == "Colorado Blue Spruce");
+                symbol.Activate();
+                doc.Create.NewFamilyInstance(new XYZ(20, 0, 0), symbol, new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().First(),
+                                             Autodesk.Revit.DB.Structure.StructuralType.NonStructural);
+                t.Commit();
+            }
+            List<FamilyInstance> plants = Plants(doc);
+            HostPrompts.Enqueue(plants[0].Id.IntegerValue.ToString());
+            new FormDriver()
+                .On<ModifyPlantForm>(f => FormDriver.Click(f, "m_PickPlantButton"))
+                .On<ModifyPlantForm>(f =>
+                {
+                    FormDriver.Set(f, "m_AllInstancesRadioButton", true);
+                    FormDriver.Set(f, "m_ModifyPlantHeightCheckBox", true);
+                    FormDriver.Set(f, "m_PlantHeightTextBox", "9'");
+                    FormDriver.Click(f, "m_ApplyButton");
+                })
+                .On<ModifyPlantForm>(f => FormDriver.Click(f, "m_CancelButton"))
+                .Run(() => new ModifyPlant(doc).Run());
+
+            // Only the picked plant's family is changed.
+            Assert.Equal(new[] { 9.0, 9.0, 10.0 }, plants.Select(p => Parameter(p, RevitParameters.PlantHeightPlantFamilyParameter)));
+        }
+
+        [Fact]
         public void GrowPlantsByTenYears()
         {
             Document doc = NewProject();
