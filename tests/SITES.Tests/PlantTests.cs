@@ -236,6 +236,43 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void GrowTheSelectedTypeAfterSortingTheList()
+        {
+            Document doc = NewProject();
+            PlacedConifers(doc, ("Colorado Blue Spruce", 0, 0), ("Eastern White Pine", 10, 0));
+            new FormDriver()
+                .On<GrowthSimulationForm>(f =>
+                {
+                    ListView types = FormDriver.Find<ListView>(f, "m_TypeListView");
+                    // A click on the service life header puts the pine (40) before the spruce (50).
+                    typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(types, new object[] { new ColumnClickEventArgs(2) });
+                    Assert.Equal(new[] { "40", "50" }, types.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+                    types.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "Colorado Blue Spruce").Selected = true;
+                    FormDriver.Click(f, "m_ModifyButton");
+                    // The chosen row is the one edited and shown again.
+                    Assert.Equal(new[] { "Eastern White Pine", "Colorado Blue Spruce" }, types.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+                    Assert.Equal("30' - 0\"", types.SelectedItems[0].SubItems[3].Text);
+                    FormDriver.Set(f, "m_AgeTextBox", "10");
+                    FormDriver.Set(f, "m_AllInstancesRadioButton", true);
+                    FormDriver.Click(f, "m_PlantGrowthApply");
+                })
+                .On<PlantGrowthModify>(f =>
+                {
+                    ListView rows = f.Controls.OfType<PlantGrowthListView>().Single();
+                    rows.Items[1].SubItems[1].Text = "30'";
+                    rows.Items[2].SubItems[1].Text = "10'";
+                    FormDriver.Click(f, "m_ButtonOk");
+                })
+                .Run(() => new GrowthSimulation(doc).Run());
+
+            // The spruce, the row chosen, grows; the pine keeps its size.
+            List<FamilyInstance> plants = Plants(doc);
+            Assert.Equal(new[] { 6.0, 12.0 }, plants.Select(p => Math.Round(Parameter(p, RevitParameters.PlantHeightPlantFamilyParameter), 6)));
+            Assert.Equal(new[] { 2.0, 8.0 }, plants.Select(p => Math.Round(Parameter(p, RevitParameters.PlantWidthPlantFamilyParameter), 6)));
+        }
+
+        [Fact]
         public void GrowthIsInProportionToAgeUpToTheMaximum()
         {
             Assert.Equal(0.0, GrowthSimulation.GrownSize(30, 50, 0));
