@@ -115,6 +115,43 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void PlantMixLoadedInTheDialogIsTheOneAssigned()
+        {
+            RevitHost.Host host = StartHost();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            TopographySurface region = AddSubregion(doc);
+            // a mix of the user's own, beside the sample the job loads first
+            string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Library", "Sample Plant Mix - Turf mix.rfa");
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sites-mix-" + Guid.NewGuid().ToString("N"))).FullName, "Meadow Mix.rfa");
+            File.Copy(sample, file);
+
+            HostPrompts.Enqueue(region.Id.IntegerValue.ToString());
+            new FormDriver()
+                .On<WarningOptionsForm>(form =>
+                {
+                    FormDriver.Set(form, "m_WarningOptions0", true);
+                    FormDriver.Click(form, "m_OKButton");
+                })
+                .On<PlantMixForm>(form =>
+                {
+                    FormDriver.Click(form, "m_LoadFamilyButton");
+                    FormDriver.Set(form, "m_RegionName", "Meadow");
+                    FormDriver.Click(form, "m_OKButton");
+                })
+                .On("Select", dialog =>
+                {
+                    // the file name box, beside its label
+                    Label label = FormDriver.Find<Label>(dialog, "File name:");
+                    label.Parent.Controls.OfType<ComboBox>().Where(c => c.Left > label.Left && c.Top < label.Bottom && c.Bottom > label.Top).First().Text = file;
+                    FormDriver.Click(dialog, "Open");
+                })
+                .Run(() => new CreatePlantMix(CreateDialogType.PlantMix, doc).Run());
+
+            FamilyInstance mix = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Single();
+            Assert.Equal("Meadow Mix", mix.Symbol.Family.Name);
+        }
+
+        [Fact]
         public void PatioWalkWithEdgingReportsVolumesAndMowingStrip()
         {
             RevitHost.Host host = StartHost();
