@@ -287,6 +287,32 @@ namespace SITES.Tests
             }
         }
 
+        [Fact]
+        public void PlantKeptThroughASearchStaysWhenTheColumnsChange()
+        {
+            RevitHost.Host host = StartHost();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            List<string> rows = null;
+            new FormDriver()
+                .On<PlantViewForm>(form =>
+                {
+                    FormDriver.Set(form, "m_SingleFileRadioButton", true);
+                    FormDriver.Set(form, "m_CommaSingleFileRadioButton", true);
+                    Type(form, "m_SingleFileTextBox", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Oaks.csv"));
+                    ListView list = FormDriver.Find<ListView>(form, "m_PlantListView");
+                    list.Items[0].Selected = true;
+                    FormDriver.Click(form, "m_SearchButton");
+                    FormDriver.Click(form, "m_ColumnDisplayButton");
+                    rows = list.Items.Cast<ListViewItem>().Select(item => (string)item.Tag).OrderBy(name => name).ToList();
+                    FormDriver.Click(form, "m_CancelButton");
+                })
+                .On<PlantSearchForm>(search => FormDriver.Click(search, "m_FindButton"))
+                .On<PlantFieldsForm>(fields => FormDriver.Click(fields, "m_OKButton"))
+                .Run(() => new PlantFamilyCreation(doc).Run());
+
+            Assert.Equal(new[] { "Red Oak", "White Oak" }, rows);
+        }
+
         /// <summary>The pixels a sketch draws on a white 200 x 200 image: their bounding box.</summary>
         private static System.Drawing.Rectangle Drawn(Sketch3D sketch)
         {
