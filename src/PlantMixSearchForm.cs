@@ -960,7 +960,8 @@ namespace DraviLix
 
           foreach (FamilyTypeContainer FamilyTypeContain in m_PlantListFamilyTypeList)
           {
-            if (FamilyTypeContain.Status == FamilyParameterWrapperStatus.Included)
+            if (FamilyTypeContain.Status == FamilyParameterWrapperStatus.Included ||
+              FamilyTypeContain.Status == FamilyParameterWrapperStatus.Selected)
             {
               FamilyTypeContain.Status = FamilyParameterWrapperStatus.Included;
               PopulatePlantListView(FamilyTypeContain);
