@@ -388,9 +388,9 @@ namespace DraviLix
           if (_LoftMaterialParameter != null)
           {
             int iMaterialID = 0;
-            // The symbol stores the material as an integer element id, and it is set on the
-            // instance as an ElementId. This only works while both parameters hold ids.
-            iMaterialID = _LoftMaterialParameter.AsInteger();
+            // The symbol stores the material as an element id, or as its integer value (as the
+            // family manager makes it), and it is set on the form as an ElementId.
+            iMaterialID = _LoftMaterialParameter.StorageType == StorageType.ElementId ? _LoftMaterialParameter.AsElementId().IntegerValue : _LoftMaterialParameter.AsInteger();
             _SideWalkMaterialParameter.Set(new ElementId(iMaterialID));
           }
         }
@@ -405,7 +405,7 @@ namespace DraviLix
           if (_LoftMaterialParameter != null)
           {
             int iMaterialID = 0;
-            iMaterialID = _LoftMaterialParameter.AsInteger();
+            iMaterialID = _LoftMaterialParameter.StorageType == StorageType.ElementId ? _LoftMaterialParameter.AsElementId().IntegerValue : _LoftMaterialParameter.AsInteger();
             _WallMaterialParameter.Set(new ElementId(iMaterialID));
           }
         }
@@ -420,7 +420,7 @@ namespace DraviLix
           if (_LoftMaterialParameter != null)
           {
             int iMaterialID = 0;
-            iMaterialID = _LoftMaterialParameter.AsInteger();
+            iMaterialID = _LoftMaterialParameter.StorageType == StorageType.ElementId ? _LoftMaterialParameter.AsElementId().IntegerValue : _LoftMaterialParameter.AsInteger();
             _StreetMaterialParameter.Set(new ElementId(iMaterialID));
           }
         }
@@ -435,7 +435,7 @@ namespace DraviLix
             if (_LoftMaterialParameter != null)
             {
               int iMaterialID = 0;
-              iMaterialID = _LoftMaterialParameter.AsInteger();
+              iMaterialID = _LoftMaterialParameter.StorageType == StorageType.ElementId ? _LoftMaterialParameter.AsElementId().IntegerValue : _LoftMaterialParameter.AsInteger();
               _StreetMaterialParameter.Set(new ElementId(iMaterialID));
             }
           }
@@ -451,7 +451,7 @@ namespace DraviLix
           if (_LoftMaterialParameter != null)
           {
             int iMaterialID = 0;
-            iMaterialID = _LoftMaterialParameter.AsInteger();
+            iMaterialID = _LoftMaterialParameter.StorageType == StorageType.ElementId ? _LoftMaterialParameter.AsElementId().IntegerValue : _LoftMaterialParameter.AsInteger();
             _CurbMaterialParameter.Set(new ElementId(iMaterialID));
           }
         }
@@ -906,7 +906,7 @@ namespace DraviLix
       Parameter MaterialParameter = (_FamilySymbol != null) ? _FamilySymbol.LookupParameter(_strMaterialParameter) : null;
       if (MaterialParameter != null)
       {
-        SolidOpt = new SolidOptions(new ElementId(MaterialParameter.AsInteger()), ElementId.InvalidElementId);
+        SolidOpt = new SolidOptions(MaterialParameter.StorageType == StorageType.ElementId ? MaterialParameter.AsElementId() : new ElementId(MaterialParameter.AsInteger()), ElementId.InvalidElementId);
       }
       try
       {
