@@ -164,7 +164,7 @@ namespace DraviLix
                 Parameter MaterialParameter = m_StreetFamilySymbol.LookupParameter(RevitParameters.StreetCurbMaterialParameter);
                 if (MaterialParameter != null)
                 {
-                    SolidOpt = new SolidOptions(new ElementId(MaterialParameter.AsInteger()), ElementId.InvalidElementId);
+                    SolidOpt = new SolidOptions(MaterialParameter.StorageType == StorageType.ElementId ? MaterialParameter.AsElementId() : new ElementId(MaterialParameter.AsInteger()), ElementId.InvalidElementId);
                 }
                 List<CurbForm> CurbList = GetCurbs();
                 for (int i = 0; i < CurbList.Count; i++)
