@@ -718,8 +718,9 @@ namespace DraviLix
         /// <summary>
         /// Chooses the material for the new surface before creating it. Curbs use the project
         /// setting for the island surface material when it names an existing material, falling back
-        /// to the proposed surface's material. Parking lots use the integer parameter on the
-        /// placement type. -1 means "leave the material unset".
+        /// to the proposed surface's material. Parking lots use the material parameter on the
+        /// placement type (an element id, or its integer value as the family manager stores it).
+        /// -1 means "leave the material unset".
         /// </summary>
         private static TopographySurface CreateAdditionalTopoSurface(Autodesk.Revit.DB.Document _Document,
                                                                      SitePlacementSettings _PlacementSettings,
@@ -773,7 +774,7 @@ namespace DraviLix
                 MaterialParam = _PlacementSettings.Type.LookupParameter(SITES.Utilities.RevitParameters.ParkingLotParkingPavementSurfaceParameter);
                 if (MaterialParam != null)
                 {
-                    nMaterialId = MaterialParam.AsInteger();
+                    nMaterialId = MaterialParam.StorageType == StorageType.ElementId ? MaterialParam.AsElementId().IntegerValue : MaterialParam.AsInteger();
                 }
             }
 
