@@ -306,6 +306,19 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void LocateParkingLotGivesItsSurfaceThePavementMaterial()
+        {
+            Document doc = NewProjectWithBaseSurface();
+            LoadFamily(doc, Path.Combine("Site", "Parking Lot.rfa"));
+
+            Locate(IxnelixID.ParkingLot, new FormDriver().On<LocateSiteParkingLotComponentForm>(Draw()),
+                   "60 60 0", "140 60 0", "140 140 0", "60 140 0", "60 60 0");
+
+            TopographySurface lot = (TopographySurface)doc.GetElement(Markers(doc, IxnelixID.ParkingLot)[0].LookupParameter(RevitParameters.ParkingLotSurfaceIDFamilyParameter).AsString());
+            Assert.Equal("Asphalt", doc.GetElement(lot.get_Parameter(BuiltInParameter.TOPOGRAPHY_MATERIAL).AsElementId())?.Name);
+        }
+
+        [Fact]
         public void LocateFeatureLineOnAGrade()
         {
             Document doc = NewProjectWithBaseSurface();
