@@ -108,7 +108,7 @@ namespace DraviLix
             m_NewFamilyComboBox.DataSource = m_FamilyList;
             // DisplayMember must hold the name of a FamilyContainer property. Otherwise the items
             // show their ToString text.
-            m_NewFamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
+            m_NewFamilyComboBox.DisplayMember = "FamilyName";
 
             FamilyContainer CurrentFamilyContainer = null;
 
@@ -319,7 +319,7 @@ namespace DraviLix
 
                 m_NewFamilyComboBox.DataSource = null;
                 m_NewFamilyComboBox.DataSource = m_FamilyList;
-                m_NewFamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
+                m_NewFamilyComboBox.DisplayMember = "FamilyName";
 
                 // Select the loaded family by name, ignoring case, so its types fill the type
                 // combo box.
@@ -368,7 +368,7 @@ namespace DraviLix
             if (SelectedFamilyContainer != null)
             {
                 m_NewTypeComboBox.DataSource = SelectedFamilyContainer.FamilySymbolList;
-                m_NewTypeComboBox.DisplayMember = EPShared.LocalRM.GetString("NameString");
+                m_NewTypeComboBox.DisplayMember = "Name";
             }
         }
         #endregion // OnFamilyComboBoxSelectedIndexChanged

@@ -163,7 +163,7 @@ namespace DraviLix
             m_PlantFamilyComboBox.DataSource = m_dataBuffer.PlantFamilyList;
             // Assigning DataSource selects the first family. This raises SelectedIndexChanged,
             // which fills the plant name list.
-            m_PlantFamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
+            m_PlantFamilyComboBox.DisplayMember = "FamilyName";
             //
             // select the correct family
             //
@@ -214,9 +214,8 @@ namespace DraviLix
             // set the views list
             //
             m_LevelComboBox.DataSource = m_dataBuffer.Views;
-            // DisplayMember is taken from the resource file rather than written as a literal, so
-            // it must name a real property of the list items.
-            m_LevelComboBox.DisplayMember = EPShared.LocalRM.GetString("ViewNameString");
+            // DisplayMember names the property of the list items that holds the view name.
+            m_LevelComboBox.DisplayMember = "ViewName";
             //
             // select the correct view
             //
@@ -259,7 +258,7 @@ namespace DraviLix
                 // Replacing the DataSource discards any filtered list produced by Search and
                 // selects the first type of the new family.
                 m_PlantNameComboBox.DataSource = curFamilyContainer.FamilySymbolList;
-                m_PlantNameComboBox.DisplayMember = EPShared.LocalRM.GetString("NameString");
+                m_PlantNameComboBox.DisplayMember = "Name";
             }
         }
 
@@ -285,7 +284,7 @@ namespace DraviLix
                                                    ref newPlantNameList))
                 {
                     m_PlantNameComboBox.DataSource = newPlantNameList;
-                    m_PlantNameComboBox.DisplayMember = EPShared.LocalRM.GetString("NameString");
+                    m_PlantNameComboBox.DisplayMember = "Name";
                 }
             }
         }
@@ -474,7 +473,7 @@ namespace DraviLix
                 //
                 m_dataBuffer.PopulateFamilyAndSymbolLists();
                 m_PlantFamilyComboBox.DataSource = m_dataBuffer.PlantFamilyList;
-                m_PlantFamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
+                m_PlantFamilyComboBox.DisplayMember = "FamilyName";
 
                 //
                 // select the newly loaded family

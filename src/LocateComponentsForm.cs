@@ -255,7 +255,7 @@ namespace DraviLix
 
             //initialize family component source list
             m_ComponentFamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-            m_ComponentFamilyComboBox.DisplayMember = PelteLix.LocalRM.GetString("FamilyNameString");
+            m_ComponentFamilyComboBox.DisplayMember = "FamilyName";
             // Family, type, view and surface names are stored per document path, so each project
             // remembers its own choices while the other options are shared across projects.
             if (ApplicationUtility.Settings.eplSetE_GetSetting(m_dataBuffer.Document.PathName,
@@ -733,7 +733,7 @@ namespace DraviLix
             if (null != curFamily)
             {
                 m_ComponentNameComboBox.DataSource = curFamily.FamilySymbolList;
-                m_ComponentNameComboBox.DisplayMember = PelteLix.LocalRM.GetString("NameString");
+                m_ComponentNameComboBox.DisplayMember = "Name";
             }
         }
 
@@ -807,7 +807,7 @@ namespace DraviLix
                 // only if it qualifies as a component.
                 m_dataBuffer.PopulateFamilyAndSymbolLists();
                 m_ComponentFamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-                m_ComponentFamilyComboBox.DisplayMember = PelteLix.LocalRM.GetString("FamilyNameString");
+                m_ComponentFamilyComboBox.DisplayMember = "FamilyName";
                 if (null != newRFAFamily)
                 {
                     for (int i = 0; i < m_ComponentFamilyComboBox.Items.Count; i++)

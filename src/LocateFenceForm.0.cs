@@ -187,9 +187,8 @@ public class LocateFenceForm : VelraRio
 
       // Initialize the component family listbox with the previous listing.
       m_FenceFamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-      // DisplayMember comes from a resource string. It has to match a property name on
-      // FamilyContainer, or the list falls back to each item's ToString.
-      m_FenceFamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
+      // DisplayMember names the FamilyContainer property that holds the family name.
+      m_FenceFamilyComboBox.DisplayMember = "FamilyName";
       //
       // Retrieve the previous name and select that entry.
       //
@@ -223,7 +222,7 @@ public class LocateFenceForm : VelraRio
 
       // Views are bound after the family and type, so selecting them cannot disturb the type list.
       m_LevelComboBox.DataSource = m_dataBuffer.Views;
-      m_LevelComboBox.DisplayMember = EPShared.LocalRM.GetString("ViewNameString");
+      m_LevelComboBox.DisplayMember = "ViewName";
       if (ApplicationUtility.Settings.eplSetE_GetSetting(m_dataBuffer.Document.PathName, "LocateFenceViewName", ref stringDisplay))
          {
          View view = null;
@@ -522,7 +521,7 @@ public class LocateFenceForm : VelraRio
          // Rebinding replaces the type list with the chosen family's symbols, which resets the
          // type selection.
          m_FenceNameComboBox.DataSource = family.FamilySymbolList;
-         m_FenceNameComboBox.DisplayMember = EPShared.LocalRM.GetString("NameString");
+         m_FenceNameComboBox.DisplayMember = "Name";
          }
       }
 
@@ -670,7 +669,7 @@ public class LocateFenceForm : VelraRio
          // Repopulate the item arrays with refreshed data.
          m_dataBuffer.PopulateFamilyAndSymbolLists();
          m_FenceFamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-         m_FenceFamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
+         m_FenceFamilyComboBox.DisplayMember = "FamilyName";
 
          // Selects the loaded family by name, which also refills the type list.
          if (typeOut != null)

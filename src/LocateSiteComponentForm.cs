@@ -452,7 +452,7 @@ namespace DraviLix
       if (FamilyObject != null)
       {
         m_TypeNameComboBox.DataSource = FamilyObject.FamilySymbolList;
-        m_TypeNameComboBox.DisplayMember = EPShared.LocalRM.GetString("NameString");
+        m_TypeNameComboBox.DisplayMember = "Name";
       }
     }
 
@@ -620,7 +620,7 @@ namespace DraviLix
         // select the family that was just loaded            
         m_dataBuffer.PopulateFamilyAndSymbolLists();
         m_FamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-        m_FamilyComboBox.DisplayMember = EPShared.LocalRM.GetString("FamilyNameString");
+        m_FamilyComboBox.DisplayMember = "FamilyName";
 
         if (loadedFamilyObj != null)
         {

@@ -109,7 +109,7 @@ namespace DraviLix
 
             //fill family combobox with family names
             m_FamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-            m_FamilyComboBox.DisplayMember = ApplicationUtility.GetString("FamilyNameString");
+            m_FamilyComboBox.DisplayMember = "FamilyName";
             
             // Family, type and curb name are stored per document, keyed by its PathName. The host
             // line, radius, copy and segment/chain options are stored globally.
@@ -256,7 +256,7 @@ namespace DraviLix
                 // Rebinding the type list follows every family change, including programmatic ones
                 // made while restoring settings or after loading.
                 m_TypeNameComboBox.DataSource = newFamily.FamilySymbolList;
-                m_TypeNameComboBox.DisplayMember = ApplicationUtility.GetString("NameString");
+                m_TypeNameComboBox.DisplayMember = "Name";
             }
         }
 
@@ -405,7 +405,7 @@ namespace DraviLix
                 m_dataBuffer.PopulateFamilyAndSymbolLists();
             
                 m_FamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-                m_FamilyComboBox.DisplayMember = ApplicationUtility.GetString("FamilyNameString");
+                m_FamilyComboBox.DisplayMember = "FamilyName";
                 
                 if (load != null)
                 {

@@ -160,7 +160,7 @@ namespace DraviLix
 
 			// initialize the Site component family drop down box			
 			this.m_FamilyComboBox.DataSource = this.m_dataBuffer.FamilyList;
-			this.m_FamilyComboBox.DisplayMember = ApplicationUtility.GetString("FamilyNameString");
+			this.m_FamilyComboBox.DisplayMember = "FamilyName";
 
 			// verify if the current setting is available again the current loaded family names, if it is, restore
 			if (ApplicationUtility.Settings.eplSetE_GetSetting(m_dataBuffer.Document.PathName, "LocateParkingLotFamilyName", ref stringValue))
@@ -257,7 +257,7 @@ namespace DraviLix
 			if (familyContainer != null)
 			{
 				this.m_TypeNameComboBox.DataSource = familyContainer.FamilySymbolList;
-				this.m_TypeNameComboBox.DisplayMember = ApplicationUtility.GetString("NameString");
+				this.m_TypeNameComboBox.DisplayMember = "Name";
 			}
 		}
 
@@ -375,7 +375,7 @@ namespace DraviLix
 				m_dataBuffer.PopulateFamilyAndSymbolLists();
 				// reload the family list
 				m_FamilyComboBox.DataSource = m_dataBuffer.FamilyList;
-				m_FamilyComboBox.DisplayMember = ApplicationUtility.GetString("FamilyNameString");
+				m_FamilyComboBox.DisplayMember = "FamilyName";
 				// select the newly loaded family only if a new family was loaded
 				if (loadedFamily != null)
 				{

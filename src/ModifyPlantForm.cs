@@ -238,7 +238,7 @@ namespace DraviLix
             // Binding the family list fires SelectedIndexChanged, which fills the plant name list.
             // The saved plant name below can only be found once that list exists, so the family
             // must be restored first.
-            m_PlantFamilyComboBox.DisplayMember = LocalRM.GetString("FamilyNameString");
+            m_PlantFamilyComboBox.DisplayMember = "FamilyName";
 
             // set the plant family
 
@@ -289,7 +289,7 @@ namespace DraviLix
             // existing plant family
 
             m_ExistingPlantFamilyComboBox.DataSource = m_dataBuffer.ExistingPlantFamilyList;
-            m_ExistingPlantFamilyComboBox.DisplayMember = LocalRM.GetString("FamilyNameString");
+            m_ExistingPlantFamilyComboBox.DisplayMember = "FamilyName";
 
             // set the existing plant family
 
@@ -319,7 +319,7 @@ namespace DraviLix
             if (container != null)
             {
                 m_PlantNameComboBox.DataSource = container.FamilySymbolList;
-                m_PlantNameComboBox.DisplayMember = LocalRM.GetString("NameString");
+                m_PlantNameComboBox.DisplayMember = "Name";
             }
         }
 
@@ -330,7 +330,7 @@ namespace DraviLix
             if (container != null)
             {
                 m_ExistingPlantNameComboBox.DataSource = container.FamilySymbolList;
-                m_ExistingPlantNameComboBox.DisplayMember = LocalRM.GetString("NameString");
+                m_ExistingPlantNameComboBox.DisplayMember = "Name";
             }
         }
 
@@ -352,7 +352,7 @@ namespace DraviLix
                     container.FamilySymbolList, ref results))
                 {
                     m_PlantNameComboBox.DataSource = results;
-                    m_PlantNameComboBox.DisplayMember = LocalRM.GetString("NameString");
+                    m_PlantNameComboBox.DisplayMember = "Name";
                 }
             }
         }
@@ -705,7 +705,7 @@ namespace DraviLix
 
                 // update combobox
                 m_PlantFamilyComboBox.DataSource = m_dataBuffer.PlantFamilyList;
-                m_PlantFamilyComboBox.DisplayMember = LocalRM.GetString("FamilyNameString");
+                m_PlantFamilyComboBox.DisplayMember = "FamilyName";
 
                 // now find the newly loaded family
                 // by name with a linear search

@@ -174,7 +174,7 @@ namespace DraviLix
 			// the saved symbol is looked up, because the symbol list depends on which family is
 			// current.
 			this.m_ParkingFamilyComboBox.DataSource = this.m_ParkingLotPlacement.ParkingStallFamilyList;
-			this.m_ParkingFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
+			this.m_ParkingFamilyComboBox.DisplayMember = "FamilyName";
 			// Family, symbol, view and surface names are saved under the document's path, so each
 			// project keeps its own choices. Dimensions and options are saved without a path and
 			// are shared by all projects.
@@ -336,7 +336,7 @@ namespace DraviLix
 			this.m_StartingDistanceTextBox.Text = strTempValue;
 
 			this.m_ADAFamilyComboBox.DataSource = this.m_ParkingLotPlacement.ADAParkingStallFamilyList;
-			this.m_ADAFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
+			this.m_ADAFamilyComboBox.DisplayMember = "FamilyName";
 			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotADAFamilyName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_ADAFamilyComboBox.Items.Count; ++nIndex )
@@ -396,7 +396,7 @@ namespace DraviLix
 			}
 
 			this.m_BumperFamilyComboBox.DataSource = this.m_ParkingLotPlacement.ParkingBumperFamilyList;
-			this.m_BumperFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
+			this.m_BumperFamilyComboBox.DisplayMember = "FamilyName";
 			if ( ApplicationUtility.Settings.eplSetE_GetSetting( this.m_ParkingLotPlacement.Document.PathName, "ParkingLotBumperFamilyName", ref strSetting ) )
 			{
 				for ( int nIndex = 0; nIndex < this.m_BumperFamilyComboBox.Items.Count; ++nIndex )
@@ -902,7 +902,7 @@ namespace DraviLix
 			if ( fc != null )
 			{
 				this.m_ParkingNameComboBox.DataSource = fc.FamilySymbolList;
-				this.m_ParkingNameComboBox.DisplayMember = LocalRM.GetString( "NameString" );
+				this.m_ParkingNameComboBox.DisplayMember = "Name";
 			}
 		}
 
@@ -916,7 +916,7 @@ namespace DraviLix
 			if ( fc != null )
 			{
 				this.m_ADAFamilyNameComboBox.DataSource = fc.FamilySymbolList;
-				this.m_ADAFamilyNameComboBox.DisplayMember = LocalRM.GetString( "NameString" );
+				this.m_ADAFamilyNameComboBox.DisplayMember = "Name";
 			}
 		}
 
@@ -930,7 +930,7 @@ namespace DraviLix
 			if ( fc != null )
 			{
 				this.m_BumperFamilyNameComboBox.DataSource = fc.FamilySymbolList;
-				this.m_BumperFamilyNameComboBox.DisplayMember = LocalRM.GetString( "NameString" );
+				this.m_BumperFamilyNameComboBox.DisplayMember = "Name";
 			}
 		}
 
@@ -2028,7 +2028,7 @@ namespace DraviLix
 						// Reassigning DataSource rebinds the combo box. The SelectedIndexChanged
 						// handler then refreshes the matching symbol combo box.
 						this.m_ParkingFamilyComboBox.DataSource = m_ParkingLotPlacement.ParkingStallFamilyList;
-						this.m_ParkingFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
+						this.m_ParkingFamilyComboBox.DisplayMember = "FamilyName";
 						if ( loadedFamily != null )
 						{
 							// Select the newly loaded family in the combo box.
@@ -2050,7 +2050,7 @@ namespace DraviLix
 						break;
 					case IxnelixID.ADAParkingStall:
 						this.m_ADAFamilyComboBox.DataSource = m_ParkingLotPlacement.ADAParkingStallFamilyList;
-						this.m_ADAFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
+						this.m_ADAFamilyComboBox.DisplayMember = "FamilyName";
 						if ( loadedFamily != null )
 						{
 							// Select the newly loaded family in the combo box.
@@ -2072,7 +2072,7 @@ namespace DraviLix
 						break;
 					case IxnelixID.ParkingBumper:
 						this.m_BumperFamilyComboBox.DataSource = m_ParkingLotPlacement.ParkingBumperFamilyList;
-						this.m_BumperFamilyComboBox.DisplayMember = LocalRM.GetString( "FamilyNameString" );
+						this.m_BumperFamilyComboBox.DisplayMember = "FamilyName";
 						if ( loadedFamily != null )
 						{
 							// Select the newly loaded family in the combo box.

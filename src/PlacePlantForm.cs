@@ -350,9 +350,8 @@ namespace DraviLix
 
             // Populate all the controls in the Plant Family combo box
             m_PlantFamilyComboBox.DataSource = m_dataBuffer.PlantFamilyList;
-            // DisplayMember comes from a resource string, so that string must match a property
-            // name on FamilyContainer, or the list shows the items' default text.
-            m_PlantFamilyComboBox.DisplayMember = LocalRM.GetString("FamilyNameString");
+            // DisplayMember names the FamilyContainer property that holds the family name.
+            m_PlantFamilyComboBox.DisplayMember = "FamilyName";
 
             // Select the previously chosen Plant Family
             if (ApplicationUtility.Settings.eplSetE_GetSetting(m_dataBuffer.Document.PathName, "PlacePlantFamilyName", ref strInitData))
@@ -401,7 +400,7 @@ namespace DraviLix
             // Populate all the controls in the Level combo box
             // This will not reset the view as the data sources are the same 
             m_LevelComboBox.DataSource = m_dataBuffer.Views;
-            m_LevelComboBox.DisplayMember = LocalRM.GetString("ViewNameString");
+            m_LevelComboBox.DisplayMember = "ViewName";
 
             // Select the previously chosen level
             if (ApplicationUtility.Settings.eplSetE_GetSetting(m_dataBuffer.Document.PathName, "PlacePlantViewName", ref strInitData))
@@ -845,7 +844,7 @@ namespace DraviLix
                     // Rebinding the list can change the selection, which reloads the plant's
                     // width, height and spacing.
                     m_PlantNameComboBox.DataSource = FoundSymbols;
-                    m_PlantNameComboBox.DisplayMember = LocalRM.GetString("NameString");
+                    m_PlantNameComboBox.DisplayMember = "Name";
                 }
             }
         }
@@ -1428,7 +1427,7 @@ namespace DraviLix
                 // Switching family rebinds the plant name list, which selects its first type and
                 // reloads the size fields.
                 m_PlantNameComboBox.DataSource = SelectedPlantFamily.FamilySymbolList;
-                m_PlantNameComboBox.DisplayMember = LocalRM.GetString("NameString");
+                m_PlantNameComboBox.DisplayMember = "Name";
             }
         }
 
@@ -1513,7 +1512,7 @@ namespace DraviLix
 
                     // Populate all the controls in the Plant Family combo box
                     m_PlantFamilyComboBox.DataSource = m_dataBuffer.PlantFamilyList;
-                    m_PlantFamilyComboBox.DisplayMember = LocalRM.GetString("FamilyNameString");
+                    m_PlantFamilyComboBox.DisplayMember = "FamilyName";
 
                     // Select the newly loaded Plant Family
                     if (family != null)
