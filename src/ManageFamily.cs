@@ -1836,7 +1836,7 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.CurbMaterialParameter)!= null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbMaterialParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbMaterialParameter"), RevitParameters.CurbMaterialParameter, "", StorageType.String);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbMaterialParameter"), RevitParameters.CurbMaterialParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
         }
         #endregion
@@ -1862,7 +1862,7 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkLocationLineParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkLocationLineParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkLocationLineParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkLocationLineParameter"), RevitParameters.SideWalkLocationLineParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkLocationLineParameter"), RevitParameters.SideWalkLocationLineParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkWidthParameter) != null)
@@ -1880,7 +1880,7 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkPavementSurfaceParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkPavementSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkPavementSurfaceParameter"), RevitParameters.SideWalkPavementSurfaceParameter, "", StorageType.String);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkPavementSurfaceParameter"), RevitParameters.SideWalkPavementSurfaceParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkBaseSurfaceParameter) != null)
@@ -1965,18 +1965,18 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallMaterialParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallMaterialParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallMaterialParameter"), RevitParameters.RetainingWallMaterialParameter, "", StorageType.String);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallMaterialParameter"), RevitParameters.RetainingWallMaterialParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallCutSlopeParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallCutSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallCutSlopeParameter"), RevitParameters.RetainingWallCutSlopeParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallCutSlopeParameter"), RevitParameters.RetainingWallCutSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallFillSlopeParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallFillSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallFillSlopeParameter"), RevitParameters.RetainingWallFillSlopeParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallFillSlopeParameter"), RevitParameters.RetainingWallFillSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
@@ -2048,7 +2048,7 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.StepsMaterialParameter) != null)
                 CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsMaterialParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsMaterialParameter"), RevitParameters.StepsMaterialParameter, "", StorageType.String);
+                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsMaterialParameter"), RevitParameters.StepsMaterialParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
@@ -2096,7 +2096,7 @@ namespace DraviLix
             if (_FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingPavementSurfaceParameter) != null)
                 FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingPavementSurfaceParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), RevitParameters.ParkingLotParkingPavementSurfaceParameter, "", StorageType.String);
+                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), RevitParameters.ParkingLotParkingPavementSurfaceParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingBaseDepthParameter) != null)
