@@ -402,7 +402,7 @@ namespace DraviLix
                 }
                 // Reselects the edited row, because the type manager dialog may have taken focus
                 // away from it.
-                m_FamilyManagerListView.Items[Index].Selected = true;
+                SelectRowOfBinder(m_FamilyList[Index]);
             }
         }
 
