@@ -451,8 +451,10 @@ namespace DraviLix
 
             if(e.KeyChar == ((char)Keys.Escape))
             {
+                m_bHandleListViewItem = false;
                 m_FileEditBox.Hide();
                 m_FileOpenButton.Hide();
+                m_bHandleListViewItem = true; // Now allow the List View to process the messages again
 
                 // Release the selection, remove exclusive focus
                 m_nSubItemSelected = 0;
@@ -529,8 +531,10 @@ namespace DraviLix
 
             if(e.KeyChar == ((char)Keys.Escape))
             {
+                m_bHandleListViewItem = false;
                 m_DirectoryEditBox.Hide();
                 m_DirectoryOpenButton.Hide();
+                m_bHandleListViewItem = true; // Now allow the List View to process the messages again
 
                 // Release the selection, remove exclusive focus
                 m_nSubItemSelected = 0;
@@ -758,11 +762,13 @@ namespace DraviLix
                 m_CmbBox.Show();
                 m_CmbBox.SelectAll();
 
+                m_CmbBox.SelectedIndexChanged -= MaterialCmbSelected;
                 int index = m_CmbBox.FindString(m_strSubItemText);
                 if (index >= 0)
                     m_CmbBox.SelectedIndex = index;
                 else if (m_CmbBox.SelectedIndex < 0 && m_CmbBox.Items.Count > 0)
                     m_CmbBox.SelectedIndex = 0;
+                m_CmbBox.SelectedIndexChanged += MaterialCmbSelected;
 
                 m_CmbBox.Focus();
             }
