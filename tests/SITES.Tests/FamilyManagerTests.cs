@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -179,6 +180,56 @@ namespace SITES.Tests
             }
             Assert.Contains(EPShared.LocalRM.GetString("TypeNameMissing"), console.ToString());
             Assert.Contains(EPShared.LocalRM.GetString("DuplicateTypeNameMessage"), console.ToString());
+        }
+
+        /// <summary>
+        /// With the rows sorted by name, a family added ahead of the project's own is the one
+        /// whose types open, and it is saved with them.
+        /// </summary>
+        [Fact]
+        public void AddedFamilyOpensWhenTheRowsAreSorted()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sites-families-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            RevitHost.Host host = StartHost();
+            Document project = host.UIApplication.ActiveUIDocument.Document;
+            string street = Path.Combine(folder, "Street.rfa");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Library", "Site", "Street.rfa"), street);
+            using (Transaction t = new Transaction(project, "Load"))
+            {
+                t.Start();
+                Assert.True(project.LoadFamily(street, out Family family));
+                t.Commit();
+            }
+            new FormDriver()
+                .On<FamilyManagerForm>(manager =>
+                {
+                    // The name column's header is clicked.
+                    ListView rows = FormDriver.Find<ListView>(manager, "m_FamilyManagerListView");
+                    typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows, new object[] { new ColumnClickEventArgs(0) });
+                    FormDriver.Click(manager, "m_AddButton");
+                    FormDriver.Click(manager, "m_SaveButton");
+                    FormDriver.Click(manager, "m_CloseButton");
+                })
+                .On<NewFamilyForm>(form =>
+                {
+                    FormDriver.Set(form, "m_FileTxt", folder + "\\A Street.rfa");
+                    FormDriver.Click(form, "m_OkButton");
+                })
+                .On<TypeManagerForm>(types =>
+                {
+                    // The new family has no types yet.
+                    Assert.Empty(FormDriver.Find<ListView>(types, "m_TypeListView").Items);
+                    FormDriver.Click(types, "m_AddButton");
+                    FormDriver.Click(types, "m_OkButton");
+                })
+                .On(TypeStep("Type A", RevitParameters.StreetLaneWidthParameter, "3"))
+                .Run(() => host.Run(new SITES.StreetsFamilyManagerCommand(), out string message));
+
+            FamilySymbol added = new FilteredElementCollector(project).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
+                .Single(symbol => symbol.Family.Name == "A Street");
+            Assert.Equal("Type A", added.Name);
+            Assert.Equal(3.0, added.LookupParameter(RevitParameters.StreetLaneWidthParameter).AsDouble(), 6);
         }
 
         [Fact]
