@@ -136,8 +136,9 @@ namespace DraviLix
                 Eps_Leg CutCatchOffsetLeg = null;
 
                 // A closed leg already encloses an area. It is offset both ways by the full width
-                // (earth + curb + gutter), and the shorter result is the inner ring. That inner
-                // ring is taken as the boundary, whichever side number produced it.
+                // (earth + curb + gutter), and the longer result is the outer ring. That outer
+                // ring, which takes in the whole curb, is taken as the boundary, whichever side
+                // number produced it.
                 if (_CurrentFamilyInstanceComponentWrapper.OriginalLeg != null && _CurrentFamilyInstanceComponentWrapper.OriginalLeg.IsLegClosed())
                 {
                     Eps_Leg CatchLines = new Eps_Leg();
