@@ -72,8 +72,8 @@ namespace DraviLix
             // Hide the checkbox if the dlg isn't a daily version check dlg
             m_DoNotShowMessageAgainCheckBox.Visible = m_bDailyVersionCheck;
 
-            // This runs after the resize, so any saved dialog position and size applied here take
-            // precedence over the shrunk size.
+            // This runs after the resize. A saved dialog position is applied here; a saved size
+            // is not, as the dialog is not sizable, so the shrunk size stays.
             InitializeControls();
         }
 
