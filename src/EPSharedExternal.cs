@@ -140,7 +140,7 @@ namespace DraviLix
             // class use the same value.
             return (eplGeoE_ArePntsDuplicates2D(_FirstCheckPnt,
                                                 _SecondCheckPnt,
-                                                (double)1e-5));
+                                                1e-5));
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace DraviLix
             return (eplGeoE_CalcHorzDirBtwnTwoPnts(_FirstPnt,
                                                    _SecondPnt,
                                                    ref _dDirection,
-                                                   (double)1e-5));
+                                                   1e-5));
         }
 
         /// <summary>
@@ -316,7 +316,7 @@ namespace DraviLix
             return (eplGeoE_CalcHorzDistBtwnTwoPnts(_FirstPnt,
                                                     _SecondPnt,
                                                     ref _dDistance,
-                                                    (double)1e-5));
+                                                    1e-5));
         }
 
         /// <summary>
@@ -565,7 +565,7 @@ namespace DraviLix
                                                       _Arc,
                                                       ref _dStation,
                                                       ref _dOffset,
-                                                      (double)1e-5));
+                                                      1e-5));
         }
 
         public static int eplGeoE_CalcStationOffsetAlongArc
@@ -810,7 +810,7 @@ namespace DraviLix
             // Default overload using a 1e-5 tolerance, the same as the 2D check.
             return (eplGeoE_ArePntsDuplicates3D(_FirstCheckPnt,
                                                 _SecondCheckPnt,
-                                                (double)1e-5));
+                                                1e-5));
         }
 
         public static bool eplGeoE_ArePntsDuplicates3D
@@ -1724,7 +1724,7 @@ namespace DraviLix
             // Default overload using a 1e-5 tolerance for the engine's remainder.
             return (eplCalE_fmod(_dFirstOperand,
                                  _dSecondOperand,
-                                 (double)1e-5));
+                                 1e-5));
         }
 
         /// <summary>
