@@ -51,8 +51,8 @@ namespace DraviLix
             m_dSubgradeSlope = 0.0;
             m_dGutterSlope = 0.0;
             m_dSubgradeDepth = 0.0;
-            m_dGutterWidth = (double)2;
-            m_dCurbWidth = (double)1;
+            m_dGutterWidth = 2.0;
+            m_dCurbWidth = 1.0;
             m_dCurbOffset = 0.2;
             m_dCurbHeight = 0.5;
             m_bIsLeftCurb = _bIsLeftCurb;
@@ -1440,7 +1440,7 @@ namespace DraviLix
             double dCurbWidth = m_dCurbWidth / _dAdjustDistance;
             double dCurbOffset = m_dCurbOffset / _dAdjustDistance;
             double nSideMultiplier = 1.0;
-            double dStartingOffset = ((double)_dStartingOffset) / _dAdjustDistance;
+            double dStartingOffset = _dStartingOffset / _dAdjustDistance;
             double dStartingElevation = _dStartingElevation;
 
             // A left curb mirrors every horizontal offset across the centerline.
