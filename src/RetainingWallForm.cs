@@ -191,7 +191,7 @@ namespace DraviLix
                     // segment's profiles. Starting from 0.01, the retries use 0.015, 0.02, 0.025
                     // and 0.03. Once the value is no longer below 0.03, the loop stops with an
                     // error message.
-                    if (RevitDefines.LT(m_dOffsetAdjust, (double)0.03))
+                    if (RevitDefines.LT(m_dOffsetAdjust, 0.03))
                     {
                         m_dOffsetAdjust += 0.005;
                         List<ReferenceArrayArray> WallReferenceArrayArray = GetReferenceArrayArray(_nProcessLegSegment);
@@ -250,7 +250,7 @@ namespace DraviLix
                 {
                     // Same retry scheme as the loft form: the nudge grows in steps of 0.005 while
                     // it is below 0.03, and this leg's curve loops are rebuilt for each attempt.
-                    if (RevitDefines.LT(m_dOffsetAdjust, (double)0.03))
+                    if (RevitDefines.LT(m_dOffsetAdjust, 0.03))
                     {
                         m_dOffsetAdjust += 0.005;
                         List<List<CurveLoop>> CurveLoopArray = GetCurveLoopArrayArray(_nProcessLegSegment);
