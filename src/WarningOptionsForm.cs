@@ -372,12 +372,12 @@ namespace DraviLix
                     {
                         ApplicationUtility.Settings.eplSetE_SetSetting(m_strSettingAppName,
                                                                        m_strSettingName + "DoNotShowAgainOption",
-                                                                       (int) 1);
+                                                                       1);
                     }
                     else
                     {
                         ApplicationUtility.Settings.eplSetE_SetSetting(m_strSettingName + "DoNotShowAgainOption",
-                                                                       (int) 1);
+                                                                       1);
                     }
                 }
             }
