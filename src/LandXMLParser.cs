@@ -241,7 +241,7 @@ namespace DraviLix
                 ProgressFrm.ShowForm();
                 ProgressFrm.Refresh();
                 ProgressFrm.MinValue = 0;
-                ProgressFrm.MaxValue = (int)_nTotalPointCount;
+                ProgressFrm.MaxValue = _nTotalPointCount;
             }
 
             ProgressFrm.Message = EPShared.LocalRM.GetString("ProgressBarProcessingPointsForSurfaceMessage") + _CurrentSurface.SurfaceName;
@@ -629,7 +629,7 @@ namespace DraviLix
                 ProgressFrm.ShowForm();
                 ProgressFrm.Refresh();
                 ProgressFrm.MinValue = 0;
-                ProgressFrm.MaxValue = (int)_nAlignmentCount;
+                ProgressFrm.MaxValue = _nAlignmentCount;
             }
 
             ProgressFrm.Message =
