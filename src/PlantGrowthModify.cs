@@ -77,8 +77,8 @@ namespace DraviLix
 			double nValue = 0;
 			int nValue1 = 0;
 			
-			string sParameterName = m_ParameterListView.Items[(int)_nChangedIndex].SubItems[0].Text;
-			string sParameterValue = m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text;
+			string sParameterName = m_ParameterListView.Items[_nChangedIndex].SubItems[0].Text;
+			string sParameterValue = m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text;
 			
 			if( string.Compare( PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), sParameterName , true) == 0 )  
 			{
@@ -88,26 +88,26 @@ namespace DraviLix
 					// can clear the service life.
 					if( ( string.Compare( sParameterValue, PelteLix.LocalRM.GetString("NotAvailableString"), true) == 0 || sParameterValue == string.Empty ) )
 					{
-						m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = sParameterValue;
+						m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = sParameterValue;
 					}
 					else if(RevitGeometry.StrE_GetValidWholeNumber(sParameterValue, ref nValue1 ))
 					{
-						m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = nValue1.ToString(); 
+						m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = nValue1.ToString(); 
 					}
 					else
 					{
 						// Invalid input empties the cell, which OnButtonOkClicked later stores as
 						// "not available".
 						RevitMessageBox.Show( PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error );
-						m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = string.Empty;
+						m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
 
 					}
 				}
 				catch (Exception )
 				{
 					RevitMessageBox.Show (PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
-					m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = string.Empty;
-					m_ParameterListView.CurrListItem = m_ParameterListView.Items[(int)_nChangedIndex];
+					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
+					m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
 					m_ParameterListView.SetFocus(_nChangedIndex);
 				}
 			}
@@ -121,13 +121,13 @@ namespace DraviLix
                     nValue = 0.0;
                     RevitGeometry.Units_ConvertStringToDouble( sParameterValue, m_Units,  Autodesk.Revit.DB.UnitType.UT_Length,ref nValue);	
                     RevitGeometry.Units_ConvertDoubleToString( nValue, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sParameterValue, true ); 
-					m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = sParameterValue;
+					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = sParameterValue;
 				}
 				catch (Exception )
 				{
 					RevitMessageBox.Show (PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
-					m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = string.Empty;
-					m_ParameterListView.CurrListItem = m_ParameterListView.Items[(int)_nChangedIndex];
+					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
+					m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
 					m_ParameterListView.SetFocus(_nChangedIndex);
 				}
 			}
@@ -138,13 +138,13 @@ namespace DraviLix
 					nValue = 0.0;
                     RevitGeometry.Units_ConvertStringToDouble(sParameterValue, m_Units,  Autodesk.Revit.DB.UnitType.UT_Length,ref nValue);	
 					RevitGeometry.Units_ConvertDoubleToString( nValue, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sParameterValue, true ); 
-					m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = sParameterValue;
+					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = sParameterValue;
 				}
 				catch (Exception )
 				{
 					RevitMessageBox.Show (PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
-					m_ParameterListView.Items[(int)_nChangedIndex].SubItems[1].Text = string.Empty;
-					m_ParameterListView.CurrListItem = m_ParameterListView.Items[(int)_nChangedIndex];
+					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
+					m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
 					m_ParameterListView.SetFocus(_nChangedIndex);
 				}
 			}
@@ -168,8 +168,8 @@ namespace DraviLix
 
 			// The type index must point into the list, or indexing here throws before the dialog
 			// can show.
-			m_TypeLbl.Text = PelteLix.LocalRM.GetString(  "FamilyString" ) + " : " + m_FamilySymbolContainerList[ (int)m_nTypeIndex ].FamilySymbol.Family.Name;
-			m_lblPlantName.Text = PelteLix.LocalRM.GetString( "PlantTypePlantFamilyParameter" ) + " : " + m_FamilySymbolContainerList[ (int)m_nTypeIndex ].FamilySymbol.Name;
+			m_TypeLbl.Text = PelteLix.LocalRM.GetString(  "FamilyString" ) + " : " + m_FamilySymbolContainerList[ m_nTypeIndex ].FamilySymbol.Family.Name;
+			m_lblPlantName.Text = PelteLix.LocalRM.GetString( "PlantTypePlantFamilyParameter" ) + " : " + m_FamilySymbolContainerList[ m_nTypeIndex ].FamilySymbol.Name;
 
 			
 			//SERVICE LIFE 
@@ -179,9 +179,9 @@ namespace DraviLix
 
 			// A stored "not available" value, in any letter case, is shown using the current
 			// localised text.
-			if( string.Compare( m_FamilySymbolContainerList[ (int)m_nTypeIndex ].ServiceLife, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].ServiceLife, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
 			{
-				sValue = m_FamilySymbolContainerList[ (int)m_nTypeIndex ].ServiceLife;
+				sValue = m_FamilySymbolContainerList[ m_nTypeIndex ].ServiceLife;
 			}
 			
 			lvItem.SubItems.Add( sValue );
@@ -192,12 +192,12 @@ namespace DraviLix
 			lvItem = new ListViewItem();
 			lvItem = m_ParameterListView.Items.Add( PelteLix.LocalRM.GetString( "MaximumString" )+ " " +  PelteLix.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ), PelteLix.LocalRM.GetString( "MaximumString" ) + " " +  PelteLix.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ), string.Empty);
 			
-			if( string.Compare( m_FamilySymbolContainerList[ (int)m_nTypeIndex ].MaxHeight, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxHeight, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
 			{
 				// Stored heights are plain numbers in internal units, converted here to the
 				// project's display units; if the stored value is "not available", the row keeps
 				// that text.
-				RevitGeometry.Units_ConvertDoubleToString( (ValueConversion.ToDouble( m_FamilySymbolContainerList[ (int)m_nTypeIndex ].MaxHeight)) ,  m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValue, true );
+				RevitGeometry.Units_ConvertDoubleToString( (ValueConversion.ToDouble( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxHeight)) ,  m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValue, true );
 			}
 			
 			lvItem.SubItems.Add( sValue );
@@ -209,9 +209,9 @@ namespace DraviLix
 			lvItem = new ListViewItem();
 			lvItem = m_ParameterListView.Items.Add( PelteLix.LocalRM.GetString( "MaximumString" )+ " " +  PelteLix.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ), PelteLix.LocalRM.GetString( "MaximumString" ) + " " +  PelteLix.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ), string.Empty);
 			
-			if( string.Compare( m_FamilySymbolContainerList[ (int)m_nTypeIndex ].MaxWidth, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxWidth, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
 			{
-				RevitGeometry.Units_ConvertDoubleToString( (ValueConversion.ToDouble( m_FamilySymbolContainerList[ (int)m_nTypeIndex ].MaxWidth)) ,  m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValue, true );
+				RevitGeometry.Units_ConvertDoubleToString( (ValueConversion.ToDouble( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxWidth)) ,  m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValue, true );
 			}
 			
 			lvItem.SubItems.Add( sValue );
@@ -273,7 +273,7 @@ namespace DraviLix
 								sFormattedValue = ValueConversion.ToString( nValue );
 						}
 						
-						m_FamilySymbolContainerList[ (int)m_nTypeIndex ].MaxHeight = sFormattedValue;
+						m_FamilySymbolContainerList[ m_nTypeIndex ].MaxHeight = sFormattedValue;
 						
 					}
 					else if( string.Compare( sParameterName, PelteLix.LocalRM.GetString("MaximumString") + " " +  PelteLix.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ) , true) == 0 )
@@ -286,7 +286,7 @@ namespace DraviLix
 								sFormattedValue = ValueConversion.ToString( nValue );
 						}
 						
-						m_FamilySymbolContainerList[ (int)m_nTypeIndex ].MaxWidth = sFormattedValue;
+						m_FamilySymbolContainerList[ m_nTypeIndex ].MaxWidth = sFormattedValue;
 						
 					}
 				}
