@@ -1415,14 +1415,12 @@ namespace DraviLix
 
         public static double eplCalE_RoundValue(double _dValue, int _nPrecision)
         {
-            double ret = Math.Round(_dValue, _nPrecision);
-            return ret;
+            return Math.Round(_dValue, _nPrecision);
         }
 
         public static double eplCalE_CalcComponentKOfCrossProduct(IxteRel _FirstPoint, IxteRel _SecondPoint)
         {
-            double rValue = _FirstPoint.x * _SecondPoint.y - _SecondPoint.x * _FirstPoint.y;
-            return rValue;
+            return _FirstPoint.x * _SecondPoint.y - _SecondPoint.x * _FirstPoint.y;
         }
 
         public static bool eplGeoE_IsLegListInsideLegList(Eps_Line[] _aTestLines, int _nTestLineCount, Eps_Arc[] _aTestArcs, int _nTestArcCount, int[] _aTestLegOrder, Eps_Line[] _aLines, int _nLineCount, Eps_Arc[] _aArcs, int _nArcCount, int[] _aLegOrder, double _dTolerance)
@@ -1469,8 +1467,7 @@ namespace DraviLix
             }
 
             // The assembled linked lists are passed to the overload that works on leg lists.
-            bool ret = eplGeoE_IsLegListInsideLegList(pTestLegList, pLegList, _dTolerance);
-            return ret;
+            return eplGeoE_IsLegListInsideLegList(pTestLegList, pLegList, _dTolerance);
         }
 
         public static bool eplGeoE_IsLegListInsideLegList(Eps_Leg _pTestLegList, Eps_Leg _pLegList, double _dTolerance)
