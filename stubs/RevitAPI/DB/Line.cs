@@ -37,8 +37,7 @@ namespace Autodesk.Revit.DB
             XYZ origin = transform.OfPoint(PointAt(GetEndParameter(0)));
             XYZ direction = transform.OfVector(Direction);
             double scale = direction.GetLength();
-            var line = new Line(origin, direction / scale, (GetEndParameter(1) - GetEndParameter(0)) * scale, IsBound);
-            return line;
+            return new Line(origin, direction / scale, (GetEndParameter(1) - GetEndParameter(0)) * scale, IsBound);
         }
 
         internal override Curve Reversed() => CreateBound(GetEndPoint(1), GetEndPoint(0));
