@@ -11,8 +11,7 @@ namespace SITES.Tests
     {
         private static string NewIniFile()
         {
-            string path = Path.Combine(Path.GetTempPath(), "sites-" + Guid.NewGuid().ToString("N") + ".ini");
-            return path;
+            return Path.Combine(Path.GetTempPath(), "sites-" + Guid.NewGuid().ToString("N") + ".ini");
         }
 
         [Fact]
