@@ -98,7 +98,7 @@ namespace DraviLix
                 // Type 11 is the smaller unsigned angle between the two arms, always in [0, PI].
                 case 11:
                     _dAngle = Math.Abs(startDir - endDir);
-                    if (_dAngle > 3.1415926535897931)
+                    if (_dAngle > Math.PI)
                     {
                         _dAngle = 2.0 * Math.PI - _dAngle;
                     }
@@ -135,7 +135,7 @@ namespace DraviLix
             double normalized = _dAngle;
             // The 1E-10 nudge inside the floor makes values a hair below a whole turn wrap to 0.
             // The result lies in [0, 2*PI); for example, -PI/2 becomes 3*PI/2.
-            normalized -= eplCalE_floor(_dAngle / 6.2831853071795862, 1E-10) * 2.0 * Math.PI;
+            normalized -= eplCalE_floor(_dAngle / RevitDefines.EPC_2PI, 1E-10) * 2.0 * Math.PI;
             return normalized;
         }
 
@@ -635,14 +635,14 @@ namespace DraviLix
 
             // When a direction is vertical its tangent is undefined. The intersection takes that
             // line's X and solves the other line's equation.
-            if (RevitDefines.EQ(_dFirstDir, Math.PI / 2, 1E-10) || RevitDefines.EQ(_dFirstDir, 4.71238898038469, 1E-10))
+            if (RevitDefines.EQ(_dFirstDir, Math.PI / 2, 1E-10) || RevitDefines.EQ(_dFirstDir, RevitDefines.EPC_3PI_OVER_2, 1E-10))
             {
                 _InterPnt.x = _FirstPnt.x;
                 xIntercept2 = Math.Tan(_dSecondDir);
                 secondIntercept = _SecondPnt.y - (xIntercept2 * _SecondPnt.x);
                 _InterPnt.y = secondIntercept + (xIntercept2 * _InterPnt.x);
             }
-            else if (RevitDefines.EQ(_dSecondDir, 1.5707963267948966, 1E-10) || RevitDefines.EQ(_dSecondDir, 4.71238898038469, 1E-10))
+            else if (RevitDefines.EQ(_dSecondDir, RevitDefines.EPC_PI_OVER_2, 1E-10) || RevitDefines.EQ(_dSecondDir, RevitDefines.EPC_3PI_OVER_2, 1E-10))
             {
                 _InterPnt.x = _SecondPnt.x;
                 xIntercept1 = Math.Tan(_dFirstDir);
@@ -802,7 +802,7 @@ namespace DraviLix
             }
             else
             {
-                if (Math.Abs(eplGeoE_NormalizeRadians(_dFirstLineDir + 3.1415926535897931) - _dSecondLineDir) <= _dTolerance)
+                if (Math.Abs(eplGeoE_NormalizeRadians(_dFirstLineDir + Math.PI) - _dSecondLineDir) <= _dTolerance)
                 {
                     return true;
                 }
