@@ -134,10 +134,10 @@ namespace DraviLix
                     // Pavement depth, gutter width, curb width, curb height and the linear slope
                     // step all share the minimum 0.0833333. If that minimum changes, every one of
                     // those branches must change with it.
-                    if (RevitDefines.LT(dNewParam, 0.0833333))
+                    if (RevitDefines.LT(dNewParam, RevitDefines.EPC_FOOT_PER_INCH))
                     {
                         string MinimumValue = string.Empty;
-                        RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
+                        RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
                         
                         RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetPavementDepthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
                             PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
@@ -231,11 +231,11 @@ namespace DraviLix
                 {
                     dNewParam = 0.0;
                     RevitGeometry.Units_ConvertStringToDouble(paramValue, m_Units, UnitType.UT_Length, ref dNewParam);
-                    if (RevitDefines.LT(dNewParam, 0.0833333))
+                    if (RevitDefines.LT(dNewParam, RevitDefines.EPC_FOOT_PER_INCH))
                     {
                         // The formatted minimum is written into paramValue itself, so the same
                         // string is used for the message and the reset text.
-                        RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref paramValue, true);
+                        RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref paramValue, true);
 
                         RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetGutterWidthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + paramValue,
                             PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
@@ -300,10 +300,10 @@ namespace DraviLix
                 {
                     dNewParam = 0.0;
                     RevitGeometry.Units_ConvertStringToDouble(paramValue, m_Units, UnitType.UT_Length, ref dNewParam);
-                    if (RevitDefines.LT(dNewParam, 0.0833333))
+                    if (RevitDefines.LT(dNewParam, RevitDefines.EPC_FOOT_PER_INCH))
                     {
                         string MinimumValue = string.Empty;
-                        RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
+                        RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
                         RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetCurbWidthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
                             PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
@@ -333,10 +333,10 @@ namespace DraviLix
                 {
                     dNewParam = 0.0;
                     RevitGeometry.Units_ConvertStringToDouble(paramValue, m_Units, UnitType.UT_Length, ref dNewParam);
-                    if (RevitDefines.LT(dNewParam, 0.0833333))
+                    if (RevitDefines.LT(dNewParam, RevitDefines.EPC_FOOT_PER_INCH))
                     {
                         string MinimumValue = string.Empty;
-                        RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
+                        RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
                         RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetCurbHeightParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
                             PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
@@ -447,10 +447,10 @@ namespace DraviLix
                     dNewParam = 0.0;
                     RevitGeometry.Units_ConvertStringToDouble(paramValue, m_Units, UnitType.UT_Length, ref dNewParam);
 
-                    if (RevitDefines.LT(dNewParam, 0.0833333))
+                    if (RevitDefines.LT(dNewParam, RevitDefines.EPC_FOOT_PER_INCH))
                     {
                         string MinimumValue = string.Empty;
-                        RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
+                        RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
                         RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("LinearIncrementParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
                             PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
@@ -479,7 +479,7 @@ namespace DraviLix
                 try
                 {
                     // Angles are kept in radians here; 0.0174532925 is one degree.
-                    dNewParam = 0.0174532925;    // one degree
+                    dNewParam = RevitDefines.EPC_RADIANS_PER_DEGREE;    // one degree
 
                     // Angle text such as degrees, with the user's symbols, is turned into radians.
                     // A parse failure throws and goes to the catch, which clears the field.
@@ -487,14 +487,14 @@ namespace DraviLix
                     // Steps below one degree are not set to that minimum. They are replaced with 9
                     // × 0.0174532925, which is nine degrees, so the reset value is larger than the
                     // rejected limit.
-                    if (RevitDefines.LT(dNewParam, 0.0174532925))
+                    if (RevitDefines.LT(dNewParam, RevitDefines.EPC_RADIANS_PER_DEGREE))
                     {
                         RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CurveIncrementParameter"),
                             PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 
                         // The row is not refocused here. The nine-degree value is formatted below
                         // and written back, so editing goes on.
-                        dNewParam = 9.0 * 0.0174532925;
+                        dNewParam = 9.0 * RevitDefines.EPC_RADIANS_PER_DEGREE;
                     }
 
                     // Angles use the angular display options, rounding and decimal symbol instead
