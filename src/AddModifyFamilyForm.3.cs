@@ -133,12 +133,12 @@ namespace DraviLix
                     RevitGeometry.Units_ConvertStringToDouble(strPropertyValue, m_Units, Autodesk.Revit.DB.UnitType.UT_Length, ref result);
 
                     //Linear increment should not be smaller than 1 inch
-                    if (RevitDefines.LT(result, 0.0833333))
+                    if (RevitDefines.LT(result, RevitDefines.EPC_FOOT_PER_INCH))
                     {
                         string strValue = string.Empty;
                         // The rejected value is replaced by the minimum, formatted in display
                         // units, and that same text is included in the message.
-                        RevitGeometry.Units_ConvertDoubleToString(0.0833333,
+                        RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH,
                             m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType,
                             m_Units, ref strValue);
 
@@ -166,18 +166,18 @@ namespace DraviLix
             {
                 try
                 {
-                    result = 0.0174532925;
+                    result = RevitDefines.EPC_RADIANS_PER_DEGREE;
                     // The typed angle is converted to radians. 0.0174532925 is pi/180, one degree.
                     result = RevitGeometry.eplGeoE_ConvertAngleToRadians(strPropertyValue);
 
                     //Curve increment should not be smaller than 1 degree
-                    if (RevitDefines.LT(result, 0.0174532925))
+                    if (RevitDefines.LT(result, RevitDefines.EPC_RADIANS_PER_DEGREE))
                     {
                         RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CurveIncrementParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         // Below one degree, the message is shown and the value falls back to 9
                         // degrees (about 0.157 rad) instead of clearing the cell. Execution then
                         // continues, so the fallback is formatted and written like a valid entry.
-                        result = 0.0174532925 * 9;
+                        result = RevitDefines.EPC_RADIANS_PER_DEGREE * 9;
                     }
 
                     // Formats the angle with the project's angular units, rounding, symbol and
