@@ -50,14 +50,14 @@ namespace DraviLix
 					// Lengths are compared in Revit internal units (decimal feet), so 0.0833333 is
 					// 1/12 ft, about one inch. LT is used instead of < so a value that differs
 					// from one inch only by rounding error is not rejected.
-					if (RevitDefines.LT(dValue, 0.0833333))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))
 					{
 						String
 							svMinValue = String.Empty;
 
 						// The minimum is formatted in the user's display units and accuracy so the
 						// message and the cell show it as the user would type it.
-						RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
+						RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
 							m_UnitSymbolType,  m_Units, ref svMinValue, true);
 						RevitMessageBox.Show(String.Concat(EPShared.LocalRM.GetString("NeedValidInputFor_"), 
 							EPShared.LocalRM.GetString("StreetCurbHeightParameter"), ". ", 
@@ -95,12 +95,12 @@ namespace DraviLix
 					dValue = 0;
 					RevitGeometry.Units_ConvertStringToDouble(svParameterValue, m_Units, UnitType.UT_Length, ref dValue);
 
-					if (RevitDefines.LT(dValue, 0.0833333))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))
 					{
 						String
 							svMinValue = String.Empty;
 
-						RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
+						RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
 							m_UnitSymbolType,  m_Units, ref svMinValue, true);
 						RevitMessageBox.Show(String.Concat(EPShared.LocalRM.GetString("NeedValidInputFor_"), 
 							EPShared.LocalRM.GetString("CurbGutterHeightParameter"), ". ", 
@@ -237,12 +237,12 @@ namespace DraviLix
 				{
 					dValue = 0;
 					RevitGeometry.Units_ConvertStringToDouble(svParameterValue, m_Units, UnitType.UT_Length, ref dValue);	
-					if (RevitDefines.LT(dValue, 0.0833333))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))
 					{
 						String
 							svMinValue = String.Empty;
 
-						RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, 
+						RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, 
 							m_FormatOptions.Accuracy, m_UnitSymbolType,  m_Units, ref svMinValue, true);
 						RevitMessageBox.Show(String.Concat(EPShared.LocalRM.GetString("NeedValidInputFor_"), 
 							EPShared.LocalRM.GetString("StreetCurbWidthParameter"), ". ", 
@@ -343,12 +343,12 @@ namespace DraviLix
 				{
 					dValue = 0;
 					RevitGeometry.Units_ConvertStringToDouble(svParameterValue, m_Units, UnitType.UT_Length, ref dValue);	
-					if (RevitDefines.LT(dValue, 0.0833333))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))
 					{
 						String
 							svMinValue = String.Empty;
 
-						RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, 
+						RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, 
 							m_FormatOptions.Accuracy, m_UnitSymbolType,  m_Units, ref svMinValue, true);
 						// The message names only the increment part of the row, not the "Slope_"
 						// prefix.
@@ -389,7 +389,7 @@ namespace DraviLix
 					dValue = RevitGeometry.eplGeoE_ConvertAngleToRadians(svParameterValue);	
 					// 0.0174532925 is one degree in radians (pi / 180), so any curve increment
 					// under one degree is rejected.
-					if (RevitDefines.LT(dValue, 0.0174532925))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_RADIANS_PER_DEGREE))
 					{
 						RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + 
 							EPShared.LocalRM.GetString("CurveIncrementParameter"), EPShared.LocalRM.GetString("Error"), 
@@ -461,11 +461,11 @@ namespace DraviLix
 					RevitGeometry.Units_ConvertStringToDouble(svParameterValue, m_Units, UnitType.UT_Length, ref dValue);	
 					// Sidewalk depth and width below one inch (0.0833333 ft) are clamped to one
 					// inch and reformatted, instead of returning early as the curb branches do.
-					if (RevitDefines.LT(dValue, 0.0833333))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))
 					{
 						// The formatted minimum goes into svParameterValue for the message; line
 						// 419 then overwrites it with the formatted clamped value.
-						RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
+						RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
 							m_UnitSymbolType,  m_Units, ref svParameterValue, true);
 						RevitMessageBox.Show(String.Concat(EPShared.LocalRM.GetString("NeedValidInputFor_"), 
 							EPShared.LocalRM.GetString("SideWalkPavementDepthParameter"), ". ",
@@ -473,7 +473,7 @@ namespace DraviLix
 							MessageBoxIcon.Error);
 						// Clamping here lets the common reformat below write the minimum to the
 						// cell.
-						dValue = 0.0833333;
+						dValue = RevitDefines.EPC_FOOT_PER_INCH;
 					}
 					RevitGeometry.Units_ConvertDoubleToString(dValue, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
 						m_UnitSymbolType,  m_Units, ref svParameterValue, true);
@@ -552,15 +552,15 @@ namespace DraviLix
 					dValue = 0;
 					RevitGeometry.Units_ConvertStringToDouble(svParameterValue, m_Units, UnitType.UT_Length, ref dValue);	
 					// Same one-inch lower bound as the pavement depth.
-					if (RevitDefines.LT(dValue, 0.0833333))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))
 					{
-						RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
+						RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
 							m_UnitSymbolType,  m_Units, ref svParameterValue, true);
 						RevitMessageBox.Show(String.Concat(EPShared.LocalRM.GetString("NeedValidInputFor_"), 
 							EPShared.LocalRM.GetString("SideWalkWidthParameter"), ". ",
 							EPShared.LocalRM.GetString("MinimumValueIsMessage_"), svParameterValue), EPShared.LocalRM.GetString("Error"), 
 							MessageBoxIcon.Error);
-						dValue = 0.0833333;
+						dValue = RevitDefines.EPC_FOOT_PER_INCH;
 					}
 					RevitGeometry.Units_ConvertDoubleToString(dValue, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
 						m_UnitSymbolType,  m_Units, ref svParameterValue, true);
@@ -610,12 +610,12 @@ namespace DraviLix
 					RevitGeometry.Units_ConvertStringToDouble(svParameterValue, m_Units, UnitType.UT_Length, ref dValue);	
 					// Linear slope increments under one inch are replaced with the formatted
 					// minimum and the method returns without reformatting.
-					if (RevitDefines.LT(dValue, 0.0833333))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))
 					{
 						String
 							svMinValue = String.Empty;
 
-						RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
+						RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, 
 							m_UnitSymbolType,  m_Units, ref svMinValue, true);
 						RevitMessageBox.Show(String.Concat(EPShared.LocalRM.GetString("NeedValidInputFor_"), 
 							EPShared.LocalRM.GetString("LinearIncrementParameter"), ". ",
@@ -650,12 +650,12 @@ namespace DraviLix
 					// The angle text is parsed to radians, so the one-degree check below does not
 					// depend on the angular display units.
 					dValue = RevitGeometry.eplGeoE_ConvertAngleToRadians(svParameterValue);	
-					if (RevitDefines.LT(dValue, 0.0174532925))
+					if (RevitDefines.LT(dValue, RevitDefines.EPC_RADIANS_PER_DEGREE))
 					{
 						RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CurveIncrementParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 						// A sidewalk curve increment below one degree is replaced with the
 						// one-degree minimum itself.
-						dValue = 0.0174532925;
+						dValue = RevitDefines.EPC_RADIANS_PER_DEGREE;
 					}
 					RevitGeometry.eplStrE_ConvertRadiansToAngleStr(m_AngularOptions.DisplayUnits, dValue, m_dAngularRounding, m_AngularSymbolType, m_DecimalSymbolType, ref svParameterValue);
 					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = svParameterValue;
