@@ -58,14 +58,14 @@ namespace DraviLix
                // Heights are stored in feet. 0.0833333 ft is one inch, so a typed "0.5\"" (≈0.0417
                // ft) is raised to 1". RevitDefines.LT is used rather than "<", so it may apply a
                // tolerance; a value equal to the floor within that tolerance is not flagged.
-               if (RevitDefines.LT(dValue, 0.0833333)) //1inch = 0.08333 feet
+               if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH)) //1inch = 0.08333 feet
                {
                   string sMsg = string.Empty;
                   // The minimum is formatted in the project's display units so the message shows
                   // it the way the user sees lengths, e.g. 1" or 25 mm.
-                  RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true); //1inch = 0.08333 feet
+                  RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true); //1inch = 0.08333 feet
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("RetainingWallHeightParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + sMsg, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor //MinimumValueIsMessage
-                  dValue = 0.0833333; //1inch = 0.08333 feet
+                  dValue = RevitDefines.EPC_FOOT_PER_INCH; //1inch = 0.08333 feet
                }
                // Both the raised value and any accepted value are written back reformatted. A
                // typed "2" therefore becomes the normalized project string, such as 2' 0".
@@ -149,12 +149,12 @@ namespace DraviLix
 
                // Width uses the same one-inch floor (1/12 ft) as height. Smaller entries are
                // raised to it and kept, not cleared.
-               if (RevitDefines.LT(dValue, 0.0833333)) //1 inch = 1/12 feet
+               if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH)) //1 inch = 1/12 feet
                {
                   string sMsg = string.Empty;
-                  RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true); //1 inch = 1/12 feet
+                  RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true); //1 inch = 1/12 feet
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("RetainingWallWidthParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + sMsg, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor //MinimumValueIsMessage
-                  dValue = 0.0833333; //1 inch = 1/12 feet
+                  dValue = RevitDefines.EPC_FOOT_PER_INCH; //1 inch = 1/12 feet
                }
                RevitGeometry.Units_ConvertDoubleToString(dValue, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValidParameter, true);
                ((FormListViewItem)m_ParameterListView.Items[_nChangedIndex]).SubItems[1].Text = sValidParameter;
@@ -208,10 +208,10 @@ namespace DraviLix
                // Unlike the height and width, a linear increment under one inch is not raised to
                // the minimum and kept. The cell is overwritten with the formatted minimum and
                // focus returns to the row, so the user sees the floor value and can edit it again.
-               if (RevitDefines.LT(dValue, 0.0833333))//1in or 0.0833333 feet
+               if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))//1in or 0.0833333 feet
                {
                   string sMsg = string.Empty;
-                  RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true);//1in or 0.0833333 feet
+                  RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true);//1in or 0.0833333 feet
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("LinearIncrementParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + sMsg, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor  //MinimumValueIsMessage
 
                   ((FormListViewItem)m_ParameterListView.Items[_nChangedIndex]).SubItems[1].Text = sMsg;
@@ -243,10 +243,10 @@ namespace DraviLix
                // 0.0174532925 is one degree in radians (π / 180). Any angle below one degree,
                // including zero or a negative angle, is replaced by exactly one degree and the
                // cell shows it in the project's angular format.
-               if (dValue < 0.0174532925)
+               if (dValue < RevitDefines.EPC_RADIANS_PER_DEGREE)
                {
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CurveIncrementParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor
-                  dValue = 0.0174532925;
+                  dValue = RevitDefines.EPC_RADIANS_PER_DEGREE;
                }
 
                // Writing back the reformatted angle makes the cell use the project's angular
@@ -343,10 +343,10 @@ namespace DraviLix
                RevitGeometry.Units_ConvertStringToDouble(sValidParameter, m_Units, UnitType.UT_Length, ref dValue);
                // Same one-inch minimum and overwrite-and-refocus behaviour as the retaining wall
                // linear increment.
-               if (RevitDefines.LT(dValue, 0.0833333))//1in or 0.0833333 feet
+               if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))//1in or 0.0833333 feet
                {
                   string sMsg = string.Empty;
-                  RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true);//1in or 0.0833333 feet
+                  RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true);//1in or 0.0833333 feet
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("LinearIncrementParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + sMsg, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor  //MinimumValueIsMessage
 
                   ((FormListViewItem)m_ParameterListView.Items[_nChangedIndex]).SubItems[1].Text = sMsg;
@@ -380,7 +380,7 @@ namespace DraviLix
                   // The steps curve increment only rejects zero or negative angles, and resets
                   // them to 9 degrees (9 × 0.0174532925 ≈ 0.157 rad). Retaining walls and parking
                   // lots instead use a floor of one degree and reset to it.
-                  dValue = 9.0 * 0.0174532925;
+                  dValue = 9.0 * RevitDefines.EPC_RADIANS_PER_DEGREE;
                }
 
                RevitGeometry.eplStrE_ConvertRadiansToAngleStr(m_AngularOptions.DisplayUnits, dValue, m_dAngularRounding, m_AngularSymbolType, m_DecimalSymbolType, ref sValidParameter);
@@ -428,12 +428,12 @@ namespace DraviLix
 
                // Pavement depth uses the one-inch (1/12 ft) floor. A smaller value is raised to it
                // and the formatted minimum is shown in the message.
-               if (RevitDefines.LT(dValue, 0.0833333)) //1 inch = 1/12 feet
+               if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH)) //1 inch = 1/12 feet
                {
-                  RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValidParameter, true); //1 inch = 1/12 feet
+                  RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValidParameter, true); //1 inch = 1/12 feet
 
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("ParkingLotPavementDepthParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + sValidParameter, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor //MinimumValueIsMessage
-                  dValue = 0.0833333; //1 inch = 1/12 feet
+                  dValue = RevitDefines.EPC_FOOT_PER_INCH; //1 inch = 1/12 feet
                }
                RevitGeometry.Units_ConvertDoubleToString(dValue, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValidParameter, true);
                ((FormListViewItem)m_ParameterListView.Items[_nChangedIndex]).SubItems[1].Text = sValidParameter;
@@ -531,10 +531,10 @@ namespace DraviLix
                RevitGeometry.Units_ConvertStringToDouble(sValidParameter, m_Units, UnitType.UT_Length, ref dValue);
                // Same handling as the other linear increments: values below one inch are replaced
                // by the formatted minimum and the row is refocused.
-               if (RevitDefines.LT(dValue, 0.0833333))//1in or 0.0833333 feet
+               if (RevitDefines.LT(dValue, RevitDefines.EPC_FOOT_PER_INCH))//1in or 0.0833333 feet
                {
                   string sMsg = string.Empty;
-                  RevitGeometry.Units_ConvertDoubleToString(0.0833333, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true);//1in or 0.0833333 feet
+                  RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sMsg, true);//1in or 0.0833333 feet
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("LinearIncrementParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + sMsg, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor  //MinimumValueIsMessage
 
                   ((FormListViewItem)m_ParameterListView.Items[_nChangedIndex]).SubItems[1].Text = sMsg;
@@ -563,10 +563,10 @@ namespace DraviLix
                dValue = RevitGeometry.eplGeoE_ConvertAngleToRadians(sValidParameter);
                // Same one-degree floor as for retaining walls: any angle under 0.0174532925 rad is
                // reset to one degree before it is written back.
-               if (dValue < 0.0174532925)
+               if (dValue < RevitDefines.EPC_RADIANS_PER_DEGREE)
                {
                   RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CurveIncrementParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand); //NeedValidInputFor
-                  dValue = 0.0174532925;
+                  dValue = RevitDefines.EPC_RADIANS_PER_DEGREE;
                }
 
                RevitGeometry.eplStrE_ConvertRadiansToAngleStr(m_AngularOptions.DisplayUnits, dValue, m_dAngularRounding, m_AngularSymbolType, m_DecimalSymbolType, ref sValidParameter);
