@@ -578,7 +578,7 @@ namespace DraviLix
                               ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].ParameterName, RevitParameters.StreetCurbWidthParameter, true) == 0)))
                             {
                                 //A default of 0 produces errors in the unit conversion, so 0.0833333 is used instead.
-                                double dOldValue = 0.0833333;
+                                double dOldValue = RevitDefines.EPC_FOOT_PER_INCH;
 
                                 //Exception
                                 if ((strParameterName != string.Empty) && (strValue != null) && (strValue != string.Empty))
