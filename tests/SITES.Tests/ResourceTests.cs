@@ -55,7 +55,7 @@ namespace SITES.Tests
             foreach (string file in Directory.GetFiles(Path.Combine(src, "src"), "*.cs", SearchOption.AllDirectories))
                 foreach (Match match in call.Matches(File.ReadAllText(file)))
                     keys.Add(match.Groups[1].Value);
-            // GetString("") and GetString(" ") name no key: their callers are mended where they stand.
+            // GetString("") and GetString(" ") name no key, so they are left out.
             keys.RemoveWhere(string.IsNullOrWhiteSpace);
 
             var missing = keys.Where(key => DraviLix.EPShared.LocalRM.GetString(key) == null).ToList();
