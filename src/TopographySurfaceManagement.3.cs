@@ -486,7 +486,7 @@ namespace DraviLix
                                 _CurrentLeg.LegStartPnt,
                                 _CurrentLeg,
                                 ref dCalcStation,
-                                ref dCalcOffset) == 1700 &&
+                                ref dCalcOffset) == StationOffsetOnLeg &&
                             dCalcStation >= _OffsetLegWrappers[j].Station &&
                             dCalcStation <= _OffsetLegWrappers[j].EndingStation)
                         {
@@ -505,7 +505,7 @@ namespace DraviLix
                             _CurrentLeg.LegEndPnt,
                             _CurrentLeg,
                             ref dCalcStation,
-                            ref dCalcOffset) == 1700 &&
+                            ref dCalcOffset) == StationOffsetOnLeg &&
                         dCalcStation >= _OffsetLegWrappers[j].Station &&
                         dCalcStation <= _OffsetLegWrappers[j].EndingStation)
                         {
@@ -546,7 +546,7 @@ namespace DraviLix
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegStartPnt,
                                             _OriginalSubgradeOffsetLeg,
                                             ref dCalcStation,
-                                            ref dCalcOffset) == 1700 &&
+                                            ref dCalcOffset) == StationOffsetOnLeg &&
                                             RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(
                                             _OriginalSubgradeOffsetLeg,
                                             dCalcStation,
@@ -563,7 +563,7 @@ namespace DraviLix
                                             _CrownLeftLeg.LegStartPnt,
                                             _CurrentLeg,
                                             ref dCalcStation,
-                                            ref dCalcOffset) == 1700 &&
+                                            ref dCalcOffset) == StationOffsetOnLeg &&
                                             dCalcStation >= _OffsetLegWrappers[j].Station &&
                                             dCalcStation <= _OffsetLegWrappers[j].EndingStation &&
                                             RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(
@@ -584,7 +584,7 @@ namespace DraviLix
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegStartPnt,
                                             _BoulevardLeg,
                                             ref dCalcStation,
-                                            ref dCalcOffset) == 1700 &&
+                                            ref dCalcOffset) == StationOffsetOnLeg &&
                                             RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(
                                             _BoulevardLeg,
                                             dCalcStation,
@@ -607,7 +607,7 @@ namespace DraviLix
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegEndPnt,
                                             _OriginalSubgradeOffsetLeg,
                                             ref dCalcStation,
-                                            ref dCalcOffset) == 1700 &&
+                                            ref dCalcOffset) == StationOffsetOnLeg &&
                                             RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(
                                             _OriginalSubgradeOffsetLeg,
                                             dCalcStation,
@@ -624,7 +624,7 @@ namespace DraviLix
                                             _CrownLeftLeg.LegEndPnt,
                                             _CurrentLeg,
                                             ref dCalcStation,
-                                            ref dCalcOffset) == 1700 &&
+                                            ref dCalcOffset) == StationOffsetOnLeg &&
                                             dCalcStation >= _OffsetLegWrappers[j].Station &&
                                             dCalcStation <= _OffsetLegWrappers[j].EndingStation &&
                                             RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(
@@ -645,7 +645,7 @@ namespace DraviLix
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegEndPnt,
                                             _BoulevardLeg,
                                             ref dCalcStation,
-                                            ref dCalcOffset) == 1700 &&
+                                            ref dCalcOffset) == StationOffsetOnLeg &&
                                             RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(
                                             _BoulevardLeg,
                                             dCalcStation,
@@ -825,12 +825,12 @@ namespace DraviLix
                     _StartPoint,
                     _LeftExistingOffsetLeg,
                     ref dExistingLeftStation,
-                    ref dExistingLeftOffset) == 1700 &&
+                    ref dExistingLeftOffset) == StationOffsetOnLeg &&
                 RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(
                     _StartPoint,
                     _RightExistingOffsetLeg,
                     ref dExistingRightStation,
-                    ref dExistingRightOffset) == 1700)
+                    ref dExistingRightOffset) == StationOffsetOnLeg)
             {
                 if(dExistingLeftOffset > 0.0 &&
                     dExistingRightOffset >= 0.0)
