@@ -435,7 +435,7 @@ namespace DraviLix
 																		// station be used; with any other result, that leg
 																		// start is skipped.
 																		if (RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(legWithIP.LegStartPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg,
-																																ref dSStationOnLeg, ref dSOffsetOnLeg) == 1700)
+																																ref dSStationOnLeg, ref dSOffsetOnLeg) == StationOffsetOnLeg)
 																		{
 																			if (dSStationOnLeg >= startStationValues[iIndex] && dSStationOnLeg <= endStationValues[iIndex])
 																			{
@@ -455,7 +455,7 @@ namespace DraviLix
 																		if (legWithIP.Next == null)
 																		{
 																			if (RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(legWithIP.LegEndPnt, _CurrentFamilyInstanceComponentWrapper.InstanceLeg,
-																															ref dSStationOnLeg, ref dSOffsetOnLeg) == 1700)
+																															ref dSStationOnLeg, ref dSOffsetOnLeg) == StationOffsetOnLeg)
 																			{
 																				if (dSStationOnLeg >= startStationValues[iIndex] && dSStationOnLeg <= endStationValues[iIndex])
 																				{
