@@ -33,20 +33,20 @@ namespace DraviLix
 
             m_Document = _Document;
 
-            Text = PelteLix.LocalRM.GetString( "AddBreaklineDialog" );
-            m_LinearIntervalLabel.Text = PelteLix.LocalRM.GetString( "Linear_AMP_PointIntervalDialog" );
-            m_RelativeElevationRadioButton.Text = PelteLix.LocalRM.GetString( "Re_AMP_lativeElevationsDialog" );
-            m_ConstantElevationsRadioButton.Text = PelteLix.LocalRM.GetString( "Constant_AMP_ElevationsDialog" );
-            m_GradeRadioButton.Text = PelteLix.LocalRM.GetString( "AMP_GradeDialog" );
-            m_BeginningValueLabel.Text = PelteLix.LocalRM.GetString( "AMP_BeginningElevationDialog" );
-            m_SegmentRadioButton.Text = PelteLix.LocalRM.GetString( "AMP_SegmentDialog" );
-            m_ChainRadioButton.Text = PelteLix.LocalRM.GetString( "AMP_ChainDialog" );
-            m_DisplayAndUseExistingHostLineRadioButton.Text = PelteLix.LocalRM.GetString( "DisplayAnd_AMP_UseExistingHostLineDialog" );
-            m_DrawHostLineRadioButton.Text = PelteLix.LocalRM.GetString( "AMP_DrawHostLineDialog" );
-            m_RadiusLabel.Text = PelteLix.LocalRM.GetString( "AMP_RadiusDialog" );
-            m_OKButton.Text = PelteLix.LocalRM.GetString( "AMP_OKDialog" );
-            m_CancelButton.Text = PelteLix.LocalRM.GetString( "AMP_CancelDialog" );
-            EPToolTip.SetToolTip( m_PickInRevitButton, PelteLix.LocalRM.GetString( "PickPointElevationToolTip" ) );
+            Text = EPShared.LocalRM.GetString( "AddBreaklineDialog" );
+            m_LinearIntervalLabel.Text = EPShared.LocalRM.GetString( "Linear_AMP_PointIntervalDialog" );
+            m_RelativeElevationRadioButton.Text = EPShared.LocalRM.GetString( "Re_AMP_lativeElevationsDialog" );
+            m_ConstantElevationsRadioButton.Text = EPShared.LocalRM.GetString( "Constant_AMP_ElevationsDialog" );
+            m_GradeRadioButton.Text = EPShared.LocalRM.GetString( "AMP_GradeDialog" );
+            m_BeginningValueLabel.Text = EPShared.LocalRM.GetString( "AMP_BeginningElevationDialog" );
+            m_SegmentRadioButton.Text = EPShared.LocalRM.GetString( "AMP_SegmentDialog" );
+            m_ChainRadioButton.Text = EPShared.LocalRM.GetString( "AMP_ChainDialog" );
+            m_DisplayAndUseExistingHostLineRadioButton.Text = EPShared.LocalRM.GetString( "DisplayAnd_AMP_UseExistingHostLineDialog" );
+            m_DrawHostLineRadioButton.Text = EPShared.LocalRM.GetString( "AMP_DrawHostLineDialog" );
+            m_RadiusLabel.Text = EPShared.LocalRM.GetString( "AMP_RadiusDialog" );
+            m_OKButton.Text = EPShared.LocalRM.GetString( "AMP_OKDialog" );
+            m_CancelButton.Text = EPShared.LocalRM.GetString( "AMP_CancelDialog" );
+            EPToolTip.SetToolTip( m_PickInRevitButton, EPShared.LocalRM.GetString( "PickPointElevationToolTip" ) );
 
 
 
@@ -314,11 +314,11 @@ namespace DraviLix
             m_GradeTextBox.Enabled = ( m_GradeRadioButton.Checked == true );
             if ( m_GradeRadioButton.Checked )
             {
-                m_EndingValueLabel.Text = PelteLix.LocalRM.GetString( "AMP_GradeDialog" ) + ":";
+                m_EndingValueLabel.Text = EPShared.LocalRM.GetString( "AMP_GradeDialog" ) + ":";
             }
             else
             {
-                m_EndingValueLabel.Text = PelteLix.LocalRM.GetString( "EndingEle_AMP_vationDialog" );
+                m_EndingValueLabel.Text = EPShared.LocalRM.GetString( "EndingEle_AMP_vationDialog" );
             }
 
         }

@@ -123,15 +123,15 @@ namespace DraviLix
 
                         if (strCurrentParameterValue == string.Empty || strCurrentParameterValue == null)
                         {
-                            strCurrentParameterValue = PelteLix.LocalRM.GetString("NoString");
+                            strCurrentParameterValue = EPShared.LocalRM.GetString("NoString");
                         }
                         else if (string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[itr].Value, "0", true) == 0)
                         {
-                            strCurrentParameterValue = PelteLix.LocalRM.GetString("NoString");
+                            strCurrentParameterValue = EPShared.LocalRM.GetString("NoString");
                         }
                         else if (string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[itr].Value, "1", true) == 0)
                         {
-                            strCurrentParameterValue = PelteLix.LocalRM.GetString("YesString");
+                            strCurrentParameterValue = EPShared.LocalRM.GetString("YesString");
                         }
                     }
                     else if (string.Compare(strCurrentParameterName, RevitParameters.LinearIncrementParameter, true) == 0)
@@ -139,7 +139,7 @@ namespace DraviLix
                         string strTemporary = strCurrentParameterName;
                         strCurrentParameterName = RevitParameters.Slope_ + strTemporary;
                         strTemporary = strCurrentDisplayName;
-                        strCurrentDisplayName = PelteLix.LocalRM.GetString("Slope_") + strTemporary;
+                        strCurrentDisplayName = EPShared.LocalRM.GetString("Slope_") + strTemporary;
                         try
                         {
                             double dLength = 0.0;
@@ -163,7 +163,7 @@ namespace DraviLix
                         string strTemporary = strCurrentParameterName;
                         strCurrentParameterName = RevitParameters.Slope_ + strTemporary;
                         strTemporary = strCurrentDisplayName;
-                        strCurrentDisplayName = PelteLix.LocalRM.GetString("Slope_") + strTemporary;
+                        strCurrentDisplayName = EPShared.LocalRM.GetString("Slope_") + strTemporary;
 
                         try
                         {
@@ -220,7 +220,7 @@ namespace DraviLix
             m_ParameterList.Clear();
 
             //Get Parameter List for the particular section
-            if (string.Compare(_strCurrentTabText, PelteLix.LocalRM.GetString("StreetInfoTabString"), true) == 0)
+            if (string.Compare(_strCurrentTabText, EPShared.LocalRM.GetString("StreetInfoTabString"), true) == 0)
             {
                 if (m_AddOrModify == AddModifyFamilyForm.FormForAddOrModify.Add)
                 {
@@ -232,15 +232,15 @@ namespace DraviLix
                     this.ContextualHelpID = "HID_SDtypeStreetModifyInfo";
                 }
 
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetNumberOfLanesParameter"), RevitParameters.StreetNumberOfLanesParameter, ParameterType.Integer));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetLaneWidthParameter"), RevitParameters.StreetLaneWidthParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetPavementDepthParameter"), RevitParameters.StreetPavementDepthParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCrossSlopeParameter"), RevitParameters.StreetCrossSlopeParameter, ParameterType.Slope));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, ParameterType.Integer));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbDisplayParameter"), RevitParameters.StreetCurbDisplayParameter, ParameterType.YesNo));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetNumberOfLanesParameter"), RevitParameters.StreetNumberOfLanesParameter, ParameterType.Integer));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetLaneWidthParameter"), RevitParameters.StreetLaneWidthParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetPavementDepthParameter"), RevitParameters.StreetPavementDepthParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCrossSlopeParameter"), RevitParameters.StreetCrossSlopeParameter, ParameterType.Slope));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, ParameterType.Integer));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbDisplayParameter"), RevitParameters.StreetCurbDisplayParameter, ParameterType.YesNo));
             }
-            else if (string.Compare(_strCurrentTabText, PelteLix.LocalRM.GetString("CurbGutterTabString"), true) == 0)
+            else if (string.Compare(_strCurrentTabText, EPShared.LocalRM.GetString("CurbGutterTabString"), true) == 0)
             {
                 if (m_AddOrModify == AddModifyFamilyForm.FormForAddOrModify.Add)
                 {
@@ -252,14 +252,14 @@ namespace DraviLix
                     this.ContextualHelpID = "HID_SDtypeStreetModifyCurbGutter";
                 }
 
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetGutterWidthParameter"), RevitParameters.StreetGutterWidthParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetGutterSlopeParameter"), RevitParameters.StreetGutterSlopeParameter, ParameterType.Slope));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbOffsetParameter"), RevitParameters.StreetCurbOffsetParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbWidthParameter"), RevitParameters.StreetCurbWidthParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbHeightParameter"), RevitParameters.StreetCurbHeightParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbMaterialParameter"), RevitParameters.StreetCurbMaterialParameter, ParameterType.Integer));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetGutterWidthParameter"), RevitParameters.StreetGutterWidthParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetGutterSlopeParameter"), RevitParameters.StreetGutterSlopeParameter, ParameterType.Slope));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbOffsetParameter"), RevitParameters.StreetCurbOffsetParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbWidthParameter"), RevitParameters.StreetCurbWidthParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbHeightParameter"), RevitParameters.StreetCurbHeightParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbMaterialParameter"), RevitParameters.StreetCurbMaterialParameter, ParameterType.Integer));
             }
-            else if (string.Compare(_strCurrentTabText, PelteLix.LocalRM.GetString("SlopeProjectionTabString"), true) == 0)
+            else if (string.Compare(_strCurrentTabText, EPShared.LocalRM.GetString("SlopeProjectionTabString"), true) == 0)
             {
                 if (m_AddOrModify == AddModifyFamilyForm.FormForAddOrModify.Add)
                 {
@@ -271,17 +271,17 @@ namespace DraviLix
                     this.ContextualHelpID = "HID_SDtypeStreetModifySlope";
                 }
 
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetBoulevardWidthParameter"), RevitParameters.StreetBoulevardWidthParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCutSlopeParameter"), RevitParameters.StreetCutSlopeParameter, ParameterType.Slope));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetFillSlopeParameter"), RevitParameters.StreetFillSlopeParameter, ParameterType.Slope));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, ParameterType.Angle));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetBaseSurfaceParameter"), RevitParameters.StreetBaseSurfaceParameter, ParameterType.Length));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetSubbaseSurfaceParameter"), RevitParameters.StreetSubbaseSurfaceParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetBoulevardWidthParameter"), RevitParameters.StreetBoulevardWidthParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCutSlopeParameter"), RevitParameters.StreetCutSlopeParameter, ParameterType.Slope));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetFillSlopeParameter"), RevitParameters.StreetFillSlopeParameter, ParameterType.Slope));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, ParameterType.Angle));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetBaseSurfaceParameter"), RevitParameters.StreetBaseSurfaceParameter, ParameterType.Length));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetSubbaseSurfaceParameter"), RevitParameters.StreetSubbaseSurfaceParameter, ParameterType.Length));
             }
 
             //GenericModelHandling
-            else if (string.Compare(_strCurrentTabText, PelteLix.LocalRM.GetString("GeneralParametersTabString"), true) == 0)
+            else if (string.Compare(_strCurrentTabText, EPShared.LocalRM.GetString("GeneralParametersTabString"), true) == 0)
             {
                 if (m_AddOrModify == AddModifyFamilyForm.FormForAddOrModify.Add)
                 {
@@ -295,13 +295,13 @@ namespace DraviLix
 
                 // The general parameters are also mapped to Revit built-in parameters. All of them
                 // except cost are plain text.
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("KeynoteGenericFamilyParameter"), RevitParameters.KeynoteGenericFamilyParameter, ParameterType.Text, BuiltInParameter.KEYNOTE_PARAM));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MODEL));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MANUFACTURER));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_TYPE_COMMENTS));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_URL));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_DESCRIPTION));
-                m_ParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, ParameterType.Currency, BuiltInParameter.ALL_MODEL_COST));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("KeynoteGenericFamilyParameter"), RevitParameters.KeynoteGenericFamilyParameter, ParameterType.Text, BuiltInParameter.KEYNOTE_PARAM));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MODEL));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MANUFACTURER));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_TYPE_COMMENTS));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_URL));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_DESCRIPTION));
+                m_ParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, ParameterType.Currency, BuiltInParameter.ALL_MODEL_COST));
             }
 
             int nListBoxWidth;
@@ -320,8 +320,8 @@ namespace DraviLix
                 m_ParameterListView.MaterialCmbBox.Items.Add(material.Name);
             }
             // The No/Yes order is fixed here. A selection index of 0 means No and 1 means Yes.
-            m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("NoString"));
-            m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("YesString"));
+            m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("NoString"));
+            m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("YesString"));
 
             string strSelectedValue = string.Empty;
             ListViewItem newItem = new ListViewItem();
@@ -344,7 +344,7 @@ namespace DraviLix
                             // Defaults are in project internal units, which are feet and radians.
                             // For example, 8.0/12.0 is 8 inches and 0.5 is 6 inches. Slopes are
                             // rise over run, so 2.0/100.0 is 2 percent.
-                            strSelectedValue = PelteLix.LocalRM.GetString("NewStreet");
+                            strSelectedValue = EPShared.LocalRM.GetString("NewStreet");
                         }
                         else if (string.Compare(m_ParameterList[nParamTypeIdx].ParameterName, RevitParameters.StreetNumberOfLanesParameter, true) == 0)
                         {
@@ -520,7 +520,7 @@ namespace DraviLix
                             string strTemporary = strParameterName;
                             strParameterName = RevitParameters.Slope_ + strTemporary;
                             strTemporary = strDisplayName;
-                            strDisplayName = PelteLix.LocalRM.GetString("Slope_") + strTemporary;
+                            strDisplayName = EPShared.LocalRM.GetString("Slope_") + strTemporary;
                         }
 
                         newItem = m_ParameterListView.Items.Add(strParameterName, strDisplayName, string.Empty);
@@ -550,7 +550,7 @@ namespace DraviLix
                         string strTemporary = strParameterName;
                         strParameterName = RevitParameters.Slope_ + strTemporary;
                         strTemporary = strDisplayName;
-                        strDisplayName = PelteLix.LocalRM.GetString("Slope_") + strTemporary;
+                        strDisplayName = EPShared.LocalRM.GetString("Slope_") + strTemporary;
                     }
 
 

@@ -19,22 +19,22 @@ namespace DraviLix
             string strPropertyValue = m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text;
             // A type name containing any of the listed characters clears the cell and keeps focus
             // on the row so the user re-enters it.
-            if (0 == string.Compare(PelteLix.LocalRM.GetString("TypeNameGenericModelFamilyParameter"), strPropertyName, true))
+            if (0 == string.Compare(EPShared.LocalRM.GetString("TypeNameGenericModelFamilyParameter"), strPropertyName, true))
             {
                 if (CheckForSpecialCharacter(strPropertyValue))
                 {
                     // The forbidden characters are embedded between two localized message parts,
                     // on their own line.
-                    string sMessage = PelteLix.LocalRM.GetString("InvalidTypeNameMessage_") + "\n\":{}[]|;<>?`~\n" + PelteLix.LocalRM.GetString("_InvalidTypeNameMessage");
-                    RevitMessageBox.Show(sMessage, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                    string sMessage = EPShared.LocalRM.GetString("InvalidTypeNameMessage_") + "\n\":{}[]|;<>?`~\n" + EPShared.LocalRM.GetString("_InvalidTypeNameMessage");
+                    RevitMessageBox.Show(sMessage, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                     m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                     m_ParameterListView.SetFocus(_nChangedIndex);
                     return;
                 }
             }
-            else if (0 == string.Compare(PelteLix.LocalRM.GetString("SoftTerrainCutSlopeParameter"), strPropertyName, true)
-              || 0 == string.Compare(PelteLix.LocalRM.GetString("SoftTerrainFillSlopeParameter"), strPropertyName, true))
+            else if (0 == string.Compare(EPShared.LocalRM.GetString("SoftTerrainCutSlopeParameter"), strPropertyName, true)
+              || 0 == string.Compare(EPShared.LocalRM.GetString("SoftTerrainFillSlopeParameter"), strPropertyName, true))
             {
                 // Only spaces are trimmed. Tabs and other whitespace reach the unit parser as
                 // typed.
@@ -51,8 +51,8 @@ namespace DraviLix
                 strPropertyValue = strSlope;
                 m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = strPropertyValue;
             }
-            else if (0 == string.Compare(PelteLix.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), strPropertyName, true)
-              || 0 == string.Compare(PelteLix.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), strPropertyName, true))
+            else if (0 == string.Compare(EPShared.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), strPropertyName, true)
+              || 0 == string.Compare(EPShared.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), strPropertyName, true))
             {
                 try
                 {
@@ -69,7 +69,7 @@ namespace DraviLix
                         RevitGeometry.Units_ConvertDoubleToString(0.0,
                             m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType,
                             m_Units, ref strValue);
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidOffsetMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidOffsetMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = strValue;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);
@@ -87,19 +87,19 @@ namespace DraviLix
                 {
                     // Parsing or formatting exceptions clear the cell and return focus to the row
                     // instead of propagating out of the edit handler.
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                     m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                     m_ParameterListView.SetFocus(_nChangedIndex);
                 }
             }
-            else if (0 == string.Compare(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), strPropertyName, true))
+            else if (0 == string.Compare(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), strPropertyName, true))
             {
                 try
                 {
                     if (!RevitGeometry.StrE_GetValidRealNumber(strPropertyValue, ref result))
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CostGenericFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         // Unlike the catch path, this return leaves the current row and focus
                         // unchanged.
@@ -117,13 +117,13 @@ namespace DraviLix
                 }
                 catch
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CostGenericFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                     m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                     m_ParameterListView.SetFocus(_nChangedIndex);
                 }
             }
-            else if (0 == string.Compare(PelteLix.LocalRM.GetString("Slope_") + PelteLix.LocalRM.GetString("LinearIncrementParameter"), strPropertyName, true))
+            else if (0 == string.Compare(EPShared.LocalRM.GetString("Slope_") + EPShared.LocalRM.GetString("LinearIncrementParameter"), strPropertyName, true))
             {
                 try
                 {
@@ -142,7 +142,7 @@ namespace DraviLix
                             m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType,
                             m_Units, ref strValue);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("LinearIncrementParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + strValue, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("LinearIncrementParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + strValue, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = strValue;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);
@@ -156,13 +156,13 @@ namespace DraviLix
                 }
                 catch
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                     m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                     m_ParameterListView.SetFocus(_nChangedIndex);
                 }
             }
-            else if (0 == string.Compare(PelteLix.LocalRM.GetString("Slope_") + PelteLix.LocalRM.GetString("CurveIncrementParameter"), strPropertyName, true))
+            else if (0 == string.Compare(EPShared.LocalRM.GetString("Slope_") + EPShared.LocalRM.GetString("CurveIncrementParameter"), strPropertyName, true))
             {
                 try
                 {
@@ -173,7 +173,7 @@ namespace DraviLix
                     //Curve increment should not be smaller than 1 degree
                     if (RevitDefines.LT(result, RevitDefines.EPC_RADIANS_PER_DEGREE))
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CurveIncrementParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CurveIncrementParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         // Below one degree, the message is shown and the value falls back to 9
                         // degrees (about 0.157 rad) instead of clearing the cell. Execution then
                         // continues, so the fallback is formatted and written like a valid entry.
@@ -193,7 +193,7 @@ namespace DraviLix
                 }
                 catch
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                     m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                     m_ParameterListView.SetFocus(_nChangedIndex);
@@ -213,37 +213,37 @@ namespace DraviLix
 
             if (IxnelixID.PlantMix == m_FamilyType)
             {
-                if (0 == string.Compare(PelteLix.LocalRM.GetString("TypeNameGenericModelFamilyParameter"), strPropertyName, true))
+                if (0 == string.Compare(EPShared.LocalRM.GetString("TypeNameGenericModelFamilyParameter"), strPropertyName, true))
                 {
                     if (CheckForSpecialCharacter(strPropertyValue))
                     {
-                        string sMessage = PelteLix.LocalRM.GetString("InvalidTypeNameMessage_") + "\n\":{}[]|;<>?`~\n" + PelteLix.LocalRM.GetString("_InvalidTypeNameMessage");
-                        RevitMessageBox.Show(sMessage, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        string sMessage = EPShared.LocalRM.GetString("InvalidTypeNameMessage_") + "\n\":{}[]|;<>?`~\n" + EPShared.LocalRM.GetString("_InvalidTypeNameMessage");
+                        RevitMessageBox.Show(sMessage, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);
                         return;
                     }
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("CommonNamePlantMixFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("CommonNamePlantMixFamilyParameter"), strPropertyName, true))
                 {
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"), strPropertyName, true))
                 {
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("PlantSizePlantMixFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("PlantSizePlantMixFamilyParameter"), strPropertyName, true))
                 {
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"), strPropertyName, true))
                 {
                     // if user select area then Plant Count is Not Available
-                    if (0 == string.Compare(strPropertyValue, PelteLix.LocalRM.GetString("AreaPlantMixFamilyParameter"), true))
+                    if (0 == string.Compare(strPropertyValue, EPShared.LocalRM.GetString("AreaPlantMixFamilyParameter"), true))
                     {
                         // Assumes the row directly after the spacing method is the plant count
                         // row. Choosing the area method marks that row as not available.
-                        m_ParameterListView.Items[_nChangedIndex + 1].SubItems[1].Text = PelteLix.LocalRM.GetString("NotAvailableString");
+                        m_ParameterListView.Items[_nChangedIndex + 1].SubItems[1].Text = EPShared.LocalRM.GetString("NotAvailableString");
                     }
-                    else if (0 == string.Compare(m_ParameterListView.Items[_nChangedIndex + 1].SubItems[1].Text, PelteLix.LocalRM.GetString("NotAvailableString"), true)
+                    else if (0 == string.Compare(m_ParameterListView.Items[_nChangedIndex + 1].SubItems[1].Text, EPShared.LocalRM.GetString("NotAvailableString"), true)
                              || string.Empty == m_ParameterListView.Items[_nChangedIndex + 1].SubItems[1].Text)
                     {
                         strPropertyValue = string.Empty;
@@ -253,7 +253,7 @@ namespace DraviLix
                         m_ParameterListView.Items[_nChangedIndex + 1].SubItems[1].Text = strPropertyValue;
                     }
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), strPropertyName, true))
                 {
                     try
                     {
@@ -261,7 +261,7 @@ namespace DraviLix
                         // negatives are clamped to 0.00 with no message.
                         if (!RevitGeometry.StrE_GetValidRealNumber(strPropertyValue, ref result))
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CostGenericFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                             m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         }
                         else if (0 <= result)
@@ -271,13 +271,13 @@ namespace DraviLix
                     }
                     catch
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CostGenericFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);
                     }
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("PercentagePlantMixFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("PercentagePlantMixFamilyParameter"), strPropertyName, true))
                 {
                     try
                     {
@@ -286,7 +286,7 @@ namespace DraviLix
                         if (!RevitGeometry.StrE_GetValidRealNumber(strPropertyValue, ref result)
                             || 0 >= result || 100.0 < result)
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("PercentagePlantMixFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("PercentagePlantMixFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                             // Invalid percentages are reset to "1" rather than cleared. Valid
                             // input is written back as typed, not reformatted.
                             m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = "1";
@@ -296,14 +296,14 @@ namespace DraviLix
                     }
                     catch
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage") + PelteLix.LocalRM.GetString("PercentagePlantMixFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage") + EPShared.LocalRM.GetString("PercentagePlantMixFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);
                     }
 
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"), strPropertyName, true))
                 {
                     try
                     {
@@ -318,7 +318,7 @@ namespace DraviLix
                     }
                     catch
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);
@@ -327,7 +327,7 @@ namespace DraviLix
             }
             else if (IxnelixID.PatioWalk == m_FamilyType)
             {
-                if (0 == string.Compare(PelteLix.LocalRM.GetString("ThicknessPathWalkFamilyParameter"), strPropertyName, true))
+                if (0 == string.Compare(EPShared.LocalRM.GetString("ThicknessPathWalkFamilyParameter"), strPropertyName, true))
                 {
                     try
                     {
@@ -343,13 +343,13 @@ namespace DraviLix
                     }
                     catch
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("ThicknessPathWalkFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("ThicknessPathWalkFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);
                     }
                 }
-                else if (0 == string.Compare(PelteLix.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"), strPropertyName, true))
+                else if (0 == string.Compare(EPShared.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"), strPropertyName, true))
                 {
                     try
                     {
@@ -372,7 +372,7 @@ namespace DraviLix
                             RevitGeometry.Units_ConvertDoubleToString(3,
                             m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType,
                             m_Units, ref strPropertyValue);
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("ValidEdgeWidth") + " " + strPropertyValue, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("ValidEdgeWidth") + " " + strPropertyValue, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                             m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                             m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                             m_ParameterListView.SetFocus(_nChangedIndex);
@@ -380,7 +380,7 @@ namespace DraviLix
                     }
                     catch
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                         m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
                         m_ParameterListView.SetFocus(_nChangedIndex);

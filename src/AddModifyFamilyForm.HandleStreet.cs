@@ -26,7 +26,7 @@ namespace DraviLix
             string paramValue = this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text;
 
             // Type Name Check:
-            if (string.Compare(PelteLix.LocalRM.GetString("TypeNameGenericModelFamilyParameter"), headerText, true) == 0)
+            if (string.Compare(EPShared.LocalRM.GetString("TypeNameGenericModelFamilyParameter"), headerText, true) == 0)
             {
                 // A type name with a listed character is cleared rather than trimmed, so the user
                 // has to retype the whole name.
@@ -35,10 +35,10 @@ namespace DraviLix
                     // The characters shown in the message are written into the text itself and do
                     // not come from the resource file. If the characters CheckForSpecialCharacter
                     // rejects change, this text has to change with them.
-                    string Msg = PelteLix.LocalRM.GetString("InvalidTypeNameMessage_") +
+                    string Msg = EPShared.LocalRM.GetString("InvalidTypeNameMessage_") +
                         "\n\":{}[]|;<>?`~\n" +
-                        PelteLix.LocalRM.GetString("_InvalidTypeNameMessage");
-                    RevitMessageBox.Show(Msg, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        EPShared.LocalRM.GetString("_InvalidTypeNameMessage");
+                    RevitMessageBox.Show(Msg, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     
                     // Clearing the text, then making the row current and focusing it, puts the
                     // user back on the bad entry. This clear-and-refocus step is repeated in every
@@ -50,7 +50,7 @@ namespace DraviLix
             }
 
             // Number of Lanes Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetNumberOfLanesParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetNumberOfLanesParameter"), headerText, true) == 0)
             {
                 // Zero and negative counts are rejected here. Text that is not an integer, or is
                 // too large for Int32, throws inside Convert.ToInt32 and reaches the catch, which
@@ -62,7 +62,7 @@ namespace DraviLix
                     int nValue = Convert.ToInt32(paramValue);
                     if (nValue <= 0)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidNumberOfLanesMessage"), PelteLix.LocalRM.GetString("Error"));
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidNumberOfLanesMessage"), EPShared.LocalRM.GetString("Error"));
                         
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
@@ -71,7 +71,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidNumberOfLanesMessage"), PelteLix.LocalRM.GetString("Error"));
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidNumberOfLanesMessage"), EPShared.LocalRM.GetString("Error"));
                     
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
@@ -80,7 +80,7 @@ namespace DraviLix
             }
             
             // Lane Width Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetLaneWidthParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetLaneWidthParameter"), headerText, true) == 0)
             {
                 // Lane width has a minimum of 1.0 in the unit that Units_ConvertStringToDouble
                 // returns. Unlike the empty-value reset, a value below the minimum is replaced by
@@ -100,8 +100,8 @@ namespace DraviLix
                         // and accuracy.
                         RevitGeometry.Units_ConvertDoubleToString(1.0, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetLaneWidthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetLaneWidthParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = MinimumValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -117,7 +117,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -125,7 +125,7 @@ namespace DraviLix
             }
 
             // Pavement Depth Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetPavementDepthParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetPavementDepthParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -139,8 +139,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
                         
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetPavementDepthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetPavementDepthParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = MinimumValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -153,7 +153,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -161,7 +161,7 @@ namespace DraviLix
             }
 
             // Base Surface Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetBaseSurfaceParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetBaseSurfaceParameter"), headerText, true) == 0)
             {
                 // Base and subbase surfaces allow zero. A negative entry is not rejected: an error
                 // is shown, the value is clamped to zero and then formatted. The row is not
@@ -175,8 +175,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(0.0, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetBaseSurfaceParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetBaseSurfaceParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
  
                         // After the error the clamped zero falls through to the shared formatting
                         // below, so the field shows a formatted zero instead of the negative
@@ -188,7 +188,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -196,7 +196,7 @@ namespace DraviLix
             }
 
             // Subbase Surface Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetSubbaseSurfaceParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetSubbaseSurfaceParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -207,8 +207,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(0.0, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetSubbaseSurfaceParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetSubbaseSurfaceParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
  
                         dNewParam = 0.0;
                     }
@@ -217,7 +217,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -225,7 +225,7 @@ namespace DraviLix
             }
 
             // Gutter Width Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetGutterWidthParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetGutterWidthParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -237,8 +237,8 @@ namespace DraviLix
                         // string is used for the message and the reset text.
                         RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref paramValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetGutterWidthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + paramValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetGutterWidthParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + paramValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = paramValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -251,7 +251,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -259,7 +259,7 @@ namespace DraviLix
             }
 
             // Offset Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetCurbOffsetParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetCurbOffsetParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -272,8 +272,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(0.0, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetCurbOffsetParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetCurbOffsetParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = MinimumValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -286,7 +286,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -294,7 +294,7 @@ namespace DraviLix
             }
 
             // Curb Width Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetCurbWidthParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetCurbWidthParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -305,8 +305,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetCurbWidthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetCurbWidthParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = MinimumValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -319,7 +319,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -327,7 +327,7 @@ namespace DraviLix
             }
 
             // Height Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetCurbHeightParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetCurbHeightParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -338,8 +338,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetCurbHeightParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetCurbHeightParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = MinimumValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -352,7 +352,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -360,7 +360,7 @@ namespace DraviLix
             }
 
             // Width Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetBoulevardWidthParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetBoulevardWidthParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -371,8 +371,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(0.0, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("StreetBoulevardWidthParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("StreetBoulevardWidthParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = MinimumValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -385,7 +385,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -393,19 +393,19 @@ namespace DraviLix
             }
             
             // Surface Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetPavementSurfaceParameter"), headerText, true) == 0)
             {
                 // do nothing
             }
 
             // Curb Material Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("StreetCurbMaterialParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("StreetCurbMaterialParameter"), headerText, true) == 0)
             {
                 // do nothing
             }
 
             // Cost Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), headerText, true) == 0)
             {
                 // Cost is a plain number with no units, so StrE_GetValidRealNumber is used instead
                 // of the length converter, and the result is shown with two decimals.
@@ -415,7 +415,7 @@ namespace DraviLix
                     // error shown, but the row is not refocused, unlike the exception path below.
                     if (!RevitGeometry.StrE_GetValidRealNumber(paramValue, ref dNewParam))
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CostGenericFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     }
                     else if (dNewParam < 0.0)
@@ -432,7 +432,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CostGenericFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -440,7 +440,7 @@ namespace DraviLix
             }
 
             // Linear Increment Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("Slope_") + PelteLix.LocalRM.GetString("LinearIncrementParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("Slope_") + EPShared.LocalRM.GetString("LinearIncrementParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -452,8 +452,8 @@ namespace DraviLix
                         string MinimumValue = string.Empty;
                         RevitGeometry.Units_ConvertDoubleToString(RevitDefines.EPC_FOOT_PER_INCH, m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref MinimumValue, true);
 
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("LinearIncrementParameter") + ". " + PelteLix.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("LinearIncrementParameter") + ". " + EPShared.LocalRM.GetString("MinimumValueIsMessage_") + MinimumValue,
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = MinimumValue;
                         this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                         this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -466,7 +466,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);
@@ -474,7 +474,7 @@ namespace DraviLix
             }
 
             // Curve Increment Check:
-            else if (string.Compare(PelteLix.LocalRM.GetString("Slope_") + PelteLix.LocalRM.GetString("CurveIncrementParameter"), headerText, true) == 0)
+            else if (string.Compare(EPShared.LocalRM.GetString("Slope_") + EPShared.LocalRM.GetString("CurveIncrementParameter"), headerText, true) == 0)
             {
                 try
                 {
@@ -489,8 +489,8 @@ namespace DraviLix
                     // rejected limit.
                     if (RevitDefines.LT(dNewParam, RevitDefines.EPC_RADIANS_PER_DEGREE))
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("CurveIncrementParameter"),
-                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("CurveIncrementParameter"),
+                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 
                         // The row is not refocused here. The nine-degree value is formatted below
                         // and written back, so editing goes on.
@@ -504,7 +504,7 @@ namespace DraviLix
                 }
                 catch (Exception)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NeedValidInputMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NeedValidInputMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     this.m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
                     this.m_ParameterListView.CurrListItem = this.m_ParameterListView.Items[_nChangedIndex];
                     this.m_ParameterListView.SetFocus(_nChangedIndex);

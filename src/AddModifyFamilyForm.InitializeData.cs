@@ -31,10 +31,10 @@ namespace DraviLix
                 SetupDlg(out nAlign1, out nAlign2, out nAlign3);
             }
 
-            m_ButtonOk.Text = PelteLix.LocalRM.GetString("AMP_OKDialog");
-            m_ButtonCancel.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
+            m_ButtonOk.Text = EPShared.LocalRM.GetString("AMP_OKDialog");
+            m_ButtonCancel.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
 
-            m_UnitLabel.Text =  PelteLix.LocalRM.GetString("CurrentSlopeUnitString");
+            m_UnitLabel.Text =  EPShared.LocalRM.GetString("CurrentSlopeUnitString");
             //Set and add the slope units here.
 
             string strCurrentSlope = String.Empty;
@@ -48,31 +48,31 @@ namespace DraviLix
             switch (m_SlopeFormatOptions.DisplayUnits)
             {
                 case DisplayUnitType.DUT_RATIO_10:
-                    strCurrentSlope = PelteLix.LocalRM.GetString("SlopeUnitRatio10");
+                    strCurrentSlope = EPShared.LocalRM.GetString("SlopeUnitRatio10");
                     nCurrentSlopeUnit = 0;
                     break;
                 case DisplayUnitType.DUT_RATIO_12:
-                    strCurrentSlope = PelteLix.LocalRM.GetString("SlopeUnitRatio12");
+                    strCurrentSlope = EPShared.LocalRM.GetString("SlopeUnitRatio12");
                     nCurrentSlopeUnit = 1;
                     break;
                 case DisplayUnitType.DUT_RISE_OVER_FOOT:
-                    strCurrentSlope = PelteLix.LocalRM.GetString("SlopeUnitRiseFeet");
+                    strCurrentSlope = EPShared.LocalRM.GetString("SlopeUnitRiseFeet");
                     nCurrentSlopeUnit = 2;
                     break;
                 case DisplayUnitType.DUT_RISE_OVER_INCHES:
-                    strCurrentSlope = PelteLix.LocalRM.GetString("SlopeUnitRiseInches");
+                    strCurrentSlope = EPShared.LocalRM.GetString("SlopeUnitRiseInches");
                     nCurrentSlopeUnit = 3;
                     break;
                 case DisplayUnitType.DUT_RISE_OVER_MMS:
-                    strCurrentSlope = PelteLix.LocalRM.GetString("SlopeUnitRiseMM");
+                    strCurrentSlope = EPShared.LocalRM.GetString("SlopeUnitRiseMM");
                     nCurrentSlopeUnit = 4;
                     break;
                 case DisplayUnitType.DUT_SLOPE_DEGREES:
-                    strCurrentSlope = PelteLix.LocalRM.GetString("SlopeUnitDegrees");
+                    strCurrentSlope = EPShared.LocalRM.GetString("SlopeUnitDegrees");
                     nCurrentSlopeUnit = 5;
                     break;
                 case DisplayUnitType.DUT_PERCENTAGE:
-                    strCurrentSlope = PelteLix.LocalRM.GetString("SlopeUnitPercentage");
+                    strCurrentSlope = EPShared.LocalRM.GetString("SlopeUnitPercentage");
                     nCurrentSlopeUnit = 6;
                     break;
             }
@@ -93,13 +93,13 @@ namespace DraviLix
 
             // These names use the same resource keys as the switch above. That lets the Street
             // path select strCurrentSlope by its text and find the same item.
-            m_SlopeDisplayUnits.Add(PelteLix.LocalRM.GetString("SlopeUnitRatio10"));
-            m_SlopeDisplayUnits.Add(PelteLix.LocalRM.GetString("SlopeUnitRatio12"));
-            m_SlopeDisplayUnits.Add(PelteLix.LocalRM.GetString("SlopeUnitRiseFeet"));
-            m_SlopeDisplayUnits.Add(PelteLix.LocalRM.GetString("SlopeUnitRiseInches"));
-            m_SlopeDisplayUnits.Add(PelteLix.LocalRM.GetString("SlopeUnitRiseMM"));
-            m_SlopeDisplayUnits.Add(PelteLix.LocalRM.GetString("SlopeUnitDegrees"));
-            m_SlopeDisplayUnits.Add(PelteLix.LocalRM.GetString("SlopeUnitPercentage"));
+            m_SlopeDisplayUnits.Add(EPShared.LocalRM.GetString("SlopeUnitRatio10"));
+            m_SlopeDisplayUnits.Add(EPShared.LocalRM.GetString("SlopeUnitRatio12"));
+            m_SlopeDisplayUnits.Add(EPShared.LocalRM.GetString("SlopeUnitRiseFeet"));
+            m_SlopeDisplayUnits.Add(EPShared.LocalRM.GetString("SlopeUnitRiseInches"));
+            m_SlopeDisplayUnits.Add(EPShared.LocalRM.GetString("SlopeUnitRiseMM"));
+            m_SlopeDisplayUnits.Add(EPShared.LocalRM.GetString("SlopeUnitDegrees"));
+            m_SlopeDisplayUnits.Add(EPShared.LocalRM.GetString("SlopeUnitPercentage"));
 
             // The combo box gets its items in list order, so combo box index i stands for
             // m_SlopeUnits[i].
@@ -129,7 +129,7 @@ namespace DraviLix
             //Add Function
             if (m_nSeletedIndex < 0)
             {
-                Text = PelteLix.LocalRM.GetString("AddDialog");
+                Text = EPShared.LocalRM.GetString("AddDialog");
                 TypeItem = new FamilyTypeContainer();
 
                 switch (m_FamilyType)
@@ -152,17 +152,17 @@ namespace DraviLix
                         // The tab order here sets which page is TabPages[0], and that page's text
                         // is passed to SetupStreetViewInfo below. The Modify path adds the same
                         // four tabs in the same order.
-                        m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("StreetInfoTabString"));
-                        m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("CurbGutterTabString"));
-                        m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("SlopeProjectionTabString"));
-                        m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("GeneralParametersTabString"));
+                        m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("StreetInfoTabString"));
+                        m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("CurbGutterTabString"));
+                        m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("SlopeProjectionTabString"));
+                        m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("GeneralParametersTabString"));
 
                         // m_AddOrModify is set only for Street in this method. The other types
                         // tell Add from Modify by m_nSeletedIndex.
                         m_AddOrModify = FormForAddOrModify.Add;
 
                         SetupStreetViewInfo(m_StreetTabControl.TabPages[0].Text);
-                        Text += " " + PelteLix.LocalRM.GetString("StreetTypeManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("StreetTypeManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         ContextualHelpID = "HID_SDtypeStreetAddInfo";
 
@@ -181,7 +181,7 @@ namespace DraviLix
                         }
 
                         SetupCurbViewInfo();
-                        Text += " " + PelteLix.LocalRM.GetString("CurbTypeManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("CurbTypeManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         ContextualHelpID = "HID_SDtypeCurbAdd";
                         break;
@@ -190,8 +190,8 @@ namespace DraviLix
                         Controls.AddRange(new Control[] { m_ParameterListView, m_ButtonOk, m_ButtonCancel });
                         // For sidewalks the index is the location line value: 0 is Center and 1 is
                         // Side, matching the Modify mapping further down.
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("CenterString"));
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("SideString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("CenterString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("SideString"));
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
                             m_ParameterListView.MaterialCmbBox.Items.Add(SelectedMaterial.Name);
@@ -199,7 +199,7 @@ namespace DraviLix
 
                         SetupSideWalkViewInfo();
 
-                        Text += " " + PelteLix.LocalRM.GetString("SidewalkTypeManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("SidewalkTypeManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         ContextualHelpID = "HID_SDtypeSidewalkAdd";
                         break;
@@ -208,8 +208,8 @@ namespace DraviLix
                         Controls.AddRange(new Control[] { m_ParameterListView, m_ButtonOk, m_ButtonCancel });
                         // For retaining walls the index is the slope projection value: 0 is No and
                         // 1 is Yes.
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("NoString"));
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("YesString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("NoString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("YesString"));
 
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
@@ -218,7 +218,7 @@ namespace DraviLix
 
                         SetupRetainingWallsViewInfo();
 
-                        Text += " " + PelteLix.LocalRM.GetString("RetainingWallManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("RetainingWallManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         ContextualHelpID = "HID_SDtypeRetainingWallAdd";
                         break;
@@ -234,7 +234,7 @@ namespace DraviLix
                         // Steps sets no ContextualHelpID in either Add or Modify mode.
                         SetupStepsViewInfo();
 
-                        Text += " " + PelteLix.LocalRM.GetString("StepsManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("StepsManagerString") + EPShared.LocalRM.GetString("_TypeString");
                         break;
 
                     case IxnelixID.ParkingLot:
@@ -247,7 +247,7 @@ namespace DraviLix
 
                         SetupParkingLotViewInfo();
 
-                        Text += " " + PelteLix.LocalRM.GetString("ParkingLotManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("ParkingLotManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         ContextualHelpID = "HID_SDtypeParkinglotAdd";
                         break;
@@ -262,7 +262,7 @@ namespace DraviLix
 
                         SetupSoftTerrainViewInfo();
 
-                        Text += " " + PelteLix.LocalRM.GetString("SoftTerrainManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("SoftTerrainManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         ContextualHelpID = "HID_SDtypeSoftTerrainAdd";
                         break;
@@ -277,7 +277,7 @@ namespace DraviLix
                 ListViewItem InputItem = new ListViewItem();
                 string strDisplayName, strParameterName, strValue;
 
-                Text = PelteLix.LocalRM.GetString("ModifyDialog");
+                Text = EPShared.LocalRM.GetString("ModifyDialog");
 
 
                 switch (m_FamilyType)
@@ -298,7 +298,7 @@ namespace DraviLix
                         }
                         break;
                     case IxnelixID.Curb:
-                        Text += " " + PelteLix.LocalRM.GetString("CurbTypeManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("CurbTypeManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
@@ -310,10 +310,10 @@ namespace DraviLix
                         break;
 
                     case IxnelixID.Sidewalk:
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("CenterString"));
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("SideString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("CenterString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("SideString"));
 
-                        Text += " " + PelteLix.LocalRM.GetString("SidewalkTypeManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("SidewalkTypeManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
@@ -325,11 +325,11 @@ namespace DraviLix
                         break;
 
                     case IxnelixID.RetainingWall:
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("NoString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("NoString"));
 
-                        m_ParameterListView.CmbBox.Items.Add(PelteLix.LocalRM.GetString("YesString"));
+                        m_ParameterListView.CmbBox.Items.Add(EPShared.LocalRM.GetString("YesString"));
 
-                        Text += " " + PelteLix.LocalRM.GetString("RetainingWallManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("RetainingWallManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
@@ -341,7 +341,7 @@ namespace DraviLix
                         break;
 
                     case IxnelixID.Steps:
-                        Text += " " + PelteLix.LocalRM.GetString("StepsManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("StepsManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
@@ -350,7 +350,7 @@ namespace DraviLix
                         break;
 
                     case IxnelixID.ParkingLot:
-                        Text += " " + PelteLix.LocalRM.GetString("ParkingLotManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("ParkingLotManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
@@ -362,7 +362,7 @@ namespace DraviLix
                         break;
 
                     case IxnelixID.SoftTerrain:
-                        Text += " " + PelteLix.LocalRM.GetString("SoftTerrainManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                        Text += " " + EPShared.LocalRM.GetString("SoftTerrainManagerString") + EPShared.LocalRM.GetString("_TypeString");
 
                         foreach (RevitMaterial SelectedMaterial in m_AllMaterialList)
                         {
@@ -385,7 +385,7 @@ namespace DraviLix
                 {
                     // The fallback uses the plant family type-name parameter name for every family
                     // type, and takes its value from the FamilyTypeWrapper's type name.
-                    FamilyParameterWrapper TypeNameParameter = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"),
+                    FamilyParameterWrapper TypeNameParameter = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"),
                         RevitParameters.TypeNamePlantFamilyType, m_FamilyTypeContainerList[m_nSeletedIndex].FamilyTypeWrapper.FamilyTypeName, StorageType.String);
 
                     // Index 0 puts the type name first in the list. This inserts into the stored
@@ -442,7 +442,7 @@ namespace DraviLix
                                 // value that is present is shown as stored.
                                 if (strValue == string.Empty || strValue == null)
                                 {                                  
-                                    strValue = PelteLix.LocalRM.GetString("PlantMixSpacingMethodTriangular");
+                                    strValue = EPShared.LocalRM.GetString("PlantMixSpacingMethodTriangular");
                                 }
                             }
                             else if (string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].ParameterName, RevitParameters.PercentagePlantMixFamilyParameter, true) == 0)
@@ -491,15 +491,15 @@ namespace DraviLix
                                 // empty or null shows No. Any other stored text is shown as it is.
                                 if((strValue == string.Empty) || (strValue == null))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "0", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "1", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("YesString");
+                                    strValue = EPShared.LocalRM.GetString("YesString");
                                 }
                             }
                         }
@@ -596,15 +596,15 @@ namespace DraviLix
                                 strValue = m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value;
                                 if ((strValue == string.Empty) || (strValue == null))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "0", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "1", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("YesString");
+                                    strValue = EPShared.LocalRM.GetString("YesString");
                                 }
                             }
                             //The numeric parameter in Street Type parameter need to be modified: cross/gutter/Cut/Fill, need to change the slope's ratio
@@ -641,15 +641,15 @@ namespace DraviLix
                                 strValue = m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value;
                                 if ((strValue == string.Empty) || (strValue == null))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "0", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "1", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("YesString");
+                                    strValue = EPShared.LocalRM.GetString("YesString");
                                 }
                             }
 
@@ -839,15 +839,15 @@ namespace DraviLix
 
                                 if ((strValue == null) || (strValue == string.Empty))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("CenterString");
+                                    strValue = EPShared.LocalRM.GetString("CenterString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "0", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("CenterString");
+                                    strValue = EPShared.LocalRM.GetString("CenterString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "1", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("SideString");
+                                    strValue = EPShared.LocalRM.GetString("SideString");
                                 }
                             }
                             //if old value has been null, set it as "Default"   
@@ -929,15 +929,15 @@ namespace DraviLix
                                 strValue = m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value;
                                 if((strValue == string.Empty) || (strValue == null))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "0", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("NoString");
+                                    strValue = EPShared.LocalRM.GetString("NoString");
                                 }
                                 else if ((string.Compare(m_FamilyTypeContainerList[m_nSeletedIndex].FamilyParameterList[nCounter].Value, "1", true) == 0))
                                 {
-                                    strValue = PelteLix.LocalRM.GetString("YesString");
+                                    strValue = EPShared.LocalRM.GetString("YesString");
                                 }
                             }
 
@@ -1074,7 +1074,7 @@ namespace DraviLix
 
                             //But the name displayed are different
                             temp = strDisplayName;
-                            strDisplayName = PelteLix.LocalRM.GetString("Slope_") + temp;
+                            strDisplayName = EPShared.LocalRM.GetString("Slope_") + temp;
 
                             try
                             {
@@ -1106,7 +1106,7 @@ namespace DraviLix
                             strParameterName = RevitParameters.Slope_ + temp;
 
                             temp = strDisplayName;
-                            strDisplayName = PelteLix.LocalRM.GetString("Slope_") + temp;
+                            strDisplayName = EPShared.LocalRM.GetString("Slope_") + temp;
 
                             try
                             {
@@ -1157,12 +1157,12 @@ namespace DraviLix
 
                     SetupGlobalListViewInfoForModify();
 
-                    m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("StreetInfoTabString"));
-                    m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("CurbGutterTabString"));
-                    m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("SlopeProjectionTabString"));
-                    m_StreetTabControl.TabPages.Add(PelteLix.LocalRM.GetString("GeneralParametersTabString"));
+                    m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("StreetInfoTabString"));
+                    m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("CurbGutterTabString"));
+                    m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("SlopeProjectionTabString"));
+                    m_StreetTabControl.TabPages.Add(EPShared.LocalRM.GetString("GeneralParametersTabString"));
 
-                    Text += " " + PelteLix.LocalRM.GetString("StreetTypeManagerString") + PelteLix.LocalRM.GetString("_TypeString");
+                    Text += " " + EPShared.LocalRM.GetString("StreetTypeManagerString") + EPShared.LocalRM.GetString("_TypeString");
                     m_AddOrModify = FormForAddOrModify.Modify;
 
                     // Like Add mode, setup begins with the first tab page's text, which is the

@@ -103,35 +103,35 @@ namespace DraviLix
                 }
                 else if (string.Compare(Row.Name, RevitParameters.EdgePathWalkFamilyParameter, true) == 0)
                 {
-                    bHasAnEdge = string.Compare(Row.SubItems[1].Text, PelteLix.LocalRM.GetString("YesString"), true) == 0;
+                    bHasAnEdge = string.Compare(Row.SubItems[1].Text, EPShared.LocalRM.GetString("YesString"), true) == 0;
                 }
             }
 
             string strMessage = string.Empty;
             if (strTypeName == string.Empty)
             {
-                strMessage = PelteLix.LocalRM.GetString("TypeNameMissing");
+                strMessage = EPShared.LocalRM.GetString("TypeNameMissing");
             }
             else if (CheckForSpecialCharacter(strTypeName))
             {
-                strMessage = PelteLix.LocalRM.GetString("InvalidTypeNameMessage_") + "\n\":{}[]|;<>?`~\n" + PelteLix.LocalRM.GetString("_InvalidTypeNameMessage");
+                strMessage = EPShared.LocalRM.GetString("InvalidTypeNameMessage_") + "\n\":{}[]|;<>?`~\n" + EPShared.LocalRM.GetString("_InvalidTypeNameMessage");
             }
             else if (IsFamilyAndTypeNameSame(strTypeName))
             {
-                strMessage = PelteLix.LocalRM.GetString("SameTypeNameAsFamilyNameMessage");
+                strMessage = EPShared.LocalRM.GetString("SameTypeNameAsFamilyNameMessage");
             }
             else if (CheckForDuplicateTypeName(strTypeName))
             {
-                strMessage = PelteLix.LocalRM.GetString("DuplicateTypeNameMessage");
+                strMessage = EPShared.LocalRM.GetString("DuplicateTypeNameMessage");
             }
             // Only one path/walk type may have an edge, as AddModifyMix checks it.
             else if (m_nSeletedIndex < 0 && bHasAnEdge && IsDuplicateEdiging())
             {
-                strMessage = PelteLix.LocalRM.GetString("DuplicateEdgeString");
+                strMessage = EPShared.LocalRM.GetString("DuplicateEdgeString");
             }
             if (strMessage != string.Empty)
             {
-                RevitMessageBox.Show(strMessage, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(strMessage, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
 
@@ -184,7 +184,7 @@ namespace DraviLix
                     case Autodesk.Revit.DB.ParameterType.YesNo:
                         ValueStorageType = StorageType.Integer;
                         if (strValue != string.Empty)
-                            strValue = string.Compare(strValue, PelteLix.LocalRM.GetString("YesString"), true) == 0 ? "1" : "0";
+                            strValue = string.Compare(strValue, EPShared.LocalRM.GetString("YesString"), true) == 0 ? "1" : "0";
                         break;
                     case Autodesk.Revit.DB.ParameterType.Integer:
                         // Material rows show the material's name and store its id.
@@ -221,7 +221,7 @@ namespace DraviLix
                 // the kind's code.
                 if (FindParameter(RevitParameters.SiteworksIDFamilyParameter, Container) == false)
                 {
-                    Container.FamilyParameterList.Add(new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SiteworksIDFamilyParameter"),
+                    Container.FamilyParameterList.Add(new FamilyParameterWrapper(EPShared.LocalRM.GetString("SiteworksIDFamilyParameter"),
                                                                                  RevitParameters.SiteworksIDFamilyParameter, "", StorageType.String));
                 }
                 m_FamilyTypeContainerList.Add(Container);

@@ -71,27 +71,27 @@ namespace DraviLix
                     // Street is the only type with four slope rows. A new street slope parameter
                     // must be added here, or its row will keep showing the old unit after a unit
                     // change.
-                    stringList.Add( PelteLix.LocalRM.GetString( "StreetCrossSlopeParameter" ) );
-                    stringList.Add( PelteLix.LocalRM.GetString( "StreetCutSlopeParameter" ) );
-                    stringList.Add( PelteLix.LocalRM.GetString( "StreetFillSlopeParameter" ) );
-                    stringList.Add( PelteLix.LocalRM.GetString( "StreetGutterSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "StreetCrossSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "StreetCutSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "StreetFillSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "StreetGutterSlopeParameter" ) );
                     break;
                 case IxnelixID.Curb:
                     // Curb reuses the street gutter slope name, so a curb's gutter row is matched
                     // by the same text as a street's.
-                    stringList.Add( PelteLix.LocalRM.GetString( "StreetGutterSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "StreetGutterSlopeParameter" ) );
                     break;
                 case IxnelixID.Sidewalk:
-                    stringList.Add( PelteLix.LocalRM.GetString( "SideWalkCutSlopeParameter" ) );
-                    stringList.Add( PelteLix.LocalRM.GetString( "SideWalkFillSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "SideWalkCutSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "SideWalkFillSlopeParameter" ) );
                     break;
                 case IxnelixID.RetainingWall:
-                    stringList.Add( PelteLix.LocalRM.GetString( "RetainingWallCutSlopeParameter" ) );
-                    stringList.Add( PelteLix.LocalRM.GetString( "RetainingWallFillSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "RetainingWallCutSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "RetainingWallFillSlopeParameter" ) );
                     break;
                 case IxnelixID.SoftTerrain:
-                    stringList.Add( PelteLix.LocalRM.GetString( "SoftTerrainCutSlopeParameter" ) );
-                    stringList.Add( PelteLix.LocalRM.GetString( "SoftTerrainFillSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "SoftTerrainCutSlopeParameter" ) );
+                    stringList.Add( EPShared.LocalRM.GetString( "SoftTerrainFillSlopeParameter" ) );
                     break;
                 case IxnelixID.Steps:
                     break;
@@ -256,8 +256,8 @@ namespace DraviLix
                     // gives x = 215 + 20 = 235.
                     m_ParameterListView.Location = new Point( m_PreviewBox.Width + ( 2 * nTempX ), nTempY );
                     m_ParameterListView.View = View.Details;
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Parameter" ) );
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Value" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Parameter" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Value" ) );
                     // Each column is one pixel narrower than half the list width, which leaves
                     // room for the border.
                     m_ParameterListView.Columns[ 0 ].Width = nListViewColumnWidth - 1;
@@ -308,8 +308,8 @@ namespace DraviLix
                 m_ParameterListView = new QuantumListView( nListViewColumnWidth * 2, nTotalListViewHeight );
                 {
                     m_ParameterListView.View = View.Details;
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Parameter" ) );
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Value" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Parameter" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Value" ) );
                     m_ParameterListView.Columns[ 0 ].Width = nListViewColumnWidth - 1;
                     m_ParameterListView.Columns[ 1 ].Width = nListViewColumnWidth - 1;
                 }
@@ -422,8 +422,8 @@ namespace DraviLix
                 m_ParameterListView = new QuantumListView( nListViewColumnWidth * 2, nListViewTotalHeight );
                 {
                     m_ParameterListView.View = View.Details;
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Parameter" ) );
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Value" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Parameter" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Value" ) );
                     m_ParameterListView.Columns[ 0 ].Width = nListViewColumnWidth - 1;
                     m_ParameterListView.Columns[ 1 ].Width = nListViewColumnWidth - 1;
                 }
@@ -464,8 +464,8 @@ namespace DraviLix
                 m_ParameterListView = new QuantumListView( nListViewColumnWidth * 2, nListViewTotalHeight );
                 {
                     m_ParameterListView.View = View.Details;
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Parameter" ) );
-                    m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Value" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Parameter" ) );
+                    m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Value" ) );
                     m_ParameterListView.Columns[ 0 ].Width = nListViewColumnWidth - 1;
                     m_ParameterListView.Columns[ 1 ].Width = nListViewColumnWidth - 1;
                 }
@@ -580,7 +580,7 @@ namespace DraviLix
                                           true ) == 0 )
                 {
                     // A new item's type name starts as the localized "NewStreet" text.
-                    stringValue = PelteLix.LocalRM.GetString( "NewStreet" );
+                    stringValue = EPShared.LocalRM.GetString( "NewStreet" );
                 }
                 // PARAMETER: STREET NUMBER OF LANES
                 //
@@ -917,7 +917,7 @@ namespace DraviLix
                     // The key prefix comes from RevitParameters and the display prefix from
                     // localized resources, so the two can differ in text.
                     stringName = RevitParameters.Slope_ + stringName;
-                    stringDisplayName = PelteLix.LocalRM.GetString( "Slope_" ) + stringDisplayName;
+                    stringDisplayName = EPShared.LocalRM.GetString( "Slope_" ) + stringDisplayName;
                 }
 
                 // Items.Add(key, text, imageKey) makes the possibly prefixed internal name the

@@ -92,7 +92,7 @@ namespace DraviLix
          // If OK is reached with no picked element, nothing is done and false is returned.
          if (m_PickedElement != null)
          {
-            m_TransactionContainer.Start(PelteLix.LocalRM.GetString("ConvertObjectToToposurfaceTransaction"));
+            m_TransactionContainer.Start(EPShared.LocalRM.GetString("ConvertObjectToToposurfaceTransaction"));
             m_HideOriginalTopoSurface = m_DisplayForm.HideOriginalTopoSurface;
             bRetVal = VerifyAndCreateToposurface();
             if (bRetVal)
@@ -139,8 +139,8 @@ namespace DraviLix
       if (m_DisplayForm.ToposurfaceName == string.Empty)
       {
         // invalid Toposurface name
-        RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidSurfaceNameString"),
-                    PelteLix.LocalRM.GetString("Error"),
+        RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidSurfaceNameString"),
+                    EPShared.LocalRM.GetString("Error"),
                     System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
       }
@@ -155,12 +155,12 @@ namespace DraviLix
       if (oTopoToOverwrite != null)
       {
         List<string> strOptionsList = new List<string>();
-        strOptionsList.Add(PelteLix.LocalRM.GetString("OverwriteToposurfaceOption")); // Say that you want it to overwrite to original topo surface
-        strOptionsList.Add(PelteLix.LocalRM.GetString("CreateNewToposurfaceOption")); // Say that you want it to keep the original surface and create a new one
-            WarningOptionsForm OverWriteForm = new WarningOptionsForm(PelteLix.LocalRM.GetString("WarningDialog"),
+        strOptionsList.Add(EPShared.LocalRM.GetString("OverwriteToposurfaceOption")); // Say that you want it to overwrite to original topo surface
+        strOptionsList.Add(EPShared.LocalRM.GetString("CreateNewToposurfaceOption")); // Say that you want it to keep the original surface and create a new one
+            WarningOptionsForm OverWriteForm = new WarningOptionsForm(EPShared.LocalRM.GetString("WarningDialog"),
                                                                   m_Document.PathName,
                                                           "ConvertToToposurface",
-                                                                  PelteLix.LocalRM.GetString("ToposurfaceSameNameAndPhaseMessage"),
+                                                                  EPShared.LocalRM.GetString("ToposurfaceSameNameAndPhaseMessage"),
                                                 strOptionsList,
                                                 0,
                                                 true,
@@ -170,11 +170,11 @@ namespace DraviLix
         // empty and the new surface is created with an empty Mark.
         if (OverWriteForm.DialogResult == DialogResult.OK)
         {
-            if (string.Compare(OverWriteForm.WarningOption, PelteLix.LocalRM.GetString("OverwriteToposurfaceOption"), true) == 0)
+            if (string.Compare(OverWriteForm.WarningOption, EPShared.LocalRM.GetString("OverwriteToposurfaceOption"), true) == 0)
             {
             bOverwrite = true;
           }
-                        else if (string.Compare(OverWriteForm.WarningOption, PelteLix.LocalRM.GetString("CreateNewToposurfaceOption"), true) == 0)
+                        else if (string.Compare(OverWriteForm.WarningOption, EPShared.LocalRM.GetString("CreateNewToposurfaceOption"), true) == 0)
                         {
                             // Builds "Base - N" from the name with any existing " - digits" suffix
                             // removed. For example, "Site - 2" with index 4 gives "Site - 4".
@@ -194,7 +194,7 @@ namespace DraviLix
       m_ProgressFrm.MinValue = 0;
       // Three steps: points collected, surface created, then finished.
       m_ProgressFrm.MaxValue = Convert.ToInt32(3);
-      m_ProgressFrm.Message = PelteLix.LocalRM.GetString("ProgressBarCreatingNewToposurfaceMessage");
+      m_ProgressFrm.Message = EPShared.LocalRM.GetString("ProgressBarCreatingNewToposurfaceMessage");
       
       m_TransactionContainer.BeginTransaction();
 
@@ -317,7 +317,7 @@ namespace DraviLix
                       }
                       else
                       {
-                          strName = "<" + PelteLix.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(noNameTopoSurfCount) + ">";
+                          strName = "<" + EPShared.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(noNameTopoSurfCount) + ">";
                           noNameTopoSurfCount++;
                       }
 
@@ -513,7 +513,7 @@ namespace DraviLix
     private bool PickOject(ref ElementSet _InstanceSet)
     {
       ElementSet oTempElemSet = null;
-      if (!RevitUtility.GetElementsFromProject(m_Document, PelteLix.LocalRM.GetString("PickObjectMessage"), ref oTempElemSet)
+      if (!RevitUtility.GetElementsFromProject(m_Document, EPShared.LocalRM.GetString("PickObjectMessage"), ref oTempElemSet)
          || oTempElemSet == null
          || oTempElemSet.Size == 0)
       {

@@ -32,12 +32,12 @@ namespace DraviLix
             ContextualHelpID = "HID_SDtopoConversion";
 
 
-            this.Text = PelteLix.LocalRM.GetString("ConvertObjectToToposurfaceTitle");
-            m_ToposurfaceNameLabel.Text = PelteLix.LocalRM.GetString("AMP_ToposurfaceNameDialog");
-            m_PhaseLabel.Text = PelteLix.LocalRM.GetString("AMP_PhaseCreatedFamilyParameterSurfaceInfoDialog");
-            m_PickButton.Text = PelteLix.LocalRM.GetString("AMP_PickDialog");
-            m_ConvertButton.Text = PelteLix.LocalRM.GetString("AMP_ConvertDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
+            this.Text = EPShared.LocalRM.GetString("ConvertObjectToToposurfaceTitle");
+            m_ToposurfaceNameLabel.Text = EPShared.LocalRM.GetString("AMP_ToposurfaceNameDialog");
+            m_PhaseLabel.Text = EPShared.LocalRM.GetString("AMP_PhaseCreatedFamilyParameterSurfaceInfoDialog");
+            m_PickButton.Text = EPShared.LocalRM.GetString("AMP_PickDialog");
+            m_ConvertButton.Text = EPShared.LocalRM.GetString("AMP_ConvertDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
             m_HideOriginalCheckBox.Checked = false;
 
             m_Document = _CurDocument;
@@ -116,8 +116,8 @@ namespace DraviLix
             if (String.IsNullOrEmpty(strMessage))
             {
                 // empty name
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("Specify_Message") + PelteLix.LocalRM.GetString("ToposurfaceString") + PelteLix.LocalRM.GetString("NameString") + " ",
-                                        PelteLix.LocalRM.GetString("Error"),
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("Specify_Message") + EPShared.LocalRM.GetString("ToposurfaceString") + EPShared.LocalRM.GetString("NameString") + " ",
+                                        EPShared.LocalRM.GetString("Error"),
                                         System.Windows.Forms.MessageBoxIcon.Hand);
                 m_ToposurfaceNameTextBox.Focus();
                 return false;

@@ -29,53 +29,53 @@ namespace DraviLix
             m_CurrentFamilyType = _CurrentFamilyType;
 
             // set the form strings
-            m_OkButton.Text = PelteLix.LocalRM.GetString("AMP_OKDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
+            m_OkButton.Text = EPShared.LocalRM.GetString("AMP_OKDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
             string _strFamilyType = string.Empty;
             // Element types without a case here leave the type text empty, and only some cases set
             // a contextual help ID.
             switch (m_CurrentFamilyType)
             {
                 case IxnelixID.PlantMix:
-                    _strFamilyType = PelteLix.LocalRM.GetString("PlantMixString");
+                    _strFamilyType = EPShared.LocalRM.GetString("PlantMixString");
                     break;
                 case IxnelixID.PatioWalk:
-                    _strFamilyType = PelteLix.LocalRM.GetString("PatioWalkString");
+                    _strFamilyType = EPShared.LocalRM.GetString("PatioWalkString");
                     break;
                 case IxnelixID.Street:
-                    _strFamilyType = PelteLix.LocalRM.GetString("StreetTypeManagerString");
+                    _strFamilyType = EPShared.LocalRM.GetString("StreetTypeManagerString");
                     ContextualHelpID = "HID_SDfamilyCopyStreet";
                     break;
                 case IxnelixID.Curb:
-                    _strFamilyType = PelteLix.LocalRM.GetString("CurbTypeManagerString");
+                    _strFamilyType = EPShared.LocalRM.GetString("CurbTypeManagerString");
                     ContextualHelpID = "HID_SDfamilyCopyCurb";
                     break;
                 case IxnelixID.Sidewalk:
-                    _strFamilyType = PelteLix.LocalRM.GetString("SidewalkTypeManagerString");
+                    _strFamilyType = EPShared.LocalRM.GetString("SidewalkTypeManagerString");
                     ContextualHelpID = "HID_SDfamilyCopySidewalk";
                     break;
                 case IxnelixID.RetainingWall:
-                    _strFamilyType = PelteLix.LocalRM.GetString("RetainingWallManagerString");
+                    _strFamilyType = EPShared.LocalRM.GetString("RetainingWallManagerString");
                     ContextualHelpID = "HID_SDfamilyCopyRetainingWall";
                     break;
                 case IxnelixID.Steps:
-                    _strFamilyType = PelteLix.LocalRM.GetString("StepsManagerString");
+                    _strFamilyType = EPShared.LocalRM.GetString("StepsManagerString");
                     break;
                 case IxnelixID.ParkingLot:
-                    _strFamilyType = PelteLix.LocalRM.GetString("ParkingLotManagerString");
+                    _strFamilyType = EPShared.LocalRM.GetString("ParkingLotManagerString");
                     ContextualHelpID = "HID_SDfamilyCopyParkinglot";
                     break;
                 case IxnelixID.SoftTerrain:
-                    _strFamilyType = PelteLix.LocalRM.GetString("SoftTerrainManagerString");
+                    _strFamilyType = EPShared.LocalRM.GetString("SoftTerrainManagerString");
                     ContextualHelpID = "HID_SDfamilyCopySoftTerrain";
                     break;
             }
 
-            this.Text = PelteLix.LocalRM.GetString("Copy_") + _strFamilyType + " " + PelteLix.LocalRM.GetString("FamilyString");
-            m_AddFamilyGroupBox.Text = PelteLix.LocalRM.GetString("Copy_") + _strFamilyType + PelteLix.LocalRM.GetString("_Family_");
-            m_PathLbl.Text = PelteLix.LocalRM.GetString("Family_AMP_Name_CopyFamilyDialog");
+            this.Text = EPShared.LocalRM.GetString("Copy_") + _strFamilyType + " " + EPShared.LocalRM.GetString("FamilyString");
+            m_AddFamilyGroupBox.Text = EPShared.LocalRM.GetString("Copy_") + _strFamilyType + EPShared.LocalRM.GetString("_Family_");
+            m_PathLbl.Text = EPShared.LocalRM.GetString("Family_AMP_Name_CopyFamilyDialog");
 
-            m_CurrentFamilyNameLbl.Text = PelteLix.LocalRM.GetString("CurrentFamilyNameString");
+            m_CurrentFamilyNameLbl.Text = EPShared.LocalRM.GetString("CurrentFamilyNameString");
             m_CurrentFamilyTextLbl.Text = _CurrentFamily.FamilyName;
             // Proposes a default path in the source folder with the file name prefixed, for
             // example C:\Fam\Curb.rfa becomes C:\Fam\Copy of Curb.rfa.
@@ -152,8 +152,8 @@ namespace DraviLix
 
             if (string.IsNullOrEmpty(m_FileTxt.Text))
             {
-                string _strErrMsg = PelteLix.LocalRM.GetString("Source") + " " + PelteLix.LocalRM.GetString("NoRFAExtension");
-                RevitMessageBox.Show(_strErrMsg, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                string _strErrMsg = EPShared.LocalRM.GetString("Source") + " " + EPShared.LocalRM.GetString("NoRFAExtension");
+                RevitMessageBox.Show(_strErrMsg, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                 return false;
             }
 

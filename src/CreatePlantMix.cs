@@ -46,12 +46,12 @@ namespace DraviLix
             // "007". Matching against the family's IxnelixID parameter is case-insensitive text,
             // so the width has to agree with the value stored in the families.
             m_strIxnelixID = Convert.ToInt32(IxnelixID.PlantMix).ToString("000");
-            m_strPlantOrPatioWalkText = PelteLix.LocalRM.GetString("PlantMixMessage");
+            m_strPlantOrPatioWalkText = EPShared.LocalRM.GetString("PlantMixMessage");
          }
          else
          {
             m_strIxnelixID = Convert.ToInt32(IxnelixID.PatioWalk).ToString("000");
-            m_strPlantOrPatioWalkText = PelteLix.LocalRM.GetString("PatioWalkString");
+            m_strPlantOrPatioWalkText = EPShared.LocalRM.GetString("PatioWalkString");
          }
 
          m_Document = _CurDocument;
@@ -95,23 +95,23 @@ namespace DraviLix
             // matched by comparing localized text, not by position, so these resource keys must
             // stay in step with the branches below.
             List<String> lstOfOptions = new List<string>();
-            lstOfOptions.Add(PelteLix.LocalRM.GetString("LoadDefaultFamilyOption"));
+            lstOfOptions.Add(EPShared.LocalRM.GetString("LoadDefaultFamilyOption"));
             string strMessage = string.Empty;
             string strDefaultFamilyName = string.Empty;
 
             if (m_CreateDialogType == CreateDialogType.PlantMix)
             {
-               strMessage = PelteLix.LocalRM.GetString("PlantMixFamilyNotLoadedMessage");
+               strMessage = EPShared.LocalRM.GetString("PlantMixFamilyNotLoadedMessage");
                strDefaultFamilyName = "Sample Plant Mix - Turf mix.rfa";
-               lstOfOptions.Add(PelteLix.LocalRM.GetString("LaunchPlantMixFamilyManagerOption"));
+               lstOfOptions.Add(EPShared.LocalRM.GetString("LaunchPlantMixFamilyManagerOption"));
             }
             else
             {
-               strMessage = PelteLix.LocalRM.GetString("PatioWalkFamilyNotLoadedMessage");
+               strMessage = EPShared.LocalRM.GetString("PatioWalkFamilyNotLoadedMessage");
                strDefaultFamilyName = "Sample Concrete Patio with Edging.rfa";
-               lstOfOptions.Add(PelteLix.LocalRM.GetString("LaunchPatioWalkFamilyManagerOption"));
+               lstOfOptions.Add(EPShared.LocalRM.GetString("LaunchPatioWalkFamilyManagerOption"));
             }
-            lstOfOptions.Add(PelteLix.LocalRM.GetString("ContinueWOLoadFamilyOption"));
+            lstOfOptions.Add(EPShared.LocalRM.GetString("ContinueWOLoadFamilyOption"));
 
             // The enum name is upper-cased and passed as the form's second argument, for example
             // "PLANTMIX" or "PATIOWALK".
@@ -121,7 +121,7 @@ namespace DraviLix
             wOptionForm.ShowDialog();
             if (wOptionForm.DialogResult == DialogResult.OK)
             {
-               if (string.Compare(wOptionForm.WarningOption, PelteLix.LocalRM.GetString("LoadDefaultFamilyOption"), true) == 0)
+               if (string.Compare(wOptionForm.WarningOption, EPShared.LocalRM.GetString("LoadDefaultFamilyOption"), true) == 0)
                {
                   Family pFamListOrSingle = null;
                   // get the absolute path of the family
@@ -134,9 +134,9 @@ namespace DraviLix
                                                                 ref strFullFilePath) == true)
                   {
                      if (m_CreateDialogType == CreateDialogType.PlantMix)
-                        m_TransactionContainer.Start(PelteLix.LocalRM.GetString("LoadPlantMixFamilyTransaction") + Path.GetFileName(strFullFilePath));
+                        m_TransactionContainer.Start(EPShared.LocalRM.GetString("LoadPlantMixFamilyTransaction") + Path.GetFileName(strFullFilePath));
                      else
-                        m_TransactionContainer.Start(PelteLix.LocalRM.GetString("LoadPatioWalkFamilyTransaction") + Path.GetFileName(strFullFilePath));
+                        m_TransactionContainer.Start(EPShared.LocalRM.GetString("LoadPatioWalkFamilyTransaction") + Path.GetFileName(strFullFilePath));
 
                      // Loads the family inside the shared transaction. The loaded family is then
                      // used to fill the list directly instead of querying the document again, so
@@ -160,8 +160,8 @@ namespace DraviLix
                      }
                   }
                }
-               else if (string.Compare(wOptionForm.WarningOption, PelteLix.LocalRM.GetString("LaunchPlantMixFamilyManagerOption"), true) == 0 ||
-                        string.Compare(wOptionForm.WarningOption, PelteLix.LocalRM.GetString("LaunchPatioWalkFamilyManagerOption"), true) == 0)
+               else if (string.Compare(wOptionForm.WarningOption, EPShared.LocalRM.GetString("LaunchPlantMixFamilyManagerOption"), true) == 0 ||
+                        string.Compare(wOptionForm.WarningOption, EPShared.LocalRM.GetString("LaunchPatioWalkFamilyManagerOption"), true) == 0)
                {
                   DialogType dialogType = DialogType.PlantMix;
                   if (m_CreateDialogType == CreateDialogType.PatioWalk)
@@ -182,8 +182,8 @@ namespace DraviLix
          {
             // This is only a warning. The assignment form still opens with an empty list, and
             // SelectPlantMix offers a file picker when no symbol is selected.
-            RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoFamiliesGenericMessage"),
-                                    PelteLix.LocalRM.GetString("Warning"),
+            RevitMessageBox.Show(EPShared.LocalRM.GetString("NoFamiliesGenericMessage"),
+                                    EPShared.LocalRM.GetString("Warning"),
                                     System.Windows.Forms.MessageBoxIcon.Warning);
          }
 
@@ -269,12 +269,12 @@ namespace DraviLix
          {
             // Allow only to pick subregion or filled region
             UIDocument pUiDocument = new UIDocument(m_Document);
-            pReference = pUiDocument.Selection.PickObject(ObjectType.Element, PelteLix.LocalRM.GetString("PickRegionSubRegionMessage"));
+            pReference = pUiDocument.Selection.PickObject(ObjectType.Element, EPShared.LocalRM.GetString("PickRegionSubRegionMessage"));
          }
          catch (Autodesk.Revit.Exceptions.OperationCanceledException)
          {
-            RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoObject"),
-                                    PelteLix.LocalRM.GetString("Error"),
+            RevitMessageBox.Show(EPShared.LocalRM.GetString("NoObject"),
+                                    EPShared.LocalRM.GetString("Error"),
                                     System.Windows.Forms.MessageBoxIcon.Error);
             return false;
          }
@@ -286,8 +286,8 @@ namespace DraviLix
             // The region type is recognized by comparing the element's Name with localized
             // strings, not by class or category. This means it depends on the UI language matching
             // the resources.
-            if ((string.Compare(strRegionOrSubRegionType, PelteLix.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0) ||
-                (string.Compare(strRegionOrSubRegionType, PelteLix.LocalRM.GetString("SubRegionElement"), true) == 0))
+            if ((string.Compare(strRegionOrSubRegionType, EPShared.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0) ||
+                (string.Compare(strRegionOrSubRegionType, EPShared.LocalRM.GetString("SubRegionElement"), true) == 0))
             {
                string strUniqID = pElement.UniqueId;
 
@@ -313,8 +313,8 @@ namespace DraviLix
                plantMixFamElemList = searchList.ToList<Element>();
 
                // Deleting the elements should be wrapped in a transaction
-               if (m_CreateDialogType == CreateDialogType.PlantMix) m_TransactionContainer.Start(PelteLix.LocalRM.GetString("AssignPlantMixTransaction"));
-               else m_TransactionContainer.Start(PelteLix.LocalRM.GetString("AssignPatioWalkTransaction"));
+               if (m_CreateDialogType == CreateDialogType.PlantMix) m_TransactionContainer.Start(EPShared.LocalRM.GetString("AssignPlantMixTransaction"));
+               else m_TransactionContainer.Start(EPShared.LocalRM.GetString("AssignPatioWalkTransaction"));
 
                Parameter uniqueIDParam = null;
 
@@ -340,8 +340,8 @@ namespace DraviLix
                                  if (m_PlantMixForm.AssignRegion == true)
                                     if (String.Compare(pRegionParam.AsString(), _strRegionName, true) == 0)
                                     {
-                                       RevitMessageBox.Show(_strRegionName + " " + PelteLix.LocalRM.GetString("_RegionNameAlreadyAssigned_Message") + " " + pElement.Name,
-                                           PelteLix.LocalRM.GetString("Error"),
+                                       RevitMessageBox.Show(_strRegionName + " " + EPShared.LocalRM.GetString("_RegionNameAlreadyAssigned_Message") + " " + pElement.Name,
+                                           EPShared.LocalRM.GetString("Error"),
                                            System.Windows.Forms.MessageBoxIcon.Error);
                                        // The same region name already exists on another instance
                                        // of this kind, so the assignment is refused. This happens
@@ -369,9 +369,9 @@ namespace DraviLix
                                        // Replacing means deleting the old instance first. The new
                                        // one is placed after the loop, in the same outer
                                        // transaction, so answering No leaves the model unchanged.
-                                       DialogResult result = RevitMessageBox.Show(PelteLix.LocalRM.GetString("OverWrite_Message") + m_strPlantOrPatioWalkText +
-                                                                                    PelteLix.LocalRM.GetString("_AssignTo_Message") + strPreviousRegion + "?",
-                                                                                    PelteLix.LocalRM.GetString("Warning"),
+                                       DialogResult result = RevitMessageBox.Show(EPShared.LocalRM.GetString("OverWrite_Message") + m_strPlantOrPatioWalkText +
+                                                                                    EPShared.LocalRM.GetString("_AssignTo_Message") + strPreviousRegion + "?",
+                                                                                    EPShared.LocalRM.GetString("Warning"),
                                                                                     System.Windows.Forms.MessageBoxButtons.YesNo,
                                                                                     System.Windows.Forms.MessageBoxIcon.Warning);
                                        if (result == DialogResult.No)
@@ -385,9 +385,9 @@ namespace DraviLix
                                     }
                                     else
                                     {
-                                       DialogResult result = RevitMessageBox.Show(PelteLix.LocalRM.GetString("Unassign_Message") + m_strPlantOrPatioWalkText +
-                                                                                    PelteLix.LocalRM.GetString("_From_Message") + strPreviousRegion + "?",
-                                                                                    PelteLix.LocalRM.GetString("Warning"),
+                                       DialogResult result = RevitMessageBox.Show(EPShared.LocalRM.GetString("Unassign_Message") + m_strPlantOrPatioWalkText +
+                                                                                    EPShared.LocalRM.GetString("_From_Message") + strPreviousRegion + "?",
+                                                                                    EPShared.LocalRM.GetString("Warning"),
                                                                                     System.Windows.Forms.MessageBoxButtons.YesNo,
                                                                                     System.Windows.Forms.MessageBoxIcon.Warning);
                                        if (result == DialogResult.Yes)
@@ -423,8 +423,8 @@ namespace DraviLix
                   {
                      using (OpenFileDialog openDialog = new OpenFileDialog())
                      {
-                        openDialog.Title = m_strPlantOrPatioWalkText + PelteLix.LocalRM.GetString("_FamilyNotLoaded_Message") +
-                                                                     m_strPlantOrPatioWalkText + PelteLix.LocalRM.GetString("_FamilyFileMessage");
+                        openDialog.Title = m_strPlantOrPatioWalkText + EPShared.LocalRM.GetString("_FamilyNotLoaded_Message") +
+                                                                     m_strPlantOrPatioWalkText + EPShared.LocalRM.GetString("_FamilyFileMessage");
 
                         openDialog.RestoreDirectory = true;
                         openDialog.Filter = ApplicationUtility.GetString("FamilyFilePickerFilter");
@@ -448,10 +448,10 @@ namespace DraviLix
                               catch (SEHException pSehException)
                               {
                                  bLoadSuccessful = false;
-                                 if (String.Compare(pSehException.Message, PelteLix.LocalRM.GetString("ExternalComponentExceptionMessage"), true) == 0)
+                                 if (String.Compare(pSehException.Message, EPShared.LocalRM.GetString("ExternalComponentExceptionMessage"), true) == 0)
                                  {
-                                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("FamilyCannotbeLoadedPickanother_Message") + m_strPlantOrPatioWalkText +
-                                                           PelteLix.LocalRM.GetString("_FamilyFileMessage"), PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                                    RevitMessageBox.Show(EPShared.LocalRM.GetString("FamilyCannotbeLoadedPickanother_Message") + m_strPlantOrPatioWalkText +
+                                                           EPShared.LocalRM.GetString("_FamilyFileMessage"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
 
                                  }
                               }
@@ -459,8 +459,8 @@ namespace DraviLix
                         }
                         if (bLoadSuccessful == false)
                         {
-                           RevitMessageBox.Show(m_strPlantOrPatioWalkText + PelteLix.LocalRM.GetString("_FamilyCannotBePlaceMessage"),
-                                                   PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                           RevitMessageBox.Show(m_strPlantOrPatioWalkText + EPShared.LocalRM.GetString("_FamilyCannotBePlaceMessage"),
+                                                   EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
                            // Returning false makes the caller roll back, which also undoes any
                            // replace-delete made above.
                            return false;
@@ -482,11 +482,11 @@ namespace DraviLix
 
                      // The warning is shown only for filled regions whose type has the edge
                      // parameter set to 1. It is a warning only, and placement still goes ahead.
-                     if (String.Compare(strRegionOrSubRegionType, PelteLix.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0 &&
+                     if (String.Compare(strRegionOrSubRegionType, EPShared.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0 &&
                          nPathWalk == 1)
                      {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoLinearFootageMessage"),
-                                                PelteLix.LocalRM.GetString("Warning"),
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoLinearFootageMessage"),
+                                                EPShared.LocalRM.GetString("Warning"),
                                                 MessageBoxIcon.Warning);
                      }
                   }
@@ -498,14 +498,14 @@ namespace DraviLix
                   // This branch is reached when unassign mode found no instance for the picked
                   // element. It shows an error but still falls through to return true, so the
                   // caller commits.
-                  RevitMessageBox.Show(PelteLix.LocalRM.GetString("RegionSelectedNotAssignedMessage"),
-                                          PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                  RevitMessageBox.Show(EPShared.LocalRM.GetString("RegionSelectedNotAssignedMessage"),
+                                          EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
               }
             }
             else
             {
-               RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoRegion"),
-                                       PelteLix.LocalRM.GetString("Error"),
+               RevitMessageBox.Show(EPShared.LocalRM.GetString("NoRegion"),
+                                       EPShared.LocalRM.GetString("Error"),
                                        System.Windows.Forms.MessageBoxIcon.Error);
                return false;
             }
@@ -671,8 +671,8 @@ namespace DraviLix
 
             bSetStatus = true;
 
-            RevitMessageBox.Show(m_strPlantOrPatioWalkText + PelteLix.LocalRM.GetString("_AssignFor_Message") + _strRegionName,
-                                    PelteLix.LocalRM.GetString("InformationString"),
+            RevitMessageBox.Show(m_strPlantOrPatioWalkText + EPShared.LocalRM.GetString("_AssignFor_Message") + _strRegionName,
+                                    EPShared.LocalRM.GetString("InformationString"),
                                     System.Windows.Forms.MessageBoxIcon.Information);
          }
          return bSetStatus;
@@ -691,7 +691,7 @@ namespace DraviLix
 
       public string FormText
       {
-         get { return PelteLix.LocalRM.GetString("Assign_Message") + m_strPlantOrPatioWalkText; }
+         get { return EPShared.LocalRM.GetString("Assign_Message") + m_strPlantOrPatioWalkText; }
       }
 
       public CreateDialogType CreateDialogType

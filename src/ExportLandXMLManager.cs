@@ -40,17 +40,17 @@ namespace DraviLix
 
         private void SetupStrings()
         {
-            this.Text = PelteLix.LocalRM.GetString("ExportLandXMLString");
-            m_FileNameLabel.Text = PelteLix.LocalRM.GetString("AMP_FileNameExportXMLDialog");
-            m_ProjectNameLabel.Text = PelteLix.LocalRM.GetString("AMP_ProjectNameExportXMLDialog");
-            m_CompanyLabel.Text = PelteLix.LocalRM.GetString("AMP_CompanyExportXMLDialog");
-            m_CreatedByLabel.Text = PelteLix.LocalRM.GetString("Created_AMP_ByExportXMLDialog");
-            m_EmailLabel.Text = PelteLix.LocalRM.GetString("CreatedBy_AMP_EmailExportXMLDialog");
-            m_ExportGroupBox.Text = PelteLix.LocalRM.GetString("ExportOptionsDialog");
-            m_ToposurfacesCheckBox.Text = PelteLix.LocalRM.GetString("Export_AMP_TopoSurfacesExportXMLDialog");
-            m_AlignmentsCheckBox.Text = PelteLix.LocalRM.GetString("Export_AMP_AligmentsExportXMLDialog");
-            m_ExportButton.Text = PelteLix.LocalRM.GetString("AMP_ExportDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
+            this.Text = EPShared.LocalRM.GetString("ExportLandXMLString");
+            m_FileNameLabel.Text = EPShared.LocalRM.GetString("AMP_FileNameExportXMLDialog");
+            m_ProjectNameLabel.Text = EPShared.LocalRM.GetString("AMP_ProjectNameExportXMLDialog");
+            m_CompanyLabel.Text = EPShared.LocalRM.GetString("AMP_CompanyExportXMLDialog");
+            m_CreatedByLabel.Text = EPShared.LocalRM.GetString("Created_AMP_ByExportXMLDialog");
+            m_EmailLabel.Text = EPShared.LocalRM.GetString("CreatedBy_AMP_EmailExportXMLDialog");
+            m_ExportGroupBox.Text = EPShared.LocalRM.GetString("ExportOptionsDialog");
+            m_ToposurfacesCheckBox.Text = EPShared.LocalRM.GetString("Export_AMP_TopoSurfacesExportXMLDialog");
+            m_AlignmentsCheckBox.Text = EPShared.LocalRM.GetString("Export_AMP_AligmentsExportXMLDialog");
+            m_ExportButton.Text = EPShared.LocalRM.GetString("AMP_ExportDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
 
             m_ToposurfacesCheckBox.Checked = true;
             m_AlignmentsCheckBox.Checked = false;
@@ -65,7 +65,7 @@ namespace DraviLix
             string strFileName = m_FileNameTextBox.Text.Trim();
             if (strFileName == string.Empty)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidXMLFileName"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidXMLFileName"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return false;
             }
             if (Path.GetExtension(strFileName) == string.Empty)
@@ -75,11 +75,11 @@ namespace DraviLix
             }
             if (string.Compare(Path.GetExtension(strFileName), ".xml", true) != 0)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoXMLExtension"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoXMLExtension"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return false;
             }
             if (File.Exists(strFileName) &&
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("FileOverwriteMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("FileOverwriteMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
             {
                 return false;
             }
@@ -142,7 +142,7 @@ namespace DraviLix
                         }
                         if (strName == string.Empty)
                         {
-                            strName = PelteLix.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nUnnamedCount++);
+                            strName = EPShared.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nUnnamedCount++);
                         }
 
                         oWriter.WriteStartElement("Surface", strNamespace);
@@ -264,7 +264,7 @@ namespace DraviLix
         {
             if (!m_ToposurfacesCheckBox.Checked && !m_AlignmentsCheckBox.Checked)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoExportOptionsSelectedString"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoExportOptionsSelectedString"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
             if (!ValidateFileName())
@@ -281,12 +281,12 @@ namespace DraviLix
                 {
                     if (oTypeList.ElementCount == 0)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoSurfacesInProjectString"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoSurfacesInProjectString"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         return;
                     }
                     if (oTypeList.ShowDialog() != DialogResult.OK || oSurfaceList.Count == 0)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoSurfacesToExportString"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoSurfacesToExportString"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         return;
                     }
                 }
@@ -298,12 +298,12 @@ namespace DraviLix
                 {
                     if (oTypeList.ElementCount == 0)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoAlignmentInProjectString"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoAlignmentInProjectString"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         return;
                     }
                     if (oTypeList.ShowDialog() != DialogResult.OK || oAlignmentList.Count == 0)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoAlignmentToExportString"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoAlignmentToExportString"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         return;
                     }
                 }
@@ -320,7 +320,7 @@ namespace DraviLix
             {
                 strComplete = "ExportAlignmentLandXMLCompleteString";
             }
-            RevitMessageBox.Show(PelteLix.LocalRM.GetString(strComplete), PelteLix.LocalRM.GetString("ExportLandXMLString"), MessageBoxIcon.Information);
+            RevitMessageBox.Show(EPShared.LocalRM.GetString(strComplete), EPShared.LocalRM.GetString("ExportLandXMLString"), MessageBoxIcon.Information);
 
             DialogResult = DialogResult.OK;
             Close();

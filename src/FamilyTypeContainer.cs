@@ -215,11 +215,11 @@ namespace DraviLix
                 {
                     // Stored text equal to the localized yes or no string, ignoring case, gives 1
                     // or 0. Any other text falls back to the number parsed when it was set.
-                    if (String.Compare(m_FamilyParameterList[_nParameterIndex].Value, PelteLix.LocalRM.GetString("YesString"), true) == 0)
+                    if (String.Compare(m_FamilyParameterList[_nParameterIndex].Value, EPShared.LocalRM.GetString("YesString"), true) == 0)
                     {
                         _nValue = 1;
                     }
-                    else if (String.Compare(m_FamilyParameterList[_nParameterIndex].Value, PelteLix.LocalRM.GetString("NoString"), true) == 0)
+                    else if (String.Compare(m_FamilyParameterList[_nParameterIndex].Value, EPShared.LocalRM.GetString("NoString"), true) == 0)
                     {
                         _nValue = 0;
                     }

@@ -156,13 +156,13 @@ namespace DraviLix
                 if ((m_FamilyList.Count == 0) || (bHasPlacement == false))
                 {
                     List<string> OptionsList = new List<string>();
-                    OptionsList.Add(PelteLix.LocalRM.GetString("LoadDefaultFamilyOption"));
-                    OptionsList.Add(PelteLix.LocalRM.GetString("ContinueWOLoadFamilyOption"));
-                    WarningOptionsForm DisplayWarning = new WarningOptionsForm(m_Document.PathName, "LocateFence", PelteLix.LocalRM.GetString("FenceFamilyNotLoadedMessage"), OptionsList);
+                    OptionsList.Add(EPShared.LocalRM.GetString("LoadDefaultFamilyOption"));
+                    OptionsList.Add(EPShared.LocalRM.GetString("ContinueWOLoadFamilyOption"));
+                    WarningOptionsForm DisplayWarning = new WarningOptionsForm(m_Document.PathName, "LocateFence", EPShared.LocalRM.GetString("FenceFamilyNotLoadedMessage"), OptionsList);
                     DisplayWarning.ShowDialog();
                     // The chosen option is compared by its localized text, so both strings must
                     // come from the same resource lookup.
-                    if ((DisplayWarning.DialogResult == DialogResult.OK) && (string.Compare(DisplayWarning.WarningOption, PelteLix.LocalRM.GetString("LoadDefaultFamilyOption"), true) == 0))
+                    if ((DisplayWarning.DialogResult == DialogResult.OK) && (string.Compare(DisplayWarning.WarningOption, EPShared.LocalRM.GetString("LoadDefaultFamilyOption"), true) == 0))
                     {
                         Family TempFamily = null;
                         if (RevitUtility.GetFullFamilyFilenameIfExist("Fence", "Picket Fence.rfa", ref strFilePath))
@@ -170,7 +170,7 @@ namespace DraviLix
                             // The family load runs inside its own transaction that is committed
                             // right away, so the loaded symbols exist before any placement
                             // transaction starts.
-                            m_TransactionContainer.Start(PelteLix.LocalRM.GetString("LoadFenceFamilyTransaction") + Path.GetFileName(strFilePath));
+                            m_TransactionContainer.Start(EPShared.LocalRM.GetString("LoadFenceFamilyTransaction") + Path.GetFileName(strFilePath));
                             RevitUtility.LoadFamily(m_Document, strFilePath, out TempFamily, true, ref m_TransactionContainer);
                             m_TransactionContainer.Commit();
                             if (TempFamily != null)
@@ -209,7 +209,7 @@ namespace DraviLix
                         // placement symbol is never replaced.
                         if ((bHasPlacement == false) && (RevitUtility.GetFullFamilyFilenameIfExist("LC Placement.rfa", ref strFilePath)))
                         {
-                            m_TransactionContainer.Start(PelteLix.LocalRM.GetString("LocatePlacementFamilyTransaction") + Path.GetFileName(strFilePath));
+                            m_TransactionContainer.Start(EPShared.LocalRM.GetString("LocatePlacementFamilyTransaction") + Path.GetFileName(strFilePath));
                             RevitUtility.LoadFamily(m_Document, strFilePath, out TempFamily, true, ref m_TransactionContainer);
                             m_TransactionContainer.Commit();
                             if (TempFamily != null)
@@ -261,7 +261,7 @@ namespace DraviLix
                     {
                         // The plan view whose name equals the localized site string is left out of
                         // the list.
-                        if (!(string.Compare(CurrentQuery.Name, PelteLix.LocalRM.GetString("SiteString"), true) == 0))
+                        if (!(string.Compare(CurrentQuery.Name, EPShared.LocalRM.GetString("SiteString"), true) == 0))
                         {
                             bool bWasFound = false;
                             // At most one view is kept per view type and level, compared by level
@@ -357,7 +357,7 @@ namespace DraviLix
             // Having no families only triggers a warning; the form still opens.
             if (m_FamilyList.Count <= 0)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoFamiliesGenericMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoFamiliesGenericMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
             }
 
             DialogResult result = DialogResult.OK;
@@ -415,13 +415,13 @@ namespace DraviLix
                         m_PlacementSymbol,
                         m_TransactionContainer);
             //Initialize variables
-            m_TransactionContainer.Start(PelteLix.LocalRM.GetString("LocateFenceTransaction"));
+            m_TransactionContainer.Start(EPShared.LocalRM.GetString("LocateFenceTransaction"));
 
             ElementSet PickList = null;
             string warningMessageString = string.Empty;
             if (m_DisplayForm.ExistingElementChecked == false)
             {
-                warningMessageString = PelteLix.LocalRM.GetString("PickStartPointPrompt");
+                warningMessageString = EPShared.LocalRM.GetString("PickStartPointPrompt");
 
                 ElementSet TempElementSet = new ElementSet();
                 List<ModelCurve> TempCurveList = new List<ModelCurve>();
@@ -465,7 +465,7 @@ namespace DraviLix
                         }
                         else
                         {
-                            warningMessageString = PelteLix.LocalRM.GetString("PickEndPointPrompt");
+                            warningMessageString = EPShared.LocalRM.GetString("PickEndPointPrompt");
                         }
                         OldPoint = TempPt;
                     }
@@ -492,7 +492,7 @@ namespace DraviLix
             }
             else
             {
-                warningMessageString = PelteLix.LocalRM.GetString("PickObjectMessage");
+                warningMessageString = EPShared.LocalRM.GetString("PickObjectMessage");
 
                 //Check to see if model object is valid
                 if (RevitUtility.GetElementsFromProject(m_Document, warningMessageString, ref PickList) == false)
@@ -525,7 +525,7 @@ namespace DraviLix
                             // kind checks this against its own measured length before placing.
                             if (RevitDefines.GT(m_DisplayForm.StartingDistance, dTotLength))
                             {
-                                RevitMessageBox.Show(PelteLix.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                RevitMessageBox.Show(EPShared.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                                 return false;
                             }
                             return FenceCommon.PlaceLegList(m_Document, CurrentSetting, LegList);
@@ -534,7 +534,7 @@ namespace DraviLix
                         {
                             if (RevitDefines.GT(m_DisplayForm.StartingDistance, CurrentCurve.Length))
                             {
-                                RevitMessageBox.Show(PelteLix.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                RevitMessageBox.Show(EPShared.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                                 return false;
                             }
                             Arc originalArc = (Arc)CurrentCurve;
@@ -554,9 +554,9 @@ namespace DraviLix
                             else
                             {
                                 Eps_Arc arcSide1 = new Eps_Arc();
-                                PelteLix.eplGeoE_ConstructOffsetArc(TempArc, m_DisplayForm.SetbackSpacing, 1, ref arcSide1);
+                                EPShared.eplGeoE_ConstructOffsetArc(TempArc, m_DisplayForm.SetbackSpacing, 1, ref arcSide1);
                                 Eps_Arc arcSide2 = new Eps_Arc();
-                                PelteLix.eplGeoE_ConstructOffsetArc(TempArc, m_DisplayForm.SetbackSpacing, 2, ref arcSide2);
+                                EPShared.eplGeoE_ConstructOffsetArc(TempArc, m_DisplayForm.SetbackSpacing, 2, ref arcSide2);
 
                                 ElementSet MyList = new ElementSet();
                                 // An offset arc whose radius is not positive, for example when the
@@ -604,7 +604,7 @@ namespace DraviLix
                         {
                             if (RevitDefines.GT(m_DisplayForm.StartingDistance, CurrentCurve.Length))
                             {
-                                RevitMessageBox.Show(PelteLix.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                RevitMessageBox.Show(EPShared.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                                 return false;
                             }
                             Eps_Line TempLine = new Eps_Line();
@@ -625,9 +625,9 @@ namespace DraviLix
                             else
                             {
                                 Eps_Line lineSide1 = new Eps_Line();
-                                PelteLix.eplGeoE_ConstructOffsetLine(TempLine, m_DisplayForm.SetbackSpacing, 1, ref lineSide1);
+                                EPShared.eplGeoE_ConstructOffsetLine(TempLine, m_DisplayForm.SetbackSpacing, 1, ref lineSide1);
                                 Eps_Line lineSide2 = new Eps_Line();
-                                PelteLix.eplGeoE_ConstructOffsetLine(TempLine, m_DisplayForm.SetbackSpacing, 2, ref lineSide2);
+                                EPShared.eplGeoE_ConstructOffsetLine(TempLine, m_DisplayForm.SetbackSpacing, 2, ref lineSide2);
 
                                 m_TransactionContainer.BeginTransaction();
                                 ModelCurve newLine1 = RevitUtility.NewModelCurve(m_Document, lineSide1);
@@ -733,7 +733,7 @@ namespace DraviLix
                             double dTotLength = RevitGeometry.eplGeoE_CalcLegListLength(LegList);
                             if (RevitDefines.GT(m_DisplayForm.StartingDistance, dTotLength))
                             {
-                                RevitMessageBox.Show(PelteLix.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                RevitMessageBox.Show(EPShared.LocalRM.GetString("StartingDistanceGreaterThanLineLengthMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                                 return false;
                             }
                             if (FenceCommon.PlaceLegList(m_Document, CurrentSetting, LegList) == false)
@@ -741,7 +741,7 @@ namespace DraviLix
                         }
                         else
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("ObjectSelectedNotSupportedMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("ObjectSelectedNotSupportedMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                             return false;
                         }
                         // The source element is deleted only after the fence has been placed along
@@ -770,7 +770,7 @@ namespace DraviLix
                         }
                         else
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("ObjectSelectedNotSupportedMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("ObjectSelectedNotSupportedMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                             return false;
                         }
                     }

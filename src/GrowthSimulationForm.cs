@@ -37,17 +37,17 @@ namespace DraviLix
         {
             InitializeComponent();
 
-            this.Text = PelteLix.LocalRM.GetString("PlantGrowthSimulationDialog");
-            m_DynGroupBox.Text = PelteLix.LocalRM.GetString("PlantGrowthDialog");
-            m_ModifyButton.Text = PelteLix.LocalRM.GetString("AMP_ModifyDialog");
-            m_PlantGrowthAgeGroupBox.Text = PelteLix.LocalRM.GetString("PlantGrowthAgeDialog");
-            m_SimulationAge.Text = PelteLix.LocalRM.GetString("A_AMP_geDialog");
-            m_SelectionMethodsGroupBox.Text = PelteLix.LocalRM.GetString("SelectionMethodsDialog");
-            m_SelectionSetRadioButton.Text = PelteLix.LocalRM.GetString("AMP_SelectionSetDialog");
-            m_WindowSelectRadioButton.Text = PelteLix.LocalRM.GetString("AMP_WindowSelectDialog");
-            m_AllInstancesRadioButton.Text = PelteLix.LocalRM.GetString("All_AMP_InstancesDialog");
-            m_PlantGrowthApply.Text = PelteLix.LocalRM.GetString("AMP_ApplyDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
+            this.Text = EPShared.LocalRM.GetString("PlantGrowthSimulationDialog");
+            m_DynGroupBox.Text = EPShared.LocalRM.GetString("PlantGrowthDialog");
+            m_ModifyButton.Text = EPShared.LocalRM.GetString("AMP_ModifyDialog");
+            m_PlantGrowthAgeGroupBox.Text = EPShared.LocalRM.GetString("PlantGrowthAgeDialog");
+            m_SimulationAge.Text = EPShared.LocalRM.GetString("A_AMP_geDialog");
+            m_SelectionMethodsGroupBox.Text = EPShared.LocalRM.GetString("SelectionMethodsDialog");
+            m_SelectionSetRadioButton.Text = EPShared.LocalRM.GetString("AMP_SelectionSetDialog");
+            m_WindowSelectRadioButton.Text = EPShared.LocalRM.GetString("AMP_WindowSelectDialog");
+            m_AllInstancesRadioButton.Text = EPShared.LocalRM.GetString("All_AMP_InstancesDialog");
+            m_PlantGrowthApply.Text = EPShared.LocalRM.GetString("AMP_ApplyDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
 
             m_dataBuffer = _dataBuffer;
 
@@ -115,11 +115,11 @@ namespace DraviLix
             m_LocalList = m_dataBuffer.ExistingPlantSymbolList;
             m_TypeListView.View = View.Details;
 
-                m_TypeListView.Columns.Add(PelteLix.LocalRM.GetString("FamilyString"));
-                m_TypeListView.Columns.Add(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"));
-                m_TypeListView.Columns.Add(PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"));
-                m_TypeListView.Columns.Add(PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"));
-                m_TypeListView.Columns.Add(PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"));
+                m_TypeListView.Columns.Add(EPShared.LocalRM.GetString("FamilyString"));
+                m_TypeListView.Columns.Add(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"));
+                m_TypeListView.Columns.Add(EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"));
+                m_TypeListView.Columns.Add(EPShared.LocalRM.GetString("MaximumString") + " " + EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"));
+                m_TypeListView.Columns.Add(EPShared.LocalRM.GetString("MaximumString") + " " + EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"));
 
             // Column width shares the list width, less 5 pixels, evenly across the five columns.
             // With the designer width of 372 each column gets (372 - 5) / 5 = 73 pixels.
@@ -134,7 +134,7 @@ namespace DraviLix
             for (int i = 0; i < m_LocalList.Count; i++)
             {
                 // Set a default value
-                sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                sValue = EPShared.LocalRM.GetString("NotAvailableString");
                         
                  // Each row's Tag holds its index in m_LocalList. Modify, UpdateList and
                  // FamilySymbolLocalList read m_LocalList through the Tag, so the mapping
@@ -146,21 +146,21 @@ namespace DraviLix
                         item.Tag = i;
 
                 if (String.Compare(m_LocalList[i].FamilySymbol.Name,
-                                  PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                  EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
                     sValue = m_LocalList[i].FamilySymbol.Name;
 
                           item.SubItems.Add(sValue);
-                          sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                          sValue = EPShared.LocalRM.GetString("NotAvailableString");
 
                 if (String.Compare(m_LocalList[i].ServiceLife, 
-                                  PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                  EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
                     sValue = m_LocalList[i].ServiceLife;
 
                           item.SubItems.Add(sValue);
-                          sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                          sValue = EPShared.LocalRM.GetString("NotAvailableString");
 
                 if (String.Compare(m_LocalList[i].MaxHeight, 
-                                PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
             {
                             // Heights are stored as strings. They are converted to a double and
                             // formatted with the document's length display units, accuracy and
@@ -171,10 +171,10 @@ namespace DraviLix
                         }
 
                          item.SubItems.Add(sValue);
-                         sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                         sValue = EPShared.LocalRM.GetString("NotAvailableString");
 
                 if (String.Compare(m_LocalList[i].MaxWidth, 
-                                PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
                     {
                             // Width follows the same formatting rule as height.
                             RevitGeometry.Units_ConvertDoubleToString(ValueConversion.ToDouble(m_LocalList[i].MaxWidth), 
@@ -194,8 +194,8 @@ namespace DraviLix
             // stored default of 0 forces the user to enter an age before Apply succeeds.
             if ((ValueConversion.ToDouble(m_AgeTextBox.Text)) <= 0 || m_AgeTextBox.Text == String.Empty)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidAgeMessage"),
-                                     PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidAgeMessage"),
+                                     EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
 
@@ -207,10 +207,10 @@ namespace DraviLix
                     // selected row showing the not-available text stops Apply before any settings
                     // are saved.
                     if (String.Compare(m_TypeListView.SelectedItems[i].SubItems[2].Text,
-                                       PelteLix.LocalRM.GetString("NotAvailableString"), true) == 0)
+                                       EPShared.LocalRM.GetString("NotAvailableString"), true) == 0)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidServiceLifeMessage"),
-                                            PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidServiceLifeMessage"),
+                                            EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         return;
                     }
                 }
@@ -301,8 +301,8 @@ namespace DraviLix
                 }
             }
             else
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPlantSymbolSelectedMessage"),
-                                    PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPlantSymbolSelectedMessage"),
+                                    EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
         }
 
         private void MixListViewDoubleClicked(object sender, EventArgs e)
@@ -351,38 +351,38 @@ namespace DraviLix
                 // Clear the item's columns and fill them again
 
                 ListViewItem item = null;
-                string sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                string sValue = EPShared.LocalRM.GetString("NotAvailableString");
 
                 item = m_TypeListView.Items[nViewIndex];
                 item.SubItems.Clear();
                 item.Text = m_LocalList[_nSelectedListIndex].FamilySymbol.Family.Name;
 
                 if (String.Compare(m_LocalList[_nSelectedListIndex].FamilySymbol.Name, 
-                                           PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                           EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
                     sValue = m_LocalList[_nSelectedListIndex].FamilySymbol.Name;
 
             item.SubItems.Add(sValue);
-                 sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                 sValue = EPShared.LocalRM.GetString("NotAvailableString");
 
                 if (String.Compare(m_LocalList[_nSelectedListIndex].ServiceLife, 
-                                           PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                           EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
                     sValue = m_LocalList[_nSelectedListIndex].ServiceLife;
 
             item.SubItems.Add(sValue);
-                 sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                 sValue = EPShared.LocalRM.GetString("NotAvailableString");
 
                 if (String.Compare(m_LocalList[_nSelectedListIndex].MaxHeight, 
-                                           PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                           EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
                 {
                     RevitGeometry.Units_ConvertDoubleToString(ValueConversion.ToDouble(m_LocalList[_nSelectedListIndex].MaxHeight),
                             m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValue, true);
                 }
 
                 item.SubItems.Add(sValue);
-                     sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+                     sValue = EPShared.LocalRM.GetString("NotAvailableString");
 
                 if (String.Compare(m_LocalList[_nSelectedListIndex].MaxWidth, 
-                                              PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0)
+                                              EPShared.LocalRM.GetString("NotAvailableString"), true) != 0)
                 {
                     RevitGeometry.Units_ConvertDoubleToString(ValueConversion.ToDouble(m_LocalList[_nSelectedListIndex].MaxWidth),
                             m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValue, true);
@@ -421,8 +421,8 @@ namespace DraviLix
                     // With nothing selected the getter shows a message and returns an empty list,
                     // never null.
                     MessageBox.Show(ApplicationUtility.RevitWindowWrapper,
-                                                  PelteLix.LocalRM.GetString("NoPlantSymbolSelectedMessage"),
-                                                                        PelteLix.LocalRM.GetString("Revit"));
+                                                  EPShared.LocalRM.GetString("NoPlantSymbolSelectedMessage"),
+                                                                        EPShared.LocalRM.GetString("Revit"));
                 }
                 return selectedList;
             }

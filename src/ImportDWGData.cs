@@ -40,37 +40,37 @@ namespace DraviLix
 		public ImportDWGData(Document _CurDocument) : base(_CurDocument)
 		{
 			m_DimensionTypes = new List<string>();
-			m_DimensionTypes.Add(PelteLix.LocalRM.GetString("TwoDDWGSymbolDimensionType"));
-			m_DimensionTypes.Add(PelteLix.LocalRM.GetString("ThreeDDWGSymbolDimensionType"));
+			m_DimensionTypes.Add(EPShared.LocalRM.GetString("TwoDDWGSymbolDimensionType"));
+			m_DimensionTypes.Add(EPShared.LocalRM.GetString("ThreeDDWGSymbolDimensionType"));
 
 			m_VisibleLayersOnlyList = new List<string>();
-			m_VisibleLayersOnlyList.Add(PelteLix.LocalRM.GetString("AllString"));
-			m_VisibleLayersOnlyList.Add(PelteLix.LocalRM.GetString("VisibleString"));
+			m_VisibleLayersOnlyList.Add(EPShared.LocalRM.GetString("AllString"));
+			m_VisibleLayersOnlyList.Add(EPShared.LocalRM.GetString("VisibleString"));
 			m_EnumVisibleLayersOnlyList = new bool[] { false, true };
 
 			// The last entry, index 7, is the custom scale.
 			m_Units = new List<string>();
-			m_Units.Add(PelteLix.LocalRM.GetString("AutoDetectUnit"));
-			m_Units.Add(PelteLix.LocalRM.GetString("FootUnit"));
-			m_Units.Add(PelteLix.LocalRM.GetString("InchUnit"));
-			m_Units.Add(PelteLix.LocalRM.GetString("MeterUnit"));
-			m_Units.Add(PelteLix.LocalRM.GetString("DecimeterUnit"));
-			m_Units.Add(PelteLix.LocalRM.GetString("CentimeterUnit"));
-			m_Units.Add(PelteLix.LocalRM.GetString("MillimeterUnit"));
-			m_Units.Add(PelteLix.LocalRM.GetString("CustomUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("AutoDetectUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("FootUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("InchUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("MeterUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("DecimeterUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("CentimeterUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("MillimeterUnit"));
+			m_Units.Add(EPShared.LocalRM.GetString("CustomUnit"));
 			m_EnumUnits = new ImportUnit[] { ImportUnit.Default, ImportUnit.Foot, ImportUnit.Inch, ImportUnit.Meter,
 											 ImportUnit.Decimeter, ImportUnit.Centimeter, ImportUnit.Millimeter, ImportUnit.Custom };
 
 			// The texts are those of the dialog's radio buttons, which the dialog matches against them.
 			m_ColorModes = new List<string>();
-			m_ColorModes.Add(PelteLix.LocalRM.GetString("AMP_BlackAndWhiteDialog"));
-			m_ColorModes.Add(PelteLix.LocalRM.GetString("AMP_PreserveColorsDialog"));
-			m_ColorModes.Add(PelteLix.LocalRM.GetString("I_AMP_nvertColorsDialog"));
+			m_ColorModes.Add(EPShared.LocalRM.GetString("AMP_BlackAndWhiteDialog"));
+			m_ColorModes.Add(EPShared.LocalRM.GetString("AMP_PreserveColorsDialog"));
+			m_ColorModes.Add(EPShared.LocalRM.GetString("I_AMP_nvertColorsDialog"));
 			m_EnumColorModes = new List<ImportColorMode> { ImportColorMode.BlackAndWhite, ImportColorMode.Preserved, ImportColorMode.Inverted };
 
 			m_Placements = new List<string>();
-			m_Placements.Add(PelteLix.LocalRM.GetString("O_AMP_riginToOriginDialog"));
-			m_Placements.Add(PelteLix.LocalRM.GetString("Cen_AMP_terToCenterDialog"));
+			m_Placements.Add(EPShared.LocalRM.GetString("O_AMP_riginToOriginDialog"));
+			m_Placements.Add(EPShared.LocalRM.GetString("Cen_AMP_terToCenterDialog"));
 			m_EnumPlacements = new List<ImportPlacement> { ImportPlacement.Origin, ImportPlacement.Centered };
 		}
 
@@ -200,7 +200,7 @@ namespace DraviLix
 			}
 
 			ElementId ImportedId = null;
-			m_TransactionContainer.Start(PelteLix.LocalRM.GetString("ImportDrawingTransaction"));
+			m_TransactionContainer.Start(EPShared.LocalRM.GetString("ImportDrawingTransaction"));
 			bool bImported = m_ActiveDoc.Import(m_strImportFileFullName, Options, m_ImportView, out ImportedId);
 			if (!bImported)
 			{

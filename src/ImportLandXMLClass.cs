@@ -33,7 +33,7 @@ namespace DraviLix
             // result.
             while(oResult == DialogResult.Retry)
             {
-                RevitUtility.GetPointFromProject(this.m_Document, PelteLix.LocalRM.GetString("PickCenterPointPrompt"), ref oPoint, false);
+                RevitUtility.GetPointFromProject(this.m_Document, EPShared.LocalRM.GetString("PickCenterPointPrompt"), ref oPoint, false);
                 // The picked point must be set before the import call, which reads it as the
                 // manual center base point.
                 oUILandToposurfaces.ManualCenterBasePoint = oPoint;

@@ -109,7 +109,7 @@ namespace DraviLix
 
             if (!m_TransactionContainer.HasStarted())
             {
-                m_TransactionContainer.Start(PelteLix.LocalRM.GetString("ImportDrawingTransaction"));
+                m_TransactionContainer.Start(EPShared.LocalRM.GetString("ImportDrawingTransaction"));
             }
 
             oProgressForm = new ProgressBarForm();
@@ -128,7 +128,7 @@ namespace DraviLix
 
             foreach (LandXMLSurface oSurface in m_SelectedSurfaceList)
             {
-                oProgressForm.Message = PelteLix.LocalRM.GetString("ImportingToposurfaceString") + " " + oSurface.SurfaceName;
+                oProgressForm.Message = EPShared.LocalRM.GetString("ImportingToposurfaceString") + " " + oSurface.SurfaceName;
 
                 List<XYZ> oPointList = new List<XYZ>();
                 foreach (IxteRel oPoint in oSurface.SurfacePoints)
@@ -174,7 +174,7 @@ namespace DraviLix
 
             foreach (LandXMLAlignment oAlignment in m_SelectedAlignmentList)
             {
-                oProgressForm.Message = PelteLix.LocalRM.GetString("ProgressBarProcessingPointsForAlignmentMessage") + oAlignment.Name;
+                oProgressForm.Message = EPShared.LocalRM.GetString("ProgressBarProcessingPointsForAlignmentMessage") + oAlignment.Name;
 
                 m_TransactionContainer.BeginTransaction();
                 foreach (Eps_Line oLine in oAlignment.Lines)
@@ -202,7 +202,7 @@ namespace DraviLix
             m_TransactionContainer.Commit();
             CloseProgressForm(ref oProgressForm);
 
-            RevitMessageBox.Show(PelteLix.LocalRM.GetString("ImportLandXMLComponentsCompleteString"), PelteLix.LocalRM.GetString("ImportLandXMLString"), MessageBoxIcon.Information);
+            RevitMessageBox.Show(EPShared.LocalRM.GetString("ImportLandXMLComponentsCompleteString"), EPShared.LocalRM.GetString("ImportLandXMLString"), MessageBoxIcon.Information);
             return DialogResult.OK;
         }
 
@@ -212,21 +212,21 @@ namespace DraviLix
 
         private void SetupStrings()
         {
-            this.Text = PelteLix.LocalRM.GetString("ImportLandTitleString");
-            m_FileNameLabel.Text = PelteLix.LocalRM.GetString("AMP_FileNameImportXMLDialog");
-            m_ImportGroupBox.Text = PelteLix.LocalRM.GetString("ImportString");
-            m_ToposurfacesCheckBox.Text = PelteLix.LocalRM.GetString("Import_AMP_ToposurfacesInXMLImportXMLDialog");
-            m_AlignmentsCheckBox.Text = PelteLix.LocalRM.GetString("Import_AMP_AligmentsInXMLImportXMLDialog");
-            m_PositioningGroupBox.Text = PelteLix.LocalRM.GetString("AMP_PositioningDialog");
-            m_OKButton.Text = PelteLix.LocalRM.GetString("AMP_OKDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
+            this.Text = EPShared.LocalRM.GetString("ImportLandTitleString");
+            m_FileNameLabel.Text = EPShared.LocalRM.GetString("AMP_FileNameImportXMLDialog");
+            m_ImportGroupBox.Text = EPShared.LocalRM.GetString("ImportString");
+            m_ToposurfacesCheckBox.Text = EPShared.LocalRM.GetString("Import_AMP_ToposurfacesInXMLImportXMLDialog");
+            m_AlignmentsCheckBox.Text = EPShared.LocalRM.GetString("Import_AMP_AligmentsInXMLImportXMLDialog");
+            m_PositioningGroupBox.Text = EPShared.LocalRM.GetString("AMP_PositioningDialog");
+            m_OKButton.Text = EPShared.LocalRM.GetString("AMP_OKDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
 
             // The items follow LandXMLImportOptions, so an item's index is its option.
-            m_PositioningComboBox.Items.Add(PelteLix.LocalRM.GetString("PositioningAutoCenterToCenter"));
-            m_PositioningComboBox.Items.Add(PelteLix.LocalRM.GetString("PositioningAutoOriginToOrigin"));
-            m_PositioningComboBox.Items.Add(PelteLix.LocalRM.GetString("PositioningManualCenter"));
-            m_PositioningComboBox.Items.Add(PelteLix.LocalRM.GetString("PositioningUsePreviousValues"));
-            m_PositioningComboBox.Items.Add(PelteLix.LocalRM.GetString("PositioningBySharedCoordinates"));
+            m_PositioningComboBox.Items.Add(EPShared.LocalRM.GetString("PositioningAutoCenterToCenter"));
+            m_PositioningComboBox.Items.Add(EPShared.LocalRM.GetString("PositioningAutoOriginToOrigin"));
+            m_PositioningComboBox.Items.Add(EPShared.LocalRM.GetString("PositioningManualCenter"));
+            m_PositioningComboBox.Items.Add(EPShared.LocalRM.GetString("PositioningUsePreviousValues"));
+            m_PositioningComboBox.Items.Add(EPShared.LocalRM.GetString("PositioningBySharedCoordinates"));
             m_PositioningComboBox.SelectedIndex = (int)LandXMLImportOptions.AutoCenterToCenter;
 
             m_ToposurfacesCheckBox.Checked = true;
@@ -241,17 +241,17 @@ namespace DraviLix
             string strFileName = m_FileNameTextBox.Text.Trim();
             if (strFileName == string.Empty)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidXMLFileName"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidXMLFileName"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return false;
             }
             if (string.Compare(Path.GetExtension(strFileName), ".xml", true) != 0)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoXMLExtension"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoXMLExtension"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return false;
             }
             if (!File.Exists(strFileName))
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidXMLFileName"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidXMLFileName"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -268,13 +268,13 @@ namespace DraviLix
             {
                 if (oTypeList.InvalidXMLFile)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("ErrorParsingXMLFileString"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("ErrorParsingXMLFileString"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     return false;
                 }
                 if (oTypeList.ElementCount == 0)
                 {
                     string strMessage = _ElementType == LandXMLElementType.Surface ? "NoSurfacesInLandXMLString" : "NoAlignmentInLandXMLString";
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString(strMessage), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString(strMessage), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     return false;
                 }
                 if (oTypeList.ShowDialog() != DialogResult.OK)
@@ -528,7 +528,7 @@ namespace DraviLix
             }
             if (!m_ToposurfacesCheckBox.Checked && !m_AlignmentsCheckBox.Checked)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoImportOptionsSelectedString"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoImportOptionsSelectedString"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
 
@@ -536,7 +536,7 @@ namespace DraviLix
             if (m_CurrentLandXMLOption == LandXMLImportOptions.UsePreviousTranslation &&
                 ImportLandXMLClass.GetSiteComponentPlacementFamilyInstance(m_Document, string.Empty, false) == null)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPreviousPositionAvailableMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPreviousPositionAvailableMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
 
@@ -544,7 +544,7 @@ namespace DraviLix
             m_SelectedSurfaceList = new List<LandXMLSurface>();
             m_SelectedAlignmentList = new List<LandXMLAlignment>();
 
-            m_TransactionContainer.Start(PelteLix.LocalRM.GetString("ImportDrawingTransaction"));
+            m_TransactionContainer.Start(EPShared.LocalRM.GetString("ImportDrawingTransaction"));
             if ((m_ToposurfacesCheckBox.Checked && !ChooseLandXMLElements(LandXMLElementType.Surface)) ||
                 (m_AlignmentsCheckBox.Checked && !ChooseLandXMLElements(LandXMLElementType.Allignment)))
             {

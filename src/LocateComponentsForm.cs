@@ -77,39 +77,39 @@ namespace DraviLix
         {
             InitializeComponent();
 
-            Text = PelteLix.LocalRM.GetString("LocateComponentsDialog");
+            Text = EPShared.LocalRM.GetString("LocateComponentsDialog");
 
             #region Initialize local strings
-            m_ComponentFamilyLabel.Text = PelteLix.LocalRM.GetString("AMP_ComponentFamilyDialog");
-            m_ComponentNameLabel.Text = PelteLix.LocalRM.GetString("C_AMP_omponentNameDialog");
-            m_ComponentSpacingLabel.Text = PelteLix.LocalRM.GetString("Component_AMP_SpacingDialog");
-            m_HedgeRowRadioButton.Text = PelteLix.LocalRM.GetString("AMP_PlaceAlongDialog");
-            m_CenterHedgeRadioButton.Text = PelteLix.LocalRM.GetString("C_AMP_enterDialog");
-            m_AlternateHedgeRadioButton.Text = PelteLix.LocalRM.GetString("AMP_AlternateDialog");
-            m_SideHedgeRadioButton.Text = PelteLix.LocalRM.GetString("AMP_SideDialog");
-            m_AlignToCheckBox.Text = PelteLix.LocalRM.GetString("Ali_AMP_gnToDialog");
-            m_GroveRadioButton.Text = PelteLix.LocalRM.GetString("PlaceIn_AMP_AreaDialog");
-            m_TriangularRadioButton.Text = PelteLix.LocalRM.GetString("Triang_AMP_ularDialog");
-            m_SquareRadioButton.Text = PelteLix.LocalRM.GetString("S_AMP_quareDialog");
-            m_RotationLabel.Text = PelteLix.LocalRM.GetString("R_AMP_otationDialog");
-            m_SetbackLabel.Text = PelteLix.LocalRM.GetString("Set_AMP_backDialog");
-            m_LevelLabel.Text = PelteLix.LocalRM.GetString("AMP_LevelDialog");
-            m_SegmentRadioButton.Text = PelteLix.LocalRM.GetString("AMP_SegmentDialog");
-            m_ChainRadioButton.Text = PelteLix.LocalRM.GetString("AMP_ChainDialog");
-            m_ExistingElementCheckBox.Text = PelteLix.LocalRM.GetString("ExistingEle_AMP_mentDialog");
-            m_DeleteExistingCheckBox.Text = PelteLix.LocalRM.GetString("DeleteE_AMP_xistingElementDialog");
-            m_StartingDistanceLabel.Text = PelteLix.LocalRM.GetString("S_AMP_tartingDistanceDialog");
-            m_InsertButton.Text = PelteLix.LocalRM.GetString("AMP_InsertDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
-            m_ToposurfaceCheckBox.Text = PelteLix.LocalRM.GetString("Pick_AMP_Toposurface");
-            m_SelectedSurfaceLabel.Text = PelteLix.LocalRM.GetString("S_AMP_urfaceDialog");
+            m_ComponentFamilyLabel.Text = EPShared.LocalRM.GetString("AMP_ComponentFamilyDialog");
+            m_ComponentNameLabel.Text = EPShared.LocalRM.GetString("C_AMP_omponentNameDialog");
+            m_ComponentSpacingLabel.Text = EPShared.LocalRM.GetString("Component_AMP_SpacingDialog");
+            m_HedgeRowRadioButton.Text = EPShared.LocalRM.GetString("AMP_PlaceAlongDialog");
+            m_CenterHedgeRadioButton.Text = EPShared.LocalRM.GetString("C_AMP_enterDialog");
+            m_AlternateHedgeRadioButton.Text = EPShared.LocalRM.GetString("AMP_AlternateDialog");
+            m_SideHedgeRadioButton.Text = EPShared.LocalRM.GetString("AMP_SideDialog");
+            m_AlignToCheckBox.Text = EPShared.LocalRM.GetString("Ali_AMP_gnToDialog");
+            m_GroveRadioButton.Text = EPShared.LocalRM.GetString("PlaceIn_AMP_AreaDialog");
+            m_TriangularRadioButton.Text = EPShared.LocalRM.GetString("Triang_AMP_ularDialog");
+            m_SquareRadioButton.Text = EPShared.LocalRM.GetString("S_AMP_quareDialog");
+            m_RotationLabel.Text = EPShared.LocalRM.GetString("R_AMP_otationDialog");
+            m_SetbackLabel.Text = EPShared.LocalRM.GetString("Set_AMP_backDialog");
+            m_LevelLabel.Text = EPShared.LocalRM.GetString("AMP_LevelDialog");
+            m_SegmentRadioButton.Text = EPShared.LocalRM.GetString("AMP_SegmentDialog");
+            m_ChainRadioButton.Text = EPShared.LocalRM.GetString("AMP_ChainDialog");
+            m_ExistingElementCheckBox.Text = EPShared.LocalRM.GetString("ExistingEle_AMP_mentDialog");
+            m_DeleteExistingCheckBox.Text = EPShared.LocalRM.GetString("DeleteE_AMP_xistingElementDialog");
+            m_StartingDistanceLabel.Text = EPShared.LocalRM.GetString("S_AMP_tartingDistanceDialog");
+            m_InsertButton.Text = EPShared.LocalRM.GetString("AMP_InsertDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
+            m_ToposurfaceCheckBox.Text = EPShared.LocalRM.GetString("Pick_AMP_Toposurface");
+            m_SelectedSurfaceLabel.Text = EPShared.LocalRM.GetString("S_AMP_urfaceDialog");
             #endregion
 
             //defaults
             m_ToposurfaceCheckBox.Checked = false;
             m_SurfaceList.Enabled = false;
 
-            EPToolTip.SetToolTip(this.m_LoadFamilyButton, PelteLix.LocalRM.GetString("LoadFamilyToolTip"));
+            EPToolTip.SetToolTip(this.m_LoadFamilyButton, EPShared.LocalRM.GetString("LoadFamilyToolTip"));
 
             ContextualHelpID = "HID_SDaaa";
 
@@ -348,7 +348,7 @@ namespace DraviLix
                     // 2>".
                     if (null == topoName || topoName == String.Empty)
                     {
-                        topoName = "<" + PelteLix.LocalRM.GetString("UnnamedSurfaceDialog") +
+                        topoName = "<" + EPShared.LocalRM.GetString("UnnamedSurfaceDialog") +
                             " " + Convert.ToString(iCount) + ">";
                         iCount++;
                     }
@@ -417,16 +417,16 @@ namespace DraviLix
             m_CurView = GetCurrentView(); //saved for performance issues
             if (null == m_CurView)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("IncorrectLevelMessage"),
-                    PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("IncorrectLevelMessage"),
+                    EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
 
             m_CurType = m_ComponentNameComboBox.SelectedItem as FamilySymbol; //saved for performance issues
             if (null == m_CurType)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("IncorrectFamilySymbolMessage"),
-                    PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("IncorrectFamilySymbolMessage"),
+                    EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
 
@@ -513,16 +513,16 @@ namespace DraviLix
             string boxValue = m_PlantSpacingTextBox.Text;
             if (string.IsNullOrEmpty(boxValue))
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoComponentSpacingMessage"),
-                    PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoComponentSpacingMessage"),
+                    EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 m_PlantSpacingTextBox.Focus();
                 return false;
             }
             if (!(DraviLix.RevitGeometry.Units_ConvertStringToDouble(m_PlantSpacingTextBox.Text,
                 m_Units, m_LengthUnitType, ref elemThickness)) || elemThickness <= 0.00001)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidComponentSpacingMessage"),
-                    PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidComponentSpacingMessage"),
+                    EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 m_PlantSpacingTextBox.Focus();
                 return false;
             }
@@ -532,8 +532,8 @@ namespace DraviLix
                 if (!(DraviLix.RevitGeometry.Units_ConvertStringToDouble(m_SetbackTextBox.Text,
                     m_Units, m_LengthUnitType, ref dKeepnessFactor)) || dKeepnessFactor <= 0.00001)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("ValidSetbackMessage"),
-                        PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("ValidSetbackMessage"),
+                        EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     m_SetbackTextBox.Focus();
                     return false;
                 }
@@ -752,7 +752,7 @@ namespace DraviLix
                 Family newRFAFamily = null;
                 String strPath = String.Empty;
 
-                dialog.Title = PelteLix.LocalRM.GetString("PleaseSelectComponentFamilyFileMessage");
+                dialog.Title = EPShared.LocalRM.GetString("PleaseSelectComponentFamilyFileMessage");
                 dialog.RestoreDirectory = true;
                 dialog.Filter = ApplicationUtility.GetString("FamilyFilePickerFilter");
                 // The library path is used as the start folder only when the lookup returns 0.
@@ -769,7 +769,7 @@ namespace DraviLix
                     {
                         try
                         {
-                            m_dataBuffer.TransactionContainer.Start(PelteLix.LocalRM.GetString("LoadComponentFamilyTransaction") +
+                            m_dataBuffer.TransactionContainer.Start(EPShared.LocalRM.GetString("LoadComponentFamilyTransaction") +
                                 dialog.SafeFileName);
                             curTransactionContainer = m_dataBuffer.TransactionContainer;
 
@@ -787,8 +787,8 @@ namespace DraviLix
                             //Revit load family will not work if the component has bad symbol list
                             m_dataBuffer.TransactionContainer.Rollback();
                             bLoaded = false;
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("ComponentFamilyCantBeLoadedMessage"),
-                                PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("ComponentFamilyCantBeLoadedMessage"),
+                                EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         }
                     }
                 }
@@ -798,8 +798,8 @@ namespace DraviLix
                     // A warning is shown only when the dialog had no families at all, because then
                     // nothing can be placed.
                     if (0 == iCount)
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("ComponentFamilyNotLoadedMessage"),
-                            PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("ComponentFamilyNotLoadedMessage"),
+                            EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
                     return;
                 }
 
@@ -825,8 +825,8 @@ namespace DraviLix
                 // An unchanged family count after a load means the loaded file added no usable
                 // component family.
                 if (m_ComponentFamilyComboBox.Items.Count == iCount)
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("FamilyNotComponentMessage"),
-                        PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("FamilyNotComponentMessage"),
+                        EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
             }
         }
 

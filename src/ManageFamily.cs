@@ -32,13 +32,13 @@ namespace DraviLix
 
             // This entry is only a marker. It is never added to the family; the parameter setup
             // loop skips it by name.
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), RevitParameters.SoftTerrainLeftOffsetWidthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), RevitParameters.SoftTerrainRightOffsetWidthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), RevitParameters.SoftTerrainLeftOffsetWidthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), RevitParameters.SoftTerrainRightOffsetWidthParameter, ParameterType.Length));
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SoftTerrainCutSlopeParameter"), RevitParameters.SoftTerrainCutSlopeParameter, ParameterType.Slope));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SoftTerrainFillSlopeParameter"), RevitParameters.SoftTerrainFillSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SoftTerrainCutSlopeParameter"), RevitParameters.SoftTerrainCutSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SoftTerrainFillSlopeParameter"), RevitParameters.SoftTerrainFillSlopeParameter, ParameterType.Slope));
 
             // The shared entries go last, so the order is: type name, the soft terrain values, the
             // ID and increments, then the generic model fields.
@@ -56,22 +56,22 @@ namespace DraviLix
         {
             List<FamilyParameterTypeWrapper> ReturnParameterList = new List<FamilyParameterTypeWrapper>();
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetNumberOfLanesParameter"), RevitParameters.StreetNumberOfLanesParameter, ParameterType.Integer));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetLaneWidthParameter"), RevitParameters.StreetLaneWidthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetPavementDepthParameter"), RevitParameters.StreetPavementDepthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCrossSlopeParameter"), RevitParameters.StreetCrossSlopeParameter, ParameterType.Slope));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCutSlopeParameter"), RevitParameters.StreetCutSlopeParameter, ParameterType.Slope));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetFillSlopeParameter"), RevitParameters.StreetFillSlopeParameter, ParameterType.Slope));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbDisplayParameter"), RevitParameters.StreetCurbDisplayParameter, ParameterType.YesNo));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetNumberOfLanesParameter"), RevitParameters.StreetNumberOfLanesParameter, ParameterType.Integer));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetLaneWidthParameter"), RevitParameters.StreetLaneWidthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetPavementDepthParameter"), RevitParameters.StreetPavementDepthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCrossSlopeParameter"), RevitParameters.StreetCrossSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCutSlopeParameter"), RevitParameters.StreetCutSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetFillSlopeParameter"), RevitParameters.StreetFillSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbDisplayParameter"), RevitParameters.StreetCurbDisplayParameter, ParameterType.YesNo));
             // The shared curb fields sit between curb display and boulevard width, and
             // GetStreetFamilyParameterSetForType reads them in that same position.
             CommonCurbParametersList(ref ReturnParameterList);
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetBoulevardWidthParameter"), RevitParameters.StreetBoulevardWidthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, ParameterType.Integer));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetBaseSurfaceParameter"), RevitParameters.StreetBaseSurfaceParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetSubbaseSurfaceParameter"), RevitParameters.StreetSubbaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetBoulevardWidthParameter"), RevitParameters.StreetBoulevardWidthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, ParameterType.Integer));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetBaseSurfaceParameter"), RevitParameters.StreetBaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetSubbaseSurfaceParameter"), RevitParameters.StreetSubbaseSurfaceParameter, ParameterType.Length));
 
             // The ID, linear and curve increments and the generic model fields are appended after
             // all street-specific entries.
@@ -89,11 +89,11 @@ namespace DraviLix
         {
             List<FamilyParameterTypeWrapper> ReturnParameterList = new List<FamilyParameterTypeWrapper>();
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CurbGutterHeightParameter"), RevitParameters.CurbGutterHeightParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CurbBaseSurfaceParameter"), RevitParameters.CurbBaseSurfaceParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CurbSubbaseSurfaceParameter"), RevitParameters.CurbSubbaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CurbGutterHeightParameter"), RevitParameters.CurbGutterHeightParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CurbBaseSurfaceParameter"), RevitParameters.CurbBaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CurbSubbaseSurfaceParameter"), RevitParameters.CurbSubbaseSurfaceParameter, ParameterType.Length));
 
             // The curb list uses the same shared curb block as streets, placed after the curb's
             // own gutter height and layer depths.
@@ -115,12 +115,12 @@ namespace DraviLix
         {
             // This block is used by both StreetParamenterList and CurbParameterList, so any change
             // here alters both families.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbHeightParameter"), RevitParameters.StreetCurbHeightParameter, ParameterType.Length));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbOffsetParameter"), RevitParameters.StreetCurbOffsetParameter, ParameterType.Length));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbWidthParameter"), RevitParameters.StreetCurbWidthParameter, ParameterType.Length));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetGutterWidthParameter"), RevitParameters.StreetGutterWidthParameter, ParameterType.Length));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetGutterSlopeParameter"), RevitParameters.StreetGutterSlopeParameter, ParameterType.Slope));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StreetCurbMaterialParameter"), RevitParameters.StreetCurbMaterialParameter, ParameterType.Integer));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbHeightParameter"), RevitParameters.StreetCurbHeightParameter, ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbOffsetParameter"), RevitParameters.StreetCurbOffsetParameter, ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbWidthParameter"), RevitParameters.StreetCurbWidthParameter, ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetGutterWidthParameter"), RevitParameters.StreetGutterWidthParameter, ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetGutterSlopeParameter"), RevitParameters.StreetGutterSlopeParameter, ParameterType.Slope));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StreetCurbMaterialParameter"), RevitParameters.StreetCurbMaterialParameter, ParameterType.Integer));
         }
 
         //!  Create the Parameters for Sidewalk types
@@ -133,18 +133,18 @@ namespace DraviLix
         {
             List<FamilyParameterTypeWrapper> ReturnParameterList = new List<FamilyParameterTypeWrapper>();
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
 
             // The location line is stored as a plain Number, so it goes into the geometry group
             // with no length units.
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkLocationLineParameter"), RevitParameters.SideWalkLocationLineParameter, ParameterType.Number));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkWidthParameter"), RevitParameters.SideWalkWidthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkPavementDepthParameter"), RevitParameters.SideWalkPavementDepthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkPavementSurfaceParameter"), RevitParameters.SideWalkPavementSurfaceParameter, ParameterType.Integer));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkBaseSurfaceParameter"), RevitParameters.SideWalkBaseSurfaceParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkSubbaseSurfaceParameter"), RevitParameters.SideWalkSubbaseSurfaceParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkCutSlopeParameter"), RevitParameters.SideWalkCutSlopeParameter, ParameterType.Slope));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SideWalkFillSlopeParameter"), RevitParameters.SideWalkFillSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkLocationLineParameter"), RevitParameters.SideWalkLocationLineParameter, ParameterType.Number));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkWidthParameter"), RevitParameters.SideWalkWidthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkPavementDepthParameter"), RevitParameters.SideWalkPavementDepthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkPavementSurfaceParameter"), RevitParameters.SideWalkPavementSurfaceParameter, ParameterType.Integer));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkBaseSurfaceParameter"), RevitParameters.SideWalkBaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkSubbaseSurfaceParameter"), RevitParameters.SideWalkSubbaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkCutSlopeParameter"), RevitParameters.SideWalkCutSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SideWalkFillSlopeParameter"), RevitParameters.SideWalkFillSlopeParameter, ParameterType.Slope));
 
             CommonParamenterList(ref ReturnParameterList);
 
@@ -161,18 +161,18 @@ namespace DraviLix
         {
             List<FamilyParameterTypeWrapper> ReturnParameterList = new List<FamilyParameterTypeWrapper>();
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallWidthParameter"), RevitParameters.RetainingWallWidthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallHeightParameter"), RevitParameters.RetainingWallHeightParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallWidthParameter"), RevitParameters.RetainingWallWidthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallHeightParameter"), RevitParameters.RetainingWallHeightParameter, ParameterType.Length));
             // The YesNo type matches none of the group checks in SetupFamilyDocument, so this
             // parameter takes whichever group the previous parameter set.
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallSlopeProjectionParameter"), RevitParameters.RetainingWallSlopeProjectionParameter, ParameterType.YesNo));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallMaterialParameter"), RevitParameters.RetainingWallMaterialParameter, ParameterType.Integer));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallCutSlopeParameter"), RevitParameters.RetainingWallCutSlopeParameter, ParameterType.Slope));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallFillSlopeParameter"), RevitParameters.RetainingWallFillSlopeParameter, ParameterType.Slope));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallBaseSurfaceParameter"), RevitParameters.RetainingWallBaseSurfaceParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RetainingWallSubbaseSurfaceParameter"), RevitParameters.RetainingWallSubbaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallSlopeProjectionParameter"), RevitParameters.RetainingWallSlopeProjectionParameter, ParameterType.YesNo));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallMaterialParameter"), RevitParameters.RetainingWallMaterialParameter, ParameterType.Integer));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallCutSlopeParameter"), RevitParameters.RetainingWallCutSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallFillSlopeParameter"), RevitParameters.RetainingWallFillSlopeParameter, ParameterType.Slope));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallBaseSurfaceParameter"), RevitParameters.RetainingWallBaseSurfaceParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RetainingWallSubbaseSurfaceParameter"), RevitParameters.RetainingWallSubbaseSurfaceParameter, ParameterType.Length));
 
             CommonParamenterList(ref ReturnParameterList);
 
@@ -189,12 +189,12 @@ namespace DraviLix
         {
             List<FamilyParameterTypeWrapper> ReturnParameterList = new List<FamilyParameterTypeWrapper>();
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StepsHeightParameter"), RevitParameters.StepsHeightParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StepsTreadParameter"), RevitParameters.StepsTreadParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StepsWidthParameter"), RevitParameters.StepsWidthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("StepsMaterialParameter"), RevitParameters.StepsMaterialParameter, ParameterType.Integer));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StepsHeightParameter"), RevitParameters.StepsHeightParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StepsTreadParameter"), RevitParameters.StepsTreadParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StepsWidthParameter"), RevitParameters.StepsWidthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("StepsMaterialParameter"), RevitParameters.StepsMaterialParameter, ParameterType.Integer));
 
             CommonParamenterList(ref ReturnParameterList);
 
@@ -211,17 +211,17 @@ namespace DraviLix
         {
             List<FamilyParameterTypeWrapper> ReturnParameterList = new List<FamilyParameterTypeWrapper>();
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), RevitParameters.TypeNamePlantFamilyType, ParameterType.Text));
 
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ParkingLotPavementDepthParameter"), RevitParameters.ParkingLotPavementDepthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), RevitParameters.ParkingLotParkingPavementSurfaceParameter, ParameterType.Integer));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingBaseDepthParameter"), RevitParameters.ParkingLotParkingBaseDepthParameter, ParameterType.Length));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingSubBaseDepthParameter"), RevitParameters.ParkingLotParkingSubBaseDepthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ParkingLotPavementDepthParameter"), RevitParameters.ParkingLotPavementDepthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), RevitParameters.ParkingLotParkingPavementSurfaceParameter, ParameterType.Integer));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ParkingLotParkingBaseDepthParameter"), RevitParameters.ParkingLotParkingBaseDepthParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ParkingLotParkingSubBaseDepthParameter"), RevitParameters.ParkingLotParkingSubBaseDepthParameter, ParameterType.Length));
 
             // Parking lots add the ID and linear increment by hand instead of calling
             // CommonParamenterList, so they get no curve increment parameter.
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SiteworksIDFamilyParameter"), RevitParameters.SiteworksIDFamilyParameter, ParameterType.Text));
-            ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, ParameterType.Length));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SiteworksIDFamilyParameter"), RevitParameters.SiteworksIDFamilyParameter, ParameterType.Text));
+            ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, ParameterType.Length));
 
             // The generic model fields are still appended, so parking lots keep keynote, model,
             // cost and the other shared fields.
@@ -240,11 +240,11 @@ namespace DraviLix
         {
             // The ID is text. CreateNewFamilyDocument replaces its value with the three-digit code
             // for the element type.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SiteworksIDFamilyParameter"), RevitParameters.SiteworksIDFamilyParameter, ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SiteworksIDFamilyParameter"), RevitParameters.SiteworksIDFamilyParameter, ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, ParameterType.Length));
             // The Angle type matches none of the group checks in SetupFamilyDocument, so it takes
             // the group left over from the previous parameter.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, ParameterType.Angle));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, ParameterType.Angle));
 
             GenericModelParamenterList(ref _ReturnParameterList);
         }
@@ -258,14 +258,14 @@ namespace DraviLix
         {
             // Each generic model entry carries a built-in parameter. The lookup tries that first,
             // so the entry matches the template's own parameter whatever its display name is.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("KeynoteGenericFamilyParameter"), RevitParameters.KeynoteGenericFamilyParameter, ParameterType.Text, BuiltInParameter.KEYNOTE_PARAM));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MODEL));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MANUFACTURER));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_TYPE_COMMENTS));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_URL));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_DESCRIPTION));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("KeynoteGenericFamilyParameter"), RevitParameters.KeynoteGenericFamilyParameter, ParameterType.Text, BuiltInParameter.KEYNOTE_PARAM));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MODEL));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MANUFACTURER));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_TYPE_COMMENTS));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_URL));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_DESCRIPTION));
             // Cost is the only Currency entry, and Currency parameters are put in the text group.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, ParameterType.Currency, BuiltInParameter.ALL_MODEL_COST));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, ParameterType.Currency, BuiltInParameter.ALL_MODEL_COST));
         }
 
         // Code below just for Feature function
@@ -326,7 +326,7 @@ namespace DraviLix
                 ProgBar.MaxValue = 30;
             else
                 ProgBar.MaxValue = _FamilyTypeList.Count;
-            ProgBar.Message = PelteLix.LocalRM.GetString("ProgressbarCreatingFamilyMessage");
+            ProgBar.Message = EPShared.LocalRM.GetString("ProgressbarCreatingFamilyMessage");
             ProgBar.ShowForm();
             ProgBar.Refresh();
 
@@ -356,7 +356,7 @@ namespace DraviLix
                         LANDDocument.FamilyManager.CurrentType = ExistingFamilyType;
                     }
 
-                    ProgBar.Message = PelteLix.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + NewFamilyType.Name;
+                    ProgBar.Message = EPShared.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + NewFamilyType.Name;
                     ProgBar.ResetValue();
                     ProgBar.MinValue = 0;
                     // Each of the two passes ticks once per parameter. For example, 12 parameters
@@ -482,7 +482,7 @@ namespace DraviLix
                                                                 // localized out-of-range text sets the flag. Other
                                                                 // messages of this exception type are ignored
                                                                 // without a flag.
-                                                                if (exc.Message.StartsWith(PelteLix.LocalRM.GetString("OutOfRangeArgumentMessage")))
+                                                                if (exc.Message.StartsWith(EPShared.LocalRM.GetString("OutOfRangeArgumentMessage")))
                                                                     obsoleteAPI = true;
                                                             }
                                                             break;
@@ -616,8 +616,8 @@ namespace DraviLix
             // The version warning is shown only after the work has been committed, so the values
             // that Revit did accept are kept.
             if (obsoleteAPI)
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("GetNewRevitVersionMessage"),
-                    PelteLix.LocalRM.GetString("Error"),
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("GetNewRevitVersionMessage"),
+                    EPShared.LocalRM.GetString("Error"),
                     MessageBoxIcon.Error);
 
             return true;
@@ -769,46 +769,46 @@ namespace DraviLix
                 case IxnelixID.PlantMix:
                     ParamList = ManagePlants.PlantMixParamenterList();
 
-                    _TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePlantMixFamilyTransaction"));
+                    _TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePlantMixFamilyTransaction"));
                     break;
                 case IxnelixID.PatioWalk:
                     ParamList = ManagePlants.PatioWalkParamenterList();
 
-                    _TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePatioWalkFamilyTransaction"));
+                    _TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePatioWalkFamilyTransaction"));
                     break;
                 case IxnelixID.Street:
                     ParamList = StreetParamenterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("StreetTypeManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("StreetTypeManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.Curb:
                     ParamList = CurbParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("CurbTypeManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("CurbTypeManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.Sidewalk:
                     ParamList = SideWalkParamterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("SidewalkTypeManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("SidewalkTypeManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.RetainingWall:
                     ParamList = RetainingWallParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("RetainingWallManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("RetainingWallManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.Steps:
                     ParamList = StepsParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("StepsManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("StepsManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.ParkingLot:
                     ParamList = ParkingLotParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("ParkingLotManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("ParkingLotManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.SoftTerrain:
                     ParamList = SoftTerrainParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("SoftTerrainManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("SoftTerrainManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 default:
@@ -827,7 +827,7 @@ namespace DraviLix
             // An empty parameter list still gives the bar a range of 30.
             if (ParamList.Count <= 0)
                 ProgBar.MaxValue = 30;
-            ProgBar.Message = PelteLix.LocalRM.GetString("ProgressbarSettingParametersMessage");
+            ProgBar.Message = EPShared.LocalRM.GetString("ProgressbarSettingParametersMessage");
             ProgBar.ShowForm();
             ProgBar.Refresh();
             for (int i = 0; i < ParamList.Count; i++)
@@ -997,7 +997,7 @@ namespace DraviLix
                 // The delete is committed in its own transaction before the family file is opened.
                 // A later failure here does not bring the family back.
                 IxneZo DelTransactionContainer = new IxneZo(_ActiveDocument);
-                DelTransactionContainer.Start(PelteLix.LocalRM.GetString("UpdatingFamilyTransaction"));
+                DelTransactionContainer.Start(EPShared.LocalRM.GetString("UpdatingFamilyTransaction"));
                 DelTransactionContainer.BeginTransaction();
                 _ActiveDocument.Delete(_CurrFamily.Id);
                 DelTransactionContainer.EndTransaction();
@@ -1051,46 +1051,46 @@ namespace DraviLix
                 case IxnelixID.PlantMix:
                     ParamList = ManagePlants.PlantMixParamenterList();
 
-                    _TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePlantMixFamilyTransaction"));
+                    _TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePlantMixFamilyTransaction"));
                     break;
                 case IxnelixID.PatioWalk:
                     ParamList = ManagePlants.PatioWalkParamenterList();
 
-                    _TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePatioWalkFamilyTransaction"));
+                    _TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePatioWalkFamilyTransaction"));
                     break;
                 case IxnelixID.Street:
                     ParamList = StreetParamenterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("StreetTypeManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("StreetTypeManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.Curb:
                     ParamList = CurbParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("CurbTypeManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("CurbTypeManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.Sidewalk:
                     ParamList = SideWalkParamterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("SidewalkTypeManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("SidewalkTypeManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.RetainingWall:
                     ParamList = RetainingWallParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("RetainingWallManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("RetainingWallManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.Steps:
                     ParamList = StepsParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("StepsManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("StepsManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.ParkingLot:
                     ParamList = ParkingLotParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("ParkingLotManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("ParkingLotManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 case IxnelixID.SoftTerrain:
                     ParamList = SoftTerrainParameterList();
-                    strTranName = PelteLix.LocalRM.GetString("Create_") + PelteLix.LocalRM.GetString("SoftTerrainManagerString") + PelteLix.LocalRM.GetString("_Family_");
+                    strTranName = EPShared.LocalRM.GetString("Create_") + EPShared.LocalRM.GetString("SoftTerrainManagerString") + EPShared.LocalRM.GetString("_Family_");
                     _TransactionContainer.Start(strTranName);
                     break;
                 default:
@@ -1108,7 +1108,7 @@ namespace DraviLix
             ProgBar.MaxValue = ParamList.Count;
             if (ParamList.Count <= 0)
                 ProgBar.MaxValue = 30;
-            ProgBar.Message = PelteLix.LocalRM.GetString("ProgressbarSettingParametersMessage");
+            ProgBar.Message = EPShared.LocalRM.GetString("ProgressbarSettingParametersMessage");
             ProgBar.ShowForm();
             ProgBar.Refresh();
             for (int i = 0; i < ParamList.Count; i++)
@@ -1389,8 +1389,8 @@ namespace DraviLix
                     {
                         if (_bIssueWarning)
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("RevitINIFileMissingMessage"),
-                                PelteLix.LocalRM.GetString("Warning"),
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("RevitINIFileMissingMessage"),
+                                EPShared.LocalRM.GetString("Warning"),
                                 MessageBoxIcon.Warning);
                         }
                         return false;
@@ -1442,7 +1442,7 @@ namespace DraviLix
 
                         }
                         //if nothing found yet, now looking for the new installer default area.
-                        else if (string.Compare(strLineFromFile, PelteLix.LocalRM.GetString("ContentInstalledName"), true) == 0)
+                        else if (string.Compare(strLineFromFile, EPShared.LocalRM.GetString("ContentInstalledName"), true) == 0)
                         {
                             // After the content section header, only the following lines are
                             // scanned, for the two template cab names.
@@ -1494,12 +1494,12 @@ namespace DraviLix
                     // search just returns false.
                     if (_bIssueWarning)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoSiteRFTMessage"),
-                            PelteLix.LocalRM.GetString("Warning"),
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoSiteRFTMessage"),
+                            EPShared.LocalRM.GetString("Warning"),
                             MessageBoxIcon.Warning);
                         using (OpenFileDialog fd = new OpenFileDialog())
                         {
-                            fd.Title = PelteLix.LocalRM.GetString("TemplateNotLoadedErrorMessage");
+                            fd.Title = EPShared.LocalRM.GetString("TemplateNotLoadedErrorMessage");
                             fd.RestoreDirectory = true;
                             fd.Filter = ApplicationUtility.GetString("TemplateFilePickerFilter");
                             DialogResult OFDResult = fd.ShowDialog();
@@ -1555,18 +1555,18 @@ namespace DraviLix
             if (CurRevitParam == null)
                 CurRevitParam = _FamilyManager.get_Parameter(RevitParameters.KeynoteGenericFamilyParameter);
             if (CurRevitParam != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("KeynoteGenericFamilyParameter"), CurRevitParam);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("KeynoteGenericFamilyParameter"), CurRevitParam);
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("KeynoteGenericFamilyParameter"), RevitParameters.KeynoteGenericFamilyParameter, "", StorageType.String);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("KeynoteGenericFamilyParameter"), RevitParameters.KeynoteGenericFamilyParameter, "", StorageType.String);
             _ReturnFamilyParameterSet.Add(FWrapper);
             //Materials & Finishes
             CurRevitParam = _FamilyManager.get_Parameter(BuiltInParameter.ALL_MODEL_MODEL);
             if (CurRevitParam == null)
                 CurRevitParam = _FamilyManager.get_Parameter(RevitParameters.ModelGenericFamilyParameter);
             if (CurRevitParam != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ModelGenericFamilyParameter"), CurRevitParam);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ModelGenericFamilyParameter"), CurRevitParam);
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, "", StorageType.String);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, "", StorageType.String);
             _ReturnFamilyParameterSet.Add(FWrapper);
 
             //Identity Data
@@ -1574,9 +1574,9 @@ namespace DraviLix
             if (CurRevitParam == null)
                 CurRevitParam = _FamilyManager.get_Parameter(RevitParameters.ManufacturerGenericFamilyParameter);
             if (CurRevitParam != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ManufacturerGenericFamilyParameter"), CurRevitParam);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ManufacturerGenericFamilyParameter"), CurRevitParam);
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, "", StorageType.String);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, "", StorageType.String);
             _ReturnFamilyParameterSet.Add(FWrapper);
 
             //another Identity Data
@@ -1584,9 +1584,9 @@ namespace DraviLix
             if (CurRevitParam == null)
                 CurRevitParam = _FamilyManager.get_Parameter(RevitParameters.TypeCommentsGenericFamilyParameter);
             if (CurRevitParam != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), CurRevitParam);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), CurRevitParam);
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, "", StorageType.String);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, "", StorageType.String);
             _ReturnFamilyParameterSet.Add(FWrapper);
 
             //another Identity data
@@ -1594,9 +1594,9 @@ namespace DraviLix
             if (CurRevitParam == null)
                 CurRevitParam = _FamilyManager.get_Parameter(RevitParameters.URLGenericFamilyParameter);
             if (CurRevitParam != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("URLGenericFamilyParameter"), CurRevitParam);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("URLGenericFamilyParameter"), CurRevitParam);
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, "", StorageType.String);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, "", StorageType.String);
             _ReturnFamilyParameterSet.Add(FWrapper);
 
             //another Identity data
@@ -1604,9 +1604,9 @@ namespace DraviLix
             if (CurRevitParam == null)
                 CurRevitParam = _FamilyManager.get_Parameter(RevitParameters.DescriptionGenericFamilyParameter);
             if (CurRevitParam != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("DescriptionGenericFamilyParameter"), CurRevitParam);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("DescriptionGenericFamilyParameter"), CurRevitParam);
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, "", StorageType.String);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, "", StorageType.String);
             _ReturnFamilyParameterSet.Add(FWrapper);
 
             //cost
@@ -1614,9 +1614,9 @@ namespace DraviLix
             if (CurRevitParam == null)
                 CurRevitParam = _FamilyManager.get_Parameter(RevitParameters.CostGenericFamilyParameter);
             if (CurRevitParam != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), CurRevitParam);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), CurRevitParam);
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, "1.0", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, "1.0", StorageType.Double);
             _ReturnFamilyParameterSet.Add(FWrapper);
 
         }
@@ -1643,45 +1643,45 @@ namespace DraviLix
 
             // Structural Dimensions
             if (_FamilyManager.get_Parameter(RevitParameters.StreetNumberOfLanesParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetNumberOfLanesParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetNumberOfLanesParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetNumberOfLanesParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetNumberOfLanesParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetNumberOfLanesParameter"), RevitParameters.StreetNumberOfLanesParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetNumberOfLanesParameter"), RevitParameters.StreetNumberOfLanesParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetLaneWidthParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetLaneWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetLaneWidthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetLaneWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetLaneWidthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetLaneWidthParameter"), RevitParameters.StreetLaneWidthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetLaneWidthParameter"), RevitParameters.StreetLaneWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetPavementDepthParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetPavementDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetPavementDepthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetPavementDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetPavementDepthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetPavementDepthParameter"), RevitParameters.StreetPavementDepthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetPavementDepthParameter"), RevitParameters.StreetPavementDepthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetCrossSlopeParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCrossSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCrossSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCrossSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCrossSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCrossSlopeParameter"), RevitParameters.StreetCrossSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCrossSlopeParameter"), RevitParameters.StreetCrossSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetCutSlopeParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCutSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCutSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCutSlopeParameter"), RevitParameters.StreetCutSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCutSlopeParameter"), RevitParameters.StreetCutSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetFillSlopeParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetFillSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetFillSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetFillSlopeParameter"), RevitParameters.StreetFillSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetFillSlopeParameter"), RevitParameters.StreetFillSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetCurbDisplayParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbDisplayParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbDisplayParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbDisplayParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbDisplayParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbDisplayParameter"), RevitParameters.StreetCurbDisplayParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbDisplayParameter"), RevitParameters.StreetCurbDisplayParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             
@@ -1690,39 +1690,39 @@ namespace DraviLix
             GetCommonCurbParameters(ref ReturnFamilyParameterSet, _FamilyType, _FamilyManager);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetBoulevardWidthParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetBoulevardWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetBoulevardWidthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetBoulevardWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetBoulevardWidthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetBoulevardWidthParameter"), RevitParameters.StreetBoulevardWidthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetBoulevardWidthParameter"), RevitParameters.StreetBoulevardWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetPavementSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetPavementSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetPavementSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetPavementSurfaceParameter"), RevitParameters.StreetPavementSurfaceParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetBaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetBaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetBaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetBaseSurfaceParameter"), RevitParameters.StreetBaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetBaseSurfaceParameter"), RevitParameters.StreetBaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetSubbaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetSubbaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetSubbaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetSubbaseSurfaceParameter"), RevitParameters.StreetSubbaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetSubbaseSurfaceParameter"), RevitParameters.StreetSubbaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             // The generic model fields are appended last, matching the end of the street parameter
@@ -1753,21 +1753,21 @@ namespace DraviLix
 
             // Structural Dimensions
             if (_FamilyManager.get_Parameter(RevitParameters.CurbGutterHeightParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbGutterHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbGutterHeightParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbGutterHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbGutterHeightParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbGutterHeightParameter"), RevitParameters.CurbGutterHeightParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbGutterHeightParameter"), RevitParameters.CurbGutterHeightParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurbBaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbBaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbBaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbBaseSurfaceParameter"), RevitParameters.CurbBaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbBaseSurfaceParameter"), RevitParameters.CurbBaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurbSubbaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbSubbaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbSubbaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbSubbaseSurfaceParameter"), RevitParameters.CurbSubbaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbSubbaseSurfaceParameter"), RevitParameters.CurbSubbaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             // The shared curb block comes after the curb's own three values, as it does in
@@ -1775,15 +1775,15 @@ namespace DraviLix
             GetCommonCurbParameters(ref ReturnFamilyParameterSet, _FamilyType, _FamilyManager);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             GetGenericModelFamilyParameterSetForType(_FamilyType, _FamilyManager, ref ReturnFamilyParameterSet);
@@ -1804,39 +1804,39 @@ namespace DraviLix
             FamilyParameterWrapper CurWrapper = null;
             // This is shared by street and curb reads, so a change here alters both result lists.
             if (_FamilyManager.get_Parameter(RevitParameters.StreetCurbHeightParameter)!= null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbHeightParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbHeightParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbHeightParameter"), RevitParameters.StreetCurbHeightParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbHeightParameter"), RevitParameters.StreetCurbHeightParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetCurbOffsetParameter)!= null)
-                CurWrapper =  new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbOffsetParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbOffsetParameter));
+                CurWrapper =  new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbOffsetParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbOffsetParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbOffsetParameter"), RevitParameters.StreetCurbOffsetParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbOffsetParameter"), RevitParameters.StreetCurbOffsetParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetCurbWidthParameter)!= null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbWidthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetCurbWidthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetCurbWidthParameter"), RevitParameters.StreetCurbWidthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetCurbWidthParameter"), RevitParameters.StreetCurbWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StreetGutterWidthParameter)!= null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetGutterWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetGutterWidthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetGutterWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StreetGutterWidthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StreetGutterWidthParameter"), RevitParameters.StreetGutterWidthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StreetGutterWidthParameter"), RevitParameters.StreetGutterWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurbGutterSlopeParameter)!= null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbGutterSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbGutterSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbGutterSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbGutterSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbGutterSlopeParameter"), RevitParameters.CurbGutterSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbGutterSlopeParameter"), RevitParameters.CurbGutterSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurbMaterialParameter)!= null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbMaterialParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.CurbMaterialParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurbMaterialParameter"), RevitParameters.CurbMaterialParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurbMaterialParameter"), RevitParameters.CurbMaterialParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
         }
         #endregion
@@ -1860,63 +1860,63 @@ namespace DraviLix
 
             // Structural Dimensions
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkLocationLineParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkLocationLineParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkLocationLineParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkLocationLineParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkLocationLineParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkLocationLineParameter"), RevitParameters.SideWalkLocationLineParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkLocationLineParameter"), RevitParameters.SideWalkLocationLineParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkWidthParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkWidthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkWidthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkWidthParameter"), RevitParameters.SideWalkWidthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkWidthParameter"), RevitParameters.SideWalkWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkPavementDepthParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkPavementDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkPavementDepthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkPavementDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkPavementDepthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkPavementDepthParameter"), RevitParameters.SideWalkPavementDepthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkPavementDepthParameter"), RevitParameters.SideWalkPavementDepthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkPavementSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkPavementSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkPavementSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkPavementSurfaceParameter"), RevitParameters.SideWalkPavementSurfaceParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkPavementSurfaceParameter"), RevitParameters.SideWalkPavementSurfaceParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkBaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkBaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkBaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkBaseSurfaceParameter"), RevitParameters.SideWalkBaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkBaseSurfaceParameter"), RevitParameters.SideWalkBaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkSubbaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkSubbaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkSubbaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkSubbaseSurfaceParameter"), RevitParameters.SideWalkSubbaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkSubbaseSurfaceParameter"), RevitParameters.SideWalkSubbaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkCutSlopeParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkCutSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkCutSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkCutSlopeParameter"), RevitParameters.SideWalkCutSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkCutSlopeParameter"), RevitParameters.SideWalkCutSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SideWalkFillSlopeParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkFillSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SideWalkFillSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SideWalkFillSlopeParameter"), RevitParameters.SideWalkFillSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SideWalkFillSlopeParameter"), RevitParameters.SideWalkFillSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             GetGenericModelFamilyParameterSetForType(_FamilyType, _FamilyManager, ref ReturnFamilyParameterSet);
@@ -1945,62 +1945,62 @@ namespace DraviLix
 
             // Structural Dimensions
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallWidthParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallWidthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallWidthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallWidthParameter"), RevitParameters.RetainingWallWidthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallWidthParameter"), RevitParameters.RetainingWallWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallHeightParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallHeightParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallHeightParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallHeightParameter"), RevitParameters.RetainingWallHeightParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallHeightParameter"), RevitParameters.RetainingWallHeightParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallSlopeProjectionParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallSlopeProjectionParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallSlopeProjectionParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallSlopeProjectionParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallSlopeProjectionParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallSlopeProjectionParameter"), RevitParameters.RetainingWallSlopeProjectionParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallSlopeProjectionParameter"), RevitParameters.RetainingWallSlopeProjectionParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallMaterialParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallMaterialParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallMaterialParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallMaterialParameter"), RevitParameters.RetainingWallMaterialParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallMaterialParameter"), RevitParameters.RetainingWallMaterialParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallCutSlopeParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallCutSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallCutSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallCutSlopeParameter"), RevitParameters.RetainingWallCutSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallCutSlopeParameter"), RevitParameters.RetainingWallCutSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallFillSlopeParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallFillSlopeParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallFillSlopeParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallFillSlopeParameter"), RevitParameters.RetainingWallFillSlopeParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallFillSlopeParameter"), RevitParameters.RetainingWallFillSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallBaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallBaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallBaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallBaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallBaseSurfaceParameter"), RevitParameters.RetainingWallBaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallBaseSurfaceParameter"), RevitParameters.RetainingWallBaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RetainingWallSubbaseSurfaceParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallSubbaseSurfaceParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallSubbaseSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.RetainingWallSubbaseSurfaceParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RetainingWallSubbaseSurfaceParameter"), RevitParameters.RetainingWallSubbaseSurfaceParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RetainingWallSubbaseSurfaceParameter"), RevitParameters.RetainingWallSubbaseSurfaceParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             GetGenericModelFamilyParameterSetForType(_FamilyType, _FamilyManager, ref ReturnFamilyParameterSet);
@@ -2028,39 +2028,39 @@ namespace DraviLix
             FamilyParameterWrapper CurWrapper = null;
             // Structural Dimensions
             if (_FamilyManager.get_Parameter(RevitParameters.StepsHeightParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsHeightParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsHeightParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsHeightParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsHeightParameter"), RevitParameters.StepsHeightParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsHeightParameter"), RevitParameters.StepsHeightParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StepsTreadParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsTreadParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsTreadParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsTreadParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsTreadParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsTreadParameter"), RevitParameters.StepsTreadParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsTreadParameter"), RevitParameters.StepsTreadParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StepsWidthParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsWidthParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsWidthParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsWidthParameter"), RevitParameters.StepsWidthParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsWidthParameter"), RevitParameters.StepsWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.StepsMaterialParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsMaterialParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsMaterialParameter"), _FamilyManager.get_Parameter(RevitParameters.StepsMaterialParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("StepsMaterialParameter"), RevitParameters.StepsMaterialParameter, "", StorageType.Integer);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("StepsMaterialParameter"), RevitParameters.StepsMaterialParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter) != null)
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
             else
-                CurWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
+                CurWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(CurWrapper);
 
             GetGenericModelFamilyParameterSetForType(_FamilyType, _FamilyManager, ref ReturnFamilyParameterSet);
@@ -2088,33 +2088,33 @@ namespace DraviLix
             FamilyParameterWrapper FWrapper = null;
             // Structural Dimensions
             if (_FamilyManager.get_Parameter(RevitParameters.ParkingLotPavementDepthParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotPavementDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotPavementDepthParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotPavementDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotPavementDepthParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotPavementDepthParameter"), RevitParameters.ParkingLotPavementDepthParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotPavementDepthParameter"), RevitParameters.ParkingLotPavementDepthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingPavementSurfaceParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingPavementSurfaceParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingPavementSurfaceParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), RevitParameters.ParkingLotParkingPavementSurfaceParameter, "", StorageType.Integer);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotParkingPavementSurfaceParameter"), RevitParameters.ParkingLotParkingPavementSurfaceParameter, "", StorageType.Integer);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingBaseDepthParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingBaseDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingBaseDepthParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotParkingBaseDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingBaseDepthParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingBaseDepthParameter"), RevitParameters.ParkingLotParkingBaseDepthParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotParkingBaseDepthParameter"), RevitParameters.ParkingLotParkingBaseDepthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingSubBaseDepthParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingSubBaseDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingSubBaseDepthParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotParkingSubBaseDepthParameter"), _FamilyManager.get_Parameter(RevitParameters.ParkingLotParkingSubBaseDepthParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ParkingLotParkingSubBaseDepthParameter"), RevitParameters.ParkingLotParkingSubBaseDepthParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ParkingLotParkingSubBaseDepthParameter"), RevitParameters.ParkingLotParkingSubBaseDepthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
             // Parking lots have no curve increment, which matches ParkingLotParameterList.
             ReturnFamilyParameterSet.Add(FWrapper);
 
@@ -2143,39 +2143,39 @@ namespace DraviLix
             FamilyParameterWrapper FWrapper = null;
             // Structural Dimensions
             if (_FamilyManager.get_Parameter(RevitParameters.SoftTerrainLeftOffsetWidthParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainLeftOffsetWidthParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainLeftOffsetWidthParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), RevitParameters.SoftTerrainLeftOffsetWidthParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainLeftOffsetWidthParameter"), RevitParameters.SoftTerrainLeftOffsetWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SoftTerrainRightOffsetWidthParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainRightOffsetWidthParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainRightOffsetWidthParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), RevitParameters.SoftTerrainRightOffsetWidthParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainRightOffsetWidthParameter"), RevitParameters.SoftTerrainRightOffsetWidthParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SoftTerrainCutSlopeParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainCutSlopeParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainCutSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainCutSlopeParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainCutSlopeParameter"), RevitParameters.SoftTerrainCutSlopeParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainCutSlopeParameter"), RevitParameters.SoftTerrainCutSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SoftTerrainFillSlopeParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainFillSlopeParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainFillSlopeParameter"), _FamilyManager.get_Parameter(RevitParameters.SoftTerrainFillSlopeParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SoftTerrainFillSlopeParameter"), RevitParameters.SoftTerrainFillSlopeParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SoftTerrainFillSlopeParameter"), RevitParameters.SoftTerrainFillSlopeParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.LinearIncrementParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("LinearIncrementParameter"), RevitParameters.LinearIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter) != null)
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), _FamilyManager.get_Parameter(RevitParameters.CurveIncrementParameter));
             else
-                FWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
+                FWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CurveIncrementParameter"), RevitParameters.CurveIncrementParameter, "", StorageType.Double);
             ReturnFamilyParameterSet.Add(FWrapper);
 
             GetGenericModelFamilyParameterSetForType(_FamilyType, _FamilyManager, ref ReturnFamilyParameterSet);

@@ -37,215 +37,215 @@ namespace DraviLix
             PlantField PlantField = PlantField.None;
             // Every candidate name is read from the localized resources, so matching follows the
             // language the add-in runs in, not the enum member names.
-            if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantScientificNamePlantFamilyParameter"), true) == 0)
+            if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantScientificNamePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantScientificName;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantCommonNamePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantCommonNamePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantCommonName;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantCodeNamePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantCodeNamePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantCodeName;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsAdmirationPointPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsAdmirationPointPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsAdmirationPoint;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("TemperatureRangePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("TemperatureRangePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.TemperatureRange;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("ConditionsSoilConditionPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("ConditionsSoilConditionPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.ConditionsSoilCondition;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("ConditionsExposurePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("ConditionsExposurePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.ConditionsExposure;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("ConditionsMiscellaneousPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("ConditionsMiscellaneousPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.ConditionsMiscellaneous;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("ConditionsTolerancesPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("ConditionsTolerancesPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.ConditionsTolerances;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantTypePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantTypePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantType;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("GrowthGrowthRatePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("GrowthGrowthRatePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.GrowthGrowthRate;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.GrowthServiceLife;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantHeight;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantWidth;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("GrowthPatternPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("GrowthPatternPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.GrowthPattern;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("GrowthFormPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("GrowthFormPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.GrowthForm;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("MaintenanceWaterRequirementsPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("MaintenanceWaterRequirementsPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.MaintenanceWaterRequirements;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("MaintenanceTransplantPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("MaintenanceTransplantPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.MaintenanceTransplant;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("MaintenanceDetrimentsPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("MaintenanceDetrimentsPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.MaintenanceDetriments;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("MaintenancePlantingTimePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("MaintenancePlantingTimePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.MaintenancePlantingTime;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("MaintenanceTransplantingTimePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("MaintenanceTransplantingTimePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.MaintenanceTransplantingTime;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("MaintenanceFertilizingTimePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("MaintenanceFertilizingTimePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.MaintenanceFertilizingTime;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("MaintenancePruningTimePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("MaintenancePruningTimePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.MaintenancePruningTime;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsFoliageSize;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsFoliageSurfacePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsFoliageSurfacePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsFoliageSurface;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsFoliageColorPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsFoliageColorPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsFoliageColor;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsFallColorPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsFallColorPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsFallColor;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsCrownDensityPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsCrownDensityPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsCrownDensity;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsBarkSurfacePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsBarkSurfacePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsBarkSurface;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsBarkColorPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsBarkColorPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsBarkColor;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsFruitColorPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsFruitColorPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsFruitColor;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsBloomEffectPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsBloomEffectPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsBloomEffect;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsFragrancePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsFragrancePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsFragrance;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsBloomPeriodPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsBloomPeriodPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsBloomPeriod;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CharacteristicsFruitPeriodPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CharacteristicsFruitPeriodPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.CharacteristicsFruitPeriod;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantUsesPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantUsesPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantUses;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantClimateAndZonePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantClimateAndZonePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantClimateAndZone;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantingSizePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantingSizePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantingSize;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantSpacing;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantCommentsPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantCommentsPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantComments;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantingSymbol;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlantCountPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantCount;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.GenericModelSymbol;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("PlacementIDFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("PlacementIDFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.PlantPlacementID;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.Height;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("KeynotePlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("KeynotePlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.Keynote;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("ModelPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("ModelPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.Model;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("ManufacturerPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("ManufacturerPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.Manufacturer;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("TypeCommentsPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("TypeCommentsPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.TypeComments;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("URLPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("URLPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.URL;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("DescriptionPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("DescriptionPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.Description;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("CostPlantFamilyParameter"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("CostPlantFamilyParameter"), true) == 0)
             {
                 PlantField = PlantField.Cost;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), true) == 0)
             {
                 PlantField = PlantField.TypeName;
             }
@@ -285,163 +285,163 @@ namespace DraviLix
                 // Each case must use the same resource key as the matching branch in
                 // GetPlantFieldFromParamenter, so that a field and its name convert both ways.
                 case PlantField.CharacteristicsAdmirationPoint:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsAdmirationPointPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsAdmirationPointPlantFamilyParameter");
                     break;
                 case PlantField.PlantUses:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantUsesPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantUsesPlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsBarkColor:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsBarkColorPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsBarkColorPlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsBarkSurface:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsBarkSurfacePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsBarkSurfacePlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsBloomEffect:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsBloomEffectPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsBloomEffectPlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsBloomPeriod:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsBloomPeriodPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsBloomPeriodPlantFamilyParameter");
                     break;
                 case PlantField.PlantCodeName:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantCodeNamePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantCodeNamePlantFamilyParameter");
                     break;
                 case PlantField.PlantComments:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantCommentsPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantCommentsPlantFamilyParameter");
                     break;
                 case PlantField.PlantCommonName:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantCommonNamePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantCommonNamePlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsCrownDensity:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsCrownDensityPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsCrownDensityPlantFamilyParameter");
                     break;
                 case PlantField.MaintenanceDetriments:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("MaintenanceDetrimentsPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("MaintenanceDetrimentsPlantFamilyParameter");
                     break;
                 case PlantField.ConditionsExposure:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("ConditionsExposurePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("ConditionsExposurePlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsFallColor:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsFallColorPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsFallColorPlantFamilyParameter");
                     break;
                 case PlantField.MaintenanceFertilizingTime:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("MaintenanceFertilizingTimePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("MaintenanceFertilizingTimePlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsFoliageColor:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsFoliageColorPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsFoliageColorPlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsFoliageSize:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsFoliageSurface:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsFoliageSurfacePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsFoliageSurfacePlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsFragrance:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsFragrancePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsFragrancePlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsFruitColor:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsFruitColorPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsFruitColorPlantFamilyParameter");
                     break;
                 case PlantField.CharacteristicsFruitPeriod:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CharacteristicsFruitPeriodPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CharacteristicsFruitPeriodPlantFamilyParameter");
                     break;
                 case PlantField.PlantCount:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantCountPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter");
                     break;
                 case PlantField.GrowthForm:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("GrowthFormPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("GrowthFormPlantFamilyParameter");
                     break;
                 case PlantField.GrowthPattern:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("GrowthPatternPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("GrowthPatternPlantFamilyParameter");
                     break;
                 case PlantField.GrowthGrowthRate:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("GrowthGrowthRatePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("GrowthGrowthRatePlantFamilyParameter");
                     break;
                 case PlantField.PlantHeight:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter");
                     break;
                 case PlantField.ConditionsMiscellaneous:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("ConditionsMiscellaneousPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("ConditionsMiscellaneousPlantFamilyParameter");
                     break;
                 case PlantField.PlantingSymbol:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
                     break;
                 case PlantField.PlantingSize:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantingSizePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantingSizePlantFamilyParameter");
                     break;
                 case PlantField.MaintenancePlantingTime:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("MaintenancePlantingTimePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("MaintenancePlantingTimePlantFamilyParameter");
                     break;
                 case PlantField.PlantType:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantTypePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantTypePlantFamilyParameter");
                     break;
                 case PlantField.MaintenancePruningTime:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("MaintenancePruningTimePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("MaintenancePruningTimePlantFamilyParameter");
                     break;
                 case PlantField.PlantScientificName:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantScientificNamePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantScientificNamePlantFamilyParameter");
                     break;
                 case PlantField.GrowthServiceLife:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter");
                     break;
                 case PlantField.ConditionsSoilCondition:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("ConditionsSoilConditionPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("ConditionsSoilConditionPlantFamilyParameter");
                     break;
                 case PlantField.PlantSpacing:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter");
                     break;
                 case PlantField.ConditionsTolerances:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("ConditionsTolerancesPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("ConditionsTolerancesPlantFamilyParameter");
                     break;
                 case PlantField.MaintenanceTransplant:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("MaintenanceTransplantPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("MaintenanceTransplantPlantFamilyParameter");
                     break;
                 case PlantField.MaintenanceTransplantingTime:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("MaintenanceTransplantingTimePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("MaintenanceTransplantingTimePlantFamilyParameter");
                     break;
                 case PlantField.PlantClimateAndZone:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantClimateAndZonePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantClimateAndZonePlantFamilyParameter");
                     break;
                 case PlantField.TemperatureRange:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("TemperatureRangePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("TemperatureRangePlantFamilyParameter");
                     break;
                 case PlantField.MaintenanceWaterRequirements:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("MaintenanceWaterRequirementsPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("MaintenanceWaterRequirementsPlantFamilyParameter");
                     break;
                 case PlantField.PlantWidth:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter");
                     break;
                 case PlantField.GenericModelSymbol:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
                     break;
                 case PlantField.PlantPlacementID:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("PlacementIDFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("PlacementIDFamilyParameter");
                     break;
                 case PlantField.Height:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("HeightPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("HeightPlantFamilyParameter");
                     break;
                 case PlantField.Keynote:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("KeynotePlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("KeynotePlantFamilyParameter");
                     break;
                 case PlantField.Model:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("ModelPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("ModelPlantFamilyParameter");
                     break;
                 case PlantField.Manufacturer:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("ManufacturerPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("ManufacturerPlantFamilyParameter");
                     break;
                 case PlantField.TypeComments:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("TypeCommentsPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("TypeCommentsPlantFamilyParameter");
                     break;
                 case PlantField.URL:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("URLPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("URLPlantFamilyParameter");
                     break;
                 case PlantField.Description:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("DescriptionPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("DescriptionPlantFamilyParameter");
                     break;
                 case PlantField.Cost:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("CostPlantFamilyParameter");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("CostPlantFamilyParameter");
                     break;
                 case PlantField.TypeName:
-                    strFamilyParamenterName = PelteLix.LocalRM.GetString("TypeNamePlantFamilyType");
+                    strFamilyParamenterName = EPShared.LocalRM.GetString("TypeNamePlantFamilyType");
                     break;
                 default:
                     break;
@@ -489,27 +489,27 @@ namespace DraviLix
             // two lists must stay the same length and in the same order, because
             // SetupFamilyDocument reads BuiltInParameterList[i] together with
             // CommonParameterList[i].
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("HeightPlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("HeightPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INSTANCE_HEIGHT_PARAM);
             // STRING
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("KeynotePlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("KeynotePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.KEYNOTE_PARAM);
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("ModelPlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("ModelPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.ALL_MODEL_MODEL);
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("ManufacturerPlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("ManufacturerPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.ALL_MODEL_MANUFACTURER);
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("TypeCommentsPlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("TypeCommentsPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.ALL_MODEL_TYPE_COMMENTS);
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("URLPlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("URLPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.ALL_MODEL_URL);
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("DescriptionPlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("DescriptionPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.ALL_MODEL_DESCRIPTION);
             // DOUBLE
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("CostPlantFamilyParameter"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("CostPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.ALL_MODEL_COST);
             // The type name has no built-in counterpart, so INVALID makes callers fall back to
             // looking the parameter up by name.
-            PlantingCommonParamenterList.Add(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"));
+            PlantingCommonParamenterList.Add(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
             return PlantingCommonParamenterList;
         }
@@ -522,13 +522,13 @@ namespace DraviLix
             // The entries are appended to the caller's list, so the generic-model parameters
             // always come after whatever the caller has already added. Every entry, cost included,
             // is declared as Text here.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("KeynoteGenericFamilyParameter"),RevitParameters.KeynoteGenericFamilyParameter, ParameterType.Text, BuiltInParameter.KEYNOTE_PARAM));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MODEL));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MANUFACTURER));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_TYPE_COMMENTS));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_URL));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_DESCRIPTION));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_COST));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("KeynoteGenericFamilyParameter"),RevitParameters.KeynoteGenericFamilyParameter, ParameterType.Text, BuiltInParameter.KEYNOTE_PARAM));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ModelGenericFamilyParameter"), RevitParameters.ModelGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MODEL));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ManufacturerGenericFamilyParameter"), RevitParameters.ManufacturerGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_MANUFACTURER));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("TypeCommentsGenericFamilyParameter"), RevitParameters.TypeCommentsGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_TYPE_COMMENTS));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("URLGenericFamilyParameter"), RevitParameters.URLGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_URL));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("DescriptionGenericFamilyParameter"), RevitParameters.DescriptionGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_DESCRIPTION));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CostGenericFamilyParameter"), RevitParameters.CostGenericFamilyParameter, ParameterType.Text, BuiltInParameter.ALL_MODEL_COST));
         }
 
         //
@@ -538,9 +538,9 @@ namespace DraviLix
         {
             // These three carry no built-in parameter, so SetupMixFamilyDocument looks them up by
             // name only and adds them when they are missing.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),  RevitParameters.RegionNameGenericModelFamilyParameter, ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),  RevitParameters.UniqueIDGenericModelFamilyParameter, ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"), RevitParameters.IxnelixIDGenericModelFamilyParameter, ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),  RevitParameters.RegionNameGenericModelFamilyParameter, ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),  RevitParameters.UniqueIDGenericModelFamilyParameter, ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"), RevitParameters.IxnelixIDGenericModelFamilyParameter, ParameterType.Text));
         }
 
         //
@@ -551,16 +551,16 @@ namespace DraviLix
             // The order here is the order in which SetupMixFamilyDocument adds or finds the
             // parameters in the new family document.
             List<FamilyParameterTypeWrapper> _ReturnParameterList = new List<FamilyParameterTypeWrapper>();
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"), RevitParameters.ScientificNamePlantMixFamilyParameter,  ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CommonNamePlantMixFamilyParameter"),     RevitParameters.CommonNamePlantMixFamilyParameter,      ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("CodeNamePlantMixFamilyParameter"),       RevitParameters.CodeNamePlantMixFamilyParameter,        ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"), RevitParameters.ScientificNamePlantMixFamilyParameter,  ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CommonNamePlantMixFamilyParameter"),     RevitParameters.CommonNamePlantMixFamilyParameter,      ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("CodeNamePlantMixFamilyParameter"),       RevitParameters.CodeNamePlantMixFamilyParameter,        ParameterType.Text));
             GenericModelUndefinedParamenterList(ref _ReturnParameterList);
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("PlantSizePlantMixFamilyParameter"),       RevitParameters.PlantSizePlantMixFamilyParameter,       ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"),  RevitParameters.SpacingMethodPlantMixFamilyParameter,  ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("PlantSizePlantMixFamilyParameter"),       RevitParameters.PlantSizePlantMixFamilyParameter,       ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"),  RevitParameters.SpacingMethodPlantMixFamilyParameter,  ParameterType.Text));
             // Spacing is the only Length parameter in the mix list and Percentage the only Number
             // one; SetupMixFamilyDocument uses the type to choose the parameter group.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"),   RevitParameters.PlantSpacingPlantMixFamilyParameter,   ParameterType.Length));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("PercentagePlantMixFamilyParameter"),    RevitParameters.PercentagePlantMixFamilyParameter,    ParameterType.Number));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"),   RevitParameters.PlantSpacingPlantMixFamilyParameter,   ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("PercentagePlantMixFamilyParameter"),    RevitParameters.PercentagePlantMixFamilyParameter,    ParameterType.Number));
             GenericModelParamenterList(ref _ReturnParameterList);
             return _ReturnParameterList;
         }
@@ -573,15 +573,15 @@ namespace DraviLix
             // The order here is the order in which SetupMixFamilyDocument adds or finds the
             // parameters for a patio or walk family.
             List<FamilyParameterTypeWrapper> _ReturnParameterList = new List<FamilyParameterTypeWrapper>();
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("MaterialPathWalkFamilyParameter"),         RevitParameters.MaterialPathWalkFamilyParameter,         ParameterType.Text));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("MaterialPathWalkFamilyParameter"),         RevitParameters.MaterialPathWalkFamilyParameter, ParameterType.Text)); // This is used for the Type Level Material ID
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("MaterialPathWalkFamilyParameter"),         RevitParameters.MaterialPathWalkFamilyParameter,         ParameterType.Text));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("MaterialPathWalkFamilyParameter"),         RevitParameters.MaterialPathWalkFamilyParameter, ParameterType.Text)); // This is used for the Type Level Material ID
             GenericModelUndefinedParamenterList(ref _ReturnParameterList);
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("ThicknessPathWalkFamilyParameter"),        RevitParameters.ThicknessPathWalkFamilyParameter,        ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("ThicknessPathWalkFamilyParameter"),        RevitParameters.ThicknessPathWalkFamilyParameter,        ParameterType.Length));
             // The YesNo entries are put into the data group by SetupMixFamilyDocument, and the
             // Length entries into the geometry group.
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("EdgePathWalkFamilyParameter"),             RevitParameters.EdgePathWalkFamilyParameter,             ParameterType.YesNo));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("MowingStripPathWalkFamilyParameter"),      RevitParameters.MowingStripPathWalkFamilyParameter,      ParameterType.YesNo));
-            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(PelteLix.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"),        RevitParameters.EdgeWidthPathWalkFamilyParameter,        ParameterType.Length));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("EdgePathWalkFamilyParameter"),             RevitParameters.EdgePathWalkFamilyParameter,             ParameterType.YesNo));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("MowingStripPathWalkFamilyParameter"),      RevitParameters.MowingStripPathWalkFamilyParameter,      ParameterType.YesNo));
+            _ReturnParameterList.Add(new FamilyParameterTypeWrapper(EPShared.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"),        RevitParameters.EdgeWidthPathWalkFamilyParameter,        ParameterType.Length));
             GenericModelParamenterList(ref _ReturnParameterList);
             return _ReturnParameterList;
         }
@@ -603,136 +603,136 @@ namespace DraviLix
             // This order sets the default column numbers that GetParameterList hands out, and the
             // order in which definitions are built in PopulateExternalDefinitionList.
             List<string> _ReturnParameterList = new List<string>();
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantScientificNamePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantScientificNamePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantCommonNamePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantCommonNamePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantCodeNamePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantCodeNamePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsAdmirationPointPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsAdmirationPointPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("TemperatureRangePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("TemperatureRangePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("ConditionsSoilConditionPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("ConditionsSoilConditionPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("ConditionsExposurePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("ConditionsExposurePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("ConditionsMiscellaneousPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("ConditionsMiscellaneousPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("ConditionsTolerancesPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("ConditionsTolerancesPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantTypePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantTypePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("GrowthGrowthRatePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("GrowthGrowthRatePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("GrowthPatternPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("GrowthPatternPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("GrowthFormPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("GrowthFormPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("MaintenanceWaterRequirementsPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("MaintenanceWaterRequirementsPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("MaintenanceTransplantPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("MaintenanceTransplantPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("MaintenanceDetrimentsPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("MaintenanceDetrimentsPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("MaintenancePlantingTimePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("MaintenancePlantingTimePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("MaintenanceTransplantingTimePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("MaintenanceTransplantingTimePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("MaintenanceFertilizingTimePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("MaintenanceFertilizingTimePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("MaintenancePruningTimePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("MaintenancePruningTimePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsFoliageSurfacePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsFoliageSurfacePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsFoliageColorPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsFoliageColorPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsFallColorPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsFallColorPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsCrownDensityPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsCrownDensityPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsBarkSurfacePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsBarkSurfacePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsBarkColorPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsBarkColorPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsFruitColorPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsFruitColorPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsBloomEffectPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsBloomEffectPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsFragrancePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsFragrancePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsBloomPeriodPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsBloomPeriodPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("CharacteristicsFruitPeriodPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("CharacteristicsFruitPeriodPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantUsesPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantUsesPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantClimateAndZonePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantClimateAndZonePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantingSizePlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantingSizePlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantCommentsPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantCommentsPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantCountPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
-            _ReturnParameterList.Add(PelteLix.LocalRM.GetString("PlacementIDFamilyParameter"));
+            _ReturnParameterList.Add(EPShared.LocalRM.GetString("PlacementIDFamilyParameter"));
             _BuiltInParameterList.Add(BuiltInParameter.INVALID);
 
             return _ReturnParameterList;
@@ -746,35 +746,35 @@ namespace DraviLix
             // Equal is the fallback, so both the Equal label and any text that isn't a known
             // comparator end up as an equality test.
             PlantFieldsComparisionType ComparisionType = PlantFieldsComparisionType.Equal;
-            if (String.Compare(_strValue, PelteLix.LocalRM.GetString("LessThanComparator"), true) == 0)
+            if (String.Compare(_strValue, EPShared.LocalRM.GetString("LessThanComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.LessThan;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("LessThanOrEqualToComparator"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("LessThanOrEqualToComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.LessThanOrEqualTo;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("GreaterThanComparator"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("GreaterThanComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.GreaterThan;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("GreaterThanOrEqualToComparator"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("GreaterThanOrEqualToComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.GreaterThanOrEqualTo;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("NotEqualComparator"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("NotEqualComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.NotEqual;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("StartsWithComparator"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("StartsWithComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.StartsWith;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("EndsWithComparator"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("EndsWithComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.EndsWith;
             }
-            else if (String.Compare(_strValue, PelteLix.LocalRM.GetString("ContainsComparator"), true) == 0)
+            else if (String.Compare(_strValue, EPShared.LocalRM.GetString("ContainsComparator"), true) == 0)
             {
                 ComparisionType = PlantFieldsComparisionType.Contains;
             }
@@ -789,15 +789,15 @@ namespace DraviLix
             // The order of this list is the order shown to the user, with Contains first.
             // FindPlantComparisonType maps the labels back by their text, not by position.
             List<string> ComparisonList = new List<string>();
-            ComparisonList.Add(PelteLix.LocalRM.GetString("ContainsComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("EqualComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("LessThanComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("LessThanOrEqualToComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("GreaterThanComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("GreaterThanOrEqualToComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("NotEqualComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("StartsWithComparator"));
-            ComparisonList.Add(PelteLix.LocalRM.GetString("EndsWithComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("ContainsComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("EqualComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("LessThanComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("LessThanOrEqualToComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("GreaterThanComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("GreaterThanOrEqualToComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("NotEqualComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("StartsWithComparator"));
+            ComparisonList.Add(EPShared.LocalRM.GetString("EndsWithComparator"));
             return ComparisonList;
         }
 
@@ -831,7 +831,7 @@ namespace DraviLix
             // the method returns false before any dialog opens.
             if (_SymbolList.Count == 0)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPlantTypePickedMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPlantTypePickedMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                 return false;
             }
 
@@ -854,7 +854,7 @@ namespace DraviLix
                 // Everything done to test the types runs inside this outer transaction, and that
                 // transaction is rolled back at the end, so the trial instances never stay in the
                 // project.
-                _TransactionContainer.Start(PelteLix.LocalRM.GetString("FindFamilySymbolsTransaction"));
+                _TransactionContainer.Start(EPShared.LocalRM.GetString("FindFamilySymbolsTransaction"));
                 bool bCandidateMatch = false;
                 double dblDoubleValue = 0.0;
                 double dblCompareDouble = 0.0;
@@ -923,7 +923,7 @@ namespace DraviLix
                             bTryAgain = false;
                             for(int intCounter = 0; intCounter < CurPlantPointList.Count; intCounter++)
                             {
-                                if(PelteLix.eplGeoE_ArePntsDuplicates3D(CurPlantPointList[intCounter], PlacementPoint))
+                                if(EPShared.eplGeoE_ArePntsDuplicates3D(CurPlantPointList[intCounter], PlacementPoint))
                                 {
                                     // Up the Z coordinate by one and try again
                                     PlacementPoint.z += 1.0;
@@ -1242,7 +1242,7 @@ namespace DraviLix
                                 // the method rolls back and stops here.
                                 if (intSymbolCount <= 1)
                                 {
-                                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPlantsMatchingCriteriaMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPlantsMatchingCriteriaMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                                     _TransactionContainer.Rollback();
                                     return false;
                                 }
@@ -1317,7 +1317,7 @@ namespace DraviLix
             // search with no results.
             if (_SearchFamilyTypeList.Count == 0)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPlantsFoundMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPlantsFoundMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                 return false;
             }
 
@@ -1687,7 +1687,7 @@ namespace DraviLix
                                     // it was.
                                     if (intFamilyTypeCount <= 1)
                                     {
-                                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPlantsMatchingCriteriaMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPlantsMatchingCriteriaMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                                         return false;
                                     }
                                     else
@@ -1833,7 +1833,7 @@ namespace DraviLix
                     {
                         if (_bIssueWarning)
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("RevitINIFileMissingMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("RevitINIFileMissingMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
                         }
                         return false;
                     }
@@ -1932,11 +1932,11 @@ namespace DraviLix
                     if (_bIssueWarning)
                     {
                         // Template file name not found.
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPlantingRFTMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPlantingRFTMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
 
                         using (OpenFileDialog SaveFileDialog = new OpenFileDialog())
                         {
-                            SaveFileDialog.Title = PelteLix.LocalRM.GetString("TemplateNotLoadedErrorMessage");
+                            SaveFileDialog.Title = EPShared.LocalRM.GetString("TemplateNotLoadedErrorMessage");
                             SaveFileDialog.RestoreDirectory = true;
                             SaveFileDialog.Filter = ApplicationUtility.GetString("TemplateFilePickerFilter");
                             DialogResult CurDialogResult = SaveFileDialog.ShowDialog();
@@ -1944,7 +1944,7 @@ namespace DraviLix
                             // chosen template.
                             if (CurDialogResult == DialogResult.Cancel)
                             {
-                                RevitMessageBox.Show(PelteLix.LocalRM.GetString("TemplateNotPickedFamilyNotCreatedMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                                RevitMessageBox.Show(EPShared.LocalRM.GetString("TemplateNotPickedFamilyNotCreatedMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                                 return false;
                             }
                             _strTemplateFileName = SaveFileDialog.FileName;
@@ -2069,7 +2069,7 @@ namespace DraviLix
                     {
                         if (_bIssueWarning)
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("RevitINIFileMissingMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("RevitINIFileMissingMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
                         }
                         return false;
                     }
@@ -2154,11 +2154,11 @@ namespace DraviLix
                     if (_bIssueWarning)
                     {
                         // Template file name not found.
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoGenericModelRFTMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("NoGenericModelRFTMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
 
                         using (OpenFileDialog SaveFileDialog = new OpenFileDialog())
                         {
-                            SaveFileDialog.Title = PelteLix.LocalRM.GetString("TemplateNotLoadedErrorMessage");
+                            SaveFileDialog.Title = EPShared.LocalRM.GetString("TemplateNotLoadedErrorMessage");
                             SaveFileDialog.RestoreDirectory = true;
                             SaveFileDialog.Filter = ApplicationUtility.GetString("TemplateFilePickerFilter");
                             DialogResult CurDialogResult = SaveFileDialog.ShowDialog();
@@ -2387,7 +2387,7 @@ namespace DraviLix
 			{
 				Dlg.MaxValue = 30;
 			}
-			Dlg.Message = PelteLix.LocalRM.GetString("ProgressbarCreatingFamilyMessage");
+			Dlg.Message = EPShared.LocalRM.GetString("ProgressbarCreatingFamilyMessage");
 			Dlg.ShowForm();
 			Dlg.Refresh();
 
@@ -2402,7 +2402,7 @@ namespace DraviLix
 					if (bDuplicateTypeNameAppended)
 					{
 						CurFamilyType = CurDocument.FamilyManager.NewType(ManagePlants.GetUniqueTypeName(CurDocument.FamilyManager.Types, _PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyTypeWrapper.FamilyTypeName));
-						Dlg.Message = PelteLix.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + CurFamilyType.Name;
+						Dlg.Message = EPShared.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + CurFamilyType.Name;
 					}
 					else if (ManagePlants.IsTypeNameDuplicate(CurDocument.FamilyManager.Types, _PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyTypeWrapper.FamilyTypeName))
 					{
@@ -2411,13 +2411,13 @@ namespace DraviLix
 							continue;
 						}
 						bDuplicateProcessed = true;
-						DialogResult CurDialogResult = RevitMessageBox.Show(PelteLix.LocalRM.GetString("DuplicateTypeAppendMessage"), PelteLix.LocalRM.GetString("Warning"),
+						DialogResult CurDialogResult = RevitMessageBox.Show(EPShared.LocalRM.GetString("DuplicateTypeAppendMessage"), EPShared.LocalRM.GetString("Warning"),
 														  MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 						if (CurDialogResult == DialogResult.Yes)
 						{
 							bDuplicateTypeNameAppended = true;
 							CurFamilyType = CurDocument.FamilyManager.NewType(ManagePlants.GetUniqueTypeName(CurDocument.FamilyManager.Types, _PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyTypeWrapper.FamilyTypeName));
-							Dlg.Message = PelteLix.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + CurFamilyType.Name;
+							Dlg.Message = EPShared.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + CurFamilyType.Name;
 						}
 						else
 						{
@@ -2427,7 +2427,7 @@ namespace DraviLix
 					else
 					{
 						CurFamilyType = CurDocument.FamilyManager.NewType(_PlantListFamilyTypeList[intNewFamilyTypeCounter].FamilyTypeWrapper.FamilyTypeName);
-						Dlg.Message = PelteLix.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + CurFamilyType.Name;
+						Dlg.Message = EPShared.LocalRM.GetString("CreatingFamilyTypeMessage") + " " + CurFamilyType.Name;
 					}
 
 					Dlg.ResetValue();
@@ -2526,7 +2526,7 @@ namespace DraviLix
 															// warning at the end. Any other
 															// ArgumentOutOfRangeException with a different
 															// message is swallowed here without a warning.
-															if (ExceptionObject.Message.StartsWith(PelteLix.LocalRM.GetString("OutOfRangeArgumentMessage")))
+															if (ExceptionObject.Message.StartsWith(EPShared.LocalRM.GetString("OutOfRangeArgumentMessage")))
 															{
 																bWarnUserAboutBadParameter = true;
 															}
@@ -2659,7 +2659,7 @@ namespace DraviLix
 			// ElementId values were rejected.
 			if (bWarnUserAboutBadParameter)
 			{
-				RevitMessageBox.Show(PelteLix.LocalRM.GetString("GetNewRevitVersionMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+				RevitMessageBox.Show(EPShared.LocalRM.GetString("GetNewRevitVersionMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
 			}
 			return true;
 		}
@@ -2708,17 +2708,17 @@ namespace DraviLix
 			{
 				Dlg.MaxValue = 30;
 			}
-			Dlg.Message = PelteLix.LocalRM.GetString("ProgressbarCreatingFamilyMessage");
+			Dlg.Message = EPShared.LocalRM.GetString("ProgressbarCreatingFamilyMessage");
 			Dlg.ShowForm();
 			Dlg.Refresh();
 
-			string strCreatingFamilyTypeMessage = PelteLix.LocalRM.GetString("CreatingFamilyTypeMessage");
-			string strDuplicateTypeAppendMessage = PelteLix.LocalRM.GetString("DuplicateTypeAppendMessage");
-			string strWarning = PelteLix.LocalRM.GetString("Warning");
-			string strPlantHeightPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter");
-			string strPlantWidthPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter");
-			string strPlantingSymbolParameter = PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
-			string strGenericPlantingSymbolParameter = PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
+			string strCreatingFamilyTypeMessage = EPShared.LocalRM.GetString("CreatingFamilyTypeMessage");
+			string strDuplicateTypeAppendMessage = EPShared.LocalRM.GetString("DuplicateTypeAppendMessage");
+			string strWarning = EPShared.LocalRM.GetString("Warning");
+			string strPlantHeightPlantFamilyParameter = EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter");
+			string strPlantWidthPlantFamilyParameter = EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter");
+			string strPlantingSymbolParameter = EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
+			string strGenericPlantingSymbolParameter = EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
 
 			// A family must keep at least one type, so a placeholder is added before all copied
 			// types are deleted. The placeholder is then removed after the new types exist.
@@ -2872,7 +2872,7 @@ namespace DraviLix
 															}
 															catch (System.ArgumentOutOfRangeException ExceptionObject)
 															{
-																if (ExceptionObject.Message.StartsWith(PelteLix.LocalRM.GetString("OutOfRangeArgumentMessage")))
+																if (ExceptionObject.Message.StartsWith(EPShared.LocalRM.GetString("OutOfRangeArgumentMessage")))
 																{
 																	bWarnUserAboutBadParameter = true;
 																}
@@ -2969,7 +2969,7 @@ namespace DraviLix
 			}
 			if (bWarnUserAboutBadParameter)
 			{
-				RevitMessageBox.Show(PelteLix.LocalRM.GetString("GetNewRevitVersionMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+				RevitMessageBox.Show(EPShared.LocalRM.GetString("GetNewRevitVersionMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
 			}
 			return true;
 		}
@@ -3016,12 +3016,12 @@ namespace DraviLix
             if (_Type == DialogType.PlantMix)
             {
                 SettingsParameterList = ManagePlants.PlantMixParamenterList();
-                _TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePlantMixFamilyTransaction"));
+                _TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePlantMixFamilyTransaction"));
             }
             else
             {
                 SettingsParameterList = ManagePlants.PatioWalkParamenterList();
-                _TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePatioWalkFamilyTransaction"));
+                _TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePatioWalkFamilyTransaction"));
             }
 
             // An inner transaction is opened inside the outer one. CreateNewMixFamilyDocument ends
@@ -3035,7 +3035,7 @@ namespace DraviLix
             {
                 Dlg.MaxValue = 30;
             }
-            Dlg.Message = PelteLix.LocalRM.GetString("ProgressbarSettingParametersMessage");
+            Dlg.Message = EPShared.LocalRM.GetString("ProgressbarSettingParametersMessage");
             Dlg.ShowForm();
             Dlg.Refresh();
 
@@ -3115,8 +3115,8 @@ namespace DraviLix
 			bool bAllSymbols = false;
 			// Either of the two "all" labels means every symbol in the source family is used, not
 			// only a single named one.
-			if (String.Compare(_strSymbolName, PelteLix.LocalRM.GetString("AllSymbolsString"), true) == 0 ||
-				String.Compare(_strSymbolName, PelteLix.LocalRM.GetString("AllGeometryStringQuotes"), true) == 0)
+			if (String.Compare(_strSymbolName, EPShared.LocalRM.GetString("AllSymbolsString"), true) == 0 ||
+				String.Compare(_strSymbolName, EPShared.LocalRM.GetString("AllGeometryStringQuotes"), true) == 0)
 			{
 				bAllSymbols = true;
 			}
@@ -3159,10 +3159,10 @@ namespace DraviLix
 			}
 
 			_TransactionContainer = new IxneZo(_CurDocument);
-			_TransactionContainer.Start(PelteLix.LocalRM.GetString("CreatePlantFamilyTransaction"));
+			_TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePlantFamilyTransaction"));
 			_TransactionContainer.BeginTransaction();
             
-            string strPlantingSymbolParameter = PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
+            string strPlantingSymbolParameter = EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
             // A copied file already holds the symbol. Otherwise the symbol is loaded into the
             // target, unless the source is the active document.
             if (!_bCopied)
@@ -3226,7 +3226,7 @@ namespace DraviLix
 				DefinitionGroups CurDefinitionGroups = SharedParameterFile.Groups;
 				// Without the planting group in the shared parameter file, setup fails, the
 				// transactions opened above are rolled back, and a document opened here is closed.
-				DefinitionGroup CurDefinitionGroup = CurDefinitionGroups[PelteLix.LocalRM.GetString("PlantingDefinitionGroup")];
+				DefinitionGroup CurDefinitionGroup = CurDefinitionGroups[EPShared.LocalRM.GetString("PlantingDefinitionGroup")];
 				if (CurDefinitionGroup == null)
 				{
 					_TransactionContainer.EndTransaction();
@@ -3259,23 +3259,23 @@ namespace DraviLix
 			{
 				Dlg.MaxValue = 100;
 			}
-			Dlg.Message = PelteLix.LocalRM.GetString("ProgressbarSettingParametersMessage");
+			Dlg.Message = EPShared.LocalRM.GetString("ProgressbarSettingParametersMessage");
 			Dlg.ShowForm();
 			Dlg.Refresh();
 
-			string strPlantHeightPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter");
-			string strPlantWidthPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter");
-            string strPlantCountPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantCountPlantFamilyParameter");
-            string strPlantScientificNamePlantFamilyParameter = PelteLix.LocalRM.GetString("PlantScientificNamePlantFamilyParameter");
-            string strPlantTypePlantFamilyParameter = PelteLix.LocalRM.GetString("PlantTypePlantFamilyParameter");
-			string strPlantCommonNamePlantFamilyParameter = PelteLix.LocalRM.GetString("PlantCommonNamePlantFamilyParameter");
-			string strPlantCodeNamePlantFamilyParameter = PelteLix.LocalRM.GetString("PlantCodeNamePlantFamilyParameter");
-			string strGenericPlantingSymbolParameter = PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
-			string strPlacementIDFamilyParameter = PelteLix.LocalRM.GetString("PlacementIDFamilyParameter");
-            string strCharacteristicsFoliageSizePlantFamilyParameter = PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter");
-			string strPlantSpacingPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter");
-			string strIxnelixID = PelteLix.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter");
-			string strLabelFamilyInstanceParameter = PelteLix.LocalRM.GetString("LabelFamilyInstanceParameter");
+			string strPlantHeightPlantFamilyParameter = EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter");
+			string strPlantWidthPlantFamilyParameter = EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter");
+            string strPlantCountPlantFamilyParameter = EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter");
+            string strPlantScientificNamePlantFamilyParameter = EPShared.LocalRM.GetString("PlantScientificNamePlantFamilyParameter");
+            string strPlantTypePlantFamilyParameter = EPShared.LocalRM.GetString("PlantTypePlantFamilyParameter");
+			string strPlantCommonNamePlantFamilyParameter = EPShared.LocalRM.GetString("PlantCommonNamePlantFamilyParameter");
+			string strPlantCodeNamePlantFamilyParameter = EPShared.LocalRM.GetString("PlantCodeNamePlantFamilyParameter");
+			string strGenericPlantingSymbolParameter = EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
+			string strPlacementIDFamilyParameter = EPShared.LocalRM.GetString("PlacementIDFamilyParameter");
+            string strCharacteristicsFoliageSizePlantFamilyParameter = EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter");
+			string strPlantSpacingPlantFamilyParameter = EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter");
+			string strIxnelixID = EPShared.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter");
+			string strLabelFamilyInstanceParameter = EPShared.LocalRM.GetString("LabelFamilyInstanceParameter");
 
 			for (int intCounter = 0; intCounter < CommonParameterList.Count; intCounter++)
 			{
@@ -3318,7 +3318,7 @@ namespace DraviLix
 					{
 						// A parameter whose name collides with one Revit already has is skipped.
 						// The continue also skips the progress update for that parameter.
-						if (String.Compare(ExceptionObject.Message, PelteLix.LocalRM.GetString("FailedCreatingSharedParameterMessage"), true) == 0) // This is done because some of our extra parameters seem to conflict with the internal ones, causing an error
+						if (String.Compare(ExceptionObject.Message, EPShared.LocalRM.GetString("FailedCreatingSharedParameterMessage"), true) == 0) // This is done because some of our extra parameters seem to conflict with the internal ones, causing an error
 						{
 							continue;
 						}
@@ -3850,10 +3850,10 @@ namespace DraviLix
         {
             bool bProcess = false;
             int intParameterColumn = -1;
-            string strPlantCountPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantCountPlantFamilyParameter");
-            string strPlantingSymbolParameter = PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
-			string strGenericPlantingSymbolParameter = PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
-			string strPlacementIDFamilyParameter = PelteLix.LocalRM.GetString("PlacementIDFamilyParameter");
+            string strPlantCountPlantFamilyParameter = EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter");
+            string strPlantingSymbolParameter = EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
+			string strGenericPlantingSymbolParameter = EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
+			string strPlacementIDFamilyParameter = EPShared.LocalRM.GetString("PlacementIDFamilyParameter");
 
 			List<ExternalDefinitionContainer> ExternalDefinitionContainerList = new List<ExternalDefinitionContainer>();
             string strValue = string.Empty;
@@ -3963,8 +3963,8 @@ namespace DraviLix
                                                                        CommonParameterList[intParameterCounter]);
                 FamilyParameterSet.Add(CurFamilyParameterWrapper);
             }
-            string strPlantingSymbolParameter = PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
-			string strGenericPlantingSymbolParameter = PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
+            string strPlantingSymbolParameter = EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
+			string strGenericPlantingSymbolParameter = EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
 
             Autodesk.Revit.DB.FamilyParameter CurFamilyParameter = null;
             for (int intParameterCounter = 0; intParameterCounter < _ExternalDefinitionList.Count; intParameterCounter++)
@@ -4009,7 +4009,7 @@ namespace DraviLix
         {
             int intColumnPlacement = 0;
             List<ParameterColumn> ParameterList = new List<ParameterColumn>();
-            string strColumnOrderString = PelteLix.LocalRM.GetString("ColumnOrderString");
+            string strColumnOrderString = EPShared.LocalRM.GetString("ColumnOrderString");
             foreach (int value in Enum.GetValues(typeof(PlantField)))
             {
                 if ((PlantField)Enum.ToObject(typeof(PlantField), value) != PlantField.None)
@@ -4073,134 +4073,134 @@ namespace DraviLix
 			// the type's own name.
 			if (_FamilyManager.get_Parameter(RevitParameters.TypeNamePlantFamilyType) != null)
 			{
-				CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"),
+				CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"),
 								                _FamilyManager.get_Parameter(RevitParameters.TypeNamePlantFamilyType), "");
 			}
 			else
 			{
-				CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"),
+				CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"),
 								                RevitParameters.TypeNamePlantFamilyType, _FamilyType.Name, StorageType.String);
 			}
 			FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CommonNamePlantMixFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CommonNamePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CommonNamePlantMixFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.CommonNamePlantMixFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CommonNamePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CommonNamePlantMixFamilyParameter"),
                                                                        RevitParameters.CommonNamePlantMixFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.ScientificNamePlantMixFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.ScientificNamePlantMixFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ScientificNamePlantMixFamilyParameter"),
                                                                        RevitParameters.ScientificNamePlantMixFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.RegionNameGenericModelFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.RegionNameGenericModelFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
                                                                        RevitParameters.RegionNameGenericModelFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.UniqueIDGenericModelFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.UniqueIDGenericModelFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
                                                                        RevitParameters.UniqueIDGenericModelFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.IxnelixIDGenericModelFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.IxnelixIDGenericModelFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
                                                                        RevitParameters.IxnelixIDGenericModelFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.CodeNamePlantMixFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CodeNamePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CodeNamePlantMixFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.CodeNamePlantMixFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CodeNamePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CodeNamePlantMixFamilyParameter"),
                                                                        RevitParameters.CodeNamePlantMixFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.PlantSizePlantMixFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("PlantSizePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("PlantSizePlantMixFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.PlantSizePlantMixFamilyParameter), "");
             }
             else
             {
                 // Missing plant size defaults to "1", and missing spacing and percentage default
                 // to 1.0.
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("PlantSizePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("PlantSizePlantMixFamilyParameter"),
                                                                        RevitParameters.PlantSizePlantMixFamilyParameter, "1", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.SpacingMethodPlantMixFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.SpacingMethodPlantMixFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("SpacingMethodPlantMixFamilyParameter"),
                                                                        RevitParameters.SpacingMethodPlantMixFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.PlantSpacingPlantMixFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"),
-                                                                       _FamilyManager.get_Parameter(RevitParameters.PlantSpacingPlantMixFamilyParameter), PelteLix.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"));
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"),
+                                                                       _FamilyManager.get_Parameter(RevitParameters.PlantSpacingPlantMixFamilyParameter), EPShared.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"));
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("PlantSpacingPlantMixFamilyParameter"),
                                                                        RevitParameters.PlantSpacingPlantMixFamilyParameter, "1.0", StorageType.Double);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.PercentagePlantMixFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("PercentagePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("PercentagePlantMixFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.PercentagePlantMixFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("PercentagePlantMixFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("PercentagePlantMixFamilyParameter"),
                                                                        RevitParameters.PercentagePlantMixFamilyParameter, "1.0", StorageType.Double);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4221,109 +4221,109 @@ namespace DraviLix
 			FamilyParameterWrapper CurFamilyParameterWrapper;
 			if (_FamilyManager.get_Parameter(RevitParameters.TypeNamePlantFamilyType) != null)
 			{
-				CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"),
+				CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"),
 								                _FamilyManager.get_Parameter(RevitParameters.TypeNamePlantFamilyType), "");
 			}
 			else
 			{
-				CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"),
+				CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"),
 								                RevitParameters.TypeNamePlantFamilyType, _FamilyType.Name, StorageType.String);
 			}
 			FamilyParameterSet.Add(CurFamilyParameterWrapper);
 			
             if (_FamilyManager.get_Parameter(RevitParameters.RegionNameGenericModelFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
-                                                                       _FamilyManager.get_Parameter(PelteLix.LocalRM.GetString("RegionNameGenericModelFamilyParameter")), "");
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
+                                                                       _FamilyManager.get_Parameter(EPShared.LocalRM.GetString("RegionNameGenericModelFamilyParameter")), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("RegionNameGenericModelFamilyParameter"),
                                                                        RevitParameters.RegionNameGenericModelFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.UniqueIDGenericModelFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.UniqueIDGenericModelFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("UniqueIDGenericModelFamilyParameter"),
                                                                        RevitParameters.UniqueIDGenericModelFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.IxnelixIDGenericModelFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.IxnelixIDGenericModelFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("IxnelixIDGenericModelFamilyParameter"),
                                                                        RevitParameters.IxnelixIDGenericModelFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.MaterialPathWalkFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("MaterialPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("MaterialPathWalkFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.MaterialPathWalkFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("MaterialPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("MaterialPathWalkFamilyParameter"),
                                                                        RevitParameters.MaterialPathWalkFamilyParameter, "", StorageType.String);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.ThicknessPathWalkFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ThicknessPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ThicknessPathWalkFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.ThicknessPathWalkFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ThicknessPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ThicknessPathWalkFamilyParameter"),
                                                                        RevitParameters.ThicknessPathWalkFamilyParameter, "", StorageType.Double);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.EdgePathWalkFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("EdgePathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("EdgePathWalkFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.EdgePathWalkFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("EdgePathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("EdgePathWalkFamilyParameter"),
                                                                        RevitParameters.EdgePathWalkFamilyParameter, "", StorageType.Integer);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.MowingStripPathWalkFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("MowingStripPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("MowingStripPathWalkFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.MowingStripPathWalkFamilyParameter), "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("MowingStripPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("MowingStripPathWalkFamilyParameter"),
                                                                        RevitParameters.MowingStripPathWalkFamilyParameter, "", StorageType.Integer);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
 
             if (_FamilyManager.get_Parameter(RevitParameters.EdgeWidthPathWalkFamilyParameter) != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"),
                                                                        _FamilyManager.get_Parameter(RevitParameters.EdgeWidthPathWalkFamilyParameter),
-																	   PelteLix.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"));
+																	   EPShared.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"));
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("EdgeWidthPathWalkFamilyParameter"),
                                                                        RevitParameters.EdgeWidthPathWalkFamilyParameter, "", StorageType.Double);
             }
             FamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4351,12 +4351,12 @@ namespace DraviLix
             }
             if (CurFamilyParameter != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("KeynoteGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("KeynoteGenericFamilyParameter"),
                                                                        CurFamilyParameter, "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("KeynoteGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("KeynoteGenericFamilyParameter"),
                                                                     RevitParameters.KeynoteGenericFamilyParameter, "", StorageType.String);
             }
             _ReturnFamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4368,12 +4368,12 @@ namespace DraviLix
             }
             if (CurFamilyParameter != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ModelGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ModelGenericFamilyParameter"),
                                                                        CurFamilyParameter, "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ModelGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ModelGenericFamilyParameter"),
                                                                        RevitParameters.ModelGenericFamilyParameter, "", StorageType.String);
             }
             _ReturnFamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4385,12 +4385,12 @@ namespace DraviLix
             }
             if (CurFamilyParameter != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ManufacturerGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ManufacturerGenericFamilyParameter"),
                                                                        CurFamilyParameter, "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("ManufacturerGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("ManufacturerGenericFamilyParameter"),
                                                                        RevitParameters.ManufacturerGenericFamilyParameter, "", StorageType.String);
             }
             _ReturnFamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4402,12 +4402,12 @@ namespace DraviLix
             }
             if (CurFamilyParameter != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeCommentsGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeCommentsGenericFamilyParameter"),
                                                                        CurFamilyParameter, "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("TypeCommentsGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("TypeCommentsGenericFamilyParameter"),
                                                                        RevitParameters.TypeCommentsGenericFamilyParameter, "", StorageType.String);
             }
             _ReturnFamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4419,12 +4419,12 @@ namespace DraviLix
             }
             if (CurFamilyParameter != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("URLGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("URLGenericFamilyParameter"),
                                                                        CurFamilyParameter, "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("URLGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("URLGenericFamilyParameter"),
                                                                        RevitParameters.URLGenericFamilyParameter, "", StorageType.String);
             }
             _ReturnFamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4436,12 +4436,12 @@ namespace DraviLix
             }
             if (CurFamilyParameter != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("DescriptionGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("DescriptionGenericFamilyParameter"),
                                                                        CurFamilyParameter, "");
             }
             else
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("DescriptionGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("DescriptionGenericFamilyParameter"),
                                                                        RevitParameters.DescriptionGenericFamilyParameter, "", StorageType.String);
             }
             _ReturnFamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4453,14 +4453,14 @@ namespace DraviLix
             }
             if (CurFamilyParameter != null)
             {
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CostGenericFamilyParameter"),
                                                                        CurFamilyParameter, "");
             }
             else
             {
                 // A missing cost defaults to 1.0 stored as a double, while the other generic
                 // fields default to empty strings.
-                CurFamilyParameterWrapper = new FamilyParameterWrapper(PelteLix.LocalRM.GetString("CostGenericFamilyParameter"),
+                CurFamilyParameterWrapper = new FamilyParameterWrapper(EPShared.LocalRM.GetString("CostGenericFamilyParameter"),
                                                                        RevitParameters.CostGenericFamilyParameter, "1.0", StorageType.Double);
             }
             _ReturnFamilyParameterSet.Add(CurFamilyParameterWrapper);
@@ -4509,10 +4509,10 @@ namespace DraviLix
                         DefinitionGroups CurDefinitionGroups = SharedParameterFile.Groups;
                         // The planting group is created when missing, so definitions can be added
                         // to it below.
-                        DefinitionGroup CurDefinitionGroup = CurDefinitionGroups[PelteLix.LocalRM.GetString("PlantingDefinitionGroup")];
+                        DefinitionGroup CurDefinitionGroup = CurDefinitionGroups[EPShared.LocalRM.GetString("PlantingDefinitionGroup")];
                         if (CurDefinitionGroup == null)
                         {
-                            CurDefinitionGroup = CurDefinitionGroups.Create(PelteLix.LocalRM.GetString("PlantingDefinitionGroup"));
+                            CurDefinitionGroup = CurDefinitionGroups.Create(EPShared.LocalRM.GetString("PlantingDefinitionGroup"));
                         }
                         List<string> CreateSharedParameterList = FindSharedParametersNotInList(SharedParameterFile, PlantSharedParamenterList());
                         Definitions Definitions = CurDefinitionGroup.Definitions;
@@ -4542,13 +4542,13 @@ namespace DraviLix
                 BindingMap CurBindingMap = null;
                 ParameterType Type = ParameterType.Text;
                 IxneZo TransactionContainer = null;
-                string strPlantHeightPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter");
-				string strPlantWidthPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter");
-				string strPlantCountPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantCountPlantFamilyParameter");
-				string strPlantingSymbolParameter = PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
-				string strGenericPlantingSymbolParameter = PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
-                string strCharacteristicsFoliageSizePlantFamilyParameter = PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter");
-				string strPlantSpacingPlantFamilyParameter = PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter");
+                string strPlantHeightPlantFamilyParameter = EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter");
+				string strPlantWidthPlantFamilyParameter = EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter");
+				string strPlantCountPlantFamilyParameter = EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter");
+				string strPlantingSymbolParameter = EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter");
+				string strGenericPlantingSymbolParameter = EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter");
+                string strCharacteristicsFoliageSizePlantFamilyParameter = EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter");
+				string strPlantSpacingPlantFamilyParameter = EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter");
 				
                 for (int SharedParamterCounter = 0; SharedParamterCounter < ParameterList.Count; SharedParamterCounter++)
                 {
@@ -4598,7 +4598,7 @@ namespace DraviLix
 						if (TransactionContainer == null && _Transaction == null)
 						{
 							TransactionContainer = new IxneZo(_Document);
-							TransactionContainer.Start(PelteLix.LocalRM.GetString("CreateSharedParametersTransaction"));
+							TransactionContainer.Start(EPShared.LocalRM.GetString("CreateSharedParametersTransaction"));
 						}
 						Category Cat = _Document.Settings.Categories[CurBuiltInCategory];
 						CurCategorySet.Insert(Cat);
@@ -4707,7 +4707,7 @@ namespace DraviLix
                 }
                 catch (Autodesk.Revit.Exceptions.InvalidOperationException)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("TheFile_Message") + _Application.SharedParametersFilename + PelteLix.LocalRM.GetString("_CouldNotBeReadMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("TheFile_Message") + _Application.SharedParametersFilename + EPShared.LocalRM.GetString("_CouldNotBeReadMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                     // An unreadable file is reported to the user and gives null. A missing file
                     // also gives null, but without a message.
                     return null;
@@ -4886,7 +4886,7 @@ namespace DraviLix
             }
             else
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("TheFile_Message") + _Document.Application.SharedParametersFilename + PelteLix.LocalRM.GetString("_CouldNotBeReadMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("TheFile_Message") + _Document.Application.SharedParametersFilename + EPShared.LocalRM.GetString("_CouldNotBeReadMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
                 return;
             }
             // A missing file is replaced by a copy from the support path, when that copy is found.
@@ -4902,7 +4902,7 @@ namespace DraviLix
             // If the file is still missing, the user is told and nothing is created.
             if (SharedParamenterFileInfo != null && !SharedParamenterFileInfo.Exists)
             {
-				RevitMessageBox.Show(PelteLix.LocalRM.GetString("TheFile_Message") + _Document.Application.SharedParametersFilename + PelteLix.LocalRM.GetString("_CouldNotBeReadMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
+				RevitMessageBox.Show(EPShared.LocalRM.GetString("TheFile_Message") + _Document.Application.SharedParametersFilename + EPShared.LocalRM.GetString("_CouldNotBeReadMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Stop);
 				return;
             }
 
@@ -4911,21 +4911,21 @@ namespace DraviLix
             if (CreateSharedParameterList != null && CreateSharedParameterList.Count > 0)
             {
                 List<string> YesNo = new List<string>();
-				YesNo.Add(PelteLix.LocalRM.GetString("YesString"));
-				YesNo.Add(PelteLix.LocalRM.GetString("NoString"));
+				YesNo.Add(EPShared.LocalRM.GetString("YesString"));
+				YesNo.Add(EPShared.LocalRM.GetString("NoString"));
 
-                WarningOptionsForm Dlg = new WarningOptionsForm("MissingSharedParameters", PelteLix.LocalRM.GetString("MissingSharedParametersMessage"), YesNo);
+                WarningOptionsForm Dlg = new WarningOptionsForm("MissingSharedParameters", EPShared.LocalRM.GetString("MissingSharedParametersMessage"), YesNo);
                 Dlg.ShowDialog();
                 // Only an OK with the Yes option adds the missing parameters.
-                if (Dlg.DialogResult == System.Windows.Forms.DialogResult.OK && String.Compare(Dlg.WarningOption, PelteLix.LocalRM.GetString("YesString"), true) == 0)
+                if (Dlg.DialogResult == System.Windows.Forms.DialogResult.OK && String.Compare(Dlg.WarningOption, EPShared.LocalRM.GetString("YesString"), true) == 0)
                 {
                     DefinitionFile SharedParameterFile = _Document.Application.OpenSharedParameterFile();
                     if (SharedParameterFile != null)
                     {
-                        DefinitionGroup CurDefinitionGroup = SharedParameterFile.Groups[PelteLix.LocalRM.GetString("PlantingDefinitionGroup")];
+                        DefinitionGroup CurDefinitionGroup = SharedParameterFile.Groups[EPShared.LocalRM.GetString("PlantingDefinitionGroup")];
                         if (CurDefinitionGroup == null)
                         {
-                            CurDefinitionGroup = SharedParameterFile.Groups.Create(PelteLix.LocalRM.GetString("PlantingDefinitionGroup"));
+                            CurDefinitionGroup = SharedParameterFile.Groups.Create(EPShared.LocalRM.GetString("PlantingDefinitionGroup"));
                         }
                         Definitions Definitions = CurDefinitionGroup.Definitions;
                         // The category bindings are rolled back afterwards. The definitions and

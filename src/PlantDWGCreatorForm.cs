@@ -65,41 +65,41 @@ namespace DraviLix
 		{
 			InitializeComponent();
 
-			Text = PelteLix.LocalRM.GetString("PlantDWGCreatorDialog");
+			Text = EPShared.LocalRM.GetString("PlantDWGCreatorDialog");
 
-			m_ImageTypeLabel.Text					  = PelteLix.LocalRM.GetString("AMP_ImageTypeDialog");
+			m_ImageTypeLabel.Text					  = EPShared.LocalRM.GetString("AMP_ImageTypeDialog");
 
-			m_PreviewLabel.Text						  = PelteLix.LocalRM.GetString("PreviewDialog");
+			m_PreviewLabel.Text						  = EPShared.LocalRM.GetString("PreviewDialog");
 
-			m_ColorsGroupBox.Text					  = PelteLix.LocalRM.GetString("LayerLevelColorsDialog");
-			m_BlackWhiteRadioButton.Text			  = PelteLix.LocalRM.GetString("AMP_BlackAndWhiteDialog");
-			m_PreserveRadioButton.Text				  = PelteLix.LocalRM.GetString("AMP_PreserveColorsDialog");
-			m_InvertColorRadioButton.Text			  = PelteLix.LocalRM.GetString("I_AMP_nvertColorsDialog");
-			m_LayersLabel.Text						  = PelteLix.LocalRM.GetString("AMP_LayersDialog");
+			m_ColorsGroupBox.Text					  = EPShared.LocalRM.GetString("LayerLevelColorsDialog");
+			m_BlackWhiteRadioButton.Text			  = EPShared.LocalRM.GetString("AMP_BlackAndWhiteDialog");
+			m_PreserveRadioButton.Text				  = EPShared.LocalRM.GetString("AMP_PreserveColorsDialog");
+			m_InvertColorRadioButton.Text			  = EPShared.LocalRM.GetString("I_AMP_nvertColorsDialog");
+			m_LayersLabel.Text						  = EPShared.LocalRM.GetString("AMP_LayersDialog");
 
-			m_PositioningGroupBox.Text				  = PelteLix.LocalRM.GetString("PositioningDialog");
-			m_AutomaticallyPlaceLabel.Text			  = PelteLix.LocalRM.GetString("AutomaticallyPlaceDialog");
-			m_Origin2OriginRadioButton.Text			  = PelteLix.LocalRM.GetString("O_AMP_riginToOriginDialog");
-			m_Center2CenterRadioButton.Text			  = PelteLix.LocalRM.GetString("Cen_AMP_terToCenterDialog");
-			m_PlaceLevelLabel.Text					  = PelteLix.LocalRM.GetString("Plac_AMP_eAtLevelDialog");
+			m_PositioningGroupBox.Text				  = EPShared.LocalRM.GetString("PositioningDialog");
+			m_AutomaticallyPlaceLabel.Text			  = EPShared.LocalRM.GetString("AutomaticallyPlaceDialog");
+			m_Origin2OriginRadioButton.Text			  = EPShared.LocalRM.GetString("O_AMP_riginToOriginDialog");
+			m_Center2CenterRadioButton.Text			  = EPShared.LocalRM.GetString("Cen_AMP_terToCenterDialog");
+			m_PlaceLevelLabel.Text					  = EPShared.LocalRM.GetString("Plac_AMP_eAtLevelDialog");
 
-			m_ScalingGroupBox.Text					  = PelteLix.LocalRM.GetString("ScalingDialog");
-			m_UnitsLabel.Text						  = PelteLix.LocalRM.GetString("Import_AMP_UnitsDialog");
-			m_ScaleFactorLabel.Text					  = PelteLix.LocalRM.GetString("AMP_ScaleFactorDialog");
+			m_ScalingGroupBox.Text					  = EPShared.LocalRM.GetString("ScalingDialog");
+			m_UnitsLabel.Text						  = EPShared.LocalRM.GetString("Import_AMP_UnitsDialog");
+			m_ScaleFactorLabel.Text					  = EPShared.LocalRM.GetString("AMP_ScaleFactorDialog");
 
-			m_PreviewWarningLabel.Text				  = PelteLix.LocalRM.GetString("NotAllObjectsAppearDialog");
-			m_PreviewGroupBox.Text					  = PelteLix.LocalRM.GetString("PreviewDialog");
-			m_DetailLevelLabel.Text					  = PelteLix.LocalRM.GetString("AMP_DetailLevelDialog");			
-			m_ViewDirectionLabel.Text				  = PelteLix.LocalRM.GetString("AMP_ViewDirectionDialog");
+			m_PreviewWarningLabel.Text				  = EPShared.LocalRM.GetString("NotAllObjectsAppearDialog");
+			m_PreviewGroupBox.Text					  = EPShared.LocalRM.GetString("PreviewDialog");
+			m_DetailLevelLabel.Text					  = EPShared.LocalRM.GetString("AMP_DetailLevelDialog");			
+			m_ViewDirectionLabel.Text				  = EPShared.LocalRM.GetString("AMP_ViewDirectionDialog");
 
-			m_FileNameLabel.Text					  = PelteLix.LocalRM.GetString("NewFami_AMP_lySymbolDialog");
+			m_FileNameLabel.Text					  = EPShared.LocalRM.GetString("NewFami_AMP_lySymbolDialog");
 
-			m_OKButton.Text							  = PelteLix.LocalRM.GetString("AMP_OKDialog");
-			m_CloseButton.Text						  = PelteLix.LocalRM.GetString("AMP_CloseDialog");
-			m_ApplyButton.Text						  = PelteLix.LocalRM.GetString("AMP_ApplyDialog");
+			m_OKButton.Text							  = EPShared.LocalRM.GetString("AMP_OKDialog");
+			m_CloseButton.Text						  = EPShared.LocalRM.GetString("AMP_CloseDialog");
+			m_ApplyButton.Text						  = EPShared.LocalRM.GetString("AMP_ApplyDialog");
 
-			EPToolTip.SetToolTip(m_DrawingFileBrowserButton, PelteLix.LocalRM.GetString("LoadDrawingToolTip"));
-			EPToolTip.SetToolTip(m_FilePickerButton, PelteLix.LocalRM.GetString("NewFamilyToolTip"));
+			EPToolTip.SetToolTip(m_DrawingFileBrowserButton, EPShared.LocalRM.GetString("LoadDrawingToolTip"));
+			EPToolTip.SetToolTip(m_FilePickerButton, EPShared.LocalRM.GetString("NewFamilyToolTip"));
 
 			// m_ImportData must exist before InitializeControls, which fills the combo boxes from
 			// its lists.
@@ -124,19 +124,19 @@ namespace DraviLix
 			// set dialog position
 			GetDialogPosition();
 
-			m_ViewDirectionComboBox.Items.Add(PelteLix.LocalRM.GetString("TopViewDirection"));
-			m_ViewDirectionComboBox.Items.Add(PelteLix.LocalRM.GetString("FrontViewDirection"));
-			m_ViewDirectionComboBox.Items.Add(PelteLix.LocalRM.GetString("LeftViewDirection"));
-			m_ViewDirectionComboBox.Items.Add(PelteLix.LocalRM.GetString("RightViewDirection"));
-			m_ViewDirectionComboBox.Items.Add(PelteLix.LocalRM.GetString("BottomViewDirection"));
-			m_ViewDirectionComboBox.Items.Add(PelteLix.LocalRM.GetString("BackViewDirection"));
-			m_ViewDirectionComboBox.Items.Add(PelteLix.LocalRM.GetString("IsoMetricViewDirection"));
+			m_ViewDirectionComboBox.Items.Add(EPShared.LocalRM.GetString("TopViewDirection"));
+			m_ViewDirectionComboBox.Items.Add(EPShared.LocalRM.GetString("FrontViewDirection"));
+			m_ViewDirectionComboBox.Items.Add(EPShared.LocalRM.GetString("LeftViewDirection"));
+			m_ViewDirectionComboBox.Items.Add(EPShared.LocalRM.GetString("RightViewDirection"));
+			m_ViewDirectionComboBox.Items.Add(EPShared.LocalRM.GetString("BottomViewDirection"));
+			m_ViewDirectionComboBox.Items.Add(EPShared.LocalRM.GetString("BackViewDirection"));
+			m_ViewDirectionComboBox.Items.Add(EPShared.LocalRM.GetString("IsoMetricViewDirection"));
 			m_ViewDirectionComboBox.SelectedIndex = 0;
 
-			m_DetailLevelComboBox.Items.Add(PelteLix.LocalRM.GetString("UndefinedDetailLevel"));
-			m_DetailLevelComboBox.Items.Add(PelteLix.LocalRM.GetString("CoarseDetailLevel"));
-			m_DetailLevelComboBox.Items.Add(PelteLix.LocalRM.GetString("MediumDetailLevel"));
-			m_DetailLevelComboBox.Items.Add(PelteLix.LocalRM.GetString("FineDetailLevel"));
+			m_DetailLevelComboBox.Items.Add(EPShared.LocalRM.GetString("UndefinedDetailLevel"));
+			m_DetailLevelComboBox.Items.Add(EPShared.LocalRM.GetString("CoarseDetailLevel"));
+			m_DetailLevelComboBox.Items.Add(EPShared.LocalRM.GetString("MediumDetailLevel"));
+			m_DetailLevelComboBox.Items.Add(EPShared.LocalRM.GetString("FineDetailLevel"));
 			m_DetailLevelComboBox.SelectedIndex = 0;
 
 			// Setting SelectedIndex to 0 after each fill assumes every list has at least one
@@ -455,8 +455,8 @@ namespace DraviLix
 			if (String.IsNullOrEmpty(filename))
 			{
 				RevitMessageBox.Show(
-					PelteLix.LocalRM.GetString("SpecifySourceFileNameMessage"), 
-					PelteLix.LocalRM.GetString("Error"),
+					EPShared.LocalRM.GetString("SpecifySourceFileNameMessage"), 
+					EPShared.LocalRM.GetString("Error"),
 					MessageBoxIcon.Error);
 				m_DrawingFileTextBox.Focus();
 				return false;
@@ -465,8 +465,8 @@ namespace DraviLix
 			if (!File.Exists(filename))
 			{
 				RevitMessageBox.Show(
-					PelteLix.LocalRM.GetString("SpecifySourceFileNameMessage"), 
-					PelteLix.LocalRM.GetString("Error"),
+					EPShared.LocalRM.GetString("SpecifySourceFileNameMessage"), 
+					EPShared.LocalRM.GetString("Error"),
 					MessageBoxIcon.Error);
 				m_DrawingFileTextBox.Focus();
 				return false;
@@ -477,8 +477,8 @@ namespace DraviLix
 			if (String.IsNullOrEmpty(filename))
 			{
 				RevitMessageBox.Show(
-					PelteLix.LocalRM.GetString("SpecifyFileNameMessage"), 
-					PelteLix.LocalRM.GetString("Error"),
+					EPShared.LocalRM.GetString("SpecifyFileNameMessage"), 
+					EPShared.LocalRM.GetString("Error"),
 					MessageBoxIcon.Error);
 				m_FilenameTextBox.Focus();
 				return false;
@@ -490,8 +490,8 @@ namespace DraviLix
 			if (String.Compare(fi.Extension, ".rfa", true) != 0)
 			{
 				RevitMessageBox.Show(
-					PelteLix.LocalRM.GetString("NoRFAExtension"), 
-					PelteLix.LocalRM.GetString("Error"),
+					EPShared.LocalRM.GetString("NoRFAExtension"), 
+					EPShared.LocalRM.GetString("Error"),
 					MessageBoxIcon.Error);
 				m_FilenameTextBox.Focus();
 				return false;
@@ -504,8 +504,8 @@ namespace DraviLix
 				RevitUtility.CompareFileNames(m_ImportData.CurDocument.PathName, filename) != 0)
 			{
 				DialogResult dr = RevitMessageBox.Show(
-					PelteLix.LocalRM.GetString("DestinationOverWrite"), 
-					PelteLix.LocalRM.GetString("Warning"),
+					EPShared.LocalRM.GetString("DestinationOverWrite"), 
+					EPShared.LocalRM.GetString("Warning"),
 					MessageBoxButtons.YesNoCancel,
 					MessageBoxIcon.Warning);
 				if (dr == DialogResult.Yes)
@@ -598,7 +598,7 @@ namespace DraviLix
 			}
 
 			// Only the 2D symbol type imports the chosen view alone.
-			if (String.Compare(m_ImageTypeComboBox.SelectedItem.ToString(), PelteLix.LocalRM.GetString("TwoDDWGSymbolDimensionType"), true) == 0)
+			if (String.Compare(m_ImageTypeComboBox.SelectedItem.ToString(), EPShared.LocalRM.GetString("TwoDDWGSymbolDimensionType"), true) == 0)
 			{
 				m_ImportData.ImportThisViewOnly = true;
 			}
@@ -640,7 +640,7 @@ namespace DraviLix
 			if (ValidateFileName())
 			{
 				// Remove Imported CAD Files Before Making New Ones!!!
-				m_Viewer.TransactionContainer.Start(PelteLix.LocalRM.GetString("ObtainDrawingImageTransaction"));
+				m_Viewer.TransactionContainer.Start(EPShared.LocalRM.GetString("ObtainDrawingImageTransaction"));
 				m_Viewer.DeleteSelected();
 				m_Viewer.TransactionContainer.Commit();
 
@@ -658,10 +658,10 @@ namespace DraviLix
 					if (!m_ImportData.Import())
 					{
 						RevitMessageBox.Show(
-							PelteLix.LocalRM.GetString("CannotImport_String") + 
+							EPShared.LocalRM.GetString("CannotImport_String") + 
 								Path.GetFileName(m_ImportData.ImportFileFullName) + 
-								PelteLix.LocalRM.GetString("_InSettingString"), 
-							PelteLix.LocalRM.GetString("ImportString"), 
+								EPShared.LocalRM.GetString("_InSettingString"), 
+							EPShared.LocalRM.GetString("ImportString"), 
 							MessageBoxIcon.Warning);
 					}
                     else 
@@ -673,7 +673,7 @@ namespace DraviLix
 				{
 					RevitMessageBox.Show(
 						exc.ToString(), 
-						PelteLix.LocalRM.GetString("ImportFailedString"),
+						EPShared.LocalRM.GetString("ImportFailedString"),
 						MessageBoxIcon.Error);
 				}
 			}
@@ -700,7 +700,7 @@ namespace DraviLix
 		/// </summary>
 		private void OnCloseButtonClick(object sender, EventArgs e)
 		{
-			m_Viewer.TransactionContainer.Start(PelteLix.LocalRM.GetString("ObtainDrawingImageTransaction"));
+			m_Viewer.TransactionContainer.Start(EPShared.LocalRM.GetString("ObtainDrawingImageTransaction"));
 			m_Viewer.DeleteSelected();
 			m_Viewer.TransactionContainer.Commit();
 			DialogResult = m_ImportData.CompleteTransaction();
@@ -755,7 +755,7 @@ namespace DraviLix
 		{
 			using (OpenFileDialog fileDlg = new OpenFileDialog())
 			{
-				fileDlg.Title = PelteLix.LocalRM.GetString("ImportDWGTitle");
+				fileDlg.Title = EPShared.LocalRM.GetString("ImportDWGTitle");
 				fileDlg.Filter = ApplicationUtility.GetString("DWGFilePickerFilter");
 				fileDlg.RestoreDirectory = true;
 
@@ -827,7 +827,7 @@ namespace DraviLix
 		{
 			// A 2D symbol type previews from the top and every other type from the front. The
 			// match is case-insensitive against the localized name.
-			if (String.Compare(m_ImageTypeComboBox.SelectedItem.ToString(), PelteLix.LocalRM.GetString("TwoDDWGSymbolDimensionType"), true) == 0)
+			if (String.Compare(m_ImageTypeComboBox.SelectedItem.ToString(), EPShared.LocalRM.GetString("TwoDDWGSymbolDimensionType"), true) == 0)
 			{
 				m_ViewDirectionComboBox.SelectedIndex = (int)Graphics3DData.ViewDirections.Top;
 			}

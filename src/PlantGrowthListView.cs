@@ -234,7 +234,7 @@ namespace DraviLix
 
             // The compare ignores case. The localized type-name text marks a header-like row that
             // must not be edited.
-            if (string.Compare(PelteLix.LocalRM.GetString("TypeNamePlantFamilyType"), m_ListItem.SubItems[0].Text, true) == 0 || string.Compare(string.Empty,m_ListItem.SubItems[0].Text,true) == 0)
+            if (string.Compare(EPShared.LocalRM.GetString("TypeNamePlantFamilyType"), m_ListItem.SubItems[0].Text, true) == 0 || string.Compare(string.Empty,m_ListItem.SubItems[0].Text,true) == 0)
             {
                 return;
             }
@@ -429,7 +429,7 @@ namespace DraviLix
                 // The scale is only a rough bound. Steps of 1 per header field and 2 per row move
                 // the bar, and SetMaxValue fills it at the end.
                 pd.MaxValue = 10000;
-                pd.Message = PelteLix.LocalRM.GetString("ProgressbarImportMessage");
+                pd.Message = EPShared.LocalRM.GetString("ProgressbarImportMessage");
                 pd.ShowForm();
                 pd.Refresh();
                 List<KeyValuePair<string, PlantField>> FieldNames = new List<KeyValuePair<string, PlantField>>();
@@ -529,7 +529,7 @@ namespace DraviLix
                 {
                     if (!bScientificNamePresent || !bCommonNamePresent)
                     {
-                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("ValidTypeCommonOrScientificName"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(EPShared.LocalRM.GetString("ValidTypeCommonOrScientificName"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                         pd.SetMaxValue();
                         System.Threading.Thread.Sleep(300);
                         pd.Close();
@@ -545,11 +545,11 @@ namespace DraviLix
                 {
 
                     List<string> warningOptions = new List<string>();
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseFeetUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseInchUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseMeterUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseCentimeterUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseMillimeterUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseFeetUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseInchUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseMeterUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseCentimeterUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseMillimeterUnitsOption"));
                     int defaultOption = -1;
                     switch (dut)
                     {
@@ -572,27 +572,27 @@ namespace DraviLix
                             defaultOption = 4;
                             break;
                     }
-                    WarningOptionsForm fileOptionsForm = new WarningOptionsForm(_Document.PathName, "ReadPlantFile", PelteLix.LocalRM.GetString("SelectedFileHasLengthMessage"), warningOptions, defaultOption);
+                    WarningOptionsForm fileOptionsForm = new WarningOptionsForm(_Document.PathName, "ReadPlantFile", EPShared.LocalRM.GetString("SelectedFileHasLengthMessage"), warningOptions, defaultOption);
                     fileOptionsForm.ShowDialog();
                     if (fileOptionsForm.DialogResult == DialogResult.OK)
                     {
-                        if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseFeetUnitsOption"), true) == 0)
+                        if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseFeetUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_DECIMAL_FEET;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseInchUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseInchUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_DECIMAL_INCHES;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseMeterUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseMeterUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_METERS;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseCentimeterUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseCentimeterUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_CENTIMETERS;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseMillimeterUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseMillimeterUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_MILLIMETERS;
                         }
@@ -696,7 +696,7 @@ namespace DraviLix
                     {
                         if (_strFileLine.IndexOf(_strSeparator) >= 0)
                         {
-                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("ColumnMisMatchMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                            RevitMessageBox.Show(EPShared.LocalRM.GetString("ColumnMisMatchMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                             return (false);
                         }
                     }
@@ -815,7 +815,7 @@ namespace DraviLix
             int nColumnIndex = 0;
             if (System.IO.File.Exists(_strExportFileName))
             {
-                DialogResult wasOverwrite = RevitMessageBox.Show(PelteLix.LocalRM.GetString("FileExistsOverwriteMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                DialogResult wasOverwrite = RevitMessageBox.Show(EPShared.LocalRM.GetString("FileExistsOverwriteMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 if (wasOverwrite == DialogResult.No)
                 {
                     return;
@@ -850,11 +850,11 @@ namespace DraviLix
                 {
 
                     List<string> warningOptions = new List<string>();
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseFeetUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseInchUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseMeterUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseCentimeterUnitsOption"));
-                    warningOptions.Add(PelteLix.LocalRM.GetString("UseMillimeterUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseFeetUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseInchUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseMeterUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseCentimeterUnitsOption"));
+                    warningOptions.Add(EPShared.LocalRM.GetString("UseMillimeterUnitsOption"));
                     int defaultOption = -1;
                     switch (dut)
                     {
@@ -877,27 +877,27 @@ namespace DraviLix
                             defaultOption = 4;
                             break;
                     }
-                    WarningOptionsForm fileOptionsForm = new WarningOptionsForm(_Document.PathName, "WritePlantFile", PelteLix.LocalRM.GetString("FieldsFoundWithLengthMessage"), warningOptions, defaultOption);
+                    WarningOptionsForm fileOptionsForm = new WarningOptionsForm(_Document.PathName, "WritePlantFile", EPShared.LocalRM.GetString("FieldsFoundWithLengthMessage"), warningOptions, defaultOption);
                     fileOptionsForm.ShowDialog();
                     if (fileOptionsForm.DialogResult == DialogResult.OK)
                     {
-                        if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseFeetUnitsOption"), true) == 0)
+                        if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseFeetUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_DECIMAL_FEET;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseInchUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseInchUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_DECIMAL_INCHES;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseMeterUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseMeterUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_METERS;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseCentimeterUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseCentimeterUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_CENTIMETERS;
                         }
-                        else if (string.Compare(fileOptionsForm.WarningOption, PelteLix.LocalRM.GetString("UseMillimeterUnitsOption"), true) == 0)
+                        else if (string.Compare(fileOptionsForm.WarningOption, EPShared.LocalRM.GetString("UseMillimeterUnitsOption"), true) == 0)
                         {
                             dut = DisplayUnitType.DUT_MILLIMETERS;
                         }
@@ -924,11 +924,11 @@ namespace DraviLix
                                 // Length parameters are recognised by localized display name, not
                                 // by PlantField. A renamed resource string would therefore export
                                 // that value unconverted.
-                                if (string.Compare(WithinFamilyParameterWrapper.DisplayName, PelteLix.LocalRM.GetString("HeightPlantFamilyParameter"), true) != 0
-                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) != 0
-                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) != 0
-                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) != 0
-                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) != 0)                                    
+                                if (string.Compare(WithinFamilyParameterWrapper.DisplayName, EPShared.LocalRM.GetString("HeightPlantFamilyParameter"), true) != 0
+                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) != 0
+                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) != 0
+                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) != 0
+                                    && string.Compare(WithinFamilyParameterWrapper.DisplayName, EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) != 0)                                    
                                 {
                                     FileRowInfo.Add(WithinFamilyParameterWrapper.Value);
                                 }
@@ -964,14 +964,14 @@ namespace DraviLix
                 }
 
                 myWriter.Close();
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("ExportCompleteMessage"), PelteLix.LocalRM.GetString("InformationString"), MessageBoxIcon.Information);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("ExportCompleteMessage"), EPShared.LocalRM.GetString("InformationString"), MessageBoxIcon.Information);
                 // Wrapping the path in quotes keeps paths with spaces as a single argument. The
                 // shell opens the file with its associated program.
                 System.Diagnostics.Process.Start("\"" + _strExportFileName + "\"");
             }
             catch (Exception ex)
             {
-                RevitMessageBox.Show(ex.Message, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(ex.Message, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
             }
         }
         /// <summary>
@@ -1027,7 +1027,7 @@ namespace DraviLix
             string strFileLine = string.Empty;
             if (System.IO.File.Exists(_strExportFileName))
             {
-                System.Windows.Forms.DialogResult wasOverwrite = RevitMessageBox.Show(PelteLix.LocalRM.GetString("FileExistsOverwriteMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                System.Windows.Forms.DialogResult wasOverwrite = RevitMessageBox.Show(EPShared.LocalRM.GetString("FileExistsOverwriteMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 if (wasOverwrite == DialogResult.No)
                 {
                     return;
@@ -1057,12 +1057,12 @@ namespace DraviLix
                 }
 
                 myWriter.Close();
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("ExportCompleteMessage"), PelteLix.LocalRM.GetString("InformationString"), MessageBoxIcon.Information);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("ExportCompleteMessage"), EPShared.LocalRM.GetString("InformationString"), MessageBoxIcon.Information);
                 System.Diagnostics.Process.Start("\"" + _strExportFileName + "\"");
             }
             catch (Exception ex)
             {
-                RevitMessageBox.Show(ex.Message, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(ex.Message, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
             }
         }
         #endregion

@@ -80,13 +80,13 @@ namespace DraviLix
 			string sParameterName = m_ParameterListView.Items[_nChangedIndex].SubItems[0].Text;
 			string sParameterValue = m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text;
 			
-			if( string.Compare( PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), sParameterName , true) == 0 )  
+			if( string.Compare( EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), sParameterName , true) == 0 )  
 			{
 				try
 				{
 					// The "not available" text and an empty value are left unchanged, so the user
 					// can clear the service life.
-					if( ( string.Compare( sParameterValue, PelteLix.LocalRM.GetString("NotAvailableString"), true) == 0 || sParameterValue == string.Empty ) )
+					if( ( string.Compare( sParameterValue, EPShared.LocalRM.GetString("NotAvailableString"), true) == 0 || sParameterValue == string.Empty ) )
 					{
 						m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = sParameterValue;
 					}
@@ -98,20 +98,20 @@ namespace DraviLix
 					{
 						// Invalid input empties the cell, which OnButtonOkClicked later stores as
 						// "not available".
-						RevitMessageBox.Show( PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error );
+						RevitMessageBox.Show( EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error );
 						m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
 
 					}
 				}
 				catch (Exception )
 				{
-					RevitMessageBox.Show (PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+					RevitMessageBox.Show (EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
 					m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
 					m_ParameterListView.SetFocus(_nChangedIndex);
 				}
 			}
-			else if( string.Compare( PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), sParameterName , true) == 0 )  
+			else if( string.Compare( EPShared.LocalRM.GetString("MaximumString") + " " + EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), sParameterName , true) == 0 )  
 			{
 				try
 				{
@@ -125,13 +125,13 @@ namespace DraviLix
 				}
 				catch (Exception )
 				{
-					RevitMessageBox.Show (PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+					RevitMessageBox.Show (EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("MaximumString") + " " + EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
 					m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
 					m_ParameterListView.SetFocus(_nChangedIndex);
 				}
 			}
-			else if( string.Compare( PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), sParameterName , true) == 0 )  
+			else if( string.Compare( EPShared.LocalRM.GetString("MaximumString") + " " + EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), sParameterName , true) == 0 )  
 			{
 				try
 				{
@@ -142,7 +142,7 @@ namespace DraviLix
 				}
 				catch (Exception )
 				{
-					RevitMessageBox.Show (PelteLix.LocalRM.GetString("NeedValidInputFor_") + PelteLix.LocalRM.GetString("MaximumString") + " " + PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+					RevitMessageBox.Show (EPShared.LocalRM.GetString("NeedValidInputFor_") + EPShared.LocalRM.GetString("MaximumString") + " " + EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 					m_ParameterListView.Items[_nChangedIndex].SubItems[1].Text = string.Empty;
 					m_ParameterListView.CurrListItem = m_ParameterListView.Items[_nChangedIndex];
 					m_ParameterListView.SetFocus(_nChangedIndex);
@@ -152,34 +152,34 @@ namespace DraviLix
 
 		private void InitializeData() 
 		{
-			m_ButtonOk.Text =	PelteLix.LocalRM.GetString( "AMP_OKDialog");
-			m_ButtonCancel.Text =	PelteLix.LocalRM.GetString( "AMP_CancelDialog" );
+			m_ButtonOk.Text =	EPShared.LocalRM.GetString( "AMP_OKDialog");
+			m_ButtonCancel.Text =	EPShared.LocalRM.GetString( "AMP_CancelDialog" );
 
 			m_ParameterListView.View = System.Windows.Forms.View.Details;
-			m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Parameter" ) );
-			m_ParameterListView.Columns.Add( PelteLix.LocalRM.GetString( "Value" ) );
+			m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Parameter" ) );
+			m_ParameterListView.Columns.Add( EPShared.LocalRM.GetString( "Value" ) );
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {this.m_ParameterListView});
 			m_ParameterListView.Columns[0].Width = 215;
 			m_ParameterListView.Columns[1].Width = 215;
 			ListViewItem lvItem = null;
 			string sValue = string.Empty;
 
-			this.Text = PelteLix.LocalRM.GetString( "ModifyDialog" ) + " " + PelteLix.LocalRM.GetString( "PlantDialog" );
+			this.Text = EPShared.LocalRM.GetString( "ModifyDialog" ) + " " + EPShared.LocalRM.GetString( "PlantDialog" );
 
 			// The type index must point into the list, or indexing here throws before the dialog
 			// can show.
-			m_TypeLbl.Text = PelteLix.LocalRM.GetString(  "FamilyString" ) + " : " + m_FamilySymbolContainerList[ m_nTypeIndex ].FamilySymbol.Family.Name;
-			m_lblPlantName.Text = PelteLix.LocalRM.GetString( "PlantTypePlantFamilyParameter" ) + " : " + m_FamilySymbolContainerList[ m_nTypeIndex ].FamilySymbol.Name;
+			m_TypeLbl.Text = EPShared.LocalRM.GetString(  "FamilyString" ) + " : " + m_FamilySymbolContainerList[ m_nTypeIndex ].FamilySymbol.Family.Name;
+			m_lblPlantName.Text = EPShared.LocalRM.GetString( "PlantTypePlantFamilyParameter" ) + " : " + m_FamilySymbolContainerList[ m_nTypeIndex ].FamilySymbol.Name;
 
 			
 			//SERVICE LIFE 
-			sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+			sValue = EPShared.LocalRM.GetString("NotAvailableString");
 			lvItem = new ListViewItem();
-			lvItem = m_ParameterListView.Items.Add( PelteLix.LocalRM.GetString( "GrowthServiceLifePlantFamilyParameter" ), PelteLix.LocalRM.GetString( "GrowthServiceLifePlantFamilyParameter" ), string.Empty );
+			lvItem = m_ParameterListView.Items.Add( EPShared.LocalRM.GetString( "GrowthServiceLifePlantFamilyParameter" ), EPShared.LocalRM.GetString( "GrowthServiceLifePlantFamilyParameter" ), string.Empty );
 
 			// A stored "not available" value, in any letter case, is shown using the current
 			// localised text.
-			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].ServiceLife, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].ServiceLife, EPShared.LocalRM.GetString("NotAvailableString"), true) != 0 )
 			{
 				sValue = m_FamilySymbolContainerList[ m_nTypeIndex ].ServiceLife;
 			}
@@ -188,11 +188,11 @@ namespace DraviLix
 			lvItem.SubItems[lvItem.SubItems.Count -1].Text = sValue;
 			
 			//MAXIMUM HEIGHT
-			sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+			sValue = EPShared.LocalRM.GetString("NotAvailableString");
 			lvItem = new ListViewItem();
-			lvItem = m_ParameterListView.Items.Add( PelteLix.LocalRM.GetString( "MaximumString" )+ " " +  PelteLix.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ), PelteLix.LocalRM.GetString( "MaximumString" ) + " " +  PelteLix.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ), string.Empty);
+			lvItem = m_ParameterListView.Items.Add( EPShared.LocalRM.GetString( "MaximumString" )+ " " +  EPShared.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ), EPShared.LocalRM.GetString( "MaximumString" ) + " " +  EPShared.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ), string.Empty);
 			
-			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxHeight, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxHeight, EPShared.LocalRM.GetString("NotAvailableString"), true) != 0 )
 			{
 				// Stored heights are plain numbers in internal units, converted here to the
 				// project's display units; if the stored value is "not available", the row keeps
@@ -205,11 +205,11 @@ namespace DraviLix
 			
 			
 			//MAXIMUM WIDTH
-			sValue = PelteLix.LocalRM.GetString("NotAvailableString");
+			sValue = EPShared.LocalRM.GetString("NotAvailableString");
 			lvItem = new ListViewItem();
-			lvItem = m_ParameterListView.Items.Add( PelteLix.LocalRM.GetString( "MaximumString" )+ " " +  PelteLix.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ), PelteLix.LocalRM.GetString( "MaximumString" ) + " " +  PelteLix.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ), string.Empty);
+			lvItem = m_ParameterListView.Items.Add( EPShared.LocalRM.GetString( "MaximumString" )+ " " +  EPShared.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ), EPShared.LocalRM.GetString( "MaximumString" ) + " " +  EPShared.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ), string.Empty);
 			
-			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxWidth, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+			if( string.Compare( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxWidth, EPShared.LocalRM.GetString("NotAvailableString"), true) != 0 )
 			{
 				RevitGeometry.Units_ConvertDoubleToString( (ValueConversion.ToDouble( m_FamilySymbolContainerList[ m_nTypeIndex ].MaxWidth)) ,  m_FormatOptions.DisplayUnits, m_FormatOptions.Accuracy, m_UnitSymbolType, m_Units, ref sValue, true );
 			}
@@ -247,11 +247,11 @@ namespace DraviLix
 					sParameterName = m_ParameterListView.Items[j].SubItems[0].Text;
 					sParameterValue = m_ParameterListView.Items[j].SubItems[1].Text;
 					
-					if( string.Compare( sParameterName, PelteLix.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), true) == 0 )
+					if( string.Compare( sParameterName, EPShared.LocalRM.GetString("GrowthServiceLifePlantFamilyParameter"), true) == 0 )
 					{
 						nValue = 1.0;
-						sFormattedValue = PelteLix.LocalRM.GetString("NotAvailableString");
-						if( sParameterValue != null && sParameterValue != string.Empty && string.Compare(sParameterValue, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+						sFormattedValue = EPShared.LocalRM.GetString("NotAvailableString");
+						if( sParameterValue != null && sParameterValue != string.Empty && string.Compare(sParameterValue, EPShared.LocalRM.GetString("NotAvailableString"), true) != 0 )
 						{
 							// Service life is parsed as a plain whole number of years, without
 							// any unit conversion.
@@ -263,11 +263,11 @@ namespace DraviLix
 						m_FamilySymbolContainerList[ (int)m_nTypeIndex ].ServiceLife = sFormattedValue;
 						
 					}
-					else if( string.Compare( sParameterName, PelteLix.LocalRM.GetString( "MaximumString" ) + " " +  PelteLix.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ) , true) == 0 )
+					else if( string.Compare( sParameterName, EPShared.LocalRM.GetString( "MaximumString" ) + " " +  EPShared.LocalRM.GetString( "PlantHeightPlantFamilyParameter" ) , true) == 0 )
 					{
 						nValue = 1.0;
-						sFormattedValue = PelteLix.LocalRM.GetString("NotAvailableString");
-						if( sParameterValue != null && sParameterValue != string.Empty && string.Compare(sParameterValue, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+						sFormattedValue = EPShared.LocalRM.GetString("NotAvailableString");
+						if( sParameterValue != null && sParameterValue != string.Empty && string.Compare(sParameterValue, EPShared.LocalRM.GetString("NotAvailableString"), true) != 0 )
 						{
 							if( RevitGeometry.Units_ConvertStringToDouble( sParameterValue, m_Units, Autodesk.Revit.DB.UnitType.UT_Length,ref nValue ) )
 								sFormattedValue = ValueConversion.ToString( nValue );
@@ -276,11 +276,11 @@ namespace DraviLix
 						m_FamilySymbolContainerList[ m_nTypeIndex ].MaxHeight = sFormattedValue;
 						
 					}
-					else if( string.Compare( sParameterName, PelteLix.LocalRM.GetString("MaximumString") + " " +  PelteLix.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ) , true) == 0 )
+					else if( string.Compare( sParameterName, EPShared.LocalRM.GetString("MaximumString") + " " +  EPShared.LocalRM.GetString( "PlantWidthPlantFamilyParameter" ) , true) == 0 )
 					{
 						nValue = 1.0;
-						sFormattedValue = PelteLix.LocalRM.GetString("NotAvailableString");
-						if( sParameterValue != null && sParameterValue != string.Empty && string.Compare(sParameterValue, PelteLix.LocalRM.GetString("NotAvailableString"), true) != 0 )
+						sFormattedValue = EPShared.LocalRM.GetString("NotAvailableString");
+						if( sParameterValue != null && sParameterValue != string.Empty && string.Compare(sParameterValue, EPShared.LocalRM.GetString("NotAvailableString"), true) != 0 )
 						{
 							if( RevitGeometry.Units_ConvertStringToDouble( sParameterValue, m_Units,  Autodesk.Revit.DB.UnitType.UT_Length,ref nValue) )
 								sFormattedValue = ValueConversion.ToString( nValue );
@@ -404,9 +404,9 @@ namespace DraviLix
 		/// </summary>
 		public FamilySymbolContainer()
 		{
-			m_ServiceLife = PelteLix.LocalRM.GetString("NotAvailableString");
-			m_MaxHeight = PelteLix.LocalRM.GetString("NotAvailableString");
-			m_MaxWidth = PelteLix.LocalRM.GetString("NotAvailableString");
+			m_ServiceLife = EPShared.LocalRM.GetString("NotAvailableString");
+			m_MaxHeight = EPShared.LocalRM.GetString("NotAvailableString");
+			m_MaxWidth = EPShared.LocalRM.GetString("NotAvailableString");
 		}
 		public Autodesk.Revit.DB.FamilySymbol FamilySymbol
 		{

@@ -88,7 +88,7 @@ namespace DraviLix
                         if (CurrentElement != null)
                         {
                             // Is it a Region or Sub-Region?
-                            if (String.Compare(CurrentElement.Name, PelteLix.LocalRM.GetString("SubRegionElement"), true) == 0)
+                            if (String.Compare(CurrentElement.Name, EPShared.LocalRM.GetString("SubRegionElement"), true) == 0)
                             {
                                 // Make sure it's not already in the list
                                 KeyValuePair<string, Element> TempPair = new KeyValuePair<string, Element>(CurrentElement.UniqueId, CurrentElement);
@@ -109,7 +109,7 @@ namespace DraviLix
                     {
                         if (CurrentElement != null)
                         {
-                            if (String.Compare(CurrentElement.Name, PelteLix.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0)
+                            if (String.Compare(CurrentElement.Name, EPShared.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0)
                             {
                                 // Make sure it's not already in the list
                                 KeyValuePair<string, Element> TempPair = new KeyValuePair<string, Element>(CurrentElement.UniqueId, CurrentElement);
@@ -345,7 +345,7 @@ namespace DraviLix
 
                                             if (TempMassElement != null)
                                             {
-                                                if (String.Compare(TempMassElement.Name, PelteLix.LocalRM.GetString("SubRegionElement"), true) == 0)
+                                                if (String.Compare(TempMassElement.Name, EPShared.LocalRM.GetString("SubRegionElement"), true) == 0)
                                                 {
                                                     if (String.Compare(UniqueIDParameter.AsString(), TempMassElement.UniqueId, true) == 0)
                                                     {
@@ -372,7 +372,7 @@ namespace DraviLix
                                                 Element TempMassElement = DetailFilledRegions[j];
                                                 if (TempMassElement != null)
                                                 {
-                                                    if (String.Compare(TempMassElement.Name, PelteLix.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0)
+                                                    if (String.Compare(TempMassElement.Name, EPShared.LocalRM.GetString("DetailFilledRegionElementName"), true) == 0)
                                                     {
                                                         if (String.Compare(UniqueIDParameter.AsString(), TempMassElement.UniqueId, true) == 0)
                                                         {

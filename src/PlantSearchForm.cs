@@ -57,13 +57,13 @@ namespace DraviLix
       this.Text = _strFormName;
 
       // Initialize Labels
-      m_ParameterLabel.Text = PelteLix.LocalRM.GetString("AMP_ParameterDialog");
-      m_FilterLabel.Text = PelteLix.LocalRM.GetString("Fi_AMP_lterDialog");
-      m_AddButton.Text = PelteLix.LocalRM.GetString("AMP_AddDialog");
-      m_ModifyButton.Text = PelteLix.LocalRM.GetString("AMP_ModifyDialog");
-      m_DeleteButton.Text = PelteLix.LocalRM.GetString("AMP_DeleteDialog");
-      m_FindButton.Text = PelteLix.LocalRM.GetString("AMP_FindDialog");
-      m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
+      m_ParameterLabel.Text = EPShared.LocalRM.GetString("AMP_ParameterDialog");
+      m_FilterLabel.Text = EPShared.LocalRM.GetString("Fi_AMP_lterDialog");
+      m_AddButton.Text = EPShared.LocalRM.GetString("AMP_AddDialog");
+      m_ModifyButton.Text = EPShared.LocalRM.GetString("AMP_ModifyDialog");
+      m_DeleteButton.Text = EPShared.LocalRM.GetString("AMP_DeleteDialog");
+      m_FindButton.Text = EPShared.LocalRM.GetString("AMP_FindDialog");
+      m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
 
       // Initialize Strings;
       m_strSettingsPrefix = _strFormName.Replace(" ", "");
@@ -111,13 +111,13 @@ namespace DraviLix
         // These family parameters are kept out of the choices, so they can never be added as
         // search criteria.
         if ((string.Compare(strParameterName,
-          PelteLix.LocalRM.GetString("PlantingSymbolPlantFamilyParameter"), true) != 0) &&
+          EPShared.LocalRM.GetString("PlantingSymbolPlantFamilyParameter"), true) != 0) &&
           (string.Compare(strParameterName,
-          PelteLix.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter"), true) != 0) &&
+          EPShared.LocalRM.GetString("GenericModelSymbolPlantFamilyParameter"), true) != 0) &&
           (string.Compare(strParameterName,
-          PelteLix.LocalRM.GetString("PlantCountPlantFamilyParameter"), true) != 0) &&
+          EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter"), true) != 0) &&
           (string.Compare(strParameterName,
-          PelteLix.LocalRM.GetString("PlacementIDFamilyParameter"), true) != 0))
+          EPShared.LocalRM.GetString("PlacementIDFamilyParameter"), true) != 0))
         {
           m_ParameterComboBox.Items.Add(strParameterName);
         }
@@ -137,9 +137,9 @@ namespace DraviLix
 
       // Add column headers
       m_SearchPlantListView.View = System.Windows.Forms.View.Details;
-      m_SearchPlantListView.Columns.Add(PelteLix.LocalRM.GetString("ParameterString"), 140, HorizontalAlignment.Left);
-      m_SearchPlantListView.Columns.Add(PelteLix.LocalRM.GetString("ComparisonTypeString"), 140, HorizontalAlignment.Left);
-      m_SearchPlantListView.Columns.Add(PelteLix.LocalRM.GetString("FilterString"), 140, HorizontalAlignment.Left);
+      m_SearchPlantListView.Columns.Add(EPShared.LocalRM.GetString("ParameterString"), 140, HorizontalAlignment.Left);
+      m_SearchPlantListView.Columns.Add(EPShared.LocalRM.GetString("ComparisonTypeString"), 140, HorizontalAlignment.Left);
+      m_SearchPlantListView.Columns.Add(EPShared.LocalRM.GetString("FilterString"), 140, HorizontalAlignment.Left);
 
       // Populate list view with search parameters
       string strParamName = string.Empty;
@@ -160,11 +160,11 @@ namespace DraviLix
           searchParameterListViewItem.SubItems.Add(strPlantComparisonType);
 
           // Convert Doubles stored in XML files
-          if ((string.Compare(strParamName, PelteLix.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0) ||
-            (string.Compare(strParamName, PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0) ||
-            (string.Compare(strParamName, PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0) ||
-            (string.Compare(strParamName, PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0) ||
-            (string.Compare(strParamName, PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0))
+          if ((string.Compare(strParamName, EPShared.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0) ||
+            (string.Compare(strParamName, EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0) ||
+            (string.Compare(strParamName, EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0) ||
+            (string.Compare(strParamName, EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0) ||
+            (string.Compare(strParamName, EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0))
           {
             // Convert Decimal Value to String based on current format option.
             RevitGeometry.Units_ConvertDoubleToString(ValueConversion.ToDouble(strPlantFilter), m_FormatOptions.DisplayUnits,
@@ -211,11 +211,11 @@ namespace DraviLix
           "ComparisionType" + Convert.ToString(nControlCount + 1), m_SearchPlantListView.Items[nControlCount].SubItems[1].Text);
 
         // Convert Doubles for storing in XML files
-        if ((string.Compare(m_SearchPlantListView.Items[nControlCount].Text, PelteLix.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0) ||
-          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0) ||
-          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0) ||
-          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0) ||
-          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0))
+        if ((string.Compare(m_SearchPlantListView.Items[nControlCount].Text, EPShared.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0) ||
+          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0) ||
+          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0) ||
+          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0) ||
+          (string.Compare(m_SearchPlantListView.Items[nControlCount].Text, EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0))
         {
           double dblLengthValue = 0.0;
           // The last argument here is false, while FormatFilterValue passes no such argument. The
@@ -313,7 +313,7 @@ namespace DraviLix
       }
       else
       {
-        RevitMessageBox.Show(PelteLix.LocalRM.GetString("ParameterNotSelectedMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+        RevitMessageBox.Show(EPShared.LocalRM.GetString("ParameterNotSelectedMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
       }
     }
 
@@ -382,11 +382,11 @@ namespace DraviLix
     {
       string strPlantParameter = (string)m_ParameterComboBox.SelectedItem;
 
-      if ((string.Compare(strPlantParameter, PelteLix.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0) ||
-      (string.Compare(strPlantParameter, PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0) ||
-      (string.Compare(strPlantParameter, PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0) ||
-      (string.Compare(strPlantParameter, PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0) ||
-      (string.Compare(strPlantParameter, PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0))
+      if ((string.Compare(strPlantParameter, EPShared.LocalRM.GetString("HeightPlantFamilyParameter"), true) == 0) ||
+      (string.Compare(strPlantParameter, EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) == 0) ||
+      (string.Compare(strPlantParameter, EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) == 0) ||
+      (string.Compare(strPlantParameter, EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) == 0) ||
+      (string.Compare(strPlantParameter, EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) == 0))
       {
         string strLengthValue = string.Empty;
 
@@ -427,7 +427,7 @@ namespace DraviLix
         ProgressBarForm barForm = new ProgressBarForm();
         barForm.MinValue = 0;
         barForm.MaxValue = m_SearchPlantListView.Items.Count;
-        barForm.Message = PelteLix.LocalRM.GetString("ProgressbarSearchingMessage");
+        barForm.Message = EPShared.LocalRM.GetString("ProgressbarSearchingMessage");
         barForm.ShowForm();
         barForm.Refresh();
 
@@ -439,15 +439,15 @@ namespace DraviLix
           // Only the five length parameters are converted. Every other parameter passes its filter
           // text through unchanged.
           if ((string.Compare(m_SearchPlantListView.Items[searchIndexCount].Text,
-            PelteLix.LocalRM.GetString("HeightPlantFamilyParameter"), true) != 0) &&
+            EPShared.LocalRM.GetString("HeightPlantFamilyParameter"), true) != 0) &&
             (string.Compare(m_SearchPlantListView.Items[searchIndexCount].Text,
-            PelteLix.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) != 0) &&
+            EPShared.LocalRM.GetString("CharacteristicsFoliageSizePlantFamilyParameter"), true) != 0) &&
             (string.Compare(m_SearchPlantListView.Items[searchIndexCount].Text,
-            PelteLix.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) != 0) &&
+            EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter"), true) != 0) &&
             (string.Compare(m_SearchPlantListView.Items[searchIndexCount].Text,
-            PelteLix.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) != 0) &&
+            EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter"), true) != 0) &&
             (string.Compare(m_SearchPlantListView.Items[searchIndexCount].Text,
-            PelteLix.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) != 0))
+            EPShared.LocalRM.GetString("PlantSpacingPlantFamilyParameter"), true) != 0))
           {
             searchPlantParameter = new SearchPlantParameter(ManagePlants.FindPlantComparisonType(m_SearchPlantListView.Items[searchIndexCount].SubItems[1].Text),
               m_SearchPlantListView.Items[searchIndexCount].SubItems[2].Text);

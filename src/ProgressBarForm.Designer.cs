@@ -17,7 +17,7 @@ namespace DraviLix
 		public ProgressBarForm()
 		{
 			InitializeComponent();
-			this.Text = PelteLix.LocalRM.GetString("ProgressDialog");
+			this.Text = EPShared.LocalRM.GetString("ProgressDialog");
             SetupProgressBar();
 
             StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

@@ -62,7 +62,7 @@ namespace DraviLix
             m_ProgressBarForm.ShowForm();
             m_ProgressBarForm.Refresh();
 
-            m_ProgressBarForm.Message = PelteLix.LocalRM.GetString("ProgressBarCreatingRetainingWallMassMessage");
+            m_ProgressBarForm.Message = EPShared.LocalRM.GetString("ProgressBarCreatingRetainingWallMassMessage");
             m_ProgressBarForm.MinValue = 0;
             // The maximum is held at 0 while the profiles are built, then set to the segment count
             // once it is known.
@@ -97,7 +97,7 @@ namespace DraviLix
                         // segment or none.
                         FormArray.Clear();
 
-                        RevitMessageBox.Show(strErrorMessage, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(strErrorMessage, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 
                         return FormArray;
                     }
@@ -121,7 +121,7 @@ namespace DraviLix
             m_ProgressBarForm.ShowForm();
             m_ProgressBarForm.Refresh();
 
-            m_ProgressBarForm.Message = PelteLix.LocalRM.GetString("ProgressBarCreatingRetainingWallMassMessage");
+            m_ProgressBarForm.Message = EPShared.LocalRM.GetString("ProgressBarCreatingRetainingWallMassMessage");
             m_ProgressBarForm.MinValue = 0;
             m_ProgressBarForm.MaxValue = 0;
 
@@ -149,7 +149,7 @@ namespace DraviLix
                         // segment or none.
                         SolidList.Clear();
 
-                        RevitMessageBox.Show(strErrorMessage, PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                        RevitMessageBox.Show(strErrorMessage, EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
 
                         return SolidList;
                     }
@@ -182,7 +182,7 @@ namespace DraviLix
                 // family apart from a geometry failure, and that case is never retried.
                 if (string.Compare(Ex.Message, "The attempted operation is not permitted in this type of family.", true) == 0)
                 {
-                    _strErrorMessage = PelteLix.LocalRM.GetString("RetainingWallTemplateNotMassTypeMessage");
+                    _strErrorMessage = EPShared.LocalRM.GetString("RetainingWallTemplateNotMassTypeMessage");
                     return null;
                 }
                 else
@@ -205,7 +205,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        _strErrorMessage = PelteLix.LocalRM.GetString("UnableToCreateMassMessage");
+                        _strErrorMessage = EPShared.LocalRM.GetString("UnableToCreateMassMessage");
                     }
                 }
             }
@@ -243,7 +243,7 @@ namespace DraviLix
             {
                 if ( string.Compare(Ex.Message, "The attempted operation is not permitted in this type of family." , true) == 0 )
                 {
-                    _strErrorMessage = PelteLix.LocalRM.GetString("RetainingWallTemplateNotMassTypeMessage");
+                    _strErrorMessage = EPShared.LocalRM.GetString("RetainingWallTemplateNotMassTypeMessage");
                     return null;
                 }
                 else
@@ -261,7 +261,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        _strErrorMessage = PelteLix.LocalRM.GetString("UnableToCreateMassMessage");
+                        _strErrorMessage = EPShared.LocalRM.GetString("UnableToCreateMassMessage");
                     }
                 }
 
@@ -297,7 +297,7 @@ namespace DraviLix
                     if (!ApplicationUtility.Settings.eplSetE_GetSetting("RetainingWallMassSubCategoryName", ref strBuiltInParameterName) &&
                         !ApplicationUtility.Settings.eplSetE_GetSetting("RetainingWallMassSubCatergoryName", ref strBuiltInParameterName))
                     {
-                        strBuiltInParameterName = PelteLix.LocalRM.GetString("SWRetainingWallLineNameString");
+                        strBuiltInParameterName = EPShared.LocalRM.GetString("SWRetainingWallLineNameString");
                         ApplicationUtility.Settings.eplSetE_SetSetting("RetainingWallMassSubCategoryName", strBuiltInParameterName);
                     }
 
@@ -527,7 +527,7 @@ namespace DraviLix
                                 continue;
                             }
 
-                            PelteLix.eplGeoE_CalcStationOffsetAlongArc(TestPoint, CurrentLeg.Arc, ref dStation, ref dOffset);
+                            EPShared.eplGeoE_CalcStationOffsetAlongArc(TestPoint, CurrentLeg.Arc, ref dStation, ref dOffset);
 
                             // On every leg after the first, the start profile is pushed forward by
                             // the nudge so it does not coincide with the closing profile of the
@@ -548,8 +548,8 @@ namespace DraviLix
                             if (nCounter == nArrayMax - 1 && CurrentLeg.Next != null && CurrentLeg.Next.Line != null)
                             {
                                 int nDirection = 0;
-                                PelteLix.eplGeoE_CalcTangentOutDirOfArc(CurrentLeg.Arc, ref dPreviousHorzDirection);
-                                PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
+                                EPShared.eplGeoE_CalcTangentOutDirOfArc(CurrentLeg.Arc, ref dPreviousHorzDirection);
+                                EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
 
                                 // The signed area of start, end and the following point gives the
                                 // turn side, and the side selects which bisector formula is used
@@ -558,10 +558,10 @@ namespace DraviLix
                                 if (!RevitDefines.EQ(dPreviousHorzDirection, dCurrentHorzDirection))
                                 {
                                     double dPrevAngle = 0.0;
-                                    dPrevAngle = PelteLix.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
+                                    dPrevAngle = EPShared.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
 
                                     double dSweepAngle = 0.0;
-                                    RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
+                                    RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
 
                                     // For one turn side, subtracting half the sweep from the
                                     // incoming direction gives the bisector directly. For the
@@ -569,11 +569,11 @@ namespace DraviLix
                                     // relative to the wall.
                                     if (nDirection == 1)
                                     {
-                                        dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
+                                        dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
                                     }
                                     else
                                     {
-                                        dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
+                                        dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
                                     }
                                     if (!RevitDefines.EQ(dPreviousHorzDirection, dAdjustedHorzDirection))
                                     {
@@ -671,19 +671,19 @@ namespace DraviLix
                         {
                             int nDirection = 0;
 
-                            PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, ref dPreviousHorzDirection);
+                            EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, ref dPreviousHorzDirection);
 
                             // The next segment's direction is the line direction for a line, or
                             // the incoming tangent for an arc. If the next leg is neither, the
                             // previous value is left in place.
                             if (CurrentLeg.Next.Line != null)
                             {
-                                PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
+                                EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
                                 nDirection = RevitGeometry.CalcSignedArea(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, CurrentLeg.Next.Line.EndPnt);
                             }
                             else if (CurrentLeg.Next.Arc != null)
                             {
-                                PelteLix.eplGeoE_CalcTangentInDirOfArc(CurrentLeg.Next.Arc, ref dCurrentHorzDirection);
+                                EPShared.eplGeoE_CalcTangentInDirOfArc(CurrentLeg.Next.Arc, ref dCurrentHorzDirection);
                                 nDirection = RevitGeometry.CalcSignedArea(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, CurrentLeg.Next.Arc.EndPnt);
                             }
 
@@ -693,18 +693,18 @@ namespace DraviLix
                             if (!RevitDefines.EQ(dPreviousHorzDirection, dCurrentHorzDirection))
                             {
                                 double dPrevAngle = 0.0;
-                                dPrevAngle = PelteLix.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
+                                dPrevAngle = EPShared.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
 
                                 double dSweepAngle = 0.0;
-                                RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
+                                RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
 
                                 if (nDirection == 1)
                                 {
-                                    dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
+                                    dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
                                 }
                                 else
                                 {
-                                    dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
+                                    dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
                                 }
                                 if (!RevitDefines.EQ(dPreviousHorzDirection, dAdjustedHorzDirection))
                                 {
@@ -835,7 +835,7 @@ namespace DraviLix
                                 continue;
                             }
 
-                            PelteLix.eplGeoE_CalcStationOffsetAlongArc(TestPoint, CurrentLeg.Arc, ref dStation, ref dOffset);
+                            EPShared.eplGeoE_CalcStationOffsetAlongArc(TestPoint, CurrentLeg.Arc, ref dStation, ref dOffset);
 
                             // On every leg after the first, the start profile is pushed forward by
                             // the nudge so it does not coincide with the closing profile of the
@@ -856,25 +856,25 @@ namespace DraviLix
                             if (nCounter == nArrayMax - 1 && CurrentLeg.Next != null && CurrentLeg.Next.Line != null)
                             {
                                 int nDirection = 0;
-                                PelteLix.eplGeoE_CalcTangentOutDirOfArc(CurrentLeg.Arc, ref dPreviousHorzDirection);
-                                PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
+                                EPShared.eplGeoE_CalcTangentOutDirOfArc(CurrentLeg.Arc, ref dPreviousHorzDirection);
+                                EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
 
                                 nDirection = RevitGeometry.CalcSignedArea(CurrentLeg.Arc.StartPnt, CurrentLeg.Arc.EndPnt, CurrentLeg.Next.Line.EndPnt);
                                 if (!RevitDefines.EQ(dPreviousHorzDirection, dCurrentHorzDirection))
                                 {
                                     double dPrevAngle = 0.0;
-                                    dPrevAngle = PelteLix.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
+                                    dPrevAngle = EPShared.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
 
                                     double dSweepAngle = 0.0;
-                                    RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
+                                    RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
 
                                     if (nDirection == 1)
                                     {
-                                        dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
+                                        dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
                                     }
                                     else
                                     {
-                                        dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
+                                        dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
                                     }
                                     if (!RevitDefines.EQ(dPreviousHorzDirection, dAdjustedHorzDirection))
                                     {
@@ -965,19 +965,19 @@ namespace DraviLix
                         {
                             int nDirection = 0;
 
-                            PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, ref dPreviousHorzDirection);
+                            EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, ref dPreviousHorzDirection);
 
                             // The next segment's direction is the line direction for a line, or
                             // the incoming tangent for an arc. If the next leg is neither, the
                             // previous value is left in place.
                             if (CurrentLeg.Next.Line != null)
                             {
-                                PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
+                                EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(CurrentLeg.Next.Line.StartPnt, CurrentLeg.Next.Line.EndPnt, ref dCurrentHorzDirection);
                                 nDirection = RevitGeometry.CalcSignedArea(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, CurrentLeg.Next.Line.EndPnt);
                             }
                             else if (CurrentLeg.Next.Arc != null)
                             {
-                                PelteLix.eplGeoE_CalcTangentInDirOfArc(CurrentLeg.Next.Arc, ref dCurrentHorzDirection);
+                                EPShared.eplGeoE_CalcTangentInDirOfArc(CurrentLeg.Next.Arc, ref dCurrentHorzDirection);
                                 nDirection = RevitGeometry.CalcSignedArea(CurrentLeg.Line.StartPnt, CurrentLeg.Line.EndPnt, CurrentLeg.Next.Arc.EndPnt);
                             }
 
@@ -987,18 +987,18 @@ namespace DraviLix
                             if (!RevitDefines.EQ(dPreviousHorzDirection, dCurrentHorzDirection))
                             {
                                 double dPrevAngle = 0.0;
-                                dPrevAngle = PelteLix.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
+                                dPrevAngle = EPShared.eplGeoE_NormalizeRadians(dCurrentHorzDirection - dPreviousHorzDirection);
 
                                 double dSweepAngle = 0.0;
-                                RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
+                                RevitGeometry.eplGeoE_CalcSweepAngle(nDirection, dCurrentHorzDirection, EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection + Math.PI), ref dSweepAngle);
 
                                 if (nDirection == 1)
                                 {
-                                    dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
+                                    dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)));
                                 }
                                 else
                                 {
-                                    dAdjustedHorzDirection = PelteLix.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
+                                    dAdjustedHorzDirection = EPShared.eplGeoE_NormalizeRadians(dPreviousHorzDirection - ((double)nDirection * (dSweepAngle / 2)) + Math.PI);
                                 }
                                 if (!RevitDefines.EQ(dPreviousHorzDirection, dAdjustedHorzDirection))
                                 {
@@ -1091,7 +1091,7 @@ namespace DraviLix
 
                 // Edges shorter than 0.0025 are dropped, so a zero-width or zero-height template
                 // gives fewer than four edges.
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(TopLeftPoint, BottomLeftPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(TopLeftPoint, BottomLeftPoint, 0.0025))
                 {
 
                     // The edges run top-left, bottom-left, bottom-right, top-right and back, so
@@ -1100,21 +1100,21 @@ namespace DraviLix
 
                     profile.Append(NewLine);
                 }
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(BottomLeftPoint, BottomRightPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(BottomLeftPoint, BottomRightPoint, 0.0025))
                 {
 
                     NewLine = RevitUtility.CreateLine(BottomLeftPoint.XYZ, BottomRightPoint.XYZ, true);
 
                     profile.Append(NewLine);
                 }
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(BottomRightPoint, TopRightPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(BottomRightPoint, TopRightPoint, 0.0025))
                 {
 
                     NewLine = RevitUtility.CreateLine(BottomRightPoint.XYZ, TopRightPoint.XYZ, true);
 
                     profile.Append(NewLine);
                 }
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(TopRightPoint, TopLeftPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(TopRightPoint, TopLeftPoint, 0.0025))
                 {
 
                     NewLine = RevitUtility.CreateLine(TopRightPoint.XYZ, TopLeftPoint.XYZ, true);
@@ -1168,28 +1168,28 @@ namespace DraviLix
 
                 // Edges shorter than 0.0025 are dropped, so a zero-width or zero-height template
                 // gives fewer than four edges.
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(TopLeftPoint, BottomLeftPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(TopLeftPoint, BottomLeftPoint, 0.0025))
                 {
 
                     NewLine = RevitUtility.CreateLine(TopLeftPoint.XYZ, BottomLeftPoint.XYZ, true);
 
                     profile.Append(NewLine);
                 }
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(BottomLeftPoint, BottomRightPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(BottomLeftPoint, BottomRightPoint, 0.0025))
                 {
 
                     NewLine = RevitUtility.CreateLine(BottomLeftPoint.XYZ, BottomRightPoint.XYZ, true);
 
                     profile.Append(NewLine);
                 }
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(BottomRightPoint, TopRightPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(BottomRightPoint, TopRightPoint, 0.0025))
                 {
 
                     NewLine = RevitUtility.CreateLine(BottomRightPoint.XYZ, TopRightPoint.XYZ, true);
 
                     profile.Append(NewLine);
                 }
-                if (!PelteLix.eplGeoE_ArePntsDuplicates3D(TopRightPoint, TopLeftPoint, 0.0025))
+                if (!EPShared.eplGeoE_ArePntsDuplicates3D(TopRightPoint, TopLeftPoint, 0.0025))
                 {
 
                     NewLine = RevitUtility.CreateLine(TopRightPoint.XYZ, TopLeftPoint.XYZ, true);
@@ -1285,10 +1285,10 @@ namespace DraviLix
                 if (dHorzMultiplier < 0.0)
                 {
                     dHorzMultiplier = Math.Abs(dHorzMultiplier);
-                    _dDirection = PelteLix.eplGeoE_NormalizeRadians(_dDirection + Math.PI);
+                    _dDirection = EPShared.eplGeoE_NormalizeRadians(_dDirection + Math.PI);
                 }
 
-                PelteLix.eplGeoE_CalcPolarToXY(CenterPoint, _dDirection, dHorzMultiplier, ref TempPoint);
+                EPShared.eplGeoE_CalcPolarToXY(CenterPoint, _dDirection, dHorzMultiplier, ref TempPoint);
             }
             // The elevation is added to the z the leg lookup returns, so leg z values are treated
             // as relative.

@@ -216,55 +216,55 @@ namespace DraviLix {
             switch (_CurIxnelixId) {
                 case IxnelixID.SoftTerrain:
                     strCategoryMassLineSubCatNameSetting = "SoftTerrainLineSubCategoryName";
-                    strCategoryLineSubCatNameDB =  PelteLix.LocalRM.GetString("SWSoftTerrainLineNameString");
+                    strCategoryLineSubCatNameDB =  EPShared.LocalRM.GetString("SWSoftTerrainLineNameString");
                     strCategoryMassLineColorSetting = "SoftTerrainLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "SoftTerrainLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.Sidewalk:
                     strCategoryMassLineSubCatNameSetting = "SidewalkLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWSidewalkLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWSidewalkLineNameString");
                     strCategoryMassLineColorSetting = "SidewalkLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "SidewalkLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.RetainingWall:
                     strCategoryMassLineSubCatNameSetting = "RetainingWallLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWRetainingWallLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWRetainingWallLineNameString");
                     strCategoryMassLineColorSetting = "RetainingWallLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "RetainingWallLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.Street:
                     strCategoryMassLineSubCatNameSetting = "StreetLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWStreetLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWStreetLineNameString");
                     strCategoryMassLineColorSetting = "StreetLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "StreetLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.Curb:
                     strCategoryMassLineSubCatNameSetting = "CurbLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWCurbLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWCurbLineNameString");
                     strCategoryMassLineColorSetting = "CurbLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "CurbLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.ParkingLot:
                     strCategoryMassLineSubCatNameSetting = "ParkingLotLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWParkingLotLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWParkingLotLineNameString");
                     strCategoryMassLineColorSetting = "ParkingLotLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "ParkingLotLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.FeatureLine:
                     strCategoryMassLineSubCatNameSetting = "FeatureLineLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWFeatureLineLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWFeatureLineLineNameString");
                     strCategoryMassLineColorSetting = "FeatureLineLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "FeatureLineLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.PointWipeout:
                     strCategoryMassLineSubCatNameSetting = "PointWipeoutLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWPointWipeoutLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWPointWipeoutLineNameString");
                     strCategoryMassLineColorSetting = "PointWipeoutLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "PointWipeoutLineSubCategoryLineWeight";
                     break;
                 case IxnelixID.IntersectionPlacement:
                     strCategoryMassLineSubCatNameSetting = "IntersectionLineSubCategoryName";
-                    strCategoryLineSubCatNameDB = PelteLix.LocalRM.GetString("SWIntersectionLineNameString");
+                    strCategoryLineSubCatNameDB = EPShared.LocalRM.GetString("SWIntersectionLineNameString");
                     strCategoryMassLineColorSetting = "IntersectionLineSubCategoryColor";
                     strCategoryMassLineLineWeightSetting = "IntersectionLineSubCategoryLineWeight";
                     break;
@@ -299,8 +299,8 @@ namespace DraviLix {
             // existing sub-category keeps its own graphics.
             if (ReturnCategory == null) {
                 // Create new Mass Line Sub-Category
-                strMassLineColorSetting = PelteLix.LocalRM.GetString("RGBString") + " " +
-                    PelteLix.LocalRM.GetString("DefaultLineColor");
+                strMassLineColorSetting = EPShared.LocalRM.GetString("RGBString") + " " +
+                    EPShared.LocalRM.GetString("DefaultLineColor");
                 // This flag is set on both branches, so its incoming value never survives the
                 // call.
                 _bDoesMassLineSubCategoryExist = false;
@@ -411,7 +411,7 @@ namespace DraviLix {
 
             // Any string that does not start with the localized RGB prefix is passed to
             // Color.FromName and reported as found. That includes an empty string.
-            if (!strFind.StartsWith(PelteLix.LocalRM.GetString("RGBString"))) {
+            if (!strFind.StartsWith(EPShared.LocalRM.GetString("RGBString"))) {
                 _FindColor = System.Drawing.Color.FromName(strFind);
                 bColorFound = true;
             }
@@ -462,7 +462,7 @@ namespace DraviLix {
             else { // RGB value
                 // The output matches the format that FindColorFromString parses: prefix, a space,
                 // then R-G-B joined with '-'.
-                _strColorValue = PelteLix.LocalRM.GetString("RGBString") + " " +
+                _strColorValue = EPShared.LocalRM.GetString("RGBString") + " " +
                     Convert.ToString(_Color.R) + "-" + Convert.ToString(_Color.G) + "-" + 
                     Convert.ToString(_Color.B);
                 bStringFound = true;
@@ -735,7 +735,7 @@ namespace DraviLix {
             AllFilteredElementList = AllFilteredElements.OfClass(typeof(FamilyInstance)).OfCategory(
                 BuiltInCategory.OST_Mass).ToList<Element>();
 
-            string strDefaultStreetName = PelteLix.LocalRM.GetString("IntersectionSWStreetMass");
+            string strDefaultStreetName = EPShared.LocalRM.GetString("IntersectionSWStreetMass");
             string strStreetNameSubString = string.Empty;
             string strStreetNameSubStringIndex = string.Empty;
             ReturnFamilyInstance = null;
@@ -812,7 +812,7 @@ namespace DraviLix {
             AllFilteredElementList = AllFilteredElements.OfClass(
                 typeof(DirectShape)).ToList<Element>();
 
-            string strDefaultStreetName = PelteLix.LocalRM.GetString("IntersectionSWStreetMass");
+            string strDefaultStreetName = EPShared.LocalRM.GetString("IntersectionSWStreetMass");
             string strStreetNameSubString = string.Empty;
             string strStreetNameSubStringIndex = string.Empty;
             ReturnDirectShape = null;

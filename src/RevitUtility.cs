@@ -299,7 +299,7 @@ namespace DraviLix
                 {
                     //  Display an error message
                     if (_bDisplayError)
-                        DraviLix.RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoObject"), PelteLix.LocalRM.GetString("Warning"), System.Windows.Forms.MessageBoxIcon.Warning);
+                        DraviLix.RevitMessageBox.Show(EPShared.LocalRM.GetString("NoObject"), EPShared.LocalRM.GetString("Warning"), System.Windows.Forms.MessageBoxIcon.Warning);
 
                     //  The command was abort or messed up, so no selection
                     return false;
@@ -318,7 +318,7 @@ namespace DraviLix
                 {
                     //  Display an error message
                     if (_bDisplayError)
-                        DraviLix.RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoObject"), PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                        DraviLix.RevitMessageBox.Show(EPShared.LocalRM.GetString("NoObject"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
 
                     //  The command was abort or messed up, so no selection
                     return false;
@@ -367,7 +367,7 @@ namespace DraviLix
                     {
                         //  Display an error message
                         if (_bDisplayError)
-                            DraviLix.RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoObject"), PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                            DraviLix.RevitMessageBox.Show(EPShared.LocalRM.GetString("NoObject"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
 
                         //  The command was abort or messed up, so no selection
                         return false;
@@ -379,7 +379,7 @@ namespace DraviLix
                 {
                     //  Display an error message
                     if (_bDisplayError)
-                        DraviLix.RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoObject"), PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                        DraviLix.RevitMessageBox.Show(EPShared.LocalRM.GetString("NoObject"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
 
                     //  The command was abort or messed up, so no selection
                     return false;
@@ -400,7 +400,7 @@ namespace DraviLix
                 {
                     //  Display an error message
                     if (_bDisplayError)
-                        DraviLix.RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoObject"), PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                        DraviLix.RevitMessageBox.Show(EPShared.LocalRM.GetString("NoObject"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
 
                     //  The command was abort or messed up, so no selection
                     return false;
@@ -423,7 +423,7 @@ namespace DraviLix
                 {
                     //  Display an error message
                     if (_bDisplayError)
-                        DraviLix.RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoObject"), PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                        DraviLix.RevitMessageBox.Show(EPShared.LocalRM.GetString("NoObject"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
 
                     //  The command was abort or messed up, so no selection
                     return false;
@@ -456,13 +456,13 @@ namespace DraviLix
             catch (Autodesk.Revit.Exceptions.OperationCanceledException ex)
             {
                 if (_bDisplayError)
-                    DraviLix.RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoPointPickedMessage"), PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                    DraviLix.RevitMessageBox.Show(EPShared.LocalRM.GetString("NoPointPickedMessage"), EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
                 // A cancelled point pick returns false, and the caller keeps its old point.
                 return false;
             }
             catch (AccessViolationException ex)
             {
-                DraviLix.RevitMessageBox.Show("Install Update 1 for Revit 2011.", PelteLix.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
+                DraviLix.RevitMessageBox.Show("Install Update 1 for Revit 2011.", EPShared.LocalRM.GetString("Error"), System.Windows.Forms.MessageBoxIcon.Error);
             }
 
             return true;
@@ -475,7 +475,7 @@ namespace DraviLix
         public static bool PickSideLeg(Autodesk.Revit.DB.Document _Document, Eps_Leg _CurrentLeg, ref bool _UseRightSide)
         {
             //  Send the generic command with a specific prompt
-            return PickSideLeg(_Document, _CurrentLeg, ref _UseRightSide, PelteLix.LocalRM.GetString("PickOffsetSideMessage"));
+            return PickSideLeg(_Document, _CurrentLeg, ref _UseRightSide, EPShared.LocalRM.GetString("PickOffsetSideMessage"));
         }
 
         /// <summary>
@@ -512,7 +512,7 @@ namespace DraviLix
         public static bool PickSideLine(Autodesk.Revit.DB.Document _Document, Eps_Line _CurrentLine, ref bool _UseRightSide)
         {
             //  Send the generic command with a specific prompt
-            return PickSideLine(_Document, _CurrentLine, ref _UseRightSide, PelteLix.LocalRM.GetString("PickOffsetSideMessage"));
+            return PickSideLine(_Document, _CurrentLine, ref _UseRightSide, EPShared.LocalRM.GetString("PickOffsetSideMessage"));
         }
 
         /// <summary>
@@ -532,7 +532,7 @@ namespace DraviLix
             double dOffset = 0;
 
             //  Find the values
-            PelteLix.eplGeoE_CalcStationOffsetAlongLine(EvaluationPoint, _CurrentLine, ref dStation, ref dOffset, 0);
+            EPShared.eplGeoE_CalcStationOffsetAlongLine(EvaluationPoint, _CurrentLine, ref dStation, ref dOffset, 0);
 
             //  Is the value greater than zero?
             if (RevitDefines.GT(dOffset, 0))
@@ -549,7 +549,7 @@ namespace DraviLix
         public static bool PickSideArc(Autodesk.Revit.DB.Document _Document, Eps_Arc _CurrentArc, ref bool _UseRightSide)
         {
             //  Send the generic command with a specific prompt
-            return PickSideArc(_Document, _CurrentArc, ref _UseRightSide, PelteLix.LocalRM.GetString("PickOffsetSideMessage"));
+            return PickSideArc(_Document, _CurrentArc, ref _UseRightSide, EPShared.LocalRM.GetString("PickOffsetSideMessage"));
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ namespace DraviLix
             double dOffset = 0;
 
             //  Find the values
-            PelteLix.eplGeoE_CalcStationOffsetAlongArc(EvaluationPoint, _CurrentArc, ref dStation, ref dOffset, 0);
+            EPShared.eplGeoE_CalcStationOffsetAlongArc(EvaluationPoint, _CurrentArc, ref dStation, ref dOffset, 0);
 
             //  Is the value greater than zero?
             if (RevitDefines.GT(dOffset, 0))
@@ -640,7 +640,7 @@ namespace DraviLix
         public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bPromptForDirection, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment)
         {
             //  Declare Local Variables
-            string strPrompt = PelteLix.LocalRM.GetString("PickStartingSideMessage");
+            string strPrompt = EPShared.LocalRM.GetString("PickStartingSideMessage");
 
             //  Send the lower level command with a specific prompt
             return RevitUtility.BreakApartLeg(_Document, _TransactionContainer, _dCircleRadius, _EvalLeg, _bPromptForDirection, false, ref _FirstLeg, ref _SecondLeg, ref _bPickFirstLeg, ref _bPickMiddleSegment, true, strPrompt, null);
@@ -687,7 +687,7 @@ namespace DraviLix
                 if (CurLeg.Line != null)
                 {
                     //  Add the MidPoint Snap to the list
-                    PelteLix.eplGeoE_CalcMidPointBetweenTwoPoints(CurLeg.Line.StartPnt, CurLeg.Line.EndPnt, ref tempPoint);
+                    EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(CurLeg.Line.StartPnt, CurLeg.Line.EndPnt, ref tempPoint);
                     ListOfSnaps.Add(tempPoint);
 
                     //  Add the ENdPoint Snap to the list
@@ -696,11 +696,11 @@ namespace DraviLix
                 else if (CurLeg.Arc != null)
                 {
                     //  Add the MidPoint Snap to the list
-                    dArcLength = PelteLix.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
+                    dArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
                     // The arc midpoint lies at half the arc length along the arc with zero offset.
                     // For example, a radius of 10 and a delta of π/2 give a length of about 15.7,
                     // so the station is about 7.85.
-                    PelteLix.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
+                    EPShared.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
                     ListOfSnaps.Add(tempPoint);
 
                     //  Add the ENdPoint Snap to the list
@@ -713,7 +713,7 @@ namespace DraviLix
 
             //  Initialize the Circle Radius (if it's too big see anything)
             double dDummy = 0;
-            PelteLix.eplGeoE_CalcHorzDistBtwnTwoPnts(_EvalLeg.LegStartPnt, _EvalLeg.LegEndPnt, ref dDummy);
+            EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(_EvalLeg.LegStartPnt, _EvalLeg.LegEndPnt, ref dDummy);
             if (!RevitDefines.EQ(dDummy, 0))
             {
                 // Clamps the circle radius to a tenth of the straight start-to-end distance so the
@@ -742,7 +742,7 @@ namespace DraviLix
                         // up, so two snaps sharing a location need two exclude points before both
                         // go. Both lists are walked backwards so that RemoveAt does not shift the
                         // indexes still to be visited.
-                        if (PelteLix.eplGeoE_ArePntsDuplicates2D(ListOfSnaps[i], tempPoints[j]))
+                        if (EPShared.eplGeoE_ArePntsDuplicates2D(ListOfSnaps[i], tempPoints[j]))
                         {
                             // Removing from the end of the list first keeps the lower indexes
                             // valid for the outer loop.
@@ -767,7 +767,7 @@ namespace DraviLix
                 bReturnValue = true;
 
                 //  Decide whether copy the whole leg into one side or not
-                if (PelteLix.eplGeoE_ArePntsDuplicates2D(_EvalLeg.LegStartPnt, tempDist))
+                if (EPShared.eplGeoE_ArePntsDuplicates2D(_EvalLeg.LegStartPnt, tempDist))
                 {
                     //  Copy the whole leg into the Second param
                     _SecondLeg = _EvalLeg;
@@ -781,7 +781,7 @@ namespace DraviLix
                     //  Finish the command
                     return true;
                 }
-                else if (PelteLix.eplGeoE_ArePntsDuplicates2D(_EvalLeg.LegEndPnt, tempDist))
+                else if (EPShared.eplGeoE_ArePntsDuplicates2D(_EvalLeg.LegEndPnt, tempDist))
                 {
                     //  Define the parameter
                     _SecondLeg = null;
@@ -817,7 +817,7 @@ namespace DraviLix
                         RevitGeometry.eplGeoE_CalcMidPointBetweenTwoPoints3D(CurLeg.Line.StartPnt, CurLeg.Line.EndPnt, ref tempPoint);
 
                         //  Is this the point that needs split?
-                        if (PelteLix.eplGeoE_ArePntsDuplicates2D(tempPoint, tempDist))
+                        if (EPShared.eplGeoE_ArePntsDuplicates2D(tempPoint, tempDist))
                         {
                             //  Set the flag for the out going method
                             _bPickMiddleSegment = true;
@@ -862,23 +862,23 @@ namespace DraviLix
                                 _FirstLeg.Last.Next = Eps_Leg.SingleLeg(CurLeg);
 
                             //  Flag satisfaction before the next Leg is selected
-                            if (PelteLix.eplGeoE_ArePntsDuplicates2D(CurLeg.Line.EndPnt, tempDist))
+                            if (EPShared.eplGeoE_ArePntsDuplicates2D(CurLeg.Line.EndPnt, tempDist))
                                 bIncludeInFirstLeg = true;
                         }
                     }
                     else if (CurLeg.Arc != null)
                     {
                         //  Compute the MidPoint of the Arc
-                        dArcLength = PelteLix.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
+                        dArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
                         // This recomputes the same arc midpoint that was offered as a snap, so the
                         // 2D duplicate test can match the pick.
-                        PelteLix.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
+                        EPShared.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
 
                         //  Modify the MidPoint due to stalene
                         tempPoint.z = CurLeg.Arc.RadiusPnt.z;
 
                         //  Is this the point that needs split?
-                        if (PelteLix.eplGeoE_ArePntsDuplicates2D(tempPoint, tempDist))
+                        if (EPShared.eplGeoE_ArePntsDuplicates2D(tempPoint, tempDist))
                         {
                             //  Set the flag for the out going method
                             _bPickMiddleSegment = true;
@@ -926,7 +926,7 @@ namespace DraviLix
                                 _FirstLeg.Last.Next = Eps_Leg.SingleLeg(CurLeg);
 
                             //  Flag satisfaction before the next Leg is selected
-                            if (PelteLix.eplGeoE_ArePntsDuplicates2D(CurLeg.Arc.EndPnt, tempDist))
+                            if (EPShared.eplGeoE_ArePntsDuplicates2D(CurLeg.Arc.EndPnt, tempDist))
                                 bIncludeInFirstLeg = true;
                         }
                     }
@@ -1007,8 +1007,8 @@ namespace DraviLix
                 else if (CurLeg.Arc != null)
                 {
                     //  Add the MidPoint Snap to the list
-                    dArcLength = PelteLix.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
-                    PelteLix.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
+                    dArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
+                    EPShared.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
                     ListOfSnaps.Add(tempPoint);
                 }
 
@@ -1018,7 +1018,7 @@ namespace DraviLix
 
             //  Initialize the Circle Radius (if it's too big see anything)
             double dDummy = 0;
-            PelteLix.eplGeoE_CalcHorzDistBtwnTwoPnts(_EvalLeg.LegStartPnt, _EvalLeg.LegEndPnt, ref dDummy);
+            EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(_EvalLeg.LegStartPnt, _EvalLeg.LegEndPnt, ref dDummy);
             if (!RevitDefines.EQ(dDummy, 0))
             {
                 // Clamps the circle radius to a tenth of the straight start-to-end distance. For
@@ -1038,7 +1038,7 @@ namespace DraviLix
                 bReturnValue = true;
 
                 //  Decide whether copy the whole leg into one side or not
-                if (PelteLix.eplGeoE_ArePntsDuplicates2D(_EvalLeg.LegStartPnt, tempDist))
+                if (EPShared.eplGeoE_ArePntsDuplicates2D(_EvalLeg.LegStartPnt, tempDist))
                 {
                     //  The calling method wants to know what the removed Leg looks like to create Tap areas
                     //  We have to cut off the front of the Leg
@@ -1133,7 +1133,7 @@ namespace DraviLix
                             if (CurLeg.Line != null)
                             {
                                 //  Do the leg points coincide?
-                                if (PelteLix.eplGeoE_ArePntsDuplicates2D(CurLeg.Line.EndPnt, tempDist))
+                                if (EPShared.eplGeoE_ArePntsDuplicates2D(CurLeg.Line.EndPnt, tempDist))
                                 {
                                     //  Flip the bool to start including elements
                                     bIncludeInFirstLeg = true;
@@ -1175,14 +1175,14 @@ namespace DraviLix
                             else if (CurLeg.Arc != null)
                             {
                                 //  Compute the MidPoint of the Arc
-                                dArcLength = PelteLix.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
-                                PelteLix.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
+                                dArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
+                                EPShared.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, dArcLength / 2, 0, ref tempPoint);
 
                                 //  Modify the MidPoint due to stalene
                                 tempPoint.z = CurLeg.Arc.RadiusPnt.z;
 
                                 //  Is this the point that contains the Pick Point?
-                                if (PelteLix.eplGeoE_ArePntsDuplicates2D(tempPoint, tempDist))
+                                if (EPShared.eplGeoE_ArePntsDuplicates2D(tempPoint, tempDist))
                                 {
                                     //  Flip the bool to start including elements
                                     bIncludeInFirstLeg = true;
@@ -1236,16 +1236,16 @@ namespace DraviLix
                 if (CurLeg.Line != null)
                 {
                     //  Get the horizontal distance first
-                    PelteLix.eplGeoE_CalcHorzDistBtwnTwoPnts(CurLeg.Line.StartPnt, CurLeg.Line.EndPnt, ref dSegLength);
+                    EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(CurLeg.Line.StartPnt, CurLeg.Line.EndPnt, ref dSegLength);
 
                     //  Does the distance fit it the hunk
                     if (_dDistance < dSegLength)
                     {
                         //  Compute the direction of the Leg
-                        PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(CurLeg.Line.StartPnt, CurLeg.Line.EndPnt, ref _dDirection);
+                        EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(CurLeg.Line.StartPnt, CurLeg.Line.EndPnt, ref _dDirection);
 
                         //  Find the new start point 
-                        PelteLix.eplGeoE_CalcPolarToXY(CurLeg.Line.StartPnt, PelteLix.eplGeoE_NormalizeRadians(_dDirection), _dDistance, ref _FindPoint);
+                        EPShared.eplGeoE_CalcPolarToXY(CurLeg.Line.StartPnt, EPShared.eplGeoE_NormalizeRadians(_dDirection), _dDistance, ref _FindPoint);
 
                         //  Break the loop and finish the command
                         return true;
@@ -1259,16 +1259,16 @@ namespace DraviLix
                 else if (CurLeg.Arc != null)
                 {
                     //  Get the length of the Arc directly
-                    dSegLength = PelteLix.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
+                    dSegLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(CurLeg.Arc.Radius, CurLeg.Arc.Delta);
 
                     //  Does the distance fit it the hunk
                     if (_dDistance < dSegLength)
                     {
                         //  Find the new start point 
-                        PelteLix.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, _dDistance, 0, ref _FindPoint);
+                        EPShared.eplGeoE_FindStaOffPointAlongArc(CurLeg.Arc, _dDistance, 0, ref _FindPoint);
 
                         //  Calculate the Tangent direction
-                        PelteLix.eplGeoE_CalcTangentDirOfArc(_FindPoint, CurLeg.Arc.RadiusPnt, CurLeg.Arc.Direction, ref _dDirection);
+                        EPShared.eplGeoE_CalcTangentDirOfArc(_FindPoint, CurLeg.Arc.RadiusPnt, CurLeg.Arc.Direction, ref _dDirection);
 
                         //  Break the loop and finish the command
                         return true;

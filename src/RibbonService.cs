@@ -56,7 +56,7 @@ namespace DraviLix
                 for (i = 0; i < m_RibbonControl.Tabs.Count; i++)
                 {
                     curTab = m_RibbonControl.Tabs[i];
-                    if (string.Compare(curTab.Id, PelteLix.LocalRM.GetString("AddInsRibbonTabIDValue"), true) == 0)
+                    if (string.Compare(curTab.Id, EPShared.LocalRM.GetString("AddInsRibbonTabIDValue"), true) == 0)
                     {
                         _nIxnelixRibbonIndex = i + 1;
                         break;

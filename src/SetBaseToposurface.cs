@@ -73,7 +73,7 @@ namespace DraviLix
         private void PickSurfaces()
         {
             ElementSet oPickedSet = null;
-            if (!RevitUtility.GetElementsFromProject(m_Document, PelteLix.LocalRM.GetString("PickToposurfacePrompt"), ref oPickedSet) || oPickedSet == null)
+            if (!RevitUtility.GetElementsFromProject(m_Document, EPShared.LocalRM.GetString("PickToposurfacePrompt"), ref oPickedSet) || oPickedSet == null)
             {
                 return;
             }
@@ -83,13 +83,13 @@ namespace DraviLix
                 TopographySurface oSurface = oElement as TopographySurface;
                 if (oSurface == null || oSurface.Category == null || oSurface.Category.Id.IntegerValue != (int)BuiltInCategory.OST_Topography)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("ObjectSelectedNotToposurfaceMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("ObjectSelectedNotToposurfaceMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                     continue;
                 }
 
                 if (m_InstanceSet.Contains(oSurface))
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("ToposurfaceAlreadyPickedMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("ToposurfaceAlreadyPickedMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
                     continue;
                 }
 
@@ -112,7 +112,7 @@ namespace DraviLix
 
             if (oBasePlacement != null)
             {
-                if (RevitMessageBox.Show(PelteLix.LocalRM.GetString("BaseToposurfaceAlreadySeteMessage"), PelteLix.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+                if (RevitMessageBox.Show(EPShared.LocalRM.GetString("BaseToposurfaceAlreadySeteMessage"), EPShared.LocalRM.GetString("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                 {
                     return false;
                 }
@@ -121,11 +121,11 @@ namespace DraviLix
             FamilySymbol oPlacementSymbol = TopographySurfaceManagement.FindTopoPlacementFamilySymbol(m_Document, IxnelixID.TopoSurfacePlacement, m_TransactionContainer);
             if (oPlacementSymbol == null)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("PlacementFamilyNotLoadedMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("PlacementFamilyNotLoadedMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return false;
             }
 
-            m_TransactionContainer.Start(PelteLix.LocalRM.GetString("SetBaseToposurfaceTransaction"));
+            m_TransactionContainer.Start(EPShared.LocalRM.GetString("SetBaseToposurfaceTransaction"));
 
             // The old markers and the old proposed surface go, so the proposed surface is made
             // again from the new base.

@@ -31,11 +31,11 @@ namespace DraviLix
         public SharedParametersFilenameForm()
         {
             InitializeComponent();
-            Text = PelteLix.LocalRM.GetString("CreateSharedParameterFileDialog");
-            m_SharedParameterFileLabel.Text = PelteLix.LocalRM.GetString("AMP_FileDialog");
-            m_OKButton.Text = PelteLix.LocalRM.GetString("AMP_OKDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
-            m_SharedParameterWarningTextBox.Text = PelteLix.LocalRM.GetString("SharedParametersDontExistDialog");
+            Text = EPShared.LocalRM.GetString("CreateSharedParameterFileDialog");
+            m_SharedParameterFileLabel.Text = EPShared.LocalRM.GetString("AMP_FileDialog");
+            m_OKButton.Text = EPShared.LocalRM.GetString("AMP_OKDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
+            m_SharedParameterWarningTextBox.Text = EPShared.LocalRM.GetString("SharedParametersDontExistDialog");
 
             // Focus called before the form is shown may not take effect.
             m_SharedParameterFileTextBox.Focus();
@@ -73,7 +73,7 @@ namespace DraviLix
             string curFilename = m_SharedParameterFileTextBox.Text;
             if (string.IsNullOrEmpty(curFilename))
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("SpecifySharedParameterFileNameMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("SpecifySharedParameterFileNameMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                 m_SharedParameterFileTextBox.Focus();
                 return false;
             }
@@ -84,7 +84,7 @@ namespace DraviLix
             {
                 if (curFilename.LastIndexOf("/") < 0 || !Directory.Exists(curFilename.Substring(0, curFilename.LastIndexOf("/"))))
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidDirectoryMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidDirectoryMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
                     return false;
                 }
             }

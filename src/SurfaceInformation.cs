@@ -67,18 +67,18 @@ namespace DraviLix
 
         private void SetupStrings()
         {
-            m_ButtonCancel.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
-            m_ButtonOk.Text = PelteLix.LocalRM.GetString("AMP_OKDialog");
+            m_ButtonCancel.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
+            m_ButtonOk.Text = EPShared.LocalRM.GetString("AMP_OKDialog");
             string TitleString = string.Empty;
-            TitleString = PelteLix.LocalRM.GetString("ToposurfaceString") + " " + PelteLix.LocalRM.GetString("InformationString");
+            TitleString = EPShared.LocalRM.GetString("ToposurfaceString") + " " + EPShared.LocalRM.GetString("InformationString");
             Text = TitleString;
             m_SurfaceInfoGroupBox.Text = TitleString;
-            m_NewSurfaceRadio.Text = PelteLix.LocalRM.GetString("Add_AMP_NewSurfaceSurfaceInfoDialog");
-            m_NameLbl.Text = PelteLix.LocalRM.GetString("Toposurface_AMP_NameSurfaceInfoDialog");
-            m_PhaseLbl.Text = PelteLix.LocalRM.GetString("AMP_PhaseCreatedFamilyParameterSurfaceInfoDialog");
-            m_OverwriteSurfaceRadio.Text = PelteLix.LocalRM.GetString("AMP_OverwriteExistingSurfaceSurfaceInfoDialog");
-            m_ExistingSurfaceLbl.Text = PelteLix.LocalRM.GetString("AMP_ToposurfaceToOverwriteSurfaceInfoDialog");
-            m_NumberPntLbl.Text = PelteLix.LocalRM.GetString("NumberOfPntsString");
+            m_NewSurfaceRadio.Text = EPShared.LocalRM.GetString("Add_AMP_NewSurfaceSurfaceInfoDialog");
+            m_NameLbl.Text = EPShared.LocalRM.GetString("Toposurface_AMP_NameSurfaceInfoDialog");
+            m_PhaseLbl.Text = EPShared.LocalRM.GetString("AMP_PhaseCreatedFamilyParameterSurfaceInfoDialog");
+            m_OverwriteSurfaceRadio.Text = EPShared.LocalRM.GetString("AMP_OverwriteExistingSurfaceSurfaceInfoDialog");
+            m_ExistingSurfaceLbl.Text = EPShared.LocalRM.GetString("AMP_ToposurfaceToOverwriteSurfaceInfoDialog");
+            m_NumberPntLbl.Text = EPShared.LocalRM.GetString("NumberOfPntsString");
             m_PhaseComboBox.DataSource = m_PhaseList;
             m_PhaseComboBox.DisplayMember = "Name";
             // A document with no phases leaves nothing selected, so Phase returns null.
@@ -100,7 +100,7 @@ namespace DraviLix
                 }
                 else
                 {
-                    m_ExistingSurfaceCombo.Items.Add("<" + PelteLix.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nNameIndex) + ">");
+                    m_ExistingSurfaceCombo.Items.Add("<" + EPShared.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nNameIndex) + ">");
                     ++nNameIndex;
                 }
             }
@@ -133,8 +133,8 @@ namespace DraviLix
                 // this handler again and restores the new-surface layout.
                 if (m_ExistingTopoSurfaces.Count <= 0)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoExistingSurfacesString"),
-                                      PelteLix.LocalRM.GetString("Error"),
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("NoExistingSurfacesString"),
+                                      EPShared.LocalRM.GetString("Error"),
                                       MessageBoxIcon.Error);
 
                     m_NewSurfaceRadio.Checked = true;
@@ -157,8 +157,8 @@ namespace DraviLix
                 TopographySurface TopoWithDuplicateName = null;
                 if (m_NameTextBox.Text == string.Empty)
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString("InvalidSurfaceNameString"),
-                                         PelteLix.LocalRM.GetString("Error"),
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString("InvalidSurfaceNameString"),
+                                         EPShared.LocalRM.GetString("Error"),
                                          MessageBoxIcon.Error);
                     // Returning without setting DialogResult keeps the dialog open so the name can
                     // be corrected.
@@ -172,13 +172,13 @@ namespace DraviLix
                 if (TopoWithDuplicateName != null)
                 {
                     List<string> Options = new List<string>();
-                    Options.Add(PelteLix.LocalRM.GetString("OverwriteToposurfaceOption"));
-                    Options.Add(PelteLix.LocalRM.GetString("CreateNewToposurfaceOption"));
+                    Options.Add(EPShared.LocalRM.GetString("OverwriteToposurfaceOption"));
+                    Options.Add(EPShared.LocalRM.GetString("CreateNewToposurfaceOption"));
 
-                    WarningOptionsForm ImportWarningOptions = new WarningOptionsForm(PelteLix.LocalRM.GetString("WarningDialog"),
+                    WarningOptionsForm ImportWarningOptions = new WarningOptionsForm(EPShared.LocalRM.GetString("WarningDialog"),
                                                                       m_CurrentDocument.PathName,
                                                                       "ImportLandXML",
-                                                                      PelteLix.LocalRM.GetString("ToposurfaceSameNameAndPhaseMessage"),
+                                                                      EPShared.LocalRM.GetString("ToposurfaceSameNameAndPhaseMessage"),
                                                                       Options,
                                                                       0,
                                                                       true,
@@ -189,12 +189,12 @@ namespace DraviLix
                     {
                         // The chosen option is matched against the same localized strings that
                         // were offered, ignoring case.
-                        if (string.Compare(ImportWarningOptions.WarningOption, PelteLix.LocalRM.GetString("OverwriteToposurfaceOption"), true) == 0)
+                        if (string.Compare(ImportWarningOptions.WarningOption, EPShared.LocalRM.GetString("OverwriteToposurfaceOption"), true) == 0)
                         {
                             bReplaceExistingTopoWithSameName = true;
                             m_SelectedSurface.SurfaceName = m_NameTextBox.Text;
                         }
-                        else if (string.Compare(ImportWarningOptions.WarningOption, PelteLix.LocalRM.GetString("CreateNewToposurfaceOption"), true) == 0)
+                        else if (string.Compare(ImportWarningOptions.WarningOption, EPShared.LocalRM.GetString("CreateNewToposurfaceOption"), true) == 0)
                         {
                             // Builds the copy's name from the typed name without its own suffix.
                             // Typing "Site - 3" when "Site - 5" exists gives "Site - 6".
@@ -259,7 +259,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        if (string.Compare("<" + PelteLix.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nNameIndex) + ">",
+                        if (string.Compare("<" + EPShared.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nNameIndex) + ">",
                                            m_ExistingSurfaceCombo.SelectedItem.ToString(), true) == 0)
                         {
                             ToposurfaceToUse = CurrExistingSurface;
@@ -364,7 +364,7 @@ namespace DraviLix
                         }
                         else
                         {
-                            strCurrentTopoSurfaceName = "<" + PelteLix.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nNameIndex) + ">";
+                            strCurrentTopoSurfaceName = "<" + EPShared.LocalRM.GetString("UnnamedSurfaceDialog") + " " + Convert.ToString(nNameIndex) + ">";
                             ++nNameIndex;
                         }
                         // The prefix test ignores case. "Siteplan - 4" also matches "Site" and can

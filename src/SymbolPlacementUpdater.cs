@@ -1304,7 +1304,7 @@ namespace DraviLix
       {
         IxteRel MidPoint = new IxteRel();
         // A single plant goes at the midpoint of the line.
-        PelteLix.eplGeoE_CalcMidPointBetweenTwoPoints(new IxteRel(_Line.GetEndPoint(0)), new IxteRel(_Line.GetEndPoint(1)), ref MidPoint);
+        EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(new IxteRel(_Line.GetEndPoint(0)), new IxteRel(_Line.GetEndPoint(1)), ref MidPoint);
         PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, MidPoint, _PlantFamilyInstanceList[0]);
       }
       else if (_PlantPlacementSettings.PlacementType == PlacementType.HedgeRowCenter ||
@@ -1337,12 +1337,12 @@ namespace DraviLix
           // pair of codes is used for lines, arcs and legs.
           if (_PlantPlacementSettings.UseRightSide)
           {
-            PelteLix.eplGeoE_ConstructOffsetLine(CurrentLine, _PlantPlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetLine(CurrentLine, _PlantPlacementSettings.SetbackSpacing,
             1, ref OffsetLine);
           }
           else
           {
-            PelteLix.eplGeoE_ConstructOffsetLine(CurrentLine, _PlantPlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetLine(CurrentLine, _PlantPlacementSettings.SetbackSpacing,
             2, ref OffsetLine);
           }
           PlantCommon.PlaceCenterRowOnLine(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, OffsetLine, _PlantFamilyInstanceList);
@@ -1363,7 +1363,7 @@ namespace DraviLix
         else
         {
           // Half the arc length gives the station of the arc's midpoint.
-          PelteLix.eplGeoE_FindStaOffPointAlongArc(new Eps_Arc(_Arc), (_Arc.Length / 2), 0, ref MidPoint);
+          EPShared.eplGeoE_FindStaOffPointAlongArc(new Eps_Arc(_Arc), (_Arc.Length / 2), 0, ref MidPoint);
         }
         PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, MidPoint, _PlantFamilyInstanceList[0]);
       }
@@ -1406,12 +1406,12 @@ namespace DraviLix
           Eps_Arc OffsetArc = new Eps_Arc();
           if (_PlantPlacementSettings.UseRightSide)
           {
-            PelteLix.eplGeoE_ConstructOffsetArc(CurrentArc, _PlantPlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetArc(CurrentArc, _PlantPlacementSettings.SetbackSpacing,
               1, ref OffsetArc);
           }
           else
           {
-            PelteLix.eplGeoE_ConstructOffsetArc(CurrentArc, _PlantPlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetArc(CurrentArc, _PlantPlacementSettings.SetbackSpacing,
               2, ref OffsetArc);
           }
           PlantCommon.PlaceCenterRowOnArc(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, OffsetArc, _PlantFamilyInstanceList);
@@ -1433,7 +1433,7 @@ namespace DraviLix
       {
         // A grove is placed only when the leg chain closes on itself, with start and end within
         // 1e-05 in plan.
-        if (!PelteLix.eplGeoE_ArePntsDuplicates2D(_CurrentLeg.LegStartPnt, _CurrentLeg.LegEndPnt, 1e-05))
+        if (!EPShared.eplGeoE_ArePntsDuplicates2D(_CurrentLeg.LegStartPnt, _CurrentLeg.LegEndPnt, 1e-05))
         {
           return;// The center for a Grove must be a point
         }
@@ -1595,12 +1595,12 @@ namespace DraviLix
           Eps_Line OffsetLine = new Eps_Line();
           if (_PlacementSettings.UseRightSide)
           {
-            PelteLix.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
             1, ref OffsetLine);
           }
           else
           {
-            PelteLix.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
             2, ref OffsetLine);
           }
           ComponentCommon.PlaceCenterRowOnLine(_CurrentDocument, _PlacementSettings, _CurrentElement, OffsetLine, _FamilyInstanceList);
@@ -1646,12 +1646,12 @@ namespace DraviLix
           Eps_Arc OffsetArc = new Eps_Arc();
           if (_PlacementSettings.UseRightSide)
           {
-            PelteLix.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
               1, ref OffsetArc);
           }
           else
           {
-            PelteLix.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
+            EPShared.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
               2, ref OffsetArc);
           }
           ComponentCommon.PlaceCenterRowOnArc(_CurrentDocument, _PlacementSettings, _CurrentElement, OffsetArc, _FamilyInstanceList);
@@ -1665,7 +1665,7 @@ namespace DraviLix
         _PlacementSettings.PlacementType == PlacementType.GroveTrianglular) // Place on grove
       {
         // As for plants, a component grove needs a closed leg chain.
-        if (!PelteLix.eplGeoE_ArePntsDuplicates2D(_CurrentLeg.LegStartPnt, _CurrentLeg.LegEndPnt, 1e-05))
+        if (!EPShared.eplGeoE_ArePntsDuplicates2D(_CurrentLeg.LegStartPnt, _CurrentLeg.LegEndPnt, 1e-05))
         {
           return;// The center for a Grove must be a point
         }
@@ -1798,12 +1798,12 @@ namespace DraviLix
         Eps_Line OffsetLine = new Eps_Line();
         if (_PlacementSettings.UseRightSide)
         {
-          PelteLix.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
+          EPShared.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
           1, ref OffsetLine);
         }
         else
         {
-          PelteLix.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
+          EPShared.eplGeoE_ConstructOffsetLine(CurrentLine, _PlacementSettings.SetbackSpacing,
           2, ref OffsetLine);
         }
 
@@ -1828,12 +1828,12 @@ namespace DraviLix
         Eps_Arc OffsetArc = new Eps_Arc();
         if (_PlacementSettings.UseRightSide)
         {
-          PelteLix.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
+          EPShared.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
             1, ref OffsetArc);
         }
         else
         {
-          PelteLix.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
+          EPShared.eplGeoE_ConstructOffsetArc(CurrentArc, _PlacementSettings.SetbackSpacing,
             2, ref OffsetArc);
         }
         FenceCommon.PlaceCenterRowOnArc(_CurrentDocument, _PlacementSettings, _CurrentElement, OffsetArc, _FamilyInstanceList);
@@ -1974,7 +1974,7 @@ namespace DraviLix
         // Middle placement splits the line at its midpoint. The left half is reversed so both
         // halves run outward from the middle.
         IxteRel MidPoint = new IxteRel();
-        PelteLix.eplGeoE_CalcMidPointBetweenTwoPoints(CurrentLine.StartPnt, CurrentLine.EndPnt, ref MidPoint);
+        EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(CurrentLine.StartPnt, CurrentLine.EndPnt, ref MidPoint);
         Eps_Line TmpLine;
 
         TmpLine = new Eps_Line();
@@ -2032,8 +2032,8 @@ namespace DraviLix
       {
         IxteRel MidPoint = new IxteRel();
         // The arc is split at half its length, computed from radius and delta.
-        double ArcLength = PelteLix.eplGeoE_SolveArcLenByRadiusAndDelta(CurrentArc.Radius, CurrentArc.Delta);
-        PelteLix.eplGeoE_FindStaOffPointAlongArc(CurrentArc, (ArcLength / 2), 0, ref MidPoint);
+        double ArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(CurrentArc.Radius, CurrentArc.Delta);
+        EPShared.eplGeoE_FindStaOffPointAlongArc(CurrentArc, (ArcLength / 2), 0, ref MidPoint);
 
         Eps_Arc TmpArc;
 
@@ -2109,7 +2109,7 @@ namespace DraviLix
           {
             if (IsFirstPlacementItemFound && _PlacementSettings.Parking.MiddleStallPlacement)
             {
-              PelteLix.eplGeoE_CalcMidPointBetweenTwoPoints(tmpLeg.Line.StartPnt, tmpLeg.Line.EndPnt, ref TmpPoint);
+              EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(tmpLeg.Line.StartPnt, tmpLeg.Line.EndPnt, ref TmpPoint);
               CurrentLeg = new Eps_Leg();
               CurrentLeg.Line = new Eps_Line();
               CurrentLeg.Line.StartPnt = tmpLeg.Line.StartPnt;
@@ -2166,8 +2166,8 @@ namespace DraviLix
             {
               // This splits the arc at half its length, the same way as in
               // PlaceParkingStallsOnArc.
-              ArcLength = PelteLix.eplGeoE_SolveArcLenByRadiusAndDelta(tmpLeg.Arc.Radius, tmpLeg.Arc.Delta);
-              PelteLix.eplGeoE_FindStaOffPointAlongArc(tmpLeg.Arc, (ArcLength / 2), 0, ref TmpPoint);
+              ArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(tmpLeg.Arc.Radius, tmpLeg.Arc.Delta);
+              EPShared.eplGeoE_FindStaOffPointAlongArc(tmpLeg.Arc, (ArcLength / 2), 0, ref TmpPoint);
 
               CurrentLeg = new Eps_Leg();
               CurrentLeg.Arc = new Eps_Arc(tmpLeg.Arc);
@@ -2288,7 +2288,7 @@ namespace DraviLix
           if (curLeg != null)
           {
             // Only chains that close within 1e-05 in plan count as islands.
-            if (PelteLix.eplGeoE_ArePntsDuplicates2D(curLeg.LegStartPnt, curLeg.LegEndPnt, 1e-05))
+            if (EPShared.eplGeoE_ArePntsDuplicates2D(curLeg.LegStartPnt, curLeg.LegEndPnt, 1e-05))
             {
               _IslandList.Add(curLeg);
             }

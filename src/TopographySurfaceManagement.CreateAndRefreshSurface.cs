@@ -349,7 +349,7 @@ namespace DraviLix
 
             // Joins the add-list's start to the combined list's end with a straight connector, but
             // only when the two points are not already the same in 2D.
-            if (!PelteLix.eplGeoE_ArePntsDuplicates2D(_CombinedLegList.LegEndPnt, _AddLegList.LegStartPnt))
+            if (!EPShared.eplGeoE_ArePntsDuplicates2D(_CombinedLegList.LegEndPnt, _AddLegList.LegStartPnt))
             {
                 //Connect ends of list
                 ConnectLegList = new Eps_Leg();
@@ -365,7 +365,7 @@ namespace DraviLix
 
             // Closes the loop back to the combined list's start when the add-list does not already
             // end there.
-            if (!PelteLix.eplGeoE_ArePntsDuplicates2D(_CombinedLegList.LegStartPnt, _AddLegList.LegEndPnt))
+            if (!EPShared.eplGeoE_ArePntsDuplicates2D(_CombinedLegList.LegStartPnt, _AddLegList.LegEndPnt))
             {
                 //Connect ends of list
                 ConnectLegList = new Eps_Leg();
@@ -546,7 +546,7 @@ namespace DraviLix
         {
             // The bar's step values (1, then 7, then 3) are not monotonic. The bar only shows
             // progress.
-            string sRemovingOldProposedSurface = PelteLix.LocalRM.GetString("ProgressBarUpdatingModelMessage");
+            string sRemovingOldProposedSurface = EPShared.LocalRM.GetString("ProgressBarUpdatingModelMessage");
 
             ProgressBarForm oForm = new ProgressBarForm();
             oForm.ShowForm();
@@ -731,7 +731,7 @@ namespace DraviLix
             ProgressBarForm oForm = new ProgressBarForm();
             oForm.ShowForm();
             oForm.Refresh();
-            String sCreatingNewProposedToposurface = PelteLix.LocalRM.GetString("ProgressBarCreatingNewProposedToposurfaceMessage");
+            String sCreatingNewProposedToposurface = EPShared.LocalRM.GetString("ProgressBarCreatingNewProposedToposurfaceMessage");
             oForm.Message = sCreatingNewProposedToposurface;
             oForm.MinValue = 0;
             oForm.MaxValue = Convert.ToInt32(2);
@@ -789,7 +789,7 @@ namespace DraviLix
                 }
                 else
                 {
-                    parameter.Set(PelteLix.LocalRM.GetString("ProposedToposurfaceString"));
+                    parameter.Set(EPShared.LocalRM.GetString("ProposedToposurfaceString"));
                 }
             }
 
@@ -870,7 +870,7 @@ namespace DraviLix
                 bool bStarted = false;
                 if (!_TransactionContainer.HasStarted())
                 {
-                    bStarted = _TransactionContainer.Start(PelteLix.LocalRM.GetString("LoadTopoPlacementFamilyTransaction"));
+                    bStarted = _TransactionContainer.Start(EPShared.LocalRM.GetString("LoadTopoPlacementFamilyTransaction"));
                 }
                 RevitUtility.LoadFamily(_Document, strFamilyFilename, out LoadedFamily, true, ref _TransactionContainer);
                 if (bStarted)
@@ -905,7 +905,7 @@ namespace DraviLix
             }
 
             IxneZo TransactionContainer = new IxneZo(_Document);
-            String sSurfaceCleanUpTransaction = PelteLix.LocalRM.GetString("SurfaceCleanUpTransaction");
+            String sSurfaceCleanUpTransaction = EPShared.LocalRM.GetString("SurfaceCleanUpTransaction");
             TransactionContainer.Start(sSurfaceCleanUpTransaction);
 
             //Remove all Components: Catchlines, Ditches, Trenches, etc.
@@ -1062,8 +1062,8 @@ namespace DraviLix
                 }
                 else
                 {
-                    RevitMessageBox.Show(PelteLix.LocalRM.GetString(bIsProposedSurface ? "ProposedSurfaceLinkBrokenMessage" : "BaseSurfaceLinkBrokenMessage"),
-                        PelteLix.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
+                    RevitMessageBox.Show(EPShared.LocalRM.GetString(bIsProposedSurface ? "ProposedSurfaceLinkBrokenMessage" : "BaseSurfaceLinkBrokenMessage"),
+                        EPShared.LocalRM.GetString("Warning"), MessageBoxIcon.Warning);
                     if (_TransactionContainer != null)
                     {
                         BrokenLinkList.Add(PlacementFamilyInstance);
@@ -1090,7 +1090,7 @@ namespace DraviLix
                 bool bStarted = false;
                 if (!_TransactionContainer.HasStarted())
                 {
-                    bStarted = _TransactionContainer.Start(PelteLix.LocalRM.GetString("RelinkSurfacesTransaction"));
+                    bStarted = _TransactionContainer.Start(EPShared.LocalRM.GetString("RelinkSurfacesTransaction"));
                 }
                 foreach (FamilyInstance BrokenLink in BrokenLinkList)
                 {

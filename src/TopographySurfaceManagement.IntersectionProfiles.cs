@@ -196,12 +196,12 @@ namespace DraviLix
                             if (_IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].PrimaryStation <
                                 _OtherSideExistingStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].PrimaryStation)
                             {
-                                PelteLix.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.StartPnt, IntersectionPnt, ref dDist);
+                                EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.StartPnt, IntersectionPnt, ref dDist);
                                 if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                 {
-                                    PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.StartPnt, ref dDir);
+                                    EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.StartPnt, ref dDir);
                                     RadiusPnt = new IxteRel();
-                                    PelteLix.eplGeoE_CalcPolarToXY(IntersectionPnt, 
+                                    EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt, 
                                                           dDir,
                                                           _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
                                                           ref RadiusPnt);
@@ -223,12 +223,12 @@ namespace DraviLix
                             }
                             else
                             {
-                                PelteLix.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.EndPnt, IntersectionPnt, ref dDist);
+                                EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.EndPnt, IntersectionPnt, ref dDist);
                                 if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                 {
-                                    PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.EndPnt, ref dDir);
+                                    EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.EndPnt, ref dDir);
                                     RadiusPnt = new IxteRel();
-                                    PelteLix.eplGeoE_CalcPolarToXY(IntersectionPnt,
+                                    EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt,
                                                           dDir,
                                                           _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
                                                           ref RadiusPnt);
@@ -264,12 +264,12 @@ namespace DraviLix
                                 // mirrors the alternating direction of the arcs.
                                 if (bStartingInt)
                                 {
-                                    PelteLix.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.StartPnt, IntersectionPnt, ref dDist);
+                                    EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.StartPnt, IntersectionPnt, ref dDist);
                                     if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                     {
-                                        PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.StartPnt, ref dDir);
+                                        EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.StartPnt, ref dDir);
                                         RadiusPnt = new IxteRel();
-                                        PelteLix.eplGeoE_CalcPolarToXY(IntersectionPnt,
+                                        EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt,
                                                               dDir,
                                                               _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
                                                               ref RadiusPnt);
@@ -286,12 +286,12 @@ namespace DraviLix
                                 }
                                 else
                                 {
-                                    PelteLix.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.EndPnt, IntersectionPnt, ref dDist);
+                                    EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(Leg2.Line.EndPnt, IntersectionPnt, ref dDist);
                                     if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                     {
-                                        PelteLix.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.EndPnt, ref dDir);
+                                        EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.EndPnt, ref dDir);
                                         RadiusPnt = new IxteRel();
-                                        PelteLix.eplGeoE_CalcPolarToXY(IntersectionPnt,
+                                        EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt,
                                                               dDir,
                                                               _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
                                                               ref RadiusPnt);
@@ -352,8 +352,8 @@ namespace DraviLix
                                     {
                                         if (!bSurpressError)
                                         {
-                                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("RadiusMakesArcLengthMoreThanHostLineMessage"),
-                                                                 PelteLix.LocalRM.GetString("Error"),
+                                            RevitMessageBox.Show(EPShared.LocalRM.GetString("RadiusMakesArcLengthMoreThanHostLineMessage"),
+                                                                 EPShared.LocalRM.GetString("Error"),
                                                                  System.Windows.Forms.MessageBoxIcon.Error);
                                         }
                                         bHadConstructionError = true;
@@ -379,14 +379,14 @@ namespace DraviLix
                                     {
                                         if (_LocateType == IxnelixID.Street)
                                         {
-                                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("StreetIntersectionNotOnStraightLinesMessage"),
-                                                                 PelteLix.LocalRM.GetString("Error"),
+                                            RevitMessageBox.Show(EPShared.LocalRM.GetString("StreetIntersectionNotOnStraightLinesMessage"),
+                                                                 EPShared.LocalRM.GetString("Error"),
                                                                  System.Windows.Forms.MessageBoxIcon.Error);
                                         }
                                         else
                                         {
-                                            RevitMessageBox.Show(PelteLix.LocalRM.GetString("SidewalkIntersectionNotOnStraightLinesMessage"),
-                                                                 PelteLix.LocalRM.GetString("Error"),
+                                            RevitMessageBox.Show(EPShared.LocalRM.GetString("SidewalkIntersectionNotOnStraightLinesMessage"),
+                                                                 EPShared.LocalRM.GetString("Error"),
                                                                  System.Windows.Forms.MessageBoxIcon.Error);
                                         }
                                     }
@@ -405,14 +405,14 @@ namespace DraviLix
                                 {
                                     if (_LocateType == IxnelixID.Street)
                                     {
-                                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("StreetIntersectionNotOnStraightLinesMessage"),
-                                                             PelteLix.LocalRM.GetString("Error"),
+                                        RevitMessageBox.Show(EPShared.LocalRM.GetString("StreetIntersectionNotOnStraightLinesMessage"),
+                                                             EPShared.LocalRM.GetString("Error"),
                                                              System.Windows.Forms.MessageBoxIcon.Error);
                                     }
                                     else
                                     {
-                                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("SidewalkIntersectionNotOnStraightLinesMessage"),
-                                                             PelteLix.LocalRM.GetString("Error"),
+                                        RevitMessageBox.Show(EPShared.LocalRM.GetString("SidewalkIntersectionNotOnStraightLinesMessage"),
+                                                             EPShared.LocalRM.GetString("Error"),
                                                              System.Windows.Forms.MessageBoxIcon.Error);
                                     }
                                 }
@@ -472,8 +472,8 @@ namespace DraviLix
                                 {
                                     if (!bSurpressError)
                                     {
-                                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("TransitioningDistanceMakesDistanceMoreThanHostLineMessage"),
-                                                             PelteLix.LocalRM.GetString("Error"),
+                                        RevitMessageBox.Show(EPShared.LocalRM.GetString("TransitioningDistanceMakesDistanceMoreThanHostLineMessage"),
+                                                             EPShared.LocalRM.GetString("Error"),
                                                              System.Windows.Forms.MessageBoxIcon.Error);
                                     }
                                     bHadConstructionError = true;
@@ -498,14 +498,14 @@ namespace DraviLix
                                 {
                                     if (_LocateType == IxnelixID.Street)
                                     {
-                                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("StreetIntersectionNotOnStraightLinesMessage"),
-                                                             PelteLix.LocalRM.GetString("Error"),
+                                        RevitMessageBox.Show(EPShared.LocalRM.GetString("StreetIntersectionNotOnStraightLinesMessage"),
+                                                             EPShared.LocalRM.GetString("Error"),
                                                              System.Windows.Forms.MessageBoxIcon.Error);
                                     }
                                     else
                                     {
-                                        RevitMessageBox.Show(PelteLix.LocalRM.GetString("SidewalkIntersectionNotOnStraightLinesMessage"),
-                                                             PelteLix.LocalRM.GetString("Error"),
+                                        RevitMessageBox.Show(EPShared.LocalRM.GetString("SidewalkIntersectionNotOnStraightLinesMessage"),
+                                                             EPShared.LocalRM.GetString("Error"),
                                                              System.Windows.Forms.MessageBoxIcon.Error);
                                     }
                                 }
@@ -522,8 +522,8 @@ namespace DraviLix
                         {
                             if (!bSurpressError)
                             {
-                                RevitMessageBox.Show(PelteLix.LocalRM.GetString("TransitioningDistanceAndRadiusInvalidMessage"),
-                                                     PelteLix.LocalRM.GetString("Error"),
+                                RevitMessageBox.Show(EPShared.LocalRM.GetString("TransitioningDistanceAndRadiusInvalidMessage"),
+                                                     EPShared.LocalRM.GetString("Error"),
                                                      System.Windows.Forms.MessageBoxIcon.Error);
                             }
                             bHadConstructionError = true;
@@ -875,7 +875,7 @@ namespace DraviLix
                         // document's phase order wins.
                         if (((_Document.DisplayUnitSystem == DisplayUnit.METRIC) && (PhaseItem.Id.IntegerValue == 118390))
                             || ((_Document.DisplayUnitSystem == DisplayUnit.IMPERIAL) && (PhaseItem.Id.IntegerValue == 86961))
-                            || (string.Compare(PhaseItem.Name, PelteLix.LocalRM.GetString("NewConstructionString"), true) == 0))
+                            || (string.Compare(PhaseItem.Name, EPShared.LocalRM.GetString("NewConstructionString"), true) == 0))
                         {
                             ProcessParam = returnSurface.get_Parameter(BuiltInParameter.PHASE_CREATED);
                             if ((ProcessParam != null) && (!ProcessParam.IsReadOnly))

@@ -258,7 +258,7 @@ namespace DraviLix
                 }
 
                 TransactionContainer.StartTopographyEditScope(strTransactionName, _ProposedSurface.TopographySurface.Id);
-                TransactionContainer.Start(PelteLix.LocalRM.GetString("ProgressBarUpdatingModelMessage"));
+                TransactionContainer.Start(EPShared.LocalRM.GetString("ProgressBarUpdatingModelMessage"));
                 // Points deleted first: a point moved in elevation is deleted and added again at
                 // the same plan position.
                 if (DeletePoints.Count > 0)

@@ -56,14 +56,14 @@ namespace DraviLix
                 m_FamilyTypeList.AddRange(m_Binder.FamilyTypeList);
             }
 
-            Text = PelteLix.LocalRM.GetString("TypeManagerDialog") + " - " + m_Binder.FamilyName;
-            m_AddButton.Text = PelteLix.LocalRM.GetString("AMP_AddDialog");
-            m_ModifyButton.Text = PelteLix.LocalRM.GetString("AMP_ModifyDialog");
-            m_CopyButton.Text = PelteLix.LocalRM.GetString("AMP_CopyDialog");
-            m_DeleteButton.Text = PelteLix.LocalRM.GetString("AMP_DeleteDialog");
-            m_OkButton.Text = PelteLix.LocalRM.GetString("AMP_OKDialog");
-            m_CancelButton.Text = PelteLix.LocalRM.GetString("AMP_CancelDialog");
-            m_TypeListView.Columns.Add(PelteLix.LocalRM.GetString("FamilyTypeString"), m_TypeListView.Width - 6);
+            Text = EPShared.LocalRM.GetString("TypeManagerDialog") + " - " + m_Binder.FamilyName;
+            m_AddButton.Text = EPShared.LocalRM.GetString("AMP_AddDialog");
+            m_ModifyButton.Text = EPShared.LocalRM.GetString("AMP_ModifyDialog");
+            m_CopyButton.Text = EPShared.LocalRM.GetString("AMP_CopyDialog");
+            m_DeleteButton.Text = EPShared.LocalRM.GetString("AMP_DeleteDialog");
+            m_OkButton.Text = EPShared.LocalRM.GetString("AMP_OKDialog");
+            m_CancelButton.Text = EPShared.LocalRM.GetString("AMP_CancelDialog");
+            m_TypeListView.Columns.Add(EPShared.LocalRM.GetString("FamilyTypeString"), m_TypeListView.Width - 6);
 
             UpdateListView(0);
             GetDialogPosition();
@@ -93,7 +93,7 @@ namespace DraviLix
         {
             if (m_TypeListView.SelectedIndices.Count <= 0)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("NoTypeSelectedMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("NoTypeSelectedMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return -1;
             }
             return m_TypeListView.SelectedIndices[0];
@@ -186,7 +186,7 @@ namespace DraviLix
             }
             FamilyTypeContainer From = m_FamilyTypeList[nIndex];
             FamilyTypeContainer To = new FamilyTypeContainer();
-            To.FamilyTypeWrapper = new FamilyTypeWrapper(PelteLix.LocalRM.GetString("Copy_") + From.FamilyTypeWrapper.FamilyTypeName);
+            To.FamilyTypeWrapper = new FamilyTypeWrapper(EPShared.LocalRM.GetString("Copy_") + From.FamilyTypeWrapper.FamilyTypeName);
             To.FamilyParameterList = new List<FamilyParameterWrapper>();
             foreach (FamilyParameterWrapper Wrapper in From.FamilyParameterList)
             {
@@ -222,7 +222,7 @@ namespace DraviLix
         {
             if (m_FamilyTypeList.Count <= 0)
             {
-                RevitMessageBox.Show(PelteLix.LocalRM.GetString("ValidTypeMessage"), PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Error);
+                RevitMessageBox.Show(EPShared.LocalRM.GetString("ValidTypeMessage"), EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Error);
                 return;
             }
             // The family document stands as the active one with its own path, so it is used as
@@ -234,7 +234,7 @@ namespace DraviLix
             }
 
             IxneZo TransactionContainer = new IxneZo(FamilyDocument);
-            TransactionContainer.Start(PelteLix.LocalRM.GetString("TypeManagerDialog"));
+            TransactionContainer.Start(EPShared.LocalRM.GetString("TypeManagerDialog"));
             TransactionContainer.BeginTransaction();
             foreach (FamilyType RemovedType in ManageFamily.RemoveTypesFromDocument(FamilyDocument.FamilyManager.Types, m_FamilyTypeList))
             {

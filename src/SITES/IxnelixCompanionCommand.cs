@@ -42,7 +42,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					// This runs inside the try block, so any exception it throws is shown to the
 					// user as a message box rather than aborting the command.
@@ -108,7 +108,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -220,7 +220,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -322,7 +322,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -425,7 +425,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -528,7 +528,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -627,7 +627,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -691,10 +691,10 @@ namespace SITES
 			}
 			catch (Exception ex)
 			{
-				// This handler reads the "Error" title through DraviLix.PelteLix.LocalRM, while the
+				// This handler reads the "Error" title through DraviLix.EPShared.LocalRM, while the
 				// earlier messages in this method use ApplicationUtility.GetString. Both look up
 				// the same key.
-				RevitMessageBox.Show(ex.Message, DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+				RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 			}
 
 			//
@@ -714,7 +714,7 @@ namespace SITES
 	{
 		/// <summary>
 		/// Entry point for placing a feature line. The flow matches the other Locate commands, but
-		/// every message string is read through DraviLix.PelteLix.LocalRM.
+		/// every message string is read through DraviLix.EPShared.LocalRM.
 		/// </summary>
 		public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
 		{
@@ -730,7 +730,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -741,7 +741,7 @@ namespace SITES
 					//
 					if (doc.ActiveView is ViewSection)
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("InvalidViewForImportString"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("InvalidViewForImportString"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 						return returnResult;
 					}
 
@@ -788,13 +788,13 @@ namespace SITES
 					}
 					else
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("NoProjectMessage"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("NoProjectMessage"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				RevitMessageBox.Show(ex.Message, DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+				RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 			}
 
 			//
@@ -830,7 +830,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -841,7 +841,7 @@ namespace SITES
 					//
 					if (doc.ActiveView is ViewSection)
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("InvalidViewForImportString"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("InvalidViewForImportString"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 						return returnResult;
 					}
 
@@ -887,13 +887,13 @@ namespace SITES
 					}
 					else
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("NoProjectMessage"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("NoProjectMessage"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				RevitMessageBox.Show(ex.Message, DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+				RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 			}
 
 			//
@@ -930,7 +930,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -941,7 +941,7 @@ namespace SITES
 					//
 					if (doc.ActiveView is ViewSection)
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("InvalidViewForImportString"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("InvalidViewForImportString"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 						// Section views are rejected here as well, with Succeeded returned.
 						return returnResult;
 					}
@@ -963,14 +963,14 @@ namespace SITES
 					}
 					else
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("NoProjectMessage"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("NoProjectMessage"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
 				// Exceptions from the modification are shown only as a message box.
-				RevitMessageBox.Show(ex.Message, DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+				RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 			}
 
 			//
@@ -1005,7 +1005,7 @@ namespace SITES
 				//
 				// Verify valid products.
 				//
-				if (DraviLix.PelteLix.eplLicM_GetLicense())
+				if (DraviLix.EPShared.eplLicM_GetLicense())
 				{
 					ApplicationUtility.VerifyProductVersion();
 					Autodesk.Revit.DB.Document doc = commandData.Application.ActiveUIDocument.Document;
@@ -1016,7 +1016,7 @@ namespace SITES
 					//
 					if (doc.ActiveView is ViewSection)
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("InvalidViewForImportString"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("InvalidViewForImportString"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 						// The section-view exit returns Succeeded without editing anything.
 						return returnResult;
 					}
@@ -1037,14 +1037,14 @@ namespace SITES
 					}
 					else
 					{
-						RevitMessageBox.Show(DraviLix.PelteLix.LocalRM.GetString("NoProjectMessage"), DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+						RevitMessageBox.Show(DraviLix.EPShared.LocalRM.GetString("NoProjectMessage"), DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
 				// Caught exceptions are reported and the command still returns Succeeded.
-				RevitMessageBox.Show(ex.Message, DraviLix.PelteLix.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
+				RevitMessageBox.Show(ex.Message, DraviLix.EPShared.LocalRM.GetString("Error"), MessageBoxIcon.Hand);
 			}
 
 			//
