@@ -15,7 +15,7 @@ namespace DraviLix
     public class Annotation
     {
         private Document m_Document;
-        private IxneZo m_TransactionContainer;        // Transaction for Revit process
+        private TransactionContainer m_TransactionContainer;        // Transaction for Revit process
         private List<FamilyInstanceComponentWrapper> m_AllSiteComponentList;    // Site component to process
         private FamilyInstance m_TopoPlacementFamilyInstance;                       // Keep the exiting elevation points
         private ElementSet m_LineElementSet;                                 // Keep the Site compondent host
@@ -32,7 +32,7 @@ namespace DraviLix
             // InitializeData runs last because it fills the component list and the line set that
             // are allocated just above.
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_AllSiteComponentList = new List<FamilyInstanceComponentWrapper>();
             m_LineElementSet = new ElementSet();
 

@@ -17,8 +17,8 @@ namespace DraviLix
   /// </summary>
   public class BaseForm
   {
-    protected IxneZo m_TransactionContainer;
-    protected IxneZo m_AdditionalTransactionContainer;
+    protected TransactionContainer m_TransactionContainer;
+    protected TransactionContainer m_AdditionalTransactionContainer;
     private Eps_Leg m_CurrentLeg;
     protected IxteRel m_LegInsertPoint;
     protected Eps_Leg m_MassLeg;
@@ -210,7 +210,7 @@ namespace DraviLix
       // in this split form.
       m_MassLeg = m_MassLeg.SplitArcsInLeg();
       m_MassDocument = _ProjectDocument.Application.NewFamilyDocument(strGenericSideWalkMassFormFileName);
-      m_TransactionContainer = new IxneZo(m_MassDocument);
+      m_TransactionContainer = new TransactionContainer(m_MassDocument);
 
       m_TransactionContainer.Start(EPShared.LocalRM.GetString("CreateMassFormTransaction") + " " + _strSiteComponentName);
 
@@ -252,7 +252,7 @@ namespace DraviLix
             if (_DisplayParam.AsInteger() != 0)
             {
               m_AdditionalMassDocument = _ProjectDocument.Application.NewFamilyDocument(strAdditionalSideWalkMassFormFileName);
-              m_AdditionalTransactionContainer = new IxneZo(m_AdditionalMassDocument);
+              m_AdditionalTransactionContainer = new TransactionContainer(m_AdditionalMassDocument);
 
               m_AdditionalTransactionContainer.Start(EPShared.LocalRM.GetString("CreateMassFormTransaction") + " " + _strSiteComponentName + " " + EPShared.LocalRM.GetString("StreetCurbDisplayParameter"));
               m_AdditionalTransactionContainer.FailureHandlingOptions(exceptions);

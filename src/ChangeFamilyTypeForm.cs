@@ -29,7 +29,7 @@ namespace DraviLix
         private Label m_NewFamilyLabel;
         private Label m_CurrentTypeValueLabel;
         private Document m_Document;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
 
         private List<FamilyContainer> m_FamilyList;
 
@@ -60,7 +60,7 @@ namespace DraviLix
         #endregion // NewTypeValue
         #endregion // Accessors
 
-        public ChangeFamilyTypeForm(Document _Document, IxneZo _TransactionContainer, string _strCurrentFamilyValue, string _strCurrentTypeValue, IxnelixID _CurrentIxnelixID)
+        public ChangeFamilyTypeForm(Document _Document, TransactionContainer _TransactionContainer, string _strCurrentFamilyValue, string _strCurrentTypeValue, IxnelixID _CurrentIxnelixID)
         {
             InitializeComponent();
 

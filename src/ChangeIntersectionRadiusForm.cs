@@ -37,7 +37,7 @@ namespace DraviLix
         private int m_nIntersectionStationContainerIndex = -1;
         private int m_nIntersectionStationIndex = -1;
 
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private ElementSet m_DeleteElementSet = null;
 
         private FormatOptions m_FormatOptions;
@@ -65,7 +65,7 @@ namespace DraviLix
         #endregion
 
         public ChangeIntersectionRadiusForm(Document _Document,
-                                            IxneZo _TransactionContainer,
+                                            TransactionContainer _TransactionContainer,
                                             IxnelixID _LocateType,
                                             Eps_Leg _LeftExistingOffsetLeg, 
                                             Eps_Leg _RightExistingOffsetLeg, 

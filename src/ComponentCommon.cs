@@ -201,7 +201,7 @@ namespace DraviLix
                     ElementTransformUtils.MoveElement(_Document, existing.Id, new XYZ(_Point.x - location.Point.X, _Point.y - location.Point.Y, 0.0));
                 return existing;
             }
-            IxneZo transactionContainer = _PlacementSettings.TransactionContainer;
+            TransactionContainer transactionContainer = _PlacementSettings.TransactionContainer;
             FamilyInstance newInstance = RevitUtility.NewFamilyInstance(_Document, _Point.XY, _Type,
                                                                         RevitUtility.GetSurfaceContainingPoint(_Point, _PlacementSettings.SurfaceList),
                                                                         _PlacementSettings.Level, StructuralType.NonStructural,

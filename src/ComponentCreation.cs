@@ -23,7 +23,7 @@ namespace DraviLix
 		private List<FamilyContainer> m_FamilyList;
 		private List<BuiltInCategory> m_CategoryList;
 		private ProgressBarForm m_ProgressFrm;
-		private IxneZo m_TransactionContainer = default(IxneZo);
+		private TransactionContainer m_TransactionContainer = default(TransactionContainer);
 		private bool m_bShowUI = true;
 		private FamilySymbol m_PlacementSymbol = null;
 
@@ -31,7 +31,7 @@ namespace DraviLix
 		{
 			m_Document = _CurDocument;
 			
-			m_TransactionContainer = new IxneZo(m_Document);
+			m_TransactionContainer = new TransactionContainer(m_Document);
 			m_ViewList = new List<Autodesk.Revit.DB.View>();
 
 			m_SurfaceList = new List<TopographySurfaceContainer>();
@@ -798,7 +798,7 @@ namespace DraviLix
 		/// The setter replaces the container used by every later Start, Commit and Rollback in this
 		/// class.
 		/// </summary>
-		public IxneZo TransactionContainer
+		public TransactionContainer TransactionContainer
 		{
 			get { return m_TransactionContainer; }
 			set	{ m_TransactionContainer = value;}

@@ -19,13 +19,13 @@ namespace DraviLix
         private ConvertPlantForm m_DisplayForm;
         private List<TopographySurfaceContainer> m_SurfaceList;
         private List<FamilyContainer> m_PlantFamilyList;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
 
         #region Constructor
         public ConvertPlant(Document _CurDocument)
         {
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_ViewList = new List<View>();
             m_SurfaceList = new List<TopographySurfaceContainer>();
             m_PlantFamilyList = new List<FamilyContainer>();
@@ -791,7 +791,7 @@ namespace DraviLix
             get { return new ReadOnlyCollection<FamilyContainer>(m_PlantFamilyList); }
         }
 
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get { return m_TransactionContainer; }
             // The setter replaces the container used by every later Start, Commit and Rollback.

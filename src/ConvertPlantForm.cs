@@ -434,7 +434,7 @@ namespace DraviLix
                             // LoadFamily takes the container by ref and may replace it. The result
                             // is stored back before Commit, so the commit runs on the current
                             // container.
-                            IxneZo transactionContainer = m_dataBuffer.TransactionContainer;
+                            TransactionContainer transactionContainer = m_dataBuffer.TransactionContainer;
                             bFamilyLoaded = RevitUtility.LoadFamily(m_dataBuffer.Document, openFileDialog.FileName, out loadedFamily, true, 
                                                                     ref transactionContainer);
 

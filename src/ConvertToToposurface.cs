@@ -25,7 +25,7 @@ namespace DraviLix
      private Autodesk.Revit.ApplicationServices.Application m_CurApplication = null;
     private Autodesk.Revit.DB.Document m_Document = null;
     private ConvertToToposurfaceForm m_DisplayForm = null;
-    private IxneZo m_TransactionContainer;
+    private TransactionContainer m_TransactionContainer;
 
     private Element m_PickedElement = null;
     private List<IxteRel> m_TopoPointList = null;
@@ -40,7 +40,7 @@ namespace DraviLix
     {
       m_CurApplication = _CurDocument.Application;
       m_Document = _CurDocument;
-      m_TransactionContainer = new IxneZo(m_Document);
+      m_TransactionContainer = new TransactionContainer(m_Document);
       m_PickedElement = null;
       m_TopoPointList = new List<IxteRel>();
       m_ProgressFrm = null;

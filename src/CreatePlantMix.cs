@@ -15,7 +15,7 @@ namespace DraviLix
 {
    /// <summary>
    /// Runs one assign/unassign session for either a planting mix or a patio/walkway family, chosen
-   /// by the CreateDialogType passed to the constructor. One IxneZo container is shared across
+   /// by the CreateDialogType passed to the constructor. One TransactionContainer container is shared across
    /// every model change in the session, and the form reads this object back through its public
    /// properties.
    /// </summary>
@@ -33,7 +33,7 @@ namespace DraviLix
       /// <summary>
       /// A shared transaction container for all the model-changing operations in this command.
       /// </summary>
-      private IxneZo m_TransactionContainer;
+      private TransactionContainer m_TransactionContainer;
 
       #region Class Constructor
       public CreatePlantMix(CreateDialogType _CreateDialogType, Document _CurDocument)
@@ -59,7 +59,7 @@ namespace DraviLix
          // This is the only container this class creates. The loops in DisplayUI and
          // SelectPlantMix commit or roll it back after each pick, so a second container would
          // split those steps apart.
-         m_TransactionContainer = new IxneZo(m_Document);
+         m_TransactionContainer = new TransactionContainer(m_Document);
 
          m_ListOfInstance = new List<FamilySymbol>();
       }
@@ -717,7 +717,7 @@ namespace DraviLix
          get { return m_Document; }
       }
 
-      public IxneZo TransactionContainer
+      public TransactionContainer TransactionContainer
       {
          get { return m_TransactionContainer; }
          // The form can replace the shared container. Later Start, Commit and Rollback calls then

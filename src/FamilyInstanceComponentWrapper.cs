@@ -883,7 +883,7 @@ namespace DraviLix
         /// transaction. The line style assignment runs after EndTransaction, so the caller must
         /// still hold an open transaction at that point.
         /// </summary>
-        public void CreateNewProposedElementSet(Document _Document, IxneZo _TransactionContainer)
+        public void CreateNewProposedElementSet(Document _Document, TransactionContainer _TransactionContainer)
         {
             if (null == m_MassLineSubCategory)
             {

@@ -28,7 +28,7 @@ namespace DraviLix
         /// It must be set before SetStringValues and PopulateFamilyAndSymbolLists run.
         /// </summary>
         private IxnelixID m_CurrentFamilyType = IxnelixID.Street;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         /// <summary>
         /// Holds the last clicked column, or -1 before any click. A click on a new column always
         /// starts in ascending order.
@@ -60,7 +60,7 @@ namespace DraviLix
         /// or remove entries.
         /// </summary>
         public ReadOnlyCollection<FamilyBinder> FamilyList { get { return new ReadOnlyCollection<FamilyBinder>(m_FamilyList); } }
-        public IxneZo TransactionContainer { get { return m_TransactionContainer; } }
+        public TransactionContainer TransactionContainer { get { return m_TransactionContainer; } }
         #endregion
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace DraviLix
             m_CurrentFamilyType = _CurrType;
             SetStringValues();
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_FamilyList = new List<FamilyBinder>();
             // Fills m_FamilyList before UpdateListView builds rows from it.
             PopulateFamilyAndSymbolLists(true);
@@ -511,7 +511,7 @@ namespace DraviLix
         private List<FamilyTypeContainer> PopulateFamilyTypeSetList(Document _FamilyDocument, string _strFamilyName)
         {
             // A transaction is opened around the reads and rolled back at the end.
-            IxneZo TransContainer = new IxneZo(_FamilyDocument);
+            TransactionContainer TransContainer = new TransactionContainer(_FamilyDocument);
             TransContainer.Start(LocalRM.GetString("GetFamilyTypesTransaction"));
             TransContainer.BeginTransaction();
 
@@ -788,7 +788,7 @@ namespace DraviLix
                                 // place.
                                 if (CurrentBinder.BinderFamily != null)
                                 {
-                                    IxneZo CurContainer = new IxneZo(m_Document);
+                                    TransactionContainer CurContainer = new TransactionContainer(m_Document);
                                     CurContainer.Start(LocalRM.GetString("UpdatingFamilyTransaction"));
                                     CurContainer.BeginTransaction();
                                     m_Document.Delete(CurrentBinder.BinderFamily.Id);
@@ -805,7 +805,7 @@ namespace DraviLix
                                     CurrentBinder.FamilyDocument.SaveAs(CurrentBinder.FamilyPath, Options);
                                     // A container's transaction starts only once, so each family
                                     // is loaded in a new one.
-                                    m_TransactionContainer = new IxneZo(m_Document);
+                                    m_TransactionContainer = new TransactionContainer(m_Document);
                                     m_TransactionContainer.Start(LocalRM.GetString("LoadFamilyToolTip") + CurrentBinder.FamilyPath);
                                     // The container is passed by ref, so LoadFamily may begin and
                                     // end its own transaction inside it.
@@ -822,7 +822,7 @@ namespace DraviLix
                             {
                                 if (CurrentBinder.FamilyPath != string.Empty)
                                 {
-                                    m_TransactionContainer = new IxneZo(m_Document);
+                                    m_TransactionContainer = new TransactionContainer(m_Document);
                                     m_TransactionContainer.Start(LocalRM.GetString("LoadFamilyToolTip") + CurrentBinder.FamilyPath);
                                     m_TransactionContainer.BeginTransaction();
                                     RevitUtility.LoadFamily(m_Document, CurrentBinder.FamilyPath, true, ref m_TransactionContainer);

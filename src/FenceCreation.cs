@@ -26,13 +26,13 @@ namespace DraviLix
         private List<TopographySurfaceContainer> m_SurfaceList;
         private List<FamilyContainer> m_FamilyList;
         private List<BuiltInCategory> m_CategoryList;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private FamilySymbol m_PlacementSymbol;
 
         public FenceCreation(Document _CurDocument)
         {
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_ViewList = new List<View>();
             m_SurfaceList = new List<TopographySurfaceContainer>();
             m_FamilyList = new List<FamilyContainer>();
@@ -816,7 +816,7 @@ namespace DraviLix
                 return new ReadOnlyCollection<TopographySurfaceContainer>(m_SurfaceList);
             }
         }
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get
             {

@@ -15,7 +15,7 @@ namespace DraviLix
     /// </summary>
     public class GrowthSimulation
     {
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private Document m_Document;
         private List<FamilySymbolContainer> m_ExistingPlantSymbolList = new List<FamilySymbolContainer>();
         private GrowthSimulationForm m_DisplayForm;
@@ -25,7 +25,7 @@ namespace DraviLix
         public GrowthSimulation(Document _CurDocument)
         {
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             PopulateExistingPlantList();
         }
 
@@ -176,7 +176,7 @@ namespace DraviLix
             get { return m_ExistingPlantSymbolList; }
         }
 
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get { return m_TransactionContainer; }
             set { m_TransactionContainer = value; }

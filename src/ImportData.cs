@@ -18,7 +18,7 @@ namespace DraviLix
 
         protected Document m_CurDocument;
 
-        protected IxneZo m_TransactionContainer;
+        protected TransactionContainer m_TransactionContainer;
 
         /// <summary>
         /// Default Import Folder
@@ -85,7 +85,7 @@ namespace DraviLix
             // Imported plant data goes into a new family document built from the template, not
             // into the current document.
             m_ActiveDoc = m_CurDocument.Application.NewFamilyDocument(strTemplateFileFullFile);
-            m_TransactionContainer = new IxneZo(m_ActiveDoc);
+            m_TransactionContainer = new TransactionContainer(m_ActiveDoc);
 
             Initialize();
         }

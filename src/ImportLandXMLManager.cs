@@ -21,7 +21,7 @@ namespace DraviLix
     public class ImportLandXMLManager : VelraRio
     {
         private Document m_Document;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private LandXMLParser m_XMLParser;
         private LandXMLImportOptions m_CurrentLandXMLOption;
         private List<LandXMLSurface> m_SelectedSurfaceList = new List<LandXMLSurface>();
@@ -38,7 +38,7 @@ namespace DraviLix
         public ImportLandXMLManager(Document _CurDocument)
         {
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_ManualCenterBasePoint = null;
 
             InitializeComponent();

@@ -58,7 +58,7 @@ namespace DraviLix
         private List<ExportReportLine> m_ReportLineList;
         private string m_strSettingsPrefix;
         private RegionEdgingWarning m_RegionEdgingWarning;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private ADSDB.DecimalSymbol m_DecimalSymbolType;
         /// <summary>
         /// Required designer variable.
@@ -74,7 +74,7 @@ namespace DraviLix
             EPToolTip.SetToolTip(m_ExportFileButton, EPShared.LocalRM.GetString("LoadFileToolTip"));
             m_CurApplication = _CurDocument.Application;
             m_CurrentDocument = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_CurrentDocument);
+            m_TransactionContainer = new TransactionContainer(m_CurrentDocument);
 
             // Get the format options for Length, Area and Volume. We will use it later.
             m_LengthFormatOptions = m_CurrentDocument.GetUnits().GetFormatOptions(ADS.DB.UnitType.UT_Length);

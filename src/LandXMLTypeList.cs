@@ -19,7 +19,7 @@ namespace DraviLix
         /// and a parse failure only sets InvalidXMLFile. The caller must check InvalidXMLFile and
         /// ElementCount before showing the dialog.
         /// </summary>
-        public LandXMLTypeList(LandXMLElementType _CurrentType, Document _CurrentDocument, IxneZo _TransactionContainer,
+        public LandXMLTypeList(LandXMLElementType _CurrentType, Document _CurrentDocument, TransactionContainer _TransactionContainer,
                                 LandXMLImportOptions _CurrentLandXMLOptions, IxteRel _ManualCenterBasePoint, LandXMLParser _XMLParser)
         {
             m_CurrentLandXMLOption = _CurrentLandXMLOptions;
@@ -533,7 +533,7 @@ namespace DraviLix
         /// </summary>
         private List<Autodesk.Revit.DB.View> m_ViewList = new List<Autodesk.Revit.DB.View>();
         private int m_nElementCount;
-        private IxneZo m_TransactionContainer;       
+        private TransactionContainer m_TransactionContainer;       
         private bool m_bInvalidXMLFile;
         private bool m_bHasSpiral;
         private LandXMLImportOptions m_CurrentLandXMLOption;

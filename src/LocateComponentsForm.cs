@@ -745,7 +745,7 @@ namespace DraviLix
         {
             int iCount = m_ComponentFamilyComboBox.Items.Count;
             FamilyContainer newFamily = null;
-            DraviLix.IxneZo curTransactionContainer;
+            DraviLix.TransactionContainer curTransactionContainer;
 
             using (OpenFileDialog dialog = new OpenFileDialog())
             {

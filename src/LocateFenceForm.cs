@@ -628,7 +628,7 @@ public class LocateFenceForm : VelraRio
                   // one step.
                   m_dataBuffer.TransactionContainer.Start(EPShared.LocalRM.GetString("LoadFenceFamilyTransaction") + openFileDialog.SafeFileName); // Want to Undo this load
 
-                  IxneZo tc = m_dataBuffer.TransactionContainer;
+                  TransactionContainer tc = m_dataBuffer.TransactionContainer;
                   familyLoaded = RevitUtility.LoadFamily(m_dataBuffer.Document, openFileDialog.FileName, out typeOut, true, ref tc);
                   // LoadFamily may replace the container through the ref argument, so the buffer
                   // is updated before Commit.

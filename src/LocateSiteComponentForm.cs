@@ -520,7 +520,7 @@ namespace DraviLix
               }
               // load the family (if it exists already, then the family will not be opened)
               m_dataBuffer.TransactionContainer.Start(sTransactionName + dlg.SafeFileName);
-              IxneZo transContainer = m_dataBuffer.TransactionContainer;
+              TransactionContainer transContainer = m_dataBuffer.TransactionContainer;
               // LoadFamily may replace the transaction container, so it is passed by ref and
               // written back to the data buffer.
               bFamilyLoaded = RevitUtility.LoadFamily(m_dataBuffer.Document, dlg.FileName, out loadedFamilyObj, true, ref transContainer);

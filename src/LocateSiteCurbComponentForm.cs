@@ -298,7 +298,7 @@ namespace DraviLix
                             // entry identifies the family file.
                             m_dataBuffer.TransactionContainer.Start(tName + fileDialog.SafeFileName);
 
-                            IxneZo transContainer = m_dataBuffer.TransactionContainer;
+                            TransactionContainer transContainer = m_dataBuffer.TransactionContainer;
 
                             uLoaded = RevitUtility.LoadFamily(m_dataBuffer.Document, fileDialog.FileName, out load, true, ref transContainer);
 

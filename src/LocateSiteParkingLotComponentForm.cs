@@ -294,7 +294,7 @@ namespace DraviLix
 							// already-loaded file can be rolled back; every path below must end it
 							// with Commit or Rollback.
 							m_dataBuffer.TransactionContainer.Start(tranName + openFileDlg.SafeFileName);
-							IxneZo tc = m_dataBuffer.TransactionContainer;
+							TransactionContainer tc = m_dataBuffer.TransactionContainer;
 							success = RevitUtility.LoadFamily(m_dataBuffer.Document, openFileDlg.FileName, out loadedFamily, true, ref tc);
 							// The helper takes the container by ref and may replace it, so the
 							// possibly new instance is written back before Commit or Rollback is

@@ -293,7 +293,7 @@ namespace DraviLix
             // family document it opened, found or created.
             Document LANDDocument = _ActiveDocument;
 
-            IxneZo TransactionContainer = null;
+            TransactionContainer TransactionContainer = null;
             List<FamilyParameter> NewFamilyParameterList = new List<FamilyParameter>();
             // When setup succeeds, a transaction is open on LANDDocument and
             // NewFamilyParameterList holds one family parameter per list entry except the type
@@ -708,7 +708,7 @@ namespace DraviLix
             ref bool _bIsActiveDocument,
             ref bool _bIsDocumentOpen,
             ref Document _CurDocument,
-            ref IxneZo _TransactionContainer,
+            ref TransactionContainer _TransactionContainer,
             ref List<FamilyParameter> _NewFamilyParameterList)
         {
             // The document falls back to the active one. That covers the case where the target
@@ -758,7 +758,7 @@ namespace DraviLix
 
             // The transaction wrapper belongs to the family document, not to the active project.
             // That matters when the two differ.
-            _TransactionContainer = new IxneZo(_CurDocument);
+            _TransactionContainer = new TransactionContainer(_CurDocument);
 
             List<FamilyParameterTypeWrapper> ParamList = new List<FamilyParameterTypeWrapper>();
             string strTranName = string.Empty;
@@ -984,7 +984,7 @@ namespace DraviLix
             ref bool _bIsActiveDocument,
             ref bool _bIsDocumentOpen,
             ref Document _CurDocument,
-            ref IxneZo _TransactionContainer,
+            ref TransactionContainer _TransactionContainer,
             ref List<FamilyParameter> _NewFamilyParameterList)
         {
             // This overload first removes the loaded family from the active project and then
@@ -996,7 +996,7 @@ namespace DraviLix
             {
                 // The delete is committed in its own transaction before the family file is opened.
                 // A later failure here does not bring the family back.
-                IxneZo DelTransactionContainer = new IxneZo(_ActiveDocument);
+                TransactionContainer DelTransactionContainer = new TransactionContainer(_ActiveDocument);
                 DelTransactionContainer.Start(EPShared.LocalRM.GetString("UpdatingFamilyTransaction"));
                 DelTransactionContainer.BeginTransaction();
                 _ActiveDocument.Delete(_CurrFamily.Id);
@@ -1042,7 +1042,7 @@ namespace DraviLix
             }
 
             // The transaction is tied to the family document chosen above.
-            _TransactionContainer = new IxneZo(_CurDocument);
+            _TransactionContainer = new TransactionContainer(_CurDocument);
 
             List<FamilyParameterTypeWrapper> ParamList = new List<FamilyParameterTypeWrapper>();
             string strTranName = string.Empty;

@@ -823,7 +823,7 @@ namespace DraviLix
         // Function:  FindFamilySymbols
         //
         public static bool FindFamilySymbols(String _strSearchFormName, Document _Document,
-                                            IxneZo _TransactionContainer,
+                                            TransactionContainer _TransactionContainer,
                                             List<FamilySymbol> _SymbolList,
                                             ref List<FamilySymbol> _SearchSymbolList)
         {
@@ -2361,7 +2361,7 @@ namespace DraviLix
 			bool bIsActiveDocument = false;
 			bool bIsDocumentOpen = false;
 			Document CurDocument = _ActiveDocument;
-			IxneZo TransactionContainer = null;
+			TransactionContainer TransactionContainer = null;
 
 			List<FamilyParameter> NewFamilyParameterList = new List<FamilyParameter>();
 
@@ -2681,7 +2681,7 @@ namespace DraviLix
 			bool bIsActiveDocument = false;
 			bool bIsDocumentOpen = false;
 			Document CurDocument = _ActiveDocument;
-			IxneZo TransactionContainer = null;
+			TransactionContainer TransactionContainer = null;
 
 			List<FamilyParameter> NewFamilyParameterList = new List<FamilyParameter>();
 			FamilySymbol PlantingFamilySymbol = null;
@@ -2980,7 +2980,7 @@ namespace DraviLix
         private static bool SetupMixFamilyDocument(Document _ActiveDocument, string _strNewFilename, DialogType _Type,
                                               ref bool _bIsActiveDocument, ref bool _bIsDocumentOpen,
                                               ref Document _CurDocument,
-                                              ref IxneZo _TransactionContainer,
+                                              ref TransactionContainer _TransactionContainer,
                                               ref List<FamilyParameter> _NewFamilyParameterList)
         {
             _CurDocument = _ActiveDocument;
@@ -3010,7 +3010,7 @@ namespace DraviLix
             }
             // The transaction wraps whichever document was chosen above, not necessarily the
             // active one.
-            _TransactionContainer = new IxneZo(_CurDocument);
+            _TransactionContainer = new TransactionContainer(_CurDocument);
             
             List<FamilyParameterTypeWrapper> SettingsParameterList = new List<FamilyParameterTypeWrapper>();
             if (_Type == DialogType.PlantMix)
@@ -3106,7 +3106,7 @@ namespace DraviLix
 		private static bool SetupFamilyDocument(Document _ActiveDocument, string _strSymbolFilename, string _strSymbolName, string _strNewFilename,
 			                                    ref bool _bIsActiveDocument, ref bool _bIsDocumentOpen,
 			                                    ref Document _CurDocument,
-			                                    ref IxneZo _TransactionContainer,
+			                                    ref TransactionContainer _TransactionContainer,
 			                                    ref List<FamilyParameter> _NewFamilyParameterList,
 			                                    ref FamilySymbol _PlantingFamilySymbol, ref bool _bCopied)
 		{
@@ -3158,7 +3158,7 @@ namespace DraviLix
 				}
 			}
 
-			_TransactionContainer = new IxneZo(_CurDocument);
+			_TransactionContainer = new TransactionContainer(_CurDocument);
 			_TransactionContainer.Start(EPShared.LocalRM.GetString("CreatePlantFamilyTransaction"));
 			_TransactionContainer.BeginTransaction();
             
@@ -4531,7 +4531,7 @@ namespace DraviLix
         //
         // Function: CreateSharedParameters
         //
-        public static void CreateSharedParameters(Document _Document, ref Definitions Definitions, List<string> ParameterList, IxneZo _Transaction)
+        public static void CreateSharedParameters(Document _Document, ref Definitions Definitions, List<string> ParameterList, TransactionContainer _Transaction)
         {
             if (Definitions != null)
             {
@@ -4541,7 +4541,7 @@ namespace DraviLix
                 TypeBinding CurTypeBinding = null;
                 BindingMap CurBindingMap = null;
                 ParameterType Type = ParameterType.Text;
-                IxneZo TransactionContainer = null;
+                TransactionContainer TransactionContainer = null;
                 string strPlantHeightPlantFamilyParameter = EPShared.LocalRM.GetString("PlantHeightPlantFamilyParameter");
 				string strPlantWidthPlantFamilyParameter = EPShared.LocalRM.GetString("PlantWidthPlantFamilyParameter");
 				string strPlantCountPlantFamilyParameter = EPShared.LocalRM.GetString("PlantCountPlantFamilyParameter");
@@ -4597,7 +4597,7 @@ namespace DraviLix
 						// case it is committed below.
 						if (TransactionContainer == null && _Transaction == null)
 						{
-							TransactionContainer = new IxneZo(_Document);
+							TransactionContainer = new TransactionContainer(_Document);
 							TransactionContainer.Start(EPShared.LocalRM.GetString("CreateSharedParametersTransaction"));
 						}
 						Category Cat = _Document.Settings.Categories[CurBuiltInCategory];
@@ -4874,7 +4874,7 @@ namespace DraviLix
         //
         // Function: VerifySharedParameters
         //
-        public static void VerifySharedParameters(Document _Document, IxneZo _Transaction)
+        public static void VerifySharedParameters(Document _Document, TransactionContainer _Transaction)
         {
             FileInfo SharedParamenterFileInfo = null;
             string strFilename = String.Empty;

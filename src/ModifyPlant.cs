@@ -24,7 +24,7 @@ namespace DraviLix
         ModifyPlantForm m_DisplayForm;
         private List<FamilyContainer> m_PlantFamilyList;
         private List<FamilyContainer> m_ExistingPlantFamilyList;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         #endregion //Class Member Variables
 
         #region Class Constructor
@@ -33,7 +33,7 @@ namespace DraviLix
             this.m_CurApplication = _CurDocument.Application;
             this.m_Document = _CurDocument;
 
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_PlantFamilyList = new List<FamilyContainer>();
             m_ExistingPlantFamilyList = new List<FamilyContainer>();
 
@@ -772,7 +772,7 @@ namespace DraviLix
         /// The setter replaces the container that every later Start, Commit and Rollback in this
         /// class uses.
         /// </summary>
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get
             {

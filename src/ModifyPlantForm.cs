@@ -657,7 +657,7 @@ namespace DraviLix
 
                             // A property cannot be passed by ref, so the container is copied to a
                             // local, passed, and then written back.
-                            IxneZo transactionDummy = m_dataBuffer.TransactionContainer;
+                            TransactionContainer transactionDummy = m_dataBuffer.TransactionContainer;
                             bWasFileLoaded = RevitUtility.LoadFamily(m_dataBuffer.Document, dialog.FileName, out family, true, ref transactionDummy);
                             m_dataBuffer.TransactionContainer = transactionDummy;
 

@@ -15,7 +15,7 @@ namespace DraviLix {
         #region Private Data Members
 
         private Document m_Document;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private TopographySurfaceContainer m_BaseSurface, m_ProposedSurface;
         private List<FamilyInstanceComponentWrapper> m_SiteCategoryComponentList, m_AllSiteComponentList,
                                                      m_ParkingLotCurbSiteCompList;
@@ -46,7 +46,7 @@ namespace DraviLix {
         public ModifySiteComponent(Document _CurDocument, IxnelixID _CurrType) {
             m_Document = _CurDocument;
             m_CurrentFamilyType = _CurrType;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_BaseSurface = null;
             m_ProposedSurface = null;
             m_TopoPlacementFamilyInstance = null;
@@ -465,8 +465,8 @@ namespace DraviLix {
             if ((m_BaseSurface == null) || (m_ProposedSurface == null)) {
                 return;
             }
-            IxneZo tempContainer = null;
-            tempContainer = new IxneZo(m_Document);
+            TransactionContainer tempContainer = null;
+            tempContainer = new TransactionContainer(m_Document);
             tempContainer.Start(EPShared.LocalRM.GetString("CreateLineSubCategoriesTransaction"));
             GetMassAndLineElements(true);
             // The subcategory transaction is kept only when GetMassAndLineElements had to create

@@ -32,7 +32,7 @@ namespace DraviLix
         private List<FamilyContainer>                      m_ParkingIslandFamilyList;
 
         private PlacementSettings                          m_PlacementSettings;
-        private IxneZo                     m_TransactionContainer;
+        private TransactionContainer                     m_TransactionContainer;
         private FamilySymbol                               m_PlacementSymbol;
     
         /// <summary>
@@ -42,7 +42,7 @@ namespace DraviLix
         public ParkingLotPlacement(Document _CurDocument)
         {
             m_Document                  = _CurDocument;
-            m_TransactionContainer      = new IxneZo(m_Document);
+            m_TransactionContainer      = new TransactionContainer(m_Document);
             m_ViewList                  = new List<View>();
             m_SurfaceList               = new List<TopographySurfaceContainer>();
             m_ParkingStallFamilyList    = new List<FamilyContainer>();
@@ -892,7 +892,7 @@ namespace DraviLix
         /// The setter replaces the container used for all later transactions; placement settings
         /// built earlier keep the old one.
         /// </summary>
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get { return m_TransactionContainer; }
             set { m_TransactionContainer = value; }

@@ -1980,7 +1980,7 @@ namespace DraviLix
 							// The transaction is named after the type-specific label plus the
 							// chosen file name.
 							m_ParkingLotPlacement.TransactionContainer.Start( LoadTransaction + dlg.SafeFileName );
-							IxneZo localTransactionContainer = m_ParkingLotPlacement.TransactionContainer;
+							TransactionContainer localTransactionContainer = m_ParkingLotPlacement.TransactionContainer;
 							bFamilyLoaded = RevitUtility.LoadFamily( m_ParkingLotPlacement.Document, dlg.FileName, out loadedFamily, true, ref localTransactionContainer );
 							// LoadFamily takes the transaction container by ref and may hand back
 							// a different instance. It is written back so that the Commit below

@@ -1303,7 +1303,7 @@ namespace DraviLix
                     }
                 }
 
-                IxneZo tCvar = m_dataBuffer.TransactionContainer;
+                TransactionContainer tCvar = m_dataBuffer.TransactionContainer;
                 // The instance is created with no host and no level, only so its parameters can be
                 // read.
                 newInstance = RevitUtility.NewFamilyInstance(m_dataBuffer.Document, ptInsert.XYZ, SelectedSymbol, (Element)null, (Level)null, StructuralType.NonStructural,
@@ -1473,7 +1473,7 @@ namespace DraviLix
                             // separately in undo.
                             m_dataBuffer.TransactionContainer.Start(LocalRM.GetString("LoadPlantFamilyTransaction") +
                                 FamilyOpenDialog.SafeFileName);
-                            IxneZo tCvar = m_dataBuffer.TransactionContainer;
+                            TransactionContainer tCvar = m_dataBuffer.TransactionContainer;
                             bResult = RevitUtility.LoadFamily(m_dataBuffer.Document, FamilyOpenDialog.FileName, out family, true, 
                                 ref tCvar);
                             m_dataBuffer.TransactionContainer = tCvar;

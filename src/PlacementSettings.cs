@@ -31,7 +31,7 @@ namespace DraviLix
         private List<KeyValuePair<string, string>> m_GenericModelIDList;
         private bool m_bUseRightSide;
         private bool m_bIsReverse;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private bool m_bAlignTo;
         private ParkingPlacementSettings m_ParkingPlacementSettings;
         private string m_strFirstLegSegmentID;
@@ -78,7 +78,7 @@ namespace DraviLix
         public PlacementSettings(LocateType _LocateType, PlacementType _PlantPlacementType, bool _bDeleteExistingChecked, bool _bExistingElementChecked, bool _bPlaceGroupTagChecked,
                                 Autodesk.Revit.DB.Level _Level, Autodesk.Revit.DB.View _View, Autodesk.Revit.DB.FamilySymbol _Type, List<TopographySurfaceContainer> _SurfaceList, double _dSetbackSpacing,
                                 double _dHeight, double _dHeightVariance, double _dWidth, double _dWidthVariance, double _dPlantSpacing, double _dRotationAngle, double _dStartingDistance,
-                                Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, IxneZo _TransactionContainer)
+                                Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, TransactionContainer _TransactionContainer)
         {
             this.m_LocateType = _LocateType;
             this.m_PlacementType = _PlantPlacementType;
@@ -260,7 +260,7 @@ namespace DraviLix
             set { this.m_bIsReverse = value; }
         }
 
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get { return this.m_TransactionContainer; }
             set { this.m_TransactionContainer = value; }

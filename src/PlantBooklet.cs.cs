@@ -16,7 +16,7 @@ namespace DraviLix
     /// </summary>
     public class PlantBooklet
     {
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private Document m_Document;
         private readonly Autodesk.Revit.ApplicationServices.Application m_CurApplication = null;
         private List<FamilySymbol> m_ExistingPlantSymbolList = null;
@@ -35,7 +35,7 @@ namespace DraviLix
             // Initialize List.
             m_ExistingPlantSymbolList = new List<FamilySymbol>();
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             InitializeListData();
         }
 
@@ -333,7 +333,7 @@ namespace DraviLix
             get { return m_InstanceSet; }
         }
 
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get { return m_TransactionContainer; }
             set { m_TransactionContainer = value; }

@@ -105,7 +105,7 @@ namespace DraviLix
         /// continues on with tagging the group instance by the adding the family on as a tag, or by loading a tag
         /// family that the user picks from a file.
         /// </summary>
-        public static void CreateTag(Document _Document, IxneZo _TransactionContainer, Autodesk.Revit.DB.View _View, ElementSet _FamilyList, double _dTagSpacing, bool _bPlaceGroupTagChecked, bool _bLeaderedTagChecked, bool _bCreateTag)
+        public static void CreateTag(Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.View _View, ElementSet _FamilyList, double _dTagSpacing, bool _bPlaceGroupTagChecked, bool _bLeaderedTagChecked, bool _bCreateTag)
         {
             // If the user has checked to place a tag on the model after placing the items and we have a family list, then...
             if (_bPlaceGroupTagChecked && !_FamilyList.IsEmpty)
@@ -894,7 +894,7 @@ namespace DraviLix
                 }
                 else
                 {
-                    IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                    TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                     existingElement = RevitUtility.NewFamilyInstance(_Document,
                                                                      boundarylist[loop].XY,
                                                                      _PlantPlacementSettings.Type,
@@ -1202,7 +1202,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                        TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                         newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                     pnt.XY,
                                                                     _PlantPlacementSettings.Type,
@@ -1375,7 +1375,7 @@ namespace DraviLix
                         }
                         else
                         {
-                            IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                            TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                             newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                         pnt.XY,
                                                                         _PlantPlacementSettings.Type,
@@ -1678,7 +1678,7 @@ namespace DraviLix
                                 }
                                 else
                                 {
-                                    IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                                    TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                                     newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                                 pnt.XY,
                                                                                 _PlantPlacementSettings.Type,
@@ -1877,7 +1877,7 @@ namespace DraviLix
                                 }
                                 else
                                 {
-                                    IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                                    TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                                     newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                                 pnt.XY,
                                                                                 _PlantPlacementSettings.Type,
@@ -2200,7 +2200,7 @@ namespace DraviLix
                                 }
                                 else
                                 {
-                                    IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                                    TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                                     newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                                 pnt.XY,
                                                                                 _PlantPlacementSettings.Type,
@@ -2414,7 +2414,7 @@ namespace DraviLix
                                 }
                                 else
                                 {
-                                    IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                                    TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                                     newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                                 pnt.XY,
                                                                                 _PlantPlacementSettings.Type,
@@ -2694,7 +2694,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                        TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                         newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                     pnt.XY,
                                                                     _PlantPlacementSettings.Type,
@@ -2976,7 +2976,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                        TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                         newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                     pnt.XY,
                                                                     _PlantPlacementSettings.Type,
@@ -3234,7 +3234,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                        TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                         newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                     pnt.XY,
                                                                     _PlantPlacementSettings.Type,
@@ -3504,7 +3504,7 @@ namespace DraviLix
                     }
                     else
                     {
-                        IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                        TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                         newElement = RevitUtility.NewFamilyInstance(_Document,
                                                                     pnt.XY,
                                                                     _PlantPlacementSettings.Type,
@@ -3716,7 +3716,7 @@ namespace DraviLix
             }
             else
             {
-                IxneZo transactionContainer = _PlantPlacementSettings.TransactionContainer;
+                TransactionContainer transactionContainer = _PlantPlacementSettings.TransactionContainer;
                 // bStartTransaction tells NewFamilyInstance whether a transaction is already open.
                 newElement = RevitUtility.NewFamilyInstance(_Document,
                                                             originPoint.XY,

@@ -16,7 +16,7 @@ namespace DraviLix
     /// <summary>
     /// Collects the plant families, tag and placement families and plan views of one document, and
     /// runs the plant placement dialog until the user closes it. All model changes go through the
-    /// one IxneZo, so each placement run can be committed or rolled back as a
+    /// one TransactionContainer, so each placement run can be committed or rolled back as a
     /// whole.
     /// </summary>
     public class PlantCreation
@@ -28,7 +28,7 @@ namespace DraviLix
         List<TopographySurfaceContainer> m_SurfaceList;
         List<FamilyContainer> m_PlantFamilyList;
         FamilySymbol m_PlantingPlacementSymbol;
-        IxneZo m_TransactionContainer;
+        TransactionContainer m_TransactionContainer;
         List<Autodesk.Revit.DB.Element> m_CurrentElementList;
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace DraviLix
         public PlantCreation(Document _CurDocument)
         {
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_ViewList = new List<Autodesk.Revit.DB.View>();
             m_SurfaceList = new List<TopographySurfaceContainer>();
             m_PlantFamilyList = new List<FamilyContainer>();
@@ -969,7 +969,7 @@ namespace DraviLix
             }
         }
 
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get
             {

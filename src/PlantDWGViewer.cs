@@ -29,8 +29,8 @@ namespace DraviLix {
 			get { return m_CurDocument; }
 		}
 
-		private IxneZo m_TransactionContainer = null;
-		public IxneZo TransactionContainer {
+		private TransactionContainer m_TransactionContainer = null;
+		public TransactionContainer TransactionContainer {
 			get { return m_TransactionContainer; }
 		}
 
@@ -68,7 +68,7 @@ namespace DraviLix {
 		/// </summary>
 		private bool m_isSelectView = true;
 
-		public PlantDWGViewer(Document _CurDocument, IxneZo _TransactionContainer) {
+		public PlantDWGViewer(Document _CurDocument, TransactionContainer _TransactionContainer) {
 			m_CurDocument = _CurDocument;
 			m_TransactionContainer = _TransactionContainer;
 		}

@@ -26,7 +26,7 @@ namespace DraviLix
 		private Autodesk.Revit.DB.DisplayUnit			m_DisplayUnitSystem;
 		private Autodesk.Revit.DB.UnitSymbolType		m_UnitSymbolType;
         private DialogType								m_DlgType;
-		private	IxneZo					m_TransactionContainer;
+		private	TransactionContainer					m_TransactionContainer;
 		private Autodesk.Revit.DB.DecimalSymbol				m_DecimalSymbolType;
 		private int								m_nMixtListViewSortColumn = -1;
 		
@@ -41,7 +41,7 @@ namespace DraviLix
 			EPToolTip.SetToolTip(m_DestinationFileChooserBtn, EPShared.LocalRM.GetString("NewFamilyToolTip"));
 			
 			m_CurDocument = _CurDocument;
-			m_TransactionContainer = new IxneZo(m_CurDocument);
+			m_TransactionContainer = new TransactionContainer(m_CurDocument);
 			// Spacing and length cells are formatted using the document's length format options.
 			m_FormatOptions = m_CurDocument.GetUnits().GetFormatOptions(UnitType.UT_Length);
 			m_DisplayUnitSystem = m_CurDocument.DisplayUnitSystem;
@@ -238,7 +238,7 @@ namespace DraviLix
 			
 			// The read runs inside a transaction that is always rolled back below, so loading
 			// types never changes the source family.
-			IxneZo trans = new IxneZo(Doc);
+			TransactionContainer trans = new TransactionContainer(Doc);
 			trans.Start(EPShared.LocalRM.GetString("GetFamilyTypesTransaction"));
 			trans.BeginTransaction();
 

@@ -217,7 +217,7 @@ namespace DraviLix
                             {
                                 m_dataBuffer.TransactionContainer.Start(EPShared.LocalRM.GetString("LoadPatioWalkFamilyTransaction") + dlgOpenFile.SafeFileName);
                             }
-                            IxneZo transactionContainer_Passed = m_dataBuffer.TransactionContainer;
+                            TransactionContainer transactionContainer_Passed = m_dataBuffer.TransactionContainer;
                             // The container is passed by ref and may be replaced by LoadFamily. It
                             // is written back before Commit so the commit runs on the container
                             // LoadFamily leaves.

@@ -788,7 +788,7 @@ namespace DraviLix
       }
 
 
-      IxneZo Transaction = new IxneZo(DocumentToPopulate);
+      TransactionContainer Transaction = new TransactionContainer(DocumentToPopulate);
 
       Transaction.Start(LocalRM.GetString("GetFamilyTypesTransaction"));
       Transaction.BeginTransaction();

@@ -39,7 +39,7 @@ namespace DraviLix
         FormatOptions m_FormatOptions = null;
         DisplayUnit m_DisplayUnitSystem = DisplayUnit.IMPERIAL;
         UnitSymbolType m_UnitSymbolType = UnitSymbolType.UST_NONE;
-        IxneZo m_TransactionContainer = null;
+        TransactionContainer m_TransactionContainer = null;
         DecimalSymbol m_DecimalSymbolType;
 
         #endregion
@@ -82,7 +82,7 @@ namespace DraviLix
 
             // private level variables
             m_CurDocument = _CurDocument;
-            m_TransactionContainer = new IxneZo(_CurDocument);
+            m_TransactionContainer = new TransactionContainer(_CurDocument);
 
             // The length format is captured once, so the list shows lengths in the units the
             // document had when the form opened.
@@ -1340,7 +1340,7 @@ namespace DraviLix
 
             // The family types are read inside a transaction that is always rolled back, so
             // reading never leaves changes in the family document.
-            IxneZo localTransContainer = new IxneZo(curDoc);
+            TransactionContainer localTransContainer = new TransactionContainer(curDoc);
 
             localTransContainer.Start(EPShared.LocalRM.GetString("GetFamilyTypesTransaction"));
             localTransContainer.BeginTransaction();

@@ -16,7 +16,7 @@ namespace DraviLix
 
         #region  Public Evaluation Functions
 
-        public static bool EvaluateLeg(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, ref Eps_Leg _EvalLeg)
+        public static bool EvaluateLeg(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, ref Eps_Leg _EvalLeg)
         {
             bool bRetVal = false;
             double dLength = 0;
@@ -54,7 +54,7 @@ namespace DraviLix
             return bRetVal;
         }
 
-        public static bool BreakApartLine(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Line _EvalLine, bool _bPromptForDirection, ref Eps_Line _FirstLine, ref Eps_Line _SecondLine, ref bool _bPickFirstLine)
+        public static bool BreakApartLine(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Line _EvalLine, bool _bPromptForDirection, ref Eps_Line _FirstLine, ref Eps_Line _SecondLine, ref bool _bPickFirstLine)
         {
             Eps_Line NewLine = null;
             IxteRel MidPoint = new IxteRel();
@@ -173,7 +173,7 @@ namespace DraviLix
             return false;
         }
 
-        public static bool EvaluateLine(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, ref Eps_Line _EvalLine)
+        public static bool EvaluateLine(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, ref Eps_Line _EvalLine)
         {
             bool bRetVal = false;
 
@@ -200,7 +200,7 @@ namespace DraviLix
             return bRetVal;
         }
 
-        public static bool BreakApartArc(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Arc _EvalArc, bool _bPromptForDirection, ref Eps_Arc _FirstArc, ref Eps_Arc _SecondArc, ref bool _bPickFirstArc)
+        public static bool BreakApartArc(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Arc _EvalArc, bool _bPromptForDirection, ref Eps_Arc _FirstArc, ref Eps_Arc _SecondArc, ref bool _bPickFirstArc)
         {
             Eps_Arc NewArc = null;
             IxteRel MidPoint = new IxteRel();
@@ -311,7 +311,7 @@ namespace DraviLix
             return false;
         }
 
-        public static bool EvaluateArc(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, ref Eps_Arc _EvalArc)
+        public static bool EvaluateArc(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, ref Eps_Arc _EvalArc)
         {
             bool bRetVal = false;
 
@@ -339,7 +339,7 @@ namespace DraviLix
             return bRetVal;
         }
 
-        public static bool PickSide(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint)
+        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint)
         {
             return PickSide(_Document, _TransactionContainer, _dCircleRadius, _PointList, ref _UsePoint, null, true, EPShared.LocalRM.GetString("PickStartingSideMessage"));
         }
@@ -347,7 +347,7 @@ namespace DraviLix
         /// <summary>
         /// This overload forwards _DeleteElementSet and _bDisplayError with the default prompt.
         /// </summary>
-        public static bool PickSide(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError)
+        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError)
         {
             return PickSide(_Document, _TransactionContainer, _dCircleRadius, _PointList, ref _UsePoint, _DeleteElementSet, _bDisplayError, EPShared.LocalRM.GetString("PickStartingSideMessage"));
         }
@@ -357,7 +357,7 @@ namespace DraviLix
         /// the markers on every path back. When a caller passes _DeleteElementSet, no circles are
         /// drawn and ArcList stays empty, so only the nearest-point rule below decides.
         /// </summary>
-        public static bool PickSide(Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError, string _strPrompt)
+        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError, string _strPrompt)
         {
             var ArcList = new List<Eps_Arc>();
             Eps_Arc newArc = null;
@@ -455,12 +455,12 @@ namespace DraviLix
         /// Draws a triangular arrow for each candidate and returns in _UseFirstPoint the one whose
         /// base point is nearer to the click.
         /// </summary>
-        static bool PickDirection(Document _Document, IxneZo _TransactionContainer, double _dLineLength, IxteRel _FirstPoint, double _dFirstDirection, IxteRel _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint)
+        static bool PickDirection(Document _Document, TransactionContainer _TransactionContainer, double _dLineLength, IxteRel _FirstPoint, double _dFirstDirection, IxteRel _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint)
         {
             return PickDirection(_Document, _TransactionContainer, _dLineLength, _FirstPoint, _dFirstDirection, _SecondPoint, _dSecondDirection, ref _UseFirstPoint, null);
         }
 
-        static bool PickDirection(Document _Document, IxneZo _TransactionContainer, double _dLineLength, IxteRel _FirstPoint, double _dFirstDirection, IxteRel _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint, ElementSet _DeleteElementSet)
+        static bool PickDirection(Document _Document, TransactionContainer _TransactionContainer, double _dLineLength, IxteRel _FirstPoint, double _dFirstDirection, IxteRel _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint, ElementSet _DeleteElementSet)
         {
             IxteRel point = new IxteRel();
             var FirstLine = new Eps_Line();

@@ -23,7 +23,7 @@ namespace DraviLix
         /// <param name="FamilySymbolParameterContainerList">The family symbol parameter container list.</param>
         /// <param name="_FamilySymbol">The _ family symbol.</param>
         public static void AddParametersToFamilySymbol(Autodesk.Revit.DB.Document _Document,
-            IxneZo _TransactionContainer,
+            TransactionContainer _TransactionContainer,
             List <FamilySymbolParameterContainer> FamilySymbolParameterContainerList,
             ref FamilySymbol _FamilySymbol)
         {
@@ -49,7 +49,7 @@ namespace DraviLix
 
                     if (editFamilyDoc != null)
                     {
-                        IxneZo tc = new IxneZo(editFamilyDoc);
+                        TransactionContainer tc = new TransactionContainer(editFamilyDoc);
                         tc.Start(EPShared.LocalRM.GetString("AddParametersToFamilyTransaction"));
                         tc.BeginTransaction();
 
@@ -291,9 +291,9 @@ namespace DraviLix
             // No transaction is opened when nothing needs to change.
             if (hideElementSet.Size > 0)
             {
-                IxneZo tc = null;
+                TransactionContainer tc = null;
 
-                tc = new IxneZo(_Document);
+                tc = new TransactionContainer(_Document);
                 tc.Start("Hide Element(s) In " + _View.Name);
                 tc.BeginTransaction();
 
@@ -320,7 +320,7 @@ namespace DraviLix
         /// <param name="_bUseOriginalLeg">Use or original or proposed leg</param>
         /// <param name="_ElevationText">A set of text notes for elevations added</param>
         /// <param name="_GradeText">A set of text notes for grades added</param>
-        public static void AnnotateGradeAndElevationOnLegList(Document _Document, IxneZo _TransactionContainer, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, bool _bUseOriginalLeg, ref ElementSet _ElevationText, ref ElementSet _GradeText)
+        public static void AnnotateGradeAndElevationOnLegList(Document _Document, TransactionContainer _TransactionContainer, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, bool _bUseOriginalLeg, ref ElementSet _ElevationText, ref ElementSet _GradeText)
         {
             AnnotateGradeAndElevationOnLegList(_Document, _TransactionContainer, _CurrentFamilyInstanceComponentWrapper, true, true, _bUseOriginalLeg, null, ref _ElevationText, ref _GradeText, false);
         }
@@ -337,7 +337,7 @@ namespace DraviLix
         /// <param name="_TextNoteType">Text note type to use</param>
         /// <param name="_ElevationText">A set of text notes for elevations added</param>
         /// <param name="_GradeText">A set of text notes for grades added</param>
-        public static void AnnotateGradeAndElevationOnLegList(Document _Document, IxneZo _TransactionContainer, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, bool _bAnnotateElevations, bool _bAnnotateGrades, bool _bUseOriginalLeg, TextNoteType _TextNoteType, ref ElementSet _ElevationText, ref ElementSet _GradeText)
+        public static void AnnotateGradeAndElevationOnLegList(Document _Document, TransactionContainer _TransactionContainer, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, bool _bAnnotateElevations, bool _bAnnotateGrades, bool _bUseOriginalLeg, TextNoteType _TextNoteType, ref ElementSet _ElevationText, ref ElementSet _GradeText)
         {
             AnnotateGradeAndElevationOnLegList(_Document, _TransactionContainer, _CurrentFamilyInstanceComponentWrapper, _bAnnotateElevations, _bAnnotateGrades, _bUseOriginalLeg, _TextNoteType, ref _ElevationText, ref _GradeText, false);
         }
@@ -355,7 +355,7 @@ namespace DraviLix
         /// <param name="_ElevationText">A set of text notes for elevations added</param>
         /// <param name="_GradeText">A set of text notes for grades added</param>
         /// <param name="_bCheckProjectSharedCoordinatesSetting">if set to <c>true</c> [_b check project shared coordinates setting].</param>
-        public static void AnnotateGradeAndElevationOnLegList(Document _Document, IxneZo _TransactionContainer, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, bool _bAnnotateElevations, bool _bAnnotateGrades, bool _bUseOriginalLeg, TextNoteType _TextNoteType, ref ElementSet _ElevationText, ref ElementSet _GradeText, bool _bCheckProjectSharedCoordinatesSetting)
+        public static void AnnotateGradeAndElevationOnLegList(Document _Document, TransactionContainer _TransactionContainer, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, bool _bAnnotateElevations, bool _bAnnotateGrades, bool _bUseOriginalLeg, TextNoteType _TextNoteType, ref ElementSet _ElevationText, ref ElementSet _GradeText, bool _bCheckProjectSharedCoordinatesSetting)
         {
 
 

@@ -76,7 +76,7 @@ namespace DraviLix
                     // The transaction container is passed by ref and may be replaced inside
                     // NewFamilyInstance. It is written back so the final EndTransaction acts on
                     // the current container.
-                    IxneZo tc = _PlacementSettings.TransactionContainer;
+                    TransactionContainer tc = _PlacementSettings.TransactionContainer;
                     // The instance is created at the origin and hosted on the linear element at
                     // the chosen level. If creation fails it returns null, and nothing is recorded
                     // for that element.

@@ -45,7 +45,7 @@ namespace DraviLix
                                                                         List<double> _LinearPointIntervals, System.Guid _ChainID, bool _bIsParkingLotBreakline)
         {
             List<FamilyInstance> FamilyInstanceList = new List<FamilyInstance>();
-            IxneZo RevitTransactionContainer = null;
+            TransactionContainer RevitTransactionContainer = null;
             FamilyInstance PlacementFamilyInstance = null;
             Parameter FamilyParameter = null;
 
@@ -417,14 +417,14 @@ namespace DraviLix
         ///  An empty list is returned if no FamilyInstances or CurveElements are found.</returns>
         public static List<FamilyInstanceComponentWrapper> FindAllSiteComponents(Document _Document)
         {
-            IxneZo TransactionContainer = new IxneZo(_Document);
+            TransactionContainer TransactionContainer = new TransactionContainer(_Document);
             // -1 marks "no draw order found". This overload discards the value.
             int nMaxTopoDrawOrder = -1;
             return FindSiteCategoryComponents(_Document, TransactionContainer, string.Empty, ref nMaxTopoDrawOrder);
         }
 
         /// <summary>
-        /// <para>The function will attempt to use the passed in IxneZo to
+        /// <para>The function will attempt to use the passed in TransactionContainer to
         /// find all FamilyInstance site component instances that exist in a user document,
         /// store the FamilyInstances along with each FamilyInstance's associated CurveElement
         /// and null values for each member within the FamilyInstanceComponentContainer, and then
@@ -437,14 +437,14 @@ namespace DraviLix
         /// transactions for querying and modifying existing site components.</param>
         /// <returns>List of FamilyInstanceComponentWrapper objects containing all site components inside current document.  An empty list
         /// is returned if no FamilyInstances or CurveElements are found.</returns>
-        public static List<FamilyInstanceComponentWrapper> FindAllSiteComponents(Document _Document, IxneZo _TransactionContainer)
+        public static List<FamilyInstanceComponentWrapper> FindAllSiteComponents(Document _Document, TransactionContainer _TransactionContainer)
         {
             int nMaxTopoDrawOrder = -1;
             return FindSiteCategoryComponents(_Document, _TransactionContainer, string.Empty, ref nMaxTopoDrawOrder);
         }
 
         /// <summary>
-        /// <para>The function will attempt to use the passed in IxneZo to
+        /// <para>The function will attempt to use the passed in TransactionContainer to
         /// find all FamilyInstance site component instances that exist in a user document,
         /// store the FamilyInstances along with each FamilyInstance's associated CurveElement
         /// and null values for each member within the FamilyInstanceComponentContainer, and then
@@ -462,13 +462,13 @@ namespace DraviLix
         /// be used to store the maximum existing topo draw order for site components.</param>
         /// <returns>List of FamilyInstanceComponentWrapper objects containing all site components inside current document.  An empty list
         /// is returned if no FamilyInstances or CurveElements are found.</returns>
-        public static List<FamilyInstanceComponentWrapper> FindAllSiteComponents(Document _Document, IxneZo _TransactionContainer, ref int _nMaxExistingTopoDrawOrder)
+        public static List<FamilyInstanceComponentWrapper> FindAllSiteComponents(Document _Document, TransactionContainer _TransactionContainer, ref int _nMaxExistingTopoDrawOrder)
         {
             return FindSiteCategoryComponents(_Document, _TransactionContainer, string.Empty, ref _nMaxExistingTopoDrawOrder);
         }
 
         /// <summary>
-        /// <para>The function will attempt to use the passed in IxneZo to
+        /// <para>The function will attempt to use the passed in TransactionContainer to
         /// find all FamilyInstance site component instances BY IxnelixID that exist in the current
         /// user document, store the found FamilyInstances along with each FamilyInstance's associated
         /// CurveElement and null values for each member within the FamilyInstanceComponentContainer,
@@ -483,7 +483,7 @@ namespace DraviLix
         /// <param name="_strIxnelixID">String value representing the desired IxnelixID in integer format.</param>
         /// <returns>List of FamilyInstanceComponentWrapper objects containing all site components inside current document BY
         /// the passed IxnelixID.  An empty list is returned if no FamilyInstances or CurveElements are found.</returns>
-        public static List<FamilyInstanceComponentWrapper> FindSiteCategoryComponents(Document _Document, IxneZo _TransactionContainer, string _strIxnelixID)
+        public static List<FamilyInstanceComponentWrapper> FindSiteCategoryComponents(Document _Document, TransactionContainer _TransactionContainer, string _strIxnelixID)
         {
             int nMaxTopoDrawOrder = -1;
             return FindSiteCategoryComponents(_Document, _TransactionContainer, _strIxnelixID, ref nMaxTopoDrawOrder);
@@ -503,7 +503,7 @@ namespace DraviLix
         /// be used to store the maximum existing topo draw order for site components.</param>
         /// <returns>List of FamilyInstanceComponentWrapper objects.  An empty list is returned if no
         /// FamilyInstances or CurveElements are found.</returns>
-        private static List<FamilyInstanceComponentWrapper> FindSiteCategoryComponents(Document _Document, IxneZo _TransactionContainer, string _strIxnelixID, ref int nMaxExistingTopoDrawOrder)
+        private static List<FamilyInstanceComponentWrapper> FindSiteCategoryComponents(Document _Document, TransactionContainer _TransactionContainer, string _strIxnelixID, ref int nMaxExistingTopoDrawOrder)
         {
             // An empty IxnelixID string selects every site component. Otherwise only components
             // whose stored locate type matches are returned. The maximum draw order is still
@@ -886,7 +886,7 @@ namespace DraviLix
         /// <param name="_TransactionContainer">Transaction container which will be used for Revit
         /// transactions for querying and modifying existing site components.</param>
         /// <returns>Success = true, Failed = false.</returns>
-        public static bool RemoveAllSiteComponents(Document _Document, IxneZo _TransactionContainer)
+        public static bool RemoveAllSiteComponents(Document _Document, TransactionContainer _TransactionContainer)
         {
             return RemoveAllSiteComponents(_Document, _TransactionContainer, false);
         }
@@ -902,7 +902,7 @@ namespace DraviLix
         /// <param name="_bIssueWarningForRemoval">Flag indicating whether a removal warning message should be
         /// issued.</param>
         /// <returns>Success = true, Failed = false.</returns>
-        public static bool RemoveAllSiteComponents(Document _Document, IxneZo _TransactionContainer, bool _bIssueWarningForRemoval)
+        public static bool RemoveAllSiteComponents(Document _Document, TransactionContainer _TransactionContainer, bool _bIssueWarningForRemoval)
         {
             bool bIsSuccessful = false;
 
@@ -971,7 +971,7 @@ namespace DraviLix
         /// passed FamilySymbol.</param>
         /// <param name="_FamilySymbol">FamilySymbol instance to which the parameter
         /// should be added.</param>
-        public static void AddParameterToFamilySymbol(Document _Document, IxneZo _TransactionContainer, FamilySymbolParameterContainer FamilySymbolParameterContainer, ref FamilySymbol _FamilySymbol)
+        public static void AddParameterToFamilySymbol(Document _Document, TransactionContainer _TransactionContainer, FamilySymbolParameterContainer FamilySymbolParameterContainer, ref FamilySymbol _FamilySymbol)
         {
             List<FamilySymbolParameterContainer> FamilySymbolParameterContainerList = new List<FamilySymbolParameterContainer>();
 

@@ -485,7 +485,7 @@ namespace DraviLix {
         /// <returns>A new Family Instance</returns>
         public static FamilyInstance NewFamilyInstance(Document _CurDocument, XYZ _Location, 
             FamilySymbol _FamilySymbol, Element _Host, Level _Level, 
-            StructuralType _StructuralType, ref IxneZo _TransactionContainer) {
+            StructuralType _StructuralType, ref TransactionContainer _TransactionContainer) {
             // This overload always turns failure handling on for duplicate instances.
             return NewFamilyInstance(_CurDocument, _Location, _FamilySymbol, _Host, 
                 _Level, _StructuralType, true, ref _TransactionContainer);
@@ -503,7 +503,7 @@ namespace DraviLix {
         public static FamilyInstance NewFamilyInstance(Document _CurDocument, XYZ _Location, 
             FamilySymbol _FamilySymbol, Element _Host, Level _Level, 
             StructuralType _StructuralType, bool _bUseFailureHandling, 
-            ref IxneZo _TransactionContainer) {
+            ref TransactionContainer _TransactionContainer) {
             
             // The failure handling options are set on the container before the instance is
             // created. Warnings about duplicate instances raised by this creation then go through
@@ -537,7 +537,7 @@ namespace DraviLix {
         public static bool LoadFamilySymbol(Document _CurDocument, string _strFamilyFilename, 
             string _strSymbolName, IFamilyLoadOptions _FamilyLoadOptions, 
             out FamilySymbol _FamilySymbol, bool _bUseFailureHandling, 
-            ref IxneZo _TransactionContainer) {
+            ref TransactionContainer _TransactionContainer) {
             
             if (_bUseFailureHandling) {
                 _TransactionContainer.FailureHandlingOptions(
@@ -560,7 +560,7 @@ namespace DraviLix {
         /// False = the family was not successfully loaded</returns>
         public static bool LoadFamilySymbol(Document _CurDocument, string _strFamilyFilename, 
             string _strSymbolName, bool _bUseFailureHandling, 
-            ref IxneZo _TransactionContainer) {
+            ref TransactionContainer _TransactionContainer) {
             if (_bUseFailureHandling) {
                 _TransactionContainer.FailureHandlingOptions(
                     BuiltInFailures.OverlapFailures.DuplicateInstances);
@@ -582,7 +582,7 @@ namespace DraviLix {
         /// False = the family was not successfully loaded</returns>
         public static bool LoadFamilySymbol(Document _CurDocument, string _strFamilyFilename, 
             string _strSymbolName, out FamilySymbol _FamilySymbol, bool _bUseFailureHandling, 
-            ref IxneZo _TransactionContainer) {
+            ref TransactionContainer _TransactionContainer) {
 
             if (_bUseFailureHandling) {
                 _TransactionContainer.FailureHandlingOptions(
@@ -611,7 +611,7 @@ namespace DraviLix {
         /// False = the family was not successfully loaded</returns>
         public static bool LoadFamily(Document _CurDocument, string _strFilename, 
             out Family _Family, bool _bUseFailureHandling, 
-            ref IxneZo _TransactionContainer) {
+            ref TransactionContainer _TransactionContainer) {
             if (_bUseFailureHandling) {
                 _TransactionContainer.FailureHandlingOptions(
                     BuiltInFailures.OverlapFailures.DuplicateInstances);
@@ -627,7 +627,7 @@ namespace DraviLix {
         /// <returns>A boolean. True = the family was successfully loaded; 
         /// False = the family was not successfully loaded</returns>
         public static bool LoadFamily(Document _CurDocument, string _strFilename, bool _bUseFailureHandling, 
-            ref IxneZo _TransactionContainer) {
+            ref TransactionContainer _TransactionContainer) {
             if (_bUseFailureHandling) {
                 _TransactionContainer.FailureHandlingOptions(
                     BuiltInFailures.OverlapFailures.DuplicateInstances);
@@ -642,7 +642,7 @@ namespace DraviLix {
         /// <param name="_TransactionContainer">The transaction container used for failure handling</param>
         /// <returns>Returns a family</returns>
         public static Family LoadFamily(Document _CurDocument, Document _SymbolDocument, 
-            bool _bUseFailureHandling, ref IxneZo _TransactionContainer) {
+            bool _bUseFailureHandling, ref TransactionContainer _TransactionContainer) {
             if (_bUseFailureHandling) {
                 _TransactionContainer.FailureHandlingOptions(
                     BuiltInFailures.OverlapFailures.DuplicateInstances);
@@ -862,7 +862,7 @@ namespace DraviLix {
             if (_PlacementSettings.TransactionContainer == null) {
                 bTransResult = false;
             }
-            IxneZo TransactionData = _PlacementSettings.TransactionContainer;
+            TransactionContainer TransactionData = _PlacementSettings.TransactionContainer;
             // A temporary instance is placed at the default IxteRel, on the active view's level.
             // This reads the instance parameter, which is only available on a placed instance.
             FamilyInstance PlacedFamily = RevitUtility.NewFamilyInstance(_Document, PlacementPoint.XY,

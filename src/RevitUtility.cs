@@ -583,7 +583,7 @@ namespace DraviLix
         /// <summary>
         /// Breaks apart a Leg into two components
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref IxteRel _PickedPoint, string _strPrompt)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref IxteRel _PickedPoint, string _strPrompt)
         {
             //  Initialize the Reference variable to the other version of this command
             bool bReturnValue = BreakApartLeg(_Document, _TransactionContainer, _dCircleRadius, _EvalLeg, false, true, ref _FirstLeg, ref _SecondLeg, ref _bPickFirstLeg, ref _bPickMiddleSegment, false, _strPrompt, null);
@@ -610,7 +610,7 @@ namespace DraviLix
         /// This overload does the same as the one above, but it also passes exclude points so that
         /// already-used snaps are not offered again.
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref IxteRel _PickedPoint, string _strPrompt, List<IxteRel> _ExcludePoints)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref IxteRel _PickedPoint, string _strPrompt, List<IxteRel> _ExcludePoints)
         {
             //  Initialize the Reference variable to the other version of this command
             bool bReturnValue = BreakApartLeg(_Document, _TransactionContainer, _dCircleRadius, _EvalLeg, false, true, ref _FirstLeg, ref _SecondLeg, ref _bPickFirstLeg, ref _bPickMiddleSegment, false, _strPrompt, _ExcludePoints);
@@ -637,7 +637,7 @@ namespace DraviLix
         /// <summary>
         /// Breaks apart a Leg into two components
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bPromptForDirection, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bPromptForDirection, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment)
         {
             //  Declare Local Variables
             string strPrompt = EPShared.LocalRM.GetString("PickStartingSideMessage");
@@ -649,7 +649,7 @@ namespace DraviLix
         /// <summary>
         /// Breaks apart a Leg into two components
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bAllPromptForDirection, bool _bOnlyPromptMiddle, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, bool _bDisplayError, string _strPrompt)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bAllPromptForDirection, bool _bOnlyPromptMiddle, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, bool _bDisplayError, string _strPrompt)
         {
             //  Send the lower level command with a NULL list
             return RevitUtility.BreakApartLeg(_Document, _TransactionContainer, _dCircleRadius, _EvalLeg, _bAllPromptForDirection, _bOnlyPromptMiddle, ref _FirstLeg, ref _SecondLeg, ref _bPickFirstLeg, ref _bPickMiddleSegment, _bDisplayError, _strPrompt, null);
@@ -658,7 +658,7 @@ namespace DraviLix
         /// <summary>
         /// Breaks apart a Leg into two components
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bAllPromptForDirection, bool _bOnlyPromptMiddle, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, bool _bDisplayError, string _strPrompt, List<IxteRel> _ExcludePoints)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bAllPromptForDirection, bool _bOnlyPromptMiddle, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, bool _bDisplayError, string _strPrompt, List<IxteRel> _ExcludePoints)
         {
             //  Declare Local Variables
             Eps_Leg CurLeg = null;
@@ -970,7 +970,7 @@ namespace DraviLix
         /// <summary>
         /// Removes a Leg section from the Eval Leg
         /// </summary>
-        public static bool RemoveLegFromLegList(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _ReturnLeg, bool _bDisplayError, string _strPrompt)
+        public static bool RemoveLegFromLegList(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _ReturnLeg, bool _bDisplayError, string _strPrompt)
         {
             //  Declare Local Variables
             Eps_Leg CurLeg = null;

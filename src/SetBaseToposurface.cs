@@ -16,7 +16,7 @@ namespace DraviLix
     public class SetBaseToposurface
     {
         private Document m_Document;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private ElementSet m_InstanceSet;
         private List<TopographySurfaceContainer> m_SurfaceList;
         private bool m_bPickIndividualSurface;
@@ -26,7 +26,7 @@ namespace DraviLix
         public SetBaseToposurface(Document _CurDocument)
         {
             m_Document = _CurDocument;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_InstanceSet = new ElementSet();
             m_SurfaceList = TopographySurfaceManagement.FindAllMainSurfaces(m_Document, false);
             m_bPickIndividualSurface = false;

@@ -417,7 +417,7 @@ namespace DraviLix
         /// </summary>
         private void SaveSettings(List<SettingRow> _ChangedRows)
         {
-            IxneZo TransactionContainer = new IxneZo(m_Document);
+            TransactionContainer TransactionContainer = new TransactionContainer(m_Document);
             bool bStarted = false;
 
             foreach (SettingRow CurRow in _ChangedRows)

@@ -27,7 +27,7 @@ namespace DraviLix
         private IxnelixID m_CurrentIxnelixID;
         private List<FamilyContainer> m_FamilyList;
         private FamilySymbol m_PlacementSymbol = null;
-        private IxneZo m_TransactionContainer;
+        private TransactionContainer m_TransactionContainer;
         private VelraRio m_DisplayForm = null;
         private Category m_MassLineSubCategory = null;
         private double m_dArcPointInterval = 0.0;
@@ -47,7 +47,7 @@ namespace DraviLix
             m_ProposedSurface = _ProposedSurface;
             m_ProposedPlacementFamilyInstance = _ProposedPlacementFamilyInstance;
             m_CurrentIxnelixID = _CurrentIxnelixID;
-            m_TransactionContainer = new IxneZo(m_Document);
+            m_TransactionContainer = new TransactionContainer(m_Document);
             m_FamilyList = new List<FamilyContainer>();
 
             // The commands do not look the base surface up again after the base surface dialog.
@@ -71,7 +71,7 @@ namespace DraviLix
             get { return m_FamilyList.AsReadOnly(); }
         }
 
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get { return m_TransactionContainer; }
             set { m_TransactionContainer = value; }

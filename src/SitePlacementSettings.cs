@@ -32,7 +32,7 @@ namespace DraviLix
         private Autodesk.Revit.DB.FamilySymbol m_IntersectionPlacementSymbol;
         private List<IntersectionStationContainer> m_IntersectionStations;
         private int m_nProjectInnerSlopes;
-        IxneZo m_TransactionContainer;
+        TransactionContainer m_TransactionContainer;
 
         /// <summary>
         /// The default constructor leaves the name null and both family symbols null, and it does
@@ -70,7 +70,7 @@ namespace DraviLix
             this.m_IntersectionStations = null;
         }
 
-        public SitePlacementSettings(IxnelixID _LocateType, Autodesk.Revit.DB.Level _Level, Autodesk.Revit.DB.FamilySymbol _Type, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, string _strName, int _nTopoDrawOrder, IxneZo _TransactionContainer)
+        public SitePlacementSettings(IxnelixID _LocateType, Autodesk.Revit.DB.Level _Level, Autodesk.Revit.DB.FamilySymbol _Type, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, string _strName, int _nTopoDrawOrder, TransactionContainer _TransactionContainer)
         {
             this.m_LocateType = _LocateType;
             this.m_Level = _Level;
@@ -195,7 +195,7 @@ namespace DraviLix
             set { this.m_strName = value; }
         }
 
-        public IxneZo TransactionContainer
+        public TransactionContainer TransactionContainer
         {
             get { return this.m_TransactionContainer; }
             set { this.m_TransactionContainer = value; }

@@ -16,7 +16,7 @@ namespace DraviLix
 
         LandXMLSurface m_SelectedSurface;
         Document m_CurrentDocument;
-        IxneZo m_TransactionConatiner;
+        TransactionContainer m_TransactionConatiner;
         List<TopographySurface> m_ExistingTopoSurfaces = new List<TopographySurface>();
         List<Phase> m_PhaseList = new List<Phase>();
         string m_strOverwriteSurfaceID = string.Empty;
@@ -30,7 +30,7 @@ namespace DraviLix
         /// The localized strings and lists depend on the document, so InitializeComponent must run
         /// before they are filled.
         /// </summary>
-        public SurfaceInformation(Document _CurrentDocument, IxneZo _TransactionConatiner)
+        public SurfaceInformation(Document _CurrentDocument, TransactionContainer _TransactionConatiner)
         {
             m_CurrentDocument = _CurrentDocument;
             m_TransactionConatiner = _TransactionConatiner;

@@ -542,7 +542,7 @@ namespace DraviLix
         /// <param name="_TransactionContainer"></param>
         /// <param name="_NewPointsSurface"></param>
         /// <param name="_PlacementFamilyInstance"></param>
-        public static void RefreshSurface(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, ref TopographySurfaceContainer _NewPointsSurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
+        public static void RefreshSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, ref TopographySurfaceContainer _NewPointsSurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
         {
             // The bar's step values (1, then 7, then 3) are not monotonic. The bar only shows
             // progress.
@@ -680,7 +680,7 @@ namespace DraviLix
         /// <param name="_MaterialId"></param>
         /// <param name="_PhaseCreated"></param>
         /// <param name="_PhaseDemolished"></param>
-        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished)
+        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished)
         {
             // This overload discards the created surface and the placement instance.
             Autodesk.Revit.DB.Architecture.TopographySurface ProposedTopographySurface = null;
@@ -698,7 +698,7 @@ namespace DraviLix
         /// <param name="_MaterialId"></param>
         /// <param name="_ProposedTopographySurface"></param>
         /// <param name="_PlacementFamilyInstance"></param>
-        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, Autodesk.Revit.DB.ElementId _MaterialId, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
+        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, Autodesk.Revit.DB.ElementId _MaterialId, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
         {
             // Null phases leave the new surface's phase parameters at Revit's defaults.
             Autodesk.Revit.DB.ElementId PhaseCreated = null;
@@ -719,7 +719,7 @@ namespace DraviLix
         /// <param name="_PhaseDemolished"></param>
         /// <param name="_ProposedTopographySurface"></param>
         /// <param name="_PlacementFamilyInstance"></param>
-        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, IxneZo _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
+        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
         {
             Parameter parameter = null;
             List<XYZ> XYZPoints = new List<XYZ>();
@@ -844,7 +844,7 @@ namespace DraviLix
         /// its own, as ComponentCreation loads its placement family. Returns null when neither
         /// gives one.
         /// </summary>
-        public static FamilySymbol FindTopoPlacementFamilySymbol(Autodesk.Revit.DB.Document _Document, IxnelixID _PlacementID, IxneZo _TransactionContainer)
+        public static FamilySymbol FindTopoPlacementFamilySymbol(Autodesk.Revit.DB.Document _Document, IxnelixID _PlacementID, TransactionContainer _TransactionContainer)
         {
             string strPlacementID = Convert.ToInt32(_PlacementID).ToString("000");
             string strFamilyFilename = string.Empty;
@@ -904,7 +904,7 @@ namespace DraviLix
                 return;
             }
 
-            IxneZo TransactionContainer = new IxneZo(_Document);
+            TransactionContainer TransactionContainer = new TransactionContainer(_Document);
             String sSurfaceCleanUpTransaction = EPShared.LocalRM.GetString("SurfaceCleanUpTransaction");
             TransactionContainer.Start(sSurfaceCleanUpTransaction);
 
@@ -1010,7 +1010,7 @@ namespace DraviLix
         public static void FindBaseIxnelixTopographySurface(Autodesk.Revit.DB.Document _Document, ref TopographySurfaceContainer
               _BaseTopographySurfaceContainer, ref FamilyInstance _BasePlacementFamilyInstance,
               ref TopographySurfaceContainer _ProposedTopographySurfaceContainer, ref FamilyInstance _ProposedPlacementFamilyInstance,
-              IxneZo _TransactionContainer)
+              TransactionContainer _TransactionContainer)
         {
             _BaseTopographySurfaceContainer = null;
             _BasePlacementFamilyInstance = null;

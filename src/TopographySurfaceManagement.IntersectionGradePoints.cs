@@ -20,7 +20,7 @@ namespace DraviLix
 		/// matches one already there in 2D is never added twice. Paths of any other kind return
 		/// without changes.
 		/// </summary>
-		public static void FindAllGradeAndElevationPointsInIntersection(Autodesk.Revit.DB.Document _Document, TopographySurfaceContainer _ProposedSurface, IxneZo _TransactionContainer, bool _bFindIntersectionStations, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers, ref List<IxteRel> _GradeAndElevationPnts)
+		public static void FindAllGradeAndElevationPointsInIntersection(Autodesk.Revit.DB.Document _Document, TopographySurfaceContainer _ProposedSurface, TransactionContainer _TransactionContainer, bool _bFindIntersectionStations, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers, ref List<IxteRel> _GradeAndElevationPnts)
 		{
 			IxteRel pnt = null;
 			List<IntersectionContainer> legIntersections = new List<IntersectionContainer>();
@@ -520,7 +520,7 @@ namespace DraviLix
 		/// return and shows the dialog again for it, Apply (Ignore) draws the new curb return.
 		/// Returns false when the dialog was cancelled, so the caller keeps the default radius.
 		/// </summary>
-		private static bool ChangeIntersectionRadius(Document _Document, IxneZo _TransactionContainer, IxnelixID _LocateType, Eps_Leg _LeftExistingOffsetLeg, Eps_Leg _RightExistingOffsetLeg, Eps_Leg _LeftOffsetLeg, Eps_Leg _RightOffsetLeg,
+		private static bool ChangeIntersectionRadius(Document _Document, TransactionContainer _TransactionContainer, IxnelixID _LocateType, Eps_Leg _LeftExistingOffsetLeg, Eps_Leg _RightExistingOffsetLeg, Eps_Leg _LeftOffsetLeg, Eps_Leg _RightOffsetLeg,
 			double _dExistingAdjustSubgradeElev, bool _bIsFirstIntersectionFourWay, double _dMinimumRadius, List<IntersectionStationContainer> _LeftIntersectionStations, List<IntersectionStationContainer> _RightIntersectionStations)
 		{
 			ChangeIntersectionRadiusForm RadiusForm = new ChangeIntersectionRadiusForm(_Document, _TransactionContainer, _LocateType, _LeftExistingOffsetLeg, _RightExistingOffsetLeg,

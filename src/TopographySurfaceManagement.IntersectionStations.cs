@@ -24,7 +24,7 @@ namespace DraviLix
         /// </summary>
         private static void SetupIntersectionStationsOnlyForSelectedSiteComponent(Document _Document,
                                                                                   TopographySurfaceContainer _ProposedSurface,
-                                                                                  IxneZo _TransactionContainer,
+                                                                                  TransactionContainer _TransactionContainer,
                                                                                   string _IgnoreChainID,
                                                                                   List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers,
                                                                                   ref FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper)
@@ -788,7 +788,7 @@ namespace DraviLix
         /// </summary>
         public static void SetupAllIntersectionStationsForAllSiteComponents(Document _Document,
                                                                           TopographySurfaceContainer _ProposedSurface,
-                                                                          IxneZo _TransactionContainer,
+                                                                          TransactionContainer _TransactionContainer,
                                                                           string _IgnoreChainID,
                                                                           ref List<FamilyInstanceComponentWrapper> _AllFamilyInstanceComponentWrappers)
         {
@@ -816,7 +816,7 @@ namespace DraviLix
         /// </summary>
         public static void SetupAllIntersectionStationsForSelectedSiteComponent(Document _Document,
                                                                               TopographySurfaceContainer _ProposedSurface,
-                                                                              IxneZo _TransactionContainer,
+                                                                              TransactionContainer _TransactionContainer,
                                                                               bool _bFindIntersectionStations,
                                                                               ref FamilyInstanceComponentWrapper _SelectedFamilyInstanceComponentWrapper,
                                                                               ref List<FamilyInstanceComponentWrapper> _AllFamilyInstanceComponentWrappers)
@@ -860,7 +860,7 @@ namespace DraviLix
         /// <param name="_CommonFamilyInstanceComponentWrappers">All of the components to calculate</param>
         /// <param name="_CurFamilyInstanceComponentWrapper">Only a specific component to calculate profiles for</param>
         private static void SetupIntersectionContainersForSiteComponent(Document _Document,
-                                                                        IxneZo _TransactionContainer,
+                                                                        TransactionContainer _TransactionContainer,
                                                                         TopographySurfaceContainer _ProposedSurface,
                                                                         List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers,
                                                                         ref FamilyInstanceComponentWrapper _CurFamilyInstanceComponentWrapper)
@@ -886,7 +886,7 @@ namespace DraviLix
         /// <param name="_CommonFamilyInstanceComponentWrappers">All of the components to calculate</param>
         /// <param name="_CurFamilyInstanceComponentWrapper">Only a specific component to calculate profiles for</param>
         private static void SetupIntersectionContainersForSiteComponent(Document _Document,
-                                                                       IxneZo _TransactionContainer,
+                                                                       TransactionContainer _TransactionContainer,
                                                                        TopographySurfaceContainer _ProposedSurface,
                                                                        string _IgnoreChainID,
                                                                        List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers,

@@ -23,7 +23,7 @@ namespace DraviLix
         /// component rebuild fails.
         /// </summary>
         private static bool RefreshAllSiteComponents(Autodesk.Revit.DB.Document _Document,
-        IxneZo _TransactionContainer,
+        TransactionContainer _TransactionContainer,
         System.Collections.Generic.List<FamilyInstanceComponentWrapper> _AllSiteComponentList,
         TopographySurfaceContainer _BaseSurface,
         TopographySurfaceContainer _ProposedSurface,

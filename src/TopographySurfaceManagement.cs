@@ -176,7 +176,7 @@ namespace DraviLix
         public static bool CreateTopographySurfaceUpdate(Autodesk.Revit.DB.Document _Document, Eps_Leg _CurrentLeg, SitePlacementSettings _PlacementSettings, double _dArcPointInterval, List<Element> _LineElementList,
             ref TopographySurfaceContainer _ProposedSurface, ref FamilyInstance _TopoPlacementFamilyInstance, ref int _nTopoDrawOrder, List<IntersectionContainer> _IntersectionContainers)
         {
-            IxneZo TransactionContainer = _PlacementSettings.TransactionContainer;
+            TransactionContainer TransactionContainer = _PlacementSettings.TransactionContainer;
 
             SetTopoDrawOrder(_Document, ref _nTopoDrawOrder);
             _PlacementSettings.TopoDrawOrder = _nTopoDrawOrder;

@@ -233,7 +233,7 @@ namespace DraviLix
                 return;
             }
 
-            IxneZo TransactionContainer = new IxneZo(FamilyDocument);
+            TransactionContainer TransactionContainer = new TransactionContainer(FamilyDocument);
             TransactionContainer.Start(EPShared.LocalRM.GetString("TypeManagerDialog"));
             TransactionContainer.BeginTransaction();
             foreach (FamilyType RemovedType in ManageFamily.RemoveTypesFromDocument(FamilyDocument.FamilyManager.Types, m_FamilyTypeList))

@@ -13,7 +13,7 @@ namespace DraviLix
     /// <summary>
     /// Class for implementing database transaction operations
     /// </summary>
-    public class IxneZo
+    public class TransactionContainer
     {
         #region Class Members
         private Document m_Document = null;
@@ -29,7 +29,7 @@ namespace DraviLix
         /// Constructor that accepts a document object as a parameter
         /// </summary>
         /// <param name="_Document"></param>
-        public IxneZo(Document _Document)
+        public TransactionContainer(Document _Document)
         {
             // The main transaction and sub-transaction are created here but not started. The
             // transaction group and terrain edit scope are created only on first use.
