@@ -1,7 +1,7 @@
 // Marshalled layout (LayoutKind.Sequential, the engine's arc record):
-//   IxteRel StartPnt;   (double x, y, z)
-//   IxteRel EndPnt;     (double x, y, z)
-//   IxteRel RadiusPnt;  (double x, y, z)     the centre
+//   Eps_Point StartPnt;   (double x, y, z)
+//   Eps_Point EndPnt;     (double x, y, z)
+//   Eps_Point RadiusPnt;  (double x, y, z)     the centre
 //   double Radius;
 //   double Delta;       sweep in radians, 0 to 2*PI
 //   int Direction;      -1 clockwise, 1 counter-clockwise
@@ -17,9 +17,9 @@ namespace DraviLix
     [StructLayout(LayoutKind.Sequential)]
     public class BaseArc
     {
-        public IxteRel StartPnt = new IxteRel();
-        public IxteRel EndPnt = new IxteRel();
-        public IxteRel RadiusPnt = new IxteRel();
+        public Eps_Point StartPnt = new Eps_Point();
+        public Eps_Point EndPnt = new Eps_Point();
+        public Eps_Point RadiusPnt = new Eps_Point();
         public double Radius;
         public double Delta;
         public int Direction = RevitDefines.EPC_COUNTERCLOCKWISE;

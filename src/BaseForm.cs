@@ -20,7 +20,7 @@ namespace DraviLix
     protected TransactionContainer m_TransactionContainer;
     protected TransactionContainer m_AdditionalTransactionContainer;
     private Eps_Leg m_CurrentLeg;
-    protected IxteRel m_LegInsertPoint;
+    protected Eps_Point m_LegInsertPoint;
     protected Eps_Leg m_MassLeg;
     protected Document m_MassDocument;
     protected Document m_AdditionalMassDocument;
@@ -160,13 +160,13 @@ namespace DraviLix
       //Setup the leg info for the mass start point
       double dLegOffset = 0;
       Double dLegDirection = 0;
-      IxteRel LegStartPnt = new IxteRel(m_CurrentLeg.LegStartPnt);
+      Eps_Point LegStartPnt = new Eps_Point(m_CurrentLeg.LegStartPnt);
 
       // The distance and direction run from the start point toward the origin, so moving the leg
       // by them puts its start at 0,0 in plan. Together with the -z shift, the start lands on
       // 0,0,0. Example: a start at (30, 40, 5) gives an offset of 50 in plan and a drop of 5.
-      EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(LegStartPnt, new IxteRel(0, 0, 0), ref dLegOffset);
-      EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(LegStartPnt, new IxteRel(0, 0, 0), ref dLegDirection);
+      EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(LegStartPnt, new Eps_Point(0, 0, 0), ref dLegOffset);
+      EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(LegStartPnt, new Eps_Point(0, 0, 0), ref dLegDirection);
 
       //move the leg to the origin
       m_MassLeg = m_CurrentLeg.MoveLeg(dLegDirection, dLegOffset, -LegStartPnt.z);
@@ -174,7 +174,7 @@ namespace DraviLix
       //Do the same for the intersection containers
       if (m_IntersectionContainers != null && m_IntersectionContainers.Count > 0)
       {
-        IxteRel _NewPoint = new IxteRel();
+        Eps_Point _NewPoint = new Eps_Point();
         for (int i = 0; i < m_IntersectionContainers.Count; i++)
         {
           for (int j = 0; j < m_IntersectionContainers[i].Profiles.Count; j++)
@@ -189,7 +189,7 @@ namespace DraviLix
 
               _NewPoint.z -= LegStartPnt.z;
 
-              m_IntersectionContainers[i].Profiles[j].Points[k] = new IxteRel(_NewPoint);
+              m_IntersectionContainers[i].Profiles[j].Points[k] = new Eps_Point(_NewPoint);
             }
           }
 
@@ -504,10 +504,10 @@ namespace DraviLix
       //Setup the leg info for the mass start point
       double dLegOffset = 0;
       Double dLegDirection = 0;
-      m_LegInsertPoint = new IxteRel(m_CurrentLeg.LegStartPnt);
+      m_LegInsertPoint = new Eps_Point(m_CurrentLeg.LegStartPnt);
 
-      EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(m_LegInsertPoint, new IxteRel(0, 0, 0), ref dLegOffset);
-      EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(m_LegInsertPoint, new IxteRel(0, 0, 0), ref dLegDirection);
+      EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(m_LegInsertPoint, new Eps_Point(0, 0, 0), ref dLegOffset);
+      EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(m_LegInsertPoint, new Eps_Point(0, 0, 0), ref dLegDirection);
 
       //move the leg to the origin
       m_MassLeg = m_CurrentLeg.MoveLeg(dLegDirection, dLegOffset, -m_LegInsertPoint.z);
@@ -515,7 +515,7 @@ namespace DraviLix
       //Do the same for the intersection containers
       if (m_IntersectionContainers != null && m_IntersectionContainers.Count > 0)
       {
-        IxteRel _NewPoint = new IxteRel();
+        Eps_Point _NewPoint = new Eps_Point();
         for (int i = 0; i < m_IntersectionContainers.Count; i++)
         {
           for (int j = 0; j < m_IntersectionContainers[i].Profiles.Count; j++)
@@ -526,7 +526,7 @@ namespace DraviLix
 
               _NewPoint.z -= m_LegInsertPoint.z;
 
-              m_IntersectionContainers[i].Profiles[j].Points[k] = new IxteRel(_NewPoint);
+              m_IntersectionContainers[i].Profiles[j].Points[k] = new Eps_Point(_NewPoint);
             }
           }
 
@@ -594,7 +594,7 @@ namespace DraviLix
     /// Turns a closed point ring into model curves on one sketch plane in the mass document, and
     /// returns their references for form creation. The last point is joined back to the first.
     /// </summary>
-    protected ReferenceArray ApplyReferenceArrayProfile(List<IxteRel> _PointList)
+    protected ReferenceArray ApplyReferenceArrayProfile(List<Eps_Point> _PointList)
     {
       ReferenceArray _RefArray = new ReferenceArray();
       CurveArray _CurveArray = new CurveArray();
@@ -643,7 +643,7 @@ namespace DraviLix
     /// Same ring-to-loop step as ApplyReferenceArrayProfile, but it returns the CurveLoop alone and
     /// creates nothing in a document.
     /// </summary>
-    protected CurveLoop ApplyCurveLoopProfile(List<IxteRel> _PointList)
+    protected CurveLoop ApplyCurveLoopProfile(List<Eps_Point> _PointList)
     {
       CurveArray _CurveArray = new CurveArray();
       Line _Line = null;
@@ -681,7 +681,7 @@ namespace DraviLix
     /// own z, then builds the profile curves as in ApplyReferenceArrayProfile. Example: a point at
     /// station 10, offset 2 with _dStation 5 is placed at station 15, offset 2.
     /// </summary>
-    protected ReferenceArray ApplyReferenceArrayProfileAdjustingStation(double _dStation, List<IxteRel> _PointList)
+    protected ReferenceArray ApplyReferenceArrayProfileAdjustingStation(double _dStation, List<Eps_Point> _PointList)
     {
       ReferenceArray _RefArray = new ReferenceArray();
       CurveArray _CurveArray = new CurveArray();
@@ -689,8 +689,8 @@ namespace DraviLix
       double ProfileZ = 0;
       double dLineStation = 0;
       double dLineOffset = 0;
-      IxteRel RefPnt = new IxteRel();
-      List<IxteRel> AdjustedPointList = new List<IxteRel>();
+      Eps_Point RefPnt = new Eps_Point();
+      List<Eps_Point> AdjustedPointList = new List<Eps_Point>();
       // AddRange copies the list but not the points. Each slot is replaced by a new point, so
       // _PointList's own points are never changed.
       AdjustedPointList.AddRange(_PointList);
@@ -698,7 +698,7 @@ namespace DraviLix
       {
         ProfileZ = AdjustedPointList[i].z;
         RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(AdjustedPointList[i], m_MassLeg, ref dLineStation, ref dLineOffset);
-        RefPnt = new IxteRel();
+        RefPnt = new Eps_Point();
         RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, dLineStation + _dStation, dLineOffset, ref RefPnt);
         AdjustedPointList[i] = RefPnt; ;
         AdjustedPointList[i].z = ProfileZ;
@@ -751,9 +751,9 @@ namespace DraviLix
     /// joint the vector follows the mitre, so the profile meets both segments at full width, and
     /// the later segment's frame is moved on by m_dOffsetAdjust so two lofts share no profile.
     /// </summary>
-    protected List<List<IxteRel[]>> GetProfileFrames()
+    protected List<List<Eps_Point[]>> GetProfileFrames()
     {
-      List<List<IxteRel[]>> FrameList = new List<List<IxteRel[]>>();
+      List<List<Eps_Point[]>> FrameList = new List<List<Eps_Point[]>>();
       double dTotalLength = RevitGeometry.eplGeoE_CalcLegListLength(m_MassLeg);
       bool bClosed = m_MassLeg.IsLegClosed();
       double dSegmentStart = 0.0;
@@ -761,12 +761,12 @@ namespace DraviLix
       {
         double dLength = RevitGeometry.eplGeoE_CalcLegLength(pLeg);
         int nSteps = (pLeg.Arc != null) ? 8 : 1;
-        List<IxteRel[]> Frames = new List<IxteRel[]>();
+        List<Eps_Point[]> Frames = new List<Eps_Point[]>();
         for (int i = 0; i <= nSteps; i++)
         {
           double dJoint = dSegmentStart + dLength * i / nSteps;
           double dStation = dJoint;
-          IxteRel Vector = null;
+          Eps_Point Vector = null;
           if (i == 0 && (pLeg != m_MassLeg || bClosed))
           {
             Vector = GetMitreVector((pLeg == m_MassLeg) ? dTotalLength : dJoint, dJoint);
@@ -787,9 +787,9 @@ namespace DraviLix
           {
             Vector = GetOffsetVector(dStation);
           }
-          IxteRel Center = new IxteRel();
+          Eps_Point Center = new Eps_Point();
           RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, dStation, 0.0, ref Center);
-          Frames.Add(new IxteRel[] { Center, Vector });
+          Frames.Add(new Eps_Point[] { Center, Vector });
         }
         FrameList.Add(Frames);
         dSegmentStart += dLength;
@@ -800,51 +800,51 @@ namespace DraviLix
     /// <summary>
     /// The unit vector from the centerline to its right offset at a station.
     /// </summary>
-    private IxteRel GetOffsetVector(double _dStation)
+    private Eps_Point GetOffsetVector(double _dStation)
     {
-      IxteRel Center = new IxteRel(), Right = new IxteRel();
+      Eps_Point Center = new Eps_Point(), Right = new Eps_Point();
       RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, _dStation, 0.0, ref Center);
       RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, _dStation, 1.0, ref Right);
-      return new IxteRel(Right.x - Center.x, Right.y - Center.y, 0.0);
+      return new Eps_Point(Right.x - Center.x, Right.y - Center.y, 0.0);
     }
 
     /// <summary>
     /// The mitre vector where the segment ending at _dEndStation meets the one starting at
     /// _dStartStation: scaled so that it lies one unit from both segments.
     /// </summary>
-    private IxteRel GetMitreVector(double _dEndStation, double _dStartStation)
+    private Eps_Point GetMitreVector(double _dEndStation, double _dStartStation)
     {
-      IxteRel Before = GetOffsetVector(_dEndStation - m_dOffsetAdjust);
-      IxteRel After = GetOffsetVector(_dStartStation + m_dOffsetAdjust);
+      Eps_Point Before = GetOffsetVector(_dEndStation - m_dOffsetAdjust);
+      Eps_Point After = GetOffsetVector(_dStartStation + m_dOffsetAdjust);
       double dScale = 1.0 + Before.x * After.x + Before.y * After.y;
       if (dScale < 0.01)
       {
         return After;
       }
-      return new IxteRel((Before.x + After.x) / dScale, (Before.y + After.y) / dScale, 0.0);
+      return new Eps_Point((Before.x + After.x) / dScale, (Before.y + After.y) / dScale, 0.0);
     }
 
     /// <summary>
     /// The point of a profile at an offset (right positive) and a height from the frame's
     /// centerline point.
     /// </summary>
-    protected static IxteRel ProfilePoint(IxteRel[] _Frame, double _dOffset, double _dHeight)
+    protected static Eps_Point ProfilePoint(Eps_Point[] _Frame, double _dOffset, double _dHeight)
     {
-      return new IxteRel(_Frame[0].x + _Frame[1].x * _dOffset, _Frame[0].y + _Frame[1].y * _dOffset, _Frame[0].z + _dHeight);
+      return new Eps_Point(_Frame[0].x + _Frame[1].x * _dOffset, _Frame[0].y + _Frame[1].y * _dOffset, _Frame[0].z + _dHeight);
     }
 
     /// <summary>
     /// The profiles of the intersections: each container's profiles in station order make one
     /// loft (the profile points are already moved with the leg).
     /// </summary>
-    protected List<List<List<IxteRel>>> GetIntersectionProfiles()
+    protected List<List<List<Eps_Point>>> GetIntersectionProfiles()
     {
-      List<List<List<IxteRel>>> LoftProfiles = new List<List<List<IxteRel>>>();
+      List<List<List<Eps_Point>>> LoftProfiles = new List<List<List<Eps_Point>>>();
       if (m_IntersectionContainers != null)
       {
         foreach (IntersectionContainer Container in m_IntersectionContainers)
         {
-          List<List<IxteRel>> Profiles = new List<List<IxteRel>>();
+          List<List<Eps_Point>> Profiles = new List<List<Eps_Point>>();
           foreach (ProfileContainer Profile in Container.Profiles)
           {
             if (Profile.Points != null && Profile.Points.Count > 2)
@@ -865,17 +865,17 @@ namespace DraviLix
     /// Lofts each list of profile rings into a form of the mass family. All or nothing: on a
     /// failure the forms made so far are discarded, the message is shown and the list is empty.
     /// </summary>
-    protected List<Autodesk.Revit.DB.Form> NewLoftForms(Document _MassDocument, List<List<List<IxteRel>>> _LoftProfiles, string _strTemplateNotMassMessage)
+    protected List<Autodesk.Revit.DB.Form> NewLoftForms(Document _MassDocument, List<List<List<Eps_Point>>> _LoftProfiles, string _strTemplateNotMassMessage)
     {
       List<Autodesk.Revit.DB.Form> FormList = new List<Autodesk.Revit.DB.Form>();
       Document SavedMassDocument = m_MassDocument;
       m_MassDocument = _MassDocument;
       try
       {
-        foreach (List<List<IxteRel>> Profiles in _LoftProfiles)
+        foreach (List<List<Eps_Point>> Profiles in _LoftProfiles)
         {
           ReferenceArrayArray RefArrayArray = new ReferenceArrayArray();
-          foreach (List<IxteRel> Profile in Profiles)
+          foreach (List<Eps_Point> Profile in Profiles)
           {
             RefArrayArray.Append(ApplyReferenceArrayProfile(Profile));
           }
@@ -899,7 +899,7 @@ namespace DraviLix
     /// <summary>
     /// The same lofts as solids for a direct shape; empty when one cannot be made.
     /// </summary>
-    protected List<GeometryObject> NewLoftSolids(List<List<List<IxteRel>>> _LoftProfiles, FamilySymbol _FamilySymbol, string _strMaterialParameter)
+    protected List<GeometryObject> NewLoftSolids(List<List<List<Eps_Point>>> _LoftProfiles, FamilySymbol _FamilySymbol, string _strMaterialParameter)
     {
       List<GeometryObject> SolidList = new List<GeometryObject>();
       SolidOptions SolidOpt = null;
@@ -910,10 +910,10 @@ namespace DraviLix
       }
       try
       {
-        foreach (List<List<IxteRel>> Profiles in _LoftProfiles)
+        foreach (List<List<Eps_Point>> Profiles in _LoftProfiles)
         {
           List<CurveLoop> CurveLoops = new List<CurveLoop>();
-          foreach (List<IxteRel> Profile in Profiles)
+          foreach (List<Eps_Point> Profile in Profiles)
           {
             CurveLoops.Add(ApplyCurveLoopProfile(Profile));
           }

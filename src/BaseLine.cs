@@ -1,6 +1,6 @@
 // Marshalled layout (LayoutKind.Sequential, the engine's line record):
-//   IxteRel StartPnt;  (double x, y, z)
-//   IxteRel EndPnt;    (double x, y, z)      48 bytes
+//   Eps_Point StartPnt;  (double x, y, z)
+//   Eps_Point EndPnt;    (double x, y, z)      48 bytes
 using System.Runtime.InteropServices;
 
 namespace DraviLix
@@ -12,7 +12,7 @@ namespace DraviLix
     [StructLayout(LayoutKind.Sequential)]
     public class BaseLine
     {
-        public IxteRel StartPnt = new IxteRel();
-        public IxteRel EndPnt = new IxteRel();
+        public Eps_Point StartPnt = new Eps_Point();
+        public Eps_Point EndPnt = new Eps_Point();
     }
 }

@@ -50,11 +50,11 @@ namespace DraviLix
         }
 
         // point of alignment point
-        private IxteRel m_CgPnt = new IxteRel();
+        private Eps_Point m_CgPnt = new Eps_Point();
         /// <summary>
         /// Coordinates of alignment station
         /// </summary>
-        public IxteRel CgPnt
+        public Eps_Point CgPnt
         {
             get { return m_CgPnt; }
             set { m_CgPnt = value; }
@@ -68,7 +68,7 @@ namespace DraviLix
         /// <param name="_strDesc">Description of point</param>
         /// <param name="_strNameUnit">Unit of Name</param>
         /// <param name="_CgPnt">point of Name</param>
-        public CgPoint(int _nName, string _strCode, string _strDesc, string _strNameUnit, IxteRel _CgPnt)
+        public CgPoint(int _nName, string _strCode, string _strDesc, string _strNameUnit, Eps_Point _CgPnt)
         {
             // The constructor stores each argument as given. Strings are not checked for null, and
             // the point is shared with the caller, not copied.

@@ -31,7 +31,7 @@ namespace DraviLix
 
         private Document m_Document = null;
 
-        private List<IxteRel> m_IntersectionPointList = new List<IxteRel>();
+        private List<Eps_Point> m_IntersectionPointList = new List<Eps_Point>();
 
         bool m_bRightSide = true;
         private int m_nIntersectionStationContainerIndex = -1;
@@ -56,7 +56,7 @@ namespace DraviLix
 
         #region defect 13138
 
-        private IxteRel m_InvalidLegSegmentPoint = null;
+        private Eps_Point m_InvalidLegSegmentPoint = null;
         #endregion
 
         double m_dMinimumRadius = 0.0;
@@ -145,7 +145,7 @@ namespace DraviLix
                 {
                     if (IStation.InvalidIntersectionPnt == null)
                     {
-                        IxteRel HalfStation = new IxteRel();
+                        Eps_Point HalfStation = new Eps_Point();
                         ModelCurve TheModelCurve = null;
 
                         bool bCreateNewSubCategory = false;
@@ -546,7 +546,7 @@ namespace DraviLix
             set { m_RightIntersectionStations = value; }
         }
 
-        public List<IxteRel> MidPointList
+        public List<Eps_Point> MidPointList
         { 
             get { return m_IntersectionPointList; } 
         }

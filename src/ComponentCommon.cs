@@ -129,7 +129,7 @@ namespace DraviLix
                 if (bGrove)
                     Turn(placed, _PlacementSettings.RotationAngle);
                 else if (path != null)
-                    Turn(placed, DirectionAtPoint(path, new IxteRel(location.Point)));
+                    Turn(placed, DirectionAtPoint(path, new Eps_Point(location.Point)));
             }
             if (bInTransaction)
                 _PlacementSettings.TransactionContainer.EndTransaction();
@@ -145,11 +145,11 @@ namespace DraviLix
         }
 
         /// <summary>The direction of travel (radians from +X) of the leg list where it passes nearest the point.</summary>
-        internal static double DirectionAtPoint(Eps_Leg _Leg, IxteRel _Point)
+        internal static double DirectionAtPoint(Eps_Leg _Leg, Eps_Point _Point)
         {
             double dStation = 0.0;
             double dOffset = 0.0;
-            IxteRel point = new IxteRel();
+            Eps_Point point = new Eps_Point();
             Eps_Leg foundLeg = null;
             RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_Point, _Leg, ref dStation, ref dOffset, true);
             if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_Leg, dStation, 0.0, ref point, ref foundLeg) != 0)
@@ -162,7 +162,7 @@ namespace DraviLix
         }
 
         /// <summary>The direction of travel of one line or arc leg at a point on it.</summary>
-        internal static double DirectionOnLeg(Eps_Leg _Leg, IxteRel _Point)
+        internal static double DirectionOnLeg(Eps_Leg _Leg, Eps_Point _Point)
         {
             double dDirection = 0.0;
             if (_Leg.Arc != null)
@@ -190,14 +190,14 @@ namespace DraviLix
         /// The next existing instance moved to the point (the updater's re-placement), else a new instance of the type at
         /// the point, on the surface that holds it.
         /// </summary>
-        internal static FamilyInstance PlaceOrMove(Document _Document, PlacementSettings _PlacementSettings, FamilySymbol _Type, IxteRel _Point, List<FamilyInstance> _ExistingList)
+        internal static FamilyInstance PlaceOrMove(Document _Document, PlacementSettings _PlacementSettings, FamilySymbol _Type, Eps_Point _Point, List<FamilyInstance> _ExistingList)
         {
             if (_ExistingList != null && _ExistingList.Count > 0)
             {
                 FamilyInstance existing = _ExistingList[0];
                 _ExistingList.RemoveAt(0);
                 LocationPoint location = existing.Location as LocationPoint;
-                if (location != null && !EPShared.eplGeoE_ArePntsDuplicates2D(_Point, new IxteRel(location.Point)))
+                if (location != null && !EPShared.eplGeoE_ArePntsDuplicates2D(_Point, new Eps_Point(location.Point)))
                     ElementTransformUtils.MoveElement(_Document, existing.Id, new XYZ(_Point.x - location.Point.X, _Point.y - location.Point.Y, 0.0));
                 return existing;
             }

@@ -240,7 +240,7 @@ namespace DraviLix
 			}
 		}
 
-		private FamilyInstance PlaceSingleOnPoint(IxteRel originPoint, List<TopographySurfaceContainer> _SurfaceList)
+		private FamilyInstance PlaceSingleOnPoint(Eps_Point originPoint, List<TopographySurfaceContainer> _SurfaceList)
 		{
 			// The instance goes on the surface containing the point, searched only among
 			// _SurfaceList. That list holds a surface only when the user chose to pick one.
@@ -330,9 +330,9 @@ namespace DraviLix
 				List<ModelCurve> rgModelCurves = new List<ModelCurve>();
 				Eps_Leg rgLegsList = null;
 				Eps_Leg curLeg = null;
-				IxteRel pointFrom;
-				IxteRel pointTo = null;
-				IxteRel curPoint = null;
+				Eps_Point pointFrom;
+				Eps_Point pointTo = null;
+				Eps_Point curPoint = null;
 				bool keepRunning = true;
 
 				while (keepRunning)
@@ -600,8 +600,8 @@ namespace DraviLix
 							return false;
 						}
 						Eps_Line objectLine = new Eps_Line();
-						objectLine.StartPnt = new IxteRel(objectsToModify.GetEndPoint(0));
-						objectLine.EndPnt = new IxteRel(objectsToModify.GetEndPoint(1));
+						objectLine.StartPnt = new Eps_Point(objectsToModify.GetEndPoint(0));
+						objectLine.EndPnt = new Eps_Point(objectsToModify.GetEndPoint(1));
 
 						if (!RevitUtility.EvaluateLine(m_Document, m_TransactionContainer, m_DisplayForm.ComponentSpacing, ref objectLine))
 						{
@@ -672,14 +672,14 @@ namespace DraviLix
 						if (Size > 1)
 						{
 							int i = 0;
-							IxteRel pntFromPoint = new IxteRel();
-							IxteRel pntToPoint = new IxteRel();
+							Eps_Point pntFromPoint = new Eps_Point();
+							Eps_Point pntToPoint = new Eps_Point();
 							rgLegsList = null;
 							Eps_Leg rgLegNext = null;
 							//Place points from even numbered points
 							for (i = 0; i < Size; i += 2)
 							{
-								pntToPoint = new IxteRel(listOfPoints[i]);
+								pntToPoint = new Eps_Point(listOfPoints[i]);
 								if (i > 0)
 								{
 									rgLegNext = new Eps_Leg();
@@ -707,7 +707,7 @@ namespace DraviLix
 								rgLegNext = new Eps_Leg();
 								rgLegNext.Line = new Eps_Line();
 								rgLegNext.Line.StartPnt = pntFromPoint;
-								rgLegNext.Line.EndPnt = new IxteRel(listOfPoints[Size - 1]);
+								rgLegNext.Line.EndPnt = new Eps_Point(listOfPoints[Size - 1]);
 								if (rgLegsList == null)
 								{
 									rgLegsList = rgLegNext;
@@ -752,7 +752,7 @@ namespace DraviLix
 					LocationPoint LocationPoint = curElems.Location as LocationPoint;
 					if (LocationPoint != null)
 					{
-						PlaceSingleOnPoint(new IxteRel(LocationPoint.Point), rgSurfaces);
+						PlaceSingleOnPoint(new Eps_Point(LocationPoint.Point), rgSurfaces);
 						if (m_DisplayForm.DeleteExistingChecked)
 						{
 							m_TransactionContainer.BeginTransaction();

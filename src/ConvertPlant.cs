@@ -57,13 +57,13 @@ namespace DraviLix
             m_TransactionContainer.Start(EPShared.LocalRM.GetString("GetFamilyInformationTransaction"));
 
             // For loop for setting duplicate planting points to different z.
-            IxteRel tmpPnt = new IxteRel();
+            Eps_Point tmpPnt = new Eps_Point();
 
             FamilySymbol Sym = null;
             FamilyInstance FamInstance = null;
-            List<IxteRel> PntList = null;
+            List<Eps_Point> PntList = null;
             LocationPoint LPnt = null;
-            IxteRel testPnt = null;
+            Eps_Point testPnt = null;
 
             FamilyIterator.Reset();
             while (FamilyIterator.MoveNext())
@@ -88,14 +88,14 @@ namespace DraviLix
                                 {
                                     if (PntList == null)
                                     {
-                                        PntList = new List<IxteRel>();
+                                        PntList = new List<Eps_Point>();
                                     }
 
                                     LPnt = FamInstance.Location as LocationPoint;
 
                                     // LPnt is used without a null check, so a planting instance
                                     // placed by something other than a point would throw here.
-                                    testPnt = new IxteRel(LPnt.Point);
+                                    testPnt = new Eps_Point(LPnt.Point);
                                     // Only distinct locations are kept, so two instances of one
                                     // type at the same spot count once.
                                     if (!RevitUtility.IsPointInPointList(testPnt, PntList))
@@ -410,11 +410,11 @@ namespace DraviLix
                             IList<XYZ> xyzList = TmpEllipse.Tessellate();
                             if (xyzList.Count > 0)
                             {
-                                TmpArc.StartPnt = new IxteRel(xyzList[0]);
-                                TmpArc.EndPnt = new IxteRel(xyzList[xyzList.Count - 1]);
+                                TmpArc.StartPnt = new Eps_Point(xyzList[0]);
+                                TmpArc.EndPnt = new Eps_Point(xyzList[xyzList.Count - 1]);
                             }
 
-                            TmpArc.RadiusPnt = new IxteRel(TmpEllipse.Center);
+                            TmpArc.RadiusPnt = new Eps_Point(TmpEllipse.Center);
 
                             // The direction follows the sign of the normal's Z: +1 when the normal
                             // points up, -1 otherwise.
@@ -513,11 +513,11 @@ namespace DraviLix
                                 IList<XYZ> xyzList = TmpEllipse.Tessellate();
                                 if (xyzList.Count > 0)
                                 {
-                                    TmpArc.StartPnt = new IxteRel(xyzList[0]);
-                                    TmpArc.EndPnt = new IxteRel(xyzList[xyzList.Count - 1]);
+                                    TmpArc.StartPnt = new Eps_Point(xyzList[0]);
+                                    TmpArc.EndPnt = new Eps_Point(xyzList[xyzList.Count - 1]);
                                 }
 
-                                TmpArc.RadiusPnt = new IxteRel(TmpEllipse.Center);
+                                TmpArc.RadiusPnt = new Eps_Point(TmpEllipse.Center);
 
                                 if (TmpEllipse.Normal.Z > 0.0F)
                                 {
@@ -601,11 +601,11 @@ namespace DraviLix
                                 IList<XYZ> xyzList = TmpEllipse.Tessellate();
                                 if (xyzList.Count > 0)
                                 {
-                                    TmpArc.StartPnt = new IxteRel(xyzList[0]);
-                                    TmpArc.EndPnt = new IxteRel(xyzList[xyzList.Count - 1]);
+                                    TmpArc.StartPnt = new Eps_Point(xyzList[0]);
+                                    TmpArc.EndPnt = new Eps_Point(xyzList[xyzList.Count - 1]);
                                 }
 
-                                TmpArc.RadiusPnt = new IxteRel(TmpEllipse.Center);
+                                TmpArc.RadiusPnt = new Eps_Point(TmpEllipse.Center);
 
                                 if (TmpEllipse.Normal.Z > 0.0F)
                                 {

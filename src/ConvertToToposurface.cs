@@ -28,7 +28,7 @@ namespace DraviLix
     private TransactionContainer m_TransactionContainer;
 
     private Element m_PickedElement = null;
-    private List<IxteRel> m_TopoPointList = null;
+    private List<Eps_Point> m_TopoPointList = null;
 
     private const string m_strNummericSeperator = " - ";
     private ProgressBarForm m_ProgressFrm = null; 
@@ -42,7 +42,7 @@ namespace DraviLix
       m_Document = _CurDocument;
       m_TransactionContainer = new TransactionContainer(m_Document);
       m_PickedElement = null;
-      m_TopoPointList = new List<IxteRel>();
+      m_TopoPointList = new List<Eps_Point>();
       m_ProgressFrm = null;
     }
 
@@ -453,13 +453,13 @@ namespace DraviLix
                 m_ProgressFrm.UpdateProgressBar(1);
                 if (m_TopoPointList.Count > 0)
                 {
-                    List<IxteRel> m_listDistinctValues = new List<IxteRel>();
+                    List<Eps_Point> m_listDistinctValues = new List<Eps_Point>();
 
-                    IxteRelComparer oPointCompare = new IxteRelComparer();
+                    Eps_PointComparer oPointCompare = new Eps_PointComparer();
                     m_TopoPointList.Sort(oPointCompare);
-                    IEnumerable<IxteRel> tempEnumerable = m_TopoPointList;
+                    IEnumerable<Eps_Point> tempEnumerable = m_TopoPointList;
                     // Distinct keeps the first occurrence, so the sorted order is preserved.
-                    m_listDistinctValues = tempEnumerable.Distinct(new PointEqualityComparer()).ToList<IxteRel>();
+                    m_listDistinctValues = tempEnumerable.Distinct(new PointEqualityComparer()).ToList<Eps_Point>();
                     List<XYZ> oXYZSortedList = new List<XYZ>();
                     for (int i = 0; i < m_listDistinctValues.Count; i++)
                     {
@@ -663,7 +663,7 @@ namespace DraviLix
       Mesh oMesh = _Object as Mesh;
       if (oMesh == null)
         return;
-      List<IxteRel> oTempPointList = new List<IxteRel>();
+      List<Eps_Point> oTempPointList = new List<Eps_Point>();
       for (int i = 0; i < oMesh.NumTriangles; i++)
       {
         MeshTriangle oCurve = oMesh.get_Triangle(i);
@@ -673,8 +673,8 @@ namespace DraviLix
         {
           for(int j = 0; j < 3; j++)
        {
-                        IxteRel oIxteRel = new IxteRel(oCurve.get_Vertex(j));
-                        oTempPointList.Add(oIxteRel);
+                        Eps_Point oPoint = new Eps_Point(oCurve.get_Vertex(j));
+                        oTempPointList.Add(oPoint);
           }
         }
         catch
@@ -693,15 +693,15 @@ namespace DraviLix
        Curve oCurve = _Object as Curve;
        if (oCurve == null)
           return;
-       List<IxteRel> oTempPointList = new List<IxteRel>();
+       List<Eps_Point> oTempPointList = new List<Eps_Point>();
        // Unbound curves cannot be tessellated, so they add no points.
        if (oCurve.IsBound)
        {
           IList<XYZ> oPointsOnCurve = oCurve.Tessellate();
           for (int i = 0; i < oPointsOnCurve.Count; i++)
           {
-             IxteRel oIxteRel = new IxteRel(oPointsOnCurve[i]);
-             oTempPointList.Add(oIxteRel);
+             Eps_Point oPoint = new Eps_Point(oPointsOnCurve[i]);
+             oTempPointList.Add(oPoint);
           }
        }
 
@@ -717,12 +717,12 @@ namespace DraviLix
         Edge oEdge = _Object as Edge;
         if (oEdge == null)
            return;
-        List<IxteRel> oTempPointList = new List<IxteRel>();
+        List<Eps_Point> oTempPointList = new List<Eps_Point>();
         IList<XYZ> oPointsOnCurve = oEdge.Tessellate();
         for (int i = 0; i < oPointsOnCurve.Count; i++)
         {
-           IxteRel oIxteRel = new IxteRel(oPointsOnCurve[i]);
-           oTempPointList.Add(oIxteRel);
+           Eps_Point oPoint = new Eps_Point(oPointsOnCurve[i]);
+           oTempPointList.Add(oPoint);
         }
 
         if (oTempPointList.Count > 0)

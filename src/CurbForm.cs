@@ -571,7 +571,7 @@ namespace DraviLix
                         nPointCount = pnts.Count;
                         foreach (XYZ pnt in pnts)
                         {
-                            IxteRel tmpCenterlinePoint = new IxteRel(pnt);
+                            Eps_Point tmpCenterlinePoint = new Eps_Point(pnt);
 
                             // Keeps index 0, index 1, every fifth index, and the last index.
                             // Example: with 12 points, the kept indices are 0, 1, 5, 10 and 11.
@@ -937,7 +937,7 @@ namespace DraviLix
                         nPointCount = pnts.Count;
                         foreach (XYZ pnt in pnts)
                         {
-                            IxteRel tmpCenterlinePoint = new IxteRel(pnt);
+                            Eps_Point tmpCenterlinePoint = new Eps_Point(pnt);
 
                             if (nIndex % 5 != 0 && nIndex != 1 && nIndex != nPointCount - 1)
                             {
@@ -1253,12 +1253,12 @@ namespace DraviLix
 
             try
             {
-                IxteRel InnerSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.InnerSubgradeEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel OuterSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.OuterSubgradeEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel BackOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.BackOfCurbEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel TopOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.TopOfCurbEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel FlowlineEdge = CalcTemplateOffsets(CurbOffsetPoint.FlowlineEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel GutterEdge = CalcTemplateOffsets(CurbOffsetPoint.GutterEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point InnerSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.InnerSubgradeEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point OuterSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.OuterSubgradeEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point BackOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.BackOfCurbEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point TopOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.TopOfCurbEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point FlowlineEdge = CalcTemplateOffsets(CurbOffsetPoint.FlowlineEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point GutterEdge = CalcTemplateOffsets(CurbOffsetPoint.GutterEdge, _dStation, _dStartingOffset, _dStartingElevation, _bUseDirection, _dDirection, _dAdjustDistance);
 
                 Autodesk.Revit.DB.Line pLine = null;
 
@@ -1335,7 +1335,7 @@ namespace DraviLix
 
             try
             {
-                IxteRel InnerSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.InnerSubgradeEdge,
+                Eps_Point InnerSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.InnerSubgradeEdge,
                                                                   _dStation,
                                                                   _dStartingOffset,
                                                                   _dStartingElevation,
@@ -1343,7 +1343,7 @@ namespace DraviLix
                                                                   _dDirection,
                                                                   _dAdjustDistance);
 
-                IxteRel OuterSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.OuterSubgradeEdge,
+                Eps_Point OuterSubgradeEdge = CalcTemplateOffsets(CurbOffsetPoint.OuterSubgradeEdge,
                                                                   _dStation,
                                                                   _dStartingOffset,
                                                                   _dStartingElevation,
@@ -1351,7 +1351,7 @@ namespace DraviLix
                                                                   _dDirection,
                                                                   _dAdjustDistance);
 
-                IxteRel BackOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.BackOfCurbEdge,
+                Eps_Point BackOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.BackOfCurbEdge,
                                                                _dStation,
                                                                _dStartingOffset,
                                                                _dStartingElevation,
@@ -1359,7 +1359,7 @@ namespace DraviLix
                                                                _dDirection,
                                                                _dAdjustDistance);
 
-                IxteRel TopOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.TopOfCurbEdge,
+                Eps_Point TopOfCurbEdge = CalcTemplateOffsets(CurbOffsetPoint.TopOfCurbEdge,
                                                               _dStation,
                                                               _dStartingOffset,
                                                               _dStartingElevation,
@@ -1367,7 +1367,7 @@ namespace DraviLix
                                                               _dDirection,
                                                               _dAdjustDistance);
 
-                IxteRel FlowlineEdge = CalcTemplateOffsets(CurbOffsetPoint.FlowlineEdge,
+                Eps_Point FlowlineEdge = CalcTemplateOffsets(CurbOffsetPoint.FlowlineEdge,
                                                              _dStation,
                                                              _dStartingOffset,
                                                              _dStartingElevation,
@@ -1375,7 +1375,7 @@ namespace DraviLix
                                                              _dDirection,
                                                              _dAdjustDistance);
 
-                IxteRel GutterEdge = CalcTemplateOffsets(CurbOffsetPoint.GutterEdge,
+                Eps_Point GutterEdge = CalcTemplateOffsets(CurbOffsetPoint.GutterEdge,
                                                            _dStation,
                                                            _dStartingOffset,
                                                            _dStartingElevation,
@@ -1431,9 +1431,9 @@ namespace DraviLix
         //    Description:  returns a 3D point on the respective side of the Curb template
         //
         //    ============================================================================
-        private IxteRel CalcTemplateOffsets(CurbOffsetPoint _CurbOffsetPoint, double _dStation, double _dStartingOffset, double _dStartingElevation, bool _bUseDirection, double _dDirection, double _dAdjustDistance)
+        private Eps_Point CalcTemplateOffsets(CurbOffsetPoint _CurbOffsetPoint, double _dStation, double _dStartingOffset, double _dStartingElevation, bool _bUseDirection, double _dDirection, double _dAdjustDistance)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             // The stretch factor widens horizontal distances for mitred profiles. Elevations are
             // not divided, so the section only lengthens along the miter.
             double dGutterWidth = m_dGutterWidth / _dAdjustDistance;
@@ -1535,7 +1535,7 @@ namespace DraviLix
                 RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, _dStation, dStartingOffset, ref pnt);
             else
             {
-                IxteRel pnt1 = new IxteRel();
+                Eps_Point pnt1 = new Eps_Point();
                 RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, _dStation, 0.0, ref pnt1);
                 // A polar placement takes a nonnegative distance. A negative offset is turned into
                 // a positive one by reversing the direction by π.

@@ -29,7 +29,7 @@ namespace DraviLix
             }
         }
 
-        public static bool eplGeoE_ArePntsDuplicates2D(IxteRel _FirstCheckPnt, IxteRel _SecondCheckPnt)
+        public static bool eplGeoE_ArePntsDuplicates2D(Eps_Point _FirstCheckPnt, Eps_Point _SecondCheckPnt)
         {
             return eplGeoE_ArePntsDuplicates2D(_FirstCheckPnt, _SecondCheckPnt, 1E-05);
         }
@@ -38,7 +38,7 @@ namespace DraviLix
         /// Two points are duplicates when their plan distance is at or below the tolerance. Z is
         /// ignored.
         /// </summary>
-        public static bool eplGeoE_ArePntsDuplicates2D(IxteRel _FirstCheckPnt, IxteRel _SecondCheckPnt, double _dTolerance)
+        public static bool eplGeoE_ArePntsDuplicates2D(Eps_Point _FirstCheckPnt, Eps_Point _SecondCheckPnt, double _dTolerance)
         {
             double deltaX;
             double deltaY;
@@ -80,7 +80,7 @@ namespace DraviLix
         /// Angle at the vertex. Returns 6 when the vertex coincides with either end or the angle
         /// type is unknown, otherwise 0.
         /// </summary>
-        public static int eplGeoE_CalcHorzAngByThreePnts(IxteRel _StartPnt, IxteRel _Vertex, IxteRel _EndPnt, int _nAngleType, ref double _dAngle, double _dPointTol)
+        public static int eplGeoE_CalcHorzAngByThreePnts(Eps_Point _StartPnt, Eps_Point _Vertex, Eps_Point _EndPnt, int _nAngleType, ref double _dAngle, double _dPointTol)
         {
             double startDir = 0.0;
             double endDir = 0.0;
@@ -144,12 +144,12 @@ namespace DraviLix
             return Math.Floor(Operand + Tolerance);
         }
 
-        public static int eplGeoE_CalcHorzDirBtwnTwoPnts(IxteRel _FirstPnt, IxteRel _SecondPnt, ref double _dDirection)
+        public static int eplGeoE_CalcHorzDirBtwnTwoPnts(Eps_Point _FirstPnt, Eps_Point _SecondPnt, ref double _dDirection)
         {
             return eplGeoE_CalcHorzDirBtwnTwoPnts(_FirstPnt, _SecondPnt, ref _dDirection, 1E-05);
         }
 
-        public static int eplGeoE_CalcHorzDirBtwnTwoPnts(IxteRel _FirstPnt, IxteRel _SecondPnt, ref double _dDirection, double _dMinDist)
+        public static int eplGeoE_CalcHorzDirBtwnTwoPnts(Eps_Point _FirstPnt, Eps_Point _SecondPnt, ref double _dDirection, double _dMinDist)
         {
             if (eplGeoE_ArePntsDuplicates2D(_FirstPnt, _SecondPnt, _dMinDist))
             {
@@ -160,7 +160,7 @@ namespace DraviLix
             return 0;
         }
 
-        public static double eplGeoE_CalcPlaneDirBtwnTwoPnts(IxteRel _FirstPnt, IxteRel _SecondPnt)
+        public static double eplGeoE_CalcPlaneDirBtwnTwoPnts(Eps_Point _FirstPnt, Eps_Point _SecondPnt)
         {
             double deltaX = _SecondPnt.x - _FirstPnt.x;
             double deltaY = _SecondPnt.y - _FirstPnt.y;
@@ -181,12 +181,12 @@ namespace DraviLix
             return direction;
         }
 
-        public static int eplGeoE_CalcHorzDistBtwnTwoPnts(IxteRel _FirstPnt, IxteRel _SecondPnt, ref double _dDistance)
+        public static int eplGeoE_CalcHorzDistBtwnTwoPnts(Eps_Point _FirstPnt, Eps_Point _SecondPnt, ref double _dDistance)
         {
             return eplGeoE_CalcHorzDistBtwnTwoPnts(_FirstPnt, _SecondPnt, ref _dDistance, 1E-05);
         }
 
-        public static int eplGeoE_CalcHorzDistBtwnTwoPnts(IxteRel _FirstPnt, IxteRel _SecondPnt, ref double _dDistance, double _dMinDist)
+        public static int eplGeoE_CalcHorzDistBtwnTwoPnts(Eps_Point _FirstPnt, Eps_Point _SecondPnt, ref double _dDistance, double _dMinDist)
         {
             double distance = eplGeoE_CalcPlaneDistBtwnTwoPnts(_FirstPnt.x, _FirstPnt.y, _SecondPnt.x, _SecondPnt.y);
             // Distances at or below the minimum report 0 and code 6, so callers treat
@@ -201,17 +201,17 @@ namespace DraviLix
             return 0;
         }
 
-        public static void eplGeoE_CalcPolarToXY(IxteRel _StartPnt, double _dPolarDirection, double _dPolarDistance, ref IxteRel _NewPnt)
+        public static void eplGeoE_CalcPolarToXY(Eps_Point _StartPnt, double _dPolarDirection, double _dPolarDistance, ref Eps_Point _NewPnt)
         {
             double newX = _StartPnt.XYZ.X + _dPolarDistance * Math.Cos(_dPolarDirection);
             double newY = _StartPnt.XYZ.Y + _dPolarDistance * Math.Sin(_dPolarDirection);
             // The new point keeps the start point's Z. Only X and Y move.
-            _NewPnt = new IxteRel(newX, newY, _StartPnt.XYZ.Z);
+            _NewPnt = new Eps_Point(newX, newY, _StartPnt.XYZ.Z);
         }
 
-        public static void eplGeoE_FindStaOffPointAlongArc(Eps_Arc _Arc, double _dStation, double _dOffset, ref IxteRel _StaOffPnt)
+        public static void eplGeoE_FindStaOffPointAlongArc(Eps_Arc _Arc, double _dStation, double _dOffset, ref Eps_Point _StaOffPnt)
         {
-            _StaOffPnt = new IxteRel();
+            _StaOffPnt = new Eps_Point();
 
             double arcLen = 0.0;
             double deltaToStation = 0.0;
@@ -256,11 +256,11 @@ namespace DraviLix
             eplGeoE_CalcPolarToXY(_Arc.RadiusPnt, stationDir, radialDist, ref _StaOffPnt);
         }
 
-        public static void eplGeoE_FindStaOffPointAlongLine(Eps_Line _Line, double _dStation, double _dOffset, ref IxteRel _StaOffPnt)
+        public static void eplGeoE_FindStaOffPointAlongLine(Eps_Line _Line, double _dStation, double _dOffset, ref Eps_Point _StaOffPnt)
         {
-            _StaOffPnt = new IxteRel();
+            _StaOffPnt = new Eps_Point();
             double projectedDirection = 0.0;
-            IxteRel alongLinePoint = new IxteRel();
+            Eps_Point alongLinePoint = new Eps_Point();
             eplGeoE_CalcHorzDirBtwnTwoPnts(_Line.StartPnt, _Line.EndPnt, ref projectedDirection);
             eplGeoE_CalcPolarToXY(_Line.StartPnt, projectedDirection, _dStation, ref alongLinePoint);
             // Offsets are measured to the right of the line direction, so a positive value is
@@ -272,7 +272,7 @@ namespace DraviLix
         /// The tangent is the radial direction turned +90 degrees for counter-clockwise arcs and
         /// -90 degrees otherwise.
         /// </summary>
-        public static void eplGeoE_CalcTangentDirOfArc(IxteRel _ArcPnt, IxteRel _RadiusPnt, int _nArcDirection, ref double _dTangentDir)
+        public static void eplGeoE_CalcTangentDirOfArc(Eps_Point _ArcPnt, Eps_Point _RadiusPnt, int _nArcDirection, ref double _dTangentDir)
         {
             eplGeoE_CalcHorzDirBtwnTwoPnts(_RadiusPnt, _ArcPnt, ref _dTangentDir);
             if (_nArcDirection == 1)
@@ -287,7 +287,7 @@ namespace DraviLix
             _dTangentDir = eplGeoE_NormalizeRadians(_dTangentDir);
         }
 
-        public static int eplGeoE_CalcStationOffsetAlongLine(IxteRel _Point, Eps_Line _Line, ref double _dStation, ref double _dOffset, double _dStaTolerance)
+        public static int eplGeoE_CalcStationOffsetAlongLine(Eps_Point _Point, Eps_Line _Line, ref double _dStation, ref double _dOffset, double _dStaTolerance)
         {
             double pntDirection = 0.0;
             double lineDirection = 0.0;
@@ -333,7 +333,7 @@ namespace DraviLix
             return 1700;
         }
 
-        public static int eplGeoE_InversePoints(IxteRel _StartPnt, IxteRel _EndPnt, ref double _Direction, ref double _Distance)
+        public static int eplGeoE_InversePoints(Eps_Point _StartPnt, Eps_Point _EndPnt, ref double _Direction, ref double _Distance)
         {
             int retval = 0;
             _Direction = 0.0;
@@ -350,19 +350,19 @@ namespace DraviLix
             return retval;
         }
 
-        public static int eplGeoE_CalcStationOffsetAlongArc(IxteRel _Point, Eps_Arc _Arc, ref double _dStation, ref double _dOffset)
+        public static int eplGeoE_CalcStationOffsetAlongArc(Eps_Point _Point, Eps_Arc _Arc, ref double _dStation, ref double _dOffset)
         {
             return eplGeoE_CalcStationOffsetAlongArc(_Point, _Arc, ref _dStation, ref _dOffset, 1E-05);
         }
 
-        public static int eplGeoE_CalcStationOffsetAlongArc(IxteRel _Point, Eps_Arc _Arc, ref double _dStation, ref double _dOffset, double _dStaTolerance)
+        public static int eplGeoE_CalcStationOffsetAlongArc(Eps_Point _Point, Eps_Arc _Arc, ref double _dStation, ref double _dOffset, double _dStaTolerance)
         {
             double startDirection = 0.0;
             double endDirection = 0.0;
             double pointDirection = 0.0;
             double pointDistance = 0.0;
             double pivotArcLen = 0.0;
-            IxteRel slidePoint = new IxteRel();
+            Eps_Point slidePoint = new Eps_Point();
             // A point at the centre has no radial direction, so no station exists.
             if (eplGeoE_ArePntsDuplicates2D(_Arc.RadiusPnt, _Point))
             {
@@ -524,8 +524,8 @@ namespace DraviLix
                 }
             }
 
-            IxteRel offsetStartPnt = new IxteRel();
-            IxteRel offsetEndPnt = new IxteRel();
+            Eps_Point offsetStartPnt = new Eps_Point();
+            Eps_Point offsetEndPnt = new Eps_Point();
             eplGeoE_CalcPolarToXY(_OrigArc.StartPnt, startOffsetDir, _dOffsetDist, ref offsetStartPnt);
             eplGeoE_CalcPolarToXY(_OrigArc.EndPnt, endOffsetDir, _dOffsetDist, ref offsetEndPnt);
             _OffsetArc.StartPnt = offsetStartPnt;
@@ -557,8 +557,8 @@ namespace DraviLix
                 default:
                     return 1;
             }
-            IxteRel offsetPointStart = new IxteRel();
-            IxteRel offsetPointEnd = new IxteRel();
+            Eps_Point offsetPointStart = new Eps_Point();
+            Eps_Point offsetPointEnd = new Eps_Point();
             eplGeoE_CalcPolarToXY(_OrigLine.StartPnt, offsetDirection, _dOffsetDist, ref offsetPointStart);
             eplGeoE_CalcPolarToXY(_OrigLine.EndPnt, offsetDirection, _dOffsetDist, ref offsetPointEnd);
             _OffsetLine.StartPnt = offsetPointStart;
@@ -566,9 +566,9 @@ namespace DraviLix
             return 0;
         }
 
-        public static int eplGeoE_CalcMidPointBetweenTwoPoints(IxteRel _FirstPoint, IxteRel _SecondPoint, ref IxteRel _MidPoint)
+        public static int eplGeoE_CalcMidPointBetweenTwoPoints(Eps_Point _FirstPoint, Eps_Point _SecondPoint, ref Eps_Point _MidPoint)
         {
-            _MidPoint = new IxteRel();
+            _MidPoint = new Eps_Point();
             double distanceBetweenPoints = 0.0;
             double directionToSecondPoint = 0.0;
             eplGeoE_CalcHorzDistBtwnTwoPnts(_FirstPoint, _SecondPoint, ref distanceBetweenPoints);
@@ -590,9 +590,9 @@ namespace DraviLix
             return 0;
         }
 
-        public static int eplGeoE_IntersectTwoDirs2D(IxteRel _FirstPnt, double _dFirstDir, IxteRel _SecondPnt, double _dSecondDir, ref IxteRel _InterPnt, double _dTolerance)
+        public static int eplGeoE_IntersectTwoDirs2D(Eps_Point _FirstPnt, double _dFirstDir, Eps_Point _SecondPnt, double _dSecondDir, ref Eps_Point _InterPnt, double _dTolerance)
         {
-            _InterPnt = new IxteRel();
+            _InterPnt = new Eps_Point();
             double distBtwnIntAndFirst = 0.0;
             double distBtwnIntAndSecond = 0.0;
             double normalizedDifferenceFirst = 0.0;
@@ -695,7 +695,7 @@ namespace DraviLix
             return 1104;
         }
 
-        public static double eplCalE_CalcPointTolerance(IxteRel _Point, double _Tolerance, bool _Is3D)
+        public static double eplCalE_CalcPointTolerance(Eps_Point _Point, double _Tolerance, bool _Is3D)
         {
             double differenceCalculatedX = _Tolerance;
             double differenceCalculatedY = _Tolerance;
@@ -811,12 +811,12 @@ namespace DraviLix
             return false;
         }
 
-        public static bool eplGeoE_ArePntsDuplicates3D(IxteRel _FirstCheckPnt, IxteRel _SecondCheckPnt)
+        public static bool eplGeoE_ArePntsDuplicates3D(Eps_Point _FirstCheckPnt, Eps_Point _SecondCheckPnt)
         {
             return eplGeoE_ArePntsDuplicates3D(_FirstCheckPnt, _SecondCheckPnt, 1E-05);
         }
 
-        public static bool eplGeoE_ArePntsDuplicates3D(IxteRel _FirstCheckPnt, IxteRel _SecondCheckPnt, double _dTolerance)
+        public static bool eplGeoE_ArePntsDuplicates3D(Eps_Point _FirstCheckPnt, Eps_Point _SecondCheckPnt, double _dTolerance)
         {
             double deltaX;
             double deltaY;
@@ -836,7 +836,7 @@ namespace DraviLix
             return isDuplicate;
         }
 
-        public static void eplGeoE_CalcArcStructFromPCAndPTAndRP(IxteRel _PntOfArc, IxteRel _RadiusPoint, IxteRel _PntOfTangency, int _nDirection, ref Eps_Arc _ArcStruct)
+        public static void eplGeoE_CalcArcStructFromPCAndPTAndRP(Eps_Point _PntOfArc, Eps_Point _RadiusPoint, Eps_Point _PntOfTangency, int _nDirection, ref Eps_Arc _ArcStruct)
         {
             _ArcStruct = new Eps_Arc();
             double startDir = 0.0;
@@ -857,7 +857,7 @@ namespace DraviLix
             else
             {
                 eplGeoE_CalcHorzDirBtwnTwoPnts(_ArcStruct.RadiusPnt, _ArcStruct.EndPnt, ref endDir);
-                IxteRel adjustedEndPnt = new IxteRel();
+                Eps_Point adjustedEndPnt = new Eps_Point();
                 eplGeoE_CalcPolarToXY(_ArcStruct.RadiusPnt, endDir, startRadius, ref adjustedEndPnt);
                 _ArcStruct.EndPnt = adjustedEndPnt;
                 _ArcStruct.Radius = startRadius;
@@ -871,12 +871,12 @@ namespace DraviLix
             _ArcStruct.Delta = _SweepAngle;
         }
 
-        public static void eplGeoE_FindMinMaxOfArc(Eps_Arc _Arc, ref IxteRel _MinPnt, ref IxteRel _MaxPnt)
+        public static void eplGeoE_FindMinMaxOfArc(Eps_Arc _Arc, ref Eps_Point _MinPnt, ref Eps_Point _MaxPnt)
         {
-            _MinPnt = new IxteRel();
-            _MaxPnt = new IxteRel();
+            _MinPnt = new Eps_Point();
+            _MaxPnt = new Eps_Point();
             int count = 0;
-            IxteRel checActParPoint = new IxteRel();
+            Eps_Point checActParPoint = new Eps_Point();
             // The box is seeded with inverted extremes so the first point sets every bound.
             _MinPnt.x = double.MaxValue;
             _MaxPnt.x = double.MinValue;
@@ -898,7 +898,7 @@ namespace DraviLix
             }
         }
 
-        public static void CalcMinMax(IxteRel pPoint, ref IxteRel pMinPnt, ref IxteRel pMaxPnt)
+        public static void CalcMinMax(Eps_Point pPoint, ref Eps_Point pMinPnt, ref Eps_Point pMaxPnt)
         {
             pMinPnt.x = Math.Min(pMinPnt.x, pPoint.x);
             pMaxPnt.x = Math.Max(pMaxPnt.x, pPoint.x);
@@ -908,7 +908,7 @@ namespace DraviLix
             pMaxPnt.z = Math.Max(pMaxPnt.z, pPoint.z);
         }
 
-        public static bool eplGeoE_IsPointOnArc2D(IxteRel _Point, Eps_Arc _Arc, double _dPointTolerance)
+        public static bool eplGeoE_IsPointOnArc2D(Eps_Point _Point, Eps_Arc _Arc, double _dPointTolerance)
         {
             double radiusDist = 0.0;
             double fromDir = 0.0;
@@ -955,9 +955,9 @@ namespace DraviLix
             return result;
         }
 
-        public static bool eplGeoE_IsPointOnLine2D(IxteRel _Point, Eps_Line _Line, double _dPointTolerance)
+        public static bool eplGeoE_IsPointOnLine2D(Eps_Point _Point, Eps_Line _Line, double _dPointTolerance)
         {
-            IxteRel newProjectedParPoint = new IxteRel();
+            Eps_Point newProjectedParPoint = new Eps_Point();
             // A quick reject when the point is outside the line's bounding box plus tolerance,
             // before the projection.
             if (RevitDefines.LT(_Point.x, Math.Min(_Line.StartPnt.x, _Line.EndPnt.x), _dPointTolerance) || RevitDefines.GT(_Point.x, Math.Max(_Line.StartPnt.x, _Line.EndPnt.x), _dPointTolerance) || RevitDefines.LT(_Point.y, Math.Min(_Line.StartPnt.y, _Line.EndPnt.y), _dPointTolerance) || RevitDefines.GT(_Point.y, Math.Max(_Line.StartPnt.y, _Line.EndPnt.y), _dPointTolerance))
@@ -976,7 +976,7 @@ namespace DraviLix
             return false;
         }
 
-        public static int eplGeoE_ProjectPointOnLine2D(IxteRel _PointToProj, Eps_Line _Line, ref IxteRel _ProjPnt, ref double _dPntTolerance)
+        public static int eplGeoE_ProjectPointOnLine2D(Eps_Point _PointToProj, Eps_Line _Line, ref Eps_Point _ProjPnt, ref double _dPntTolerance)
         {
             double lineDirection = 0.0, pntDirection = 0.0, lineLength = 0.0,
                    pntLength = 0.0, angleBetween = 0.0, projLength = 0.0;
@@ -1060,9 +1060,9 @@ namespace DraviLix
             return distance;
         }
 
-        public static void eplGeoE_MakeVector(IxteRel _InitialPnt, IxteRel _FinalPnt, ref IxteRel _Vector)
+        public static void eplGeoE_MakeVector(Eps_Point _InitialPnt, Eps_Point _FinalPnt, ref Eps_Point _Vector)
         {
-            _Vector = new IxteRel();
+            _Vector = new Eps_Point();
             _Vector.x = _FinalPnt.x - _InitialPnt.x;
             _Vector.y = _FinalPnt.y - _InitialPnt.y;
             _Vector.z = _FinalPnt.z - _InitialPnt.z;
@@ -1070,7 +1070,7 @@ namespace DraviLix
 
         public static int eplGeoE_CheckIfLineInsideLine(Eps_Line _LineOne, Eps_Line _LineTwo, double _dPointTolerance)
         {
-            IxteRel projPoint = new IxteRel();
+            Eps_Point projPoint = new Eps_Point();
             // One line lies inside the other only if both of its endpoints project within the
             // other line.
             if (eplGeoE_ProjectPointOnLine2D(_LineOne.StartPnt, _LineTwo, ref projPoint, ref _dPointTolerance) == 1701)
@@ -1116,7 +1116,7 @@ namespace DraviLix
             return tanLen;
         }
 
-        public static void eplGeoE_CalcRadiusPointFromPCAndPIAndPT(IxteRel _PntOfCurve, IxteRel _PntOfInter, IxteRel _PntOfTangency, ref IxteRel _RadiusPoint)
+        public static void eplGeoE_CalcRadiusPointFromPCAndPIAndPT(Eps_Point _PntOfCurve, Eps_Point _PntOfInter, Eps_Point _PntOfTangency, ref Eps_Point _RadiusPoint)
         {
             double direction = 0.0;
             double firstDir = 0.0;
@@ -1135,7 +1135,7 @@ namespace DraviLix
             eplGeoE_IntersectTwoDirs2D(_PntOfCurve, firstDir, _PntOfTangency, secondDir, ref _RadiusPoint, 0);
         }
 
-        public static void eplGeoE_RotatePoint(ref IxteRel _Point, IxteRel _ReferencePoint, double _dRotation)
+        public static void eplGeoE_RotatePoint(ref Eps_Point _Point, Eps_Point _ReferencePoint, double _dRotation)
         {
             // A zero rotation leaves the point untouched.
             if (!_dRotation.Equals(0))
@@ -1147,16 +1147,16 @@ namespace DraviLix
             }
         }
 
-        public static void eplGeoE_CalcXYToPolar(IxteRel _pStartPnt, IxteRel _pSecondPnt, ref double _pPolarDirection, ref double _pPolarDistance)
+        public static void eplGeoE_CalcXYToPolar(Eps_Point _pStartPnt, Eps_Point _pSecondPnt, ref double _pPolarDirection, ref double _pPolarDistance)
         {
             eplGeoE_CalcHorzDistBtwnTwoPnts(_pStartPnt, _pSecondPnt, ref _pPolarDistance);
             eplGeoE_CalcHorzDirBtwnTwoPnts(_pStartPnt, _pSecondPnt, ref _pPolarDirection);
         }
 
-        public static void eplGeoE_CalcPolarToXYZ(IxteRel _StartPnt, double _dHorzPolarDirection, double _dVertPolarDirection, double _dPolarSlopeDistance, ref IxteRel _NewPnt)
+        public static void eplGeoE_CalcPolarToXYZ(Eps_Point _StartPnt, double _dHorzPolarDirection, double _dVertPolarDirection, double _dPolarSlopeDistance, ref Eps_Point _NewPnt)
         {
             double dHorzPolarDistance = 0.0;
-            _NewPnt = new IxteRel();
+            _NewPnt = new Eps_Point();
             // The slope distance splits into a plan part (cos of the vertical angle) and a rise
             // (sin). Distance 10 at 30 degrees gives 8.66 horizontal and 5 up.
             dHorzPolarDistance = Math.Cos(_dVertPolarDirection) * _dPolarSlopeDistance;
@@ -1165,7 +1165,7 @@ namespace DraviLix
             _NewPnt.z = _StartPnt.z + Math.Sin(_dVertPolarDirection) * _dPolarSlopeDistance;
         }
 
-        public static void eplGeoE_CalcXYZToPolar(IxteRel _StartPnt, IxteRel _EndPnt, ref double _dHorzPolarDirection, ref double _dVertPolarDirection, ref double _dPolarSlopeDistance)
+        public static void eplGeoE_CalcXYZToPolar(Eps_Point _StartPnt, Eps_Point _EndPnt, ref double _dHorzPolarDirection, ref double _dVertPolarDirection, ref double _dPolarSlopeDistance)
         {
             _dHorzPolarDirection = 0.0;
             _dVertPolarDirection = 0.0;
@@ -1176,7 +1176,7 @@ namespace DraviLix
             eplGeoE_CalcVertDirBtwnTwoPnts(_StartPnt, _EndPnt, ref _dVertPolarDirection, 0.0);
         }
 
-        public static int eplGeoE_CalcSlopeDistBtwnTwoPnts(IxteRel _FirstPnt, IxteRel _SecondPnt, ref double _dDistance, double MinDist)
+        public static int eplGeoE_CalcSlopeDistBtwnTwoPnts(Eps_Point _FirstPnt, Eps_Point _SecondPnt, ref double _dDistance, double MinDist)
         {
             double xdist = 0.0;
             xdist = _FirstPnt.XYZ.DistanceTo(_SecondPnt.XYZ);
@@ -1191,7 +1191,7 @@ namespace DraviLix
             return 0;
         }
 
-        public static int eplGeoE_CalcVertDirBtwnTwoPnts(IxteRel _FirstPnt, IxteRel _SecondPnt, ref double _dDirection, double _dMinDist)
+        public static int eplGeoE_CalcVertDirBtwnTwoPnts(Eps_Point _FirstPnt, Eps_Point _SecondPnt, ref double _dDirection, double _dMinDist)
         {
             double delta = 0.0;
             double flatDist = 0.0;
@@ -1215,7 +1215,7 @@ namespace DraviLix
 
         public static int eplGeoE_CalcTangentInDirOfArc(Eps_Arc _Arc, ref double _dTangentInDir)
         {
-            IxteRel pointOfIntersect = new IxteRel();
+            Eps_Point pointOfIntersect = new Eps_Point();
             int retval = 0;
             Eps_Arc invertedArc = new Eps_Arc();
             retval = eplGeoE_SolvePIByArcStruct(_Arc, ref pointOfIntersect);
@@ -1254,7 +1254,7 @@ namespace DraviLix
             return 0;
         }
 
-        public static int eplGeoE_SolvePIByArcStruct(Eps_Arc _ArcStruct, ref IxteRel _PIPoint)
+        public static int eplGeoE_SolvePIByArcStruct(Eps_Arc _ArcStruct, ref Eps_Point _PIPoint)
         {
             double dirOfStart = 0;
             double chordBisector = 0;
@@ -1311,7 +1311,7 @@ namespace DraviLix
 
         public static int eplGeoE_CalcTangentOutDirOfArc(Eps_Arc _Arc, ref double _dTangentOutDir)
         {
-            IxteRel pointOfIntersect = new IxteRel();
+            Eps_Point pointOfIntersect = new Eps_Point();
             int retval = 0;
             Eps_Arc invertedArc = new Eps_Arc();
             retval = eplGeoE_SolvePIByArcStruct(_Arc, ref pointOfIntersect);
@@ -1355,7 +1355,7 @@ namespace DraviLix
             double dCircleSectorArea = 0;
             double dChordDir = 0;
             double dChordLen = 0;
-            IxteRel pointOfBisectChord = new IxteRel();
+            Eps_Point pointOfBisectChord = new Eps_Point();
             double dCenterToCircleSectorChordDist = 0;
             double dChordTriangleArea = 0;
             // Sector area is delta/2 * R². A quarter arc of radius 10 gives about 78.54.
@@ -1418,7 +1418,7 @@ namespace DraviLix
             return Math.Round(_dValue, _nPrecision);
         }
 
-        public static double eplCalE_CalcComponentKOfCrossProduct(IxteRel _FirstPoint, IxteRel _SecondPoint)
+        public static double eplCalE_CalcComponentKOfCrossProduct(Eps_Point _FirstPoint, Eps_Point _SecondPoint)
         {
             return _FirstPoint.x * _SecondPoint.y - _SecondPoint.x * _FirstPoint.y;
         }
@@ -1474,7 +1474,7 @@ namespace DraviLix
         {
             bool returnValue = true;
             Eps_Leg pTestLeg = new Eps_Leg();
-            IxteRel checkPnt = new IxteRel();
+            Eps_Point checkPnt = new Eps_Point();
             double dMidDir = 0;
             // An empty list on either side gives false.
             if (_pTestLegList == null || _pLegList == null)
@@ -1554,7 +1554,7 @@ namespace DraviLix
 
         public static bool eplGeoE_DoLegListsIntersect(Eps_Leg _pLeg1, Eps_Leg _pLeg2, double _dTolerance)
         {
-            IxteRel[] aIntPoints = { new IxteRel(), new IxteRel() };
+            Eps_Point[] aIntPoints = { new Eps_Point(), new Eps_Point() };
             int nIntPointsCount = 0;
             return DoLegsIntersect(_pLeg1, _pLeg2, ref aIntPoints, ref nIntPointsCount, _dTolerance);
         }
@@ -1563,9 +1563,9 @@ namespace DraviLix
         /// Every leg of the first list is tested against every leg of the second, stopping at the
         /// first intersection found. Legs that are neither a line nor an arc are skipped.
         /// </summary>
-        public static bool DoLegsIntersect(Eps_Leg _Leg1, Eps_Leg _Leg2, ref IxteRel[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
+        public static bool DoLegsIntersect(Eps_Leg _Leg1, Eps_Leg _Leg2, ref Eps_Point[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
         {
-            _IntPoints = new IxteRel[] { new IxteRel(), new IxteRel() };
+            _IntPoints = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             Eps_Leg pCurLeg1 = new Eps_Leg();
             Eps_Leg pCurLeg2 = new Eps_Leg();
             pCurLeg1 = _Leg1;
@@ -1627,7 +1627,7 @@ namespace DraviLix
             return false;
         }
 
-        public static bool DoLinesIntersect(Eps_Line _Line1, Eps_Line _Line2, ref IxteRel[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
+        public static bool DoLinesIntersect(Eps_Line _Line1, Eps_Line _Line2, ref Eps_Point[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
         {
             int nRetVal = 0;
             nRetVal = eplGeoE_IntersectTwoLines(_Line1, _Line2, ref _IntPoints, ref _nNumberOfIntersections, _dTolerance);
@@ -1641,7 +1641,7 @@ namespace DraviLix
             return false;
         }
 
-        public static bool DoesLineArcIntersect(Eps_Line _Line, Eps_Arc _Arc, ref IxteRel[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
+        public static bool DoesLineArcIntersect(Eps_Line _Line, Eps_Arc _Arc, ref Eps_Point[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
         {
             int nRetVal;
             _nNumberOfIntersections = 0;
@@ -1687,7 +1687,7 @@ namespace DraviLix
             return false;
         }
 
-        public static bool DoArcsIntersect(Eps_Arc _Arc1, Eps_Arc _Arc2, ref IxteRel[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
+        public static bool DoArcsIntersect(Eps_Arc _Arc1, Eps_Arc _Arc2, ref Eps_Point[] _IntPoints, ref int _nNumberOfIntersections, double _dTolerance)
         {
             int nRetVal = 0;
             _nNumberOfIntersections = 0;
@@ -1708,22 +1708,22 @@ namespace DraviLix
             return false;
         }
 
-        public static int eplGeoE_IntersectTwoArcs2D(Eps_Arc _ArcOne, Eps_Arc _ArcTwo, ref IxteRel[] _InterPnt, double _dPointTolerance)
+        public static int eplGeoE_IntersectTwoArcs2D(Eps_Arc _ArcOne, Eps_Arc _ArcTwo, ref Eps_Point[] _InterPnt, double _dPointTolerance)
         {
-            IxteRel[] newInterPnts = { new IxteRel(), new IxteRel() };
-            _InterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            Eps_Point[] newInterPnts = { new Eps_Point(), new Eps_Point() };
+            _InterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             int nRetVal = 0, nRetVal2 = 1600, nRetVal3 = 1600;
             bool bStartStart = false, bEndEnd = false, bSameOne = false, bSameTwo = false, bOneStartOnTwo = false, bOneEndOnTwo = false, bTwoStartOnOne = false, bTwoEndOnOne = false;
 
             Eps_Line[] aBBoxLines = { new Eps_Line(), new Eps_Line() };
 
             // Creating a segment around the arcs, to define a box
-            aBBoxLines[0].StartPnt = new IxteRel(_ArcOne.RadiusPnt); aBBoxLines[0].EndPnt = new IxteRel(_ArcOne.RadiusPnt);
+            aBBoxLines[0].StartPnt = new Eps_Point(_ArcOne.RadiusPnt); aBBoxLines[0].EndPnt = new Eps_Point(_ArcOne.RadiusPnt);
             aBBoxLines[0].StartPnt.x -= _ArcOne.Radius;
             aBBoxLines[0].EndPnt.x += _ArcOne.Radius;
             aBBoxLines[0].StartPnt.y -= _ArcOne.Radius;
             aBBoxLines[0].EndPnt.y += _ArcOne.Radius;
-            aBBoxLines[1].StartPnt = new IxteRel(_ArcTwo.RadiusPnt); aBBoxLines[1].EndPnt = new IxteRel(_ArcTwo.RadiusPnt);
+            aBBoxLines[1].StartPnt = new Eps_Point(_ArcTwo.RadiusPnt); aBBoxLines[1].EndPnt = new Eps_Point(_ArcTwo.RadiusPnt);
             aBBoxLines[1].StartPnt.x -= _ArcTwo.Radius;
             aBBoxLines[1].EndPnt.x += _ArcTwo.Radius;
             aBBoxLines[1].StartPnt.y -= _ArcTwo.Radius;
@@ -2040,10 +2040,10 @@ namespace DraviLix
             return nRetVal2;
         }
 
-        public static int ChkIfArcsOverlapOrWithIn2D(Eps_Arc _ArcOne, Eps_Arc _ArcTwo, ref IxteRel[] _InterPnt, double _dPointTolerance)
+        public static int ChkIfArcsOverlapOrWithIn2D(Eps_Arc _ArcOne, Eps_Arc _ArcTwo, ref Eps_Point[] _InterPnt, double _dPointTolerance)
         {
             int returnValue = 1600;
-            _InterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            _InterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             _InterPnt[0].z = _ArcOne.StartPnt.z;
             _InterPnt[1].z = _ArcOne.StartPnt.z;
             bool bDirSame, bStartStart,
@@ -2267,10 +2267,10 @@ namespace DraviLix
             return 1609;
         }
 
-        public static int eplGeoE_FindCommonEndPntsOnArcs2D(Eps_Arc _ArcOne, Eps_Arc _ArcTwo, ref IxteRel[] _InterPnt, double _dPointTolerance)
+        public static int eplGeoE_FindCommonEndPntsOnArcs2D(Eps_Arc _ArcOne, Eps_Arc _ArcTwo, ref Eps_Point[] _InterPnt, double _dPointTolerance)
         {
             bool bStartStart = false, bEndEnd = false, bSameOne = false, bSameTwo = false, bDirSame = false;
-            _InterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            _InterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             _InterPnt[0].z = _ArcOne.StartPnt.z;
             _InterPnt[1].z = _ArcOne.StartPnt.z;
 
@@ -2354,7 +2354,7 @@ namespace DraviLix
             return 1209; // NO_COMMON_PNTS
         }
 
-        public static int eplGeoE_IntersectTwoDists2D(IxteRel _FirstRadiusPnt, double _FirstRadiusLen, IxteRel _SecondRadiusPnt, double _SecondRadiusLen, ref IxteRel[] _InterPnt, double _dTolerance)
+        public static int eplGeoE_IntersectTwoDists2D(Eps_Point _FirstRadiusPnt, double _FirstRadiusLen, Eps_Point _SecondRadiusPnt, double _SecondRadiusLen, ref Eps_Point[] _InterPnt, double _dTolerance)
         {
             double firstRadius = 0.0;
             double secondRadius = 0.0;
@@ -2362,7 +2362,7 @@ namespace DraviLix
             double deflectionAngle = 0.0;
             double chordDistance = 0.0;
             double radiusDifference = 0.0;
-            _InterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            _InterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             firstRadius = Math.Abs(_FirstRadiusLen);
             secondRadius = Math.Abs(_SecondRadiusLen);
             _InterPnt[0].z = _FirstRadiusPnt.z;
@@ -2428,7 +2428,7 @@ namespace DraviLix
             }
 
             eplGeoE_CalcHorzDirBtwnTwoPnts(_FirstRadiusPnt, _SecondRadiusPnt, ref centerlineBearing);
-            IxteRel newPoint = new IxteRel();
+            Eps_Point newPoint = new Eps_Point();
             // The signed radius is passed, not its absolute value, so a negative radius places the
             // point on the opposite side of the first centre.
             eplGeoE_CalcPolarToXY(_FirstRadiusPnt, centerlineBearing + deflectionAngle, _FirstRadiusLen, ref newPoint);
@@ -2449,21 +2449,21 @@ namespace DraviLix
         /// Ray-casting test of a point against a closed chain of legs. Returns 0 for inside, 6 for
         /// outside and 1903 for on the boundary.
         /// </summary>
-        public static int eplGeoE_IsPointInsideLegList(Eps_Leg _pLeg, IxteRel _Point, double _dTolerance, IxteRel _pMinPnt, IxteRel _pMaxPnt)
+        public static int eplGeoE_IsPointInsideLegList(Eps_Leg _pLeg, Eps_Point _Point, double _dTolerance, Eps_Point _pMinPnt, Eps_Point _pMaxPnt)
         {
             int returnValue = 0;
             Eps_Leg pCurLeg = new Eps_Leg();
-            IxteRel[] intPoints = { new IxteRel(), new IxteRel() };
+            Eps_Point[] intPoints = { new Eps_Point(), new Eps_Point() };
             Eps_Line ray = new Eps_Line();
-            IxteRel legMinPt = new IxteRel();
-            IxteRel legMaxPt = new IxteRel();
+            Eps_Point legMinPt = new Eps_Point();
+            Eps_Point legMaxPt = new Eps_Point();
             double legLength = 0.0;
             double currentLength = 0.0;
             int numIntPnts = 0;
             int numInt = 0;
             List<double> tmpDir = new List<double>();
-            IxteRel tmpPoint = new IxteRel();
-            IxteRel checkPt = new IxteRel();
+            Eps_Point tmpPoint = new Eps_Point();
+            Eps_Point checkPt = new Eps_Point();
             double dir = 0;
             int i;
             int iMaxDirIndex = 0;
@@ -2482,7 +2482,7 @@ namespace DraviLix
                 legMaxPt = _pMaxPnt;
             }
 
-            intPoints = new IxteRel[] { new IxteRel(), new IxteRel() };
+            intPoints = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             // A point outside the boundary's bounding box, with tolerance, is reported as outside
             // without casting a ray.
             if (RevitDefines.LT(_Point.x, legMinPt.x, _dTolerance) || RevitDefines.GT(_Point.x, legMaxPt.x, _dTolerance) || RevitDefines.LT(_Point.y, legMinPt.y, _dTolerance) || RevitDefines.GT(_Point.y, legMaxPt.y, _dTolerance))
@@ -2559,7 +2559,7 @@ namespace DraviLix
             }
 
             ray.StartPnt = _Point;
-            IxteRel endPoint = new IxteRel();
+            Eps_Point endPoint = new Eps_Point();
             // The ray is twice the bounding-box diagonal long, so from any point inside the box it
             // reaches past every leg.
             eplGeoE_CalcPolarToXY(ray.StartPnt, dir, legLength * 2, ref endPoint);
@@ -2618,7 +2618,7 @@ namespace DraviLix
                             // A single arc crossing is counted unless, from outside the arc's
                             // circle, the ray only touches it (the centre lies one radius off the
                             // ray).
-                            if (RevitDefines.LT(currentLength, pCurLeg.Arc.Radius) || !RevitDefines.EQ(Math.Abs(eplCalE_CalcComponentKOfCrossProduct(new IxteRel(Math.Cos(dir), Math.Sin(dir), 0), new IxteRel(pCurLeg.Arc.RadiusPnt.x - _Point.x, pCurLeg.Arc.RadiusPnt.y - _Point.y, 0))), pCurLeg.Arc.Radius, _dTolerance))
+                            if (RevitDefines.LT(currentLength, pCurLeg.Arc.Radius) || !RevitDefines.EQ(Math.Abs(eplCalE_CalcComponentKOfCrossProduct(new Eps_Point(Math.Cos(dir), Math.Sin(dir), 0), new Eps_Point(pCurLeg.Arc.RadiusPnt.x - _Point.x, pCurLeg.Arc.RadiusPnt.y - _Point.y, 0))), pCurLeg.Arc.Radius, _dTolerance))
                             {
                                 numInt += 1;
                             }
@@ -2648,12 +2648,12 @@ namespace DraviLix
             }
         }
 
-        public static int eplGeoE_IntersectTwoLines(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref IxteRel[] _aInterPnt, ref int _pNumOfInter, double _dPointTolerance)
+        public static int eplGeoE_IntersectTwoLines(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref Eps_Point[] _aInterPnt, ref int _pNumOfInter, double _dPointTolerance)
         {
             double lineOneLen = 0.0;
             double lineTwoLen = 0.0;
             int nRetVal = 1600;
-            _aInterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            _aInterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             _pNumOfInter = 0;
 
             if (!eplGeoE_DoBoundingBoxesOverlap(_pLineOne, _pLineTwo, _dPointTolerance))
@@ -2722,13 +2722,13 @@ namespace DraviLix
             return nRetVal;
         }
 
-        public static int eplGeoE_InterColinearBoundedLineLine(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref IxteRel[] _aInterPnt, ref int _pNumOfInter, double _dPointTolerance)
+        public static int eplGeoE_InterColinearBoundedLineLine(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref Eps_Point[] _aInterPnt, ref int _pNumOfInter, double _dPointTolerance)
         {
             int nLine = 0;
             int nRetVal = 0;
             nRetVal = 1600;
             _pNumOfInter = 0;
-            _aInterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            _aInterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             nLine = CheckLinesForCommonEndPnts(_pLineOne, _pLineTwo, _dPointTolerance);
             switch (nLine)
             {
@@ -2841,7 +2841,7 @@ namespace DraviLix
             return nRetVal;
         }
 
-        public static int eplGeoE_InterBoundedLineLine(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref IxteRel[] _aInterPnt, double _dPointTolerance)
+        public static int eplGeoE_InterBoundedLineLine(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref Eps_Point[] _aInterPnt, double _dPointTolerance)
         {
             double cross_12UL = 0.0;
             double cross_12LL = 0.0;
@@ -2853,7 +2853,7 @@ namespace DraviLix
             double cross21XProductLower = 0.0;
             double lineOneLen = 0.0;
             double lineTwoLen = 0.0;
-            _aInterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            _aInterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             int nRetVal = 1600;
 
             // Each cross value is the signed area of the first line's start-to-end vector with the
@@ -2932,7 +2932,7 @@ namespace DraviLix
             // Line Crossing: using the cross product we check for complete overlap  of the bounding box
             if (((cross_12UL < 0 && cross_12LL > 0) || (cross_12UL > 0 && cross_12LL < 0)) && ((cross_21UL < 0 && cross_21LL > 0) || (cross_21UL > 0 && cross_21LL < 0)))
             {
-                IxteRel interPnt = new IxteRel();
+                Eps_Point interPnt = new Eps_Point();
                 CalculateInterPnt(_pLineOne, _pLineTwo, ref interPnt);
                 _aInterPnt[0] = interPnt;
                 nRetVal = 1606;
@@ -2941,12 +2941,12 @@ namespace DraviLix
             return nRetVal;
         }
 
-        public static void CalculateInterPnt(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref IxteRel _aInterPnt)
+        public static void CalculateInterPnt(Eps_Line _pLineOne, Eps_Line _pLineTwo, ref Eps_Point _aInterPnt)
         {
             double t1 = 0.0;
-            IxteRel dir1 = new IxteRel();
-            IxteRel dir2 = new IxteRel();
-            IxteRel vec3 = new IxteRel();
+            Eps_Point dir1 = new Eps_Point();
+            Eps_Point dir2 = new Eps_Point();
+            Eps_Point vec3 = new Eps_Point();
             double cross12 = 0.0;
             double cross23 = 0.0;
             eplGeoE_MakeVector(_pLineOne.StartPnt, _pLineOne.EndPnt, ref dir1);
@@ -2970,7 +2970,7 @@ namespace DraviLix
             _aInterPnt.z = 0;
         }
 
-        public static bool IsPntInBoundingBoxOfLine(IxteRel _pPoint, Eps_Line _pLine, double _dTolerance)
+        public static bool IsPntInBoundingBoxOfLine(Eps_Point _pPoint, Eps_Line _pLine, double _dTolerance)
         {
             bool returnValue;
             if (RevitDefines.LT(Math.Max(_pLine.StartPnt.x, _pLine.EndPnt.x), _pPoint.x, _dTolerance))
@@ -2997,9 +2997,9 @@ namespace DraviLix
             return returnValue;
         }
 
-        public static int eplGeoE_IntersectLineArc(Eps_Line _Line, Eps_Arc _Arc, ref IxteRel[] _InterPnt, double _dPointTolerance)
+        public static int eplGeoE_IntersectLineArc(Eps_Line _Line, Eps_Arc _Arc, ref Eps_Point[] _InterPnt, double _dPointTolerance)
         {
-            IxteRel[] newInterPnts;
+            Eps_Point[] newInterPnts;
             double lineDir = 0.0;
             double distToRadiusPnt = 0.0;
             int nRetVal = 1600;
@@ -3007,7 +3007,7 @@ namespace DraviLix
             int nRetVal3 = 0;
             bool bStartStart, bEndEnd, bSameOne, bSameTwo, bStartOnArc, bEndOnArc, bArcStartOnLine, bArcEndOnLine;
             Eps_Line radiusBBoxLine = new Eps_Line();
-            radiusBBoxLine.StartPnt = new IxteRel(_Arc.RadiusPnt); radiusBBoxLine.EndPnt = new IxteRel(_Arc.RadiusPnt);
+            radiusBBoxLine.StartPnt = new Eps_Point(_Arc.RadiusPnt); radiusBBoxLine.EndPnt = new Eps_Point(_Arc.RadiusPnt);
             radiusBBoxLine.StartPnt.x -= _Arc.Radius;
             radiusBBoxLine.EndPnt.x += _Arc.Radius;
             radiusBBoxLine.StartPnt.y -= _Arc.Radius;
@@ -3017,8 +3017,8 @@ namespace DraviLix
                 return nRetVal2;
             }
 
-            newInterPnts = new IxteRel[] { new IxteRel(), new IxteRel() };
-            _InterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            newInterPnts = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
+            _InterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             _InterPnt[0].z = _Line.StartPnt.z;
             _InterPnt[1].z = _Line.StartPnt.z;
             bStartStart = eplGeoE_ArePntsDuplicates2D(_Line.StartPnt, _Arc.StartPnt, _dPointTolerance);
@@ -3285,7 +3285,7 @@ namespace DraviLix
             return nRetVal2;
         }
 
-        public static int eplGeoE_IntersectDirDist2D(IxteRel _FirstPnt, double _dDirOfFirstPnt, IxteRel _RadiusPnt, double _dLenOfRadius, ref IxteRel[] _InterPnt, double _dTolerance)
+        public static int eplGeoE_IntersectDirDist2D(Eps_Point _FirstPnt, double _dDirOfFirstPnt, Eps_Point _RadiusPnt, double _dLenOfRadius, ref Eps_Point[] _InterPnt, double _dTolerance)
         {
             double ax = 0.0, secondAngle = 0.0, by = 0.0, nDirCos = 0.0, nDirSin = 0.0, RayLenToCPnt = 0.0, alpha = 0.0, beta = 0.0, gamma = 0.0, angle3 = 0.0, firstIsectLength = 0.0,
                    secIsectLength = 0.0, tempLength = 0.0;
@@ -3295,8 +3295,8 @@ namespace DraviLix
             // The tolerance argument is always overridden here. Every caller gets the fixed 0.001
             // slack on the squared-distance residual below.
             _dTolerance = .001;
-            IxteRel newPntOnLine = new IxteRel();
-            _InterPnt = new IxteRel[] { new IxteRel(), new IxteRel() };
+            Eps_Point newPntOnLine = new Eps_Point();
+            _InterPnt = new Eps_Point[] { new Eps_Point(), new Eps_Point() };
             _InterPnt[0].z = _FirstPnt.z;
             _InterPnt[1].z = _FirstPnt.z;
 
@@ -3307,7 +3307,7 @@ namespace DraviLix
             // ray direction.
             if (RayLenToCPnt < _dTolerance)
             {
-                IxteRel Pnt = new IxteRel();
+                Eps_Point Pnt = new Eps_Point();
                 eplGeoE_CalcPolarToXY(_RadiusPnt, _dDirOfFirstPnt, _dLenOfRadius, ref Pnt);
                 _InterPnt[0] = Pnt;
                 return 1606; // eISECT_ONE
@@ -3428,11 +3428,11 @@ namespace DraviLix
             }
         }
 
-        public static void eplGeoE_FindMinMaxOfLegList(Eps_Leg _pLeg, ref IxteRel _pMinPnt, ref IxteRel _pMaxPnt)
+        public static void eplGeoE_FindMinMaxOfLegList(Eps_Leg _pLeg, ref Eps_Point _pMinPnt, ref Eps_Point _pMaxPnt)
         {
             Eps_Leg pCurLeg = new Eps_Leg();
-            IxteRel minPt = new IxteRel();
-            IxteRel maxPt = new IxteRel();
+            Eps_Point minPt = new Eps_Point();
+            Eps_Point maxPt = new Eps_Point();
             int i;
             _pMinPnt.x = double.MaxValue;
             _pMaxPnt.x = double.MinValue;
@@ -3460,7 +3460,7 @@ namespace DraviLix
                     // box may be larger than the curve itself.
                     for (i = 0; i < pCurLeg.HermiteSpline.ControlPoints.Count; i++)
                     {
-                        IxteRel newPt = new IxteRel(pCurLeg.HermiteSpline.ControlPoints[i]);
+                        Eps_Point newPt = new Eps_Point(pCurLeg.HermiteSpline.ControlPoints[i]);
                         CalcMinMax(newPt, ref _pMinPnt, ref _pMaxPnt);
                     }
                 }
@@ -3468,7 +3468,7 @@ namespace DraviLix
                 {
                     for (i = 0; i < pCurLeg.NurbSpline.CtrlPoints.Count; i++)
                     {
-                        IxteRel newPt = new IxteRel(pCurLeg.NurbSpline.CtrlPoints[i]);
+                        Eps_Point newPt = new Eps_Point(pCurLeg.NurbSpline.CtrlPoints[i]);
                         CalcMinMax(newPt, ref _pMinPnt, ref _pMaxPnt);
                     }
                 }
@@ -3477,10 +3477,10 @@ namespace DraviLix
             }
         }
 
-        public static void eplGeoE_GetLegStartAndEndPoints(Eps_Leg _pLeg, ref IxteRel _pLegStartPnt, ref IxteRel _pLegEndPnt)
+        public static void eplGeoE_GetLegStartAndEndPoints(Eps_Leg _pLeg, ref Eps_Point _pLegStartPnt, ref Eps_Point _pLegEndPnt)
         {
-            _pLegStartPnt = new IxteRel();
-            _pLegEndPnt = new IxteRel();
+            _pLegStartPnt = new Eps_Point();
+            _pLegEndPnt = new Eps_Point();
 
             if (_pLeg == null)
             {
@@ -3503,19 +3503,19 @@ namespace DraviLix
 
             if (_pLeg.HermiteSpline != null)
             {
-                _pLegStartPnt = new IxteRel(_pLeg.HermiteSpline.GetEndPoint(0));
-                _pLegEndPnt = new IxteRel(_pLeg.HermiteSpline.GetEndPoint(1));
+                _pLegStartPnt = new Eps_Point(_pLeg.HermiteSpline.GetEndPoint(0));
+                _pLegEndPnt = new Eps_Point(_pLeg.HermiteSpline.GetEndPoint(1));
                 return;
             }
 
             if (_pLeg.NurbSpline != null)
             {
-                _pLegStartPnt = new IxteRel(_pLeg.NurbSpline.GetEndPoint(0));
-                _pLegEndPnt = new IxteRel(_pLeg.NurbSpline.GetEndPoint(1));
+                _pLegStartPnt = new Eps_Point(_pLeg.NurbSpline.GetEndPoint(0));
+                _pLegEndPnt = new Eps_Point(_pLeg.NurbSpline.GetEndPoint(1));
             }
         }
 
-        public static void eplGeoE_SolveMidPntByArcStruct(Eps_Arc _ArcStruct, ref IxteRel _MidPnt)
+        public static void eplGeoE_SolveMidPntByArcStruct(Eps_Arc _ArcStruct, ref Eps_Point _MidPnt)
         {
             double startToEnd = 0;
             eplGeoE_CalcHorzDirBtwnTwoPnts(_ArcStruct.StartPnt, _ArcStruct.EndPnt, ref startToEnd);
@@ -3560,7 +3560,7 @@ namespace DraviLix
         public static int eplDsmE_AddLegToList(Eps_Leg _LegToAdd, ref Eps_Leg _LegList, double _dStartWidth, double _dEndWidth)
         {
             Eps_Leg workLeg = new Eps_Leg();
-            IxteRel pStart = new IxteRel();
+            Eps_Point pStart = new Eps_Point();
             workLeg = _LegToAdd;
             // The added leg's Next is cleared, so it always becomes the last leg of the list.
             workLeg.Next = null;

@@ -132,8 +132,8 @@ namespace DraviLix
         //*********************************************************************
         public static bool eplGeoE_ArePntsDuplicates2D
         (
-            IxteRel _FirstCheckPnt,
-            IxteRel _SecondCheckPnt
+            Eps_Point _FirstCheckPnt,
+            Eps_Point _SecondCheckPnt
         )
         {
             // Convenience overload that uses a 1e-5 tolerance. The other default overloads in this
@@ -149,8 +149,8 @@ namespace DraviLix
         /// </summary>
         public static bool eplGeoE_ArePntsDuplicates2D
         (
-            IxteRel _FirstCheckPnt,
-            IxteRel _SecondCheckPnt,
+            Eps_Point _FirstCheckPnt,
+            Eps_Point _SecondCheckPnt,
             double _dTolerance
         )
         {
@@ -184,9 +184,9 @@ namespace DraviLix
         //*********************************************************************
         public static int eplGeoE_CalcHorzAngByThreePnts
         (
-            IxteRel _StartPnt,
-            IxteRel _Vertex,
-            IxteRel _EndPnt,
+            Eps_Point _StartPnt,
+            Eps_Point _Vertex,
+            Eps_Point _EndPnt,
             int _nAngleType,
             ref double _dAngle,
             double _dPointTol
@@ -256,8 +256,8 @@ namespace DraviLix
         //*********************************************************************
         public static int eplGeoE_CalcHorzDirBtwnTwoPnts
         (
-            IxteRel _FirstPnt,
-            IxteRel _SecondPnt,
+            Eps_Point _FirstPnt,
+            Eps_Point _SecondPnt,
             ref double _dDirection
         )
         {
@@ -274,8 +274,8 @@ namespace DraviLix
         /// </summary>
         public static int eplGeoE_CalcHorzDirBtwnTwoPnts
         (
-            IxteRel _FirstPnt,
-            IxteRel _SecondPnt,
+            Eps_Point _FirstPnt,
+            Eps_Point _SecondPnt,
             ref double _dDirection,
             double _dMinDist
         )
@@ -307,8 +307,8 @@ namespace DraviLix
 
         public static int eplGeoE_CalcHorzDistBtwnTwoPnts
         (
-            IxteRel _FirstPnt,
-            IxteRel _SecondPnt,
+            Eps_Point _FirstPnt,
+            Eps_Point _SecondPnt,
             ref double _dDistance
         )
         {
@@ -325,8 +325,8 @@ namespace DraviLix
         /// </summary>
         public static int eplGeoE_CalcHorzDistBtwnTwoPnts
         (
-            IxteRel _FirstPnt,
-            IxteRel _SecondPnt,
+            Eps_Point _FirstPnt,
+            Eps_Point _SecondPnt,
             ref double _dDistance,
             double _dMinDist
         )
@@ -361,16 +361,16 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_CalcPolarToXY
         (
-            IxteRel _StartPnt,
+            Eps_Point _StartPnt,
             double _dPolarDirection,
             double _dPolarDistance,
-            ref IxteRel _NewPnt
+            ref Eps_Point _NewPnt
         )
         {
             // A fresh instance is created because the PtrToStructure overload that fills an
             // existing object needs a non-null reference-type target. Any point the caller passed
             // in is replaced.
-            _NewPnt = new IxteRel();
+            _NewPnt = new Eps_Point();
             IntPtr pStartPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_StartPnt));
             Marshal.StructureToPtr(_StartPnt, pStartPnt, true);
             // The output buffer is only allocated, not written. The engine fills it and the result
@@ -405,12 +405,12 @@ namespace DraviLix
             Eps_Arc _Arc,
             double _dStation,
             double _dOffset,
-            ref IxteRel _StaOffPnt
+            ref Eps_Point _StaOffPnt
         )
         {
             // Same output pattern as polar-to-XY: a new point, an unwritten buffer the engine
             // fills, then a read-back before freeing.
-            _StaOffPnt = new IxteRel();
+            _StaOffPnt = new Eps_Point();
             IntPtr pArc = Marshal.AllocHGlobal(Marshal.SizeOf(_Arc));
             Marshal.StructureToPtr(_Arc, pArc, true);
             IntPtr pStaOffPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_StaOffPnt));
@@ -442,12 +442,12 @@ namespace DraviLix
             Eps_Line _Line,
             double _dStation,
             double _dOffset,
-            ref IxteRel _StaOffPnt
+            ref Eps_Point _StaOffPnt
         )
         {
             // The line version of the station and offset lookup uses the same buffer handling as
             // the arc version.
-            _StaOffPnt = new IxteRel();
+            _StaOffPnt = new Eps_Point();
             IntPtr pLine = Marshal.AllocHGlobal(Marshal.SizeOf(_Line));
             Marshal.StructureToPtr(_Line, pLine, true);
             IntPtr pStaOffPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_StaOffPnt));
@@ -476,8 +476,8 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_CalcTangentDirOfArc
         (
-            IxteRel _ArcPnt,
-            IxteRel _RadiusPnt,
+            Eps_Point _ArcPnt,
+            Eps_Point _RadiusPnt,
             int _nArcDirection,
             ref double _dTangentDir
         )
@@ -512,7 +512,7 @@ namespace DraviLix
         //*********************************************************************
         public static int eplGeoE_CalcStationOffsetAlongLine
         (
-            IxteRel _Point,
+            Eps_Point _Point,
             Eps_Line _Line,
             ref double _dStation,
             ref double _dOffset,
@@ -554,7 +554,7 @@ namespace DraviLix
         //*********************************************************************
         public static int eplGeoE_CalcStationOffsetAlongArc
         (
-            IxteRel _Point,
+            Eps_Point _Point,
             Eps_Arc _Arc,
             ref double _dStation,
             ref double _dOffset
@@ -570,7 +570,7 @@ namespace DraviLix
 
         public static int eplGeoE_CalcStationOffsetAlongArc
         (
-            IxteRel _Point,
+            Eps_Point _Point,
             Eps_Arc _Arc,
             ref double _dStation,
             ref double _dOffset,
@@ -717,13 +717,13 @@ namespace DraviLix
         //*********************************************************************
         public static int eplGeoE_CalcMidPointBetweenTwoPoints
         (
-            IxteRel _FirstPoint,
-            IxteRel _SecondPoint,
-            ref IxteRel _MidPoint
+            Eps_Point _FirstPoint,
+            Eps_Point _SecondPoint,
+            ref Eps_Point _MidPoint
         )
         {
             // The midpoint is read back into a new instance; the int result is the engine status.
-            _MidPoint = new IxteRel();
+            _MidPoint = new Eps_Point();
             IntPtr pFirstPoint = Marshal.AllocHGlobal(Marshal.SizeOf(_FirstPoint));
             Marshal.StructureToPtr(_FirstPoint, pFirstPoint, true);
             IntPtr pSecondPoint = Marshal.AllocHGlobal(Marshal.SizeOf(_SecondPoint));
@@ -755,17 +755,17 @@ namespace DraviLix
         //*********************************************************************
         public static int eplGeoE_IntersectTwoDirs2D
         (
-            IxteRel _FirstPnt,
+            Eps_Point _FirstPnt,
             double _dFirstDir,
-            IxteRel _SecondPnt,
+            Eps_Point _SecondPnt,
             double _dSecondDir,
-            ref IxteRel _InterPnt,
+            ref Eps_Point _InterPnt,
             double _dTolerance
         )
         {
             // The intersection point is always read back, even when the status reports failure.
             // Check the status before using the point.
-            _InterPnt = new IxteRel();
+            _InterPnt = new Eps_Point();
             IntPtr pFirstPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_FirstPnt));
             Marshal.StructureToPtr(_FirstPnt, pFirstPnt, true);
             IntPtr pSecondPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_SecondPnt));
@@ -803,8 +803,8 @@ namespace DraviLix
         //*********************************************************************
         public static bool eplGeoE_ArePntsDuplicates3D
         (
-            IxteRel _FirstCheckPnt,
-            IxteRel _SecondCheckPnt
+            Eps_Point _FirstCheckPnt,
+            Eps_Point _SecondCheckPnt
         )
         {
             // Default overload using a 1e-5 tolerance, the same as the 2D check.
@@ -815,8 +815,8 @@ namespace DraviLix
 
         public static bool eplGeoE_ArePntsDuplicates3D
         (
-            IxteRel _FirstCheckPnt,
-            IxteRel _SecondCheckPnt,
+            Eps_Point _FirstCheckPnt,
+            Eps_Point _SecondCheckPnt,
             double _dTolerance
         )
         {
@@ -850,9 +850,9 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_CalcArcStructFromPCAndPTAndRP
         (
-            IxteRel _PntOfArc,
-            IxteRel _RadiusPoint,
-            IxteRel _PntOfTangency,
+            Eps_Point _PntOfArc,
+            Eps_Point _RadiusPoint,
+            Eps_Point _PntOfTangency,
             int _nDirection,
             ref Eps_Arc _ArcStruct
         )
@@ -899,14 +899,14 @@ namespace DraviLix
         public static void eplGeoE_FindMinMaxOfArc
         (
             Eps_Arc _Arc,
-            ref IxteRel _MinPnt,
-            ref IxteRel _MaxPnt
+            ref Eps_Point _MinPnt,
+            ref Eps_Point _MaxPnt
         )
         {
             // Two output buffers are filled by one call. Both are read back before any buffer is
             // freed.
-            _MinPnt = new IxteRel();
-            _MaxPnt = new IxteRel();
+            _MinPnt = new Eps_Point();
+            _MaxPnt = new Eps_Point();
             IntPtr pArc = Marshal.AllocHGlobal(Marshal.SizeOf(_Arc));
             Marshal.StructureToPtr(_Arc, pArc, true);
             IntPtr pMinPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_MinPnt));
@@ -936,7 +936,7 @@ namespace DraviLix
         //*********************************************************************
         public static bool eplGeoE_IsPointOnArc2D
         (
-            IxteRel _Point,
+            Eps_Point _Point,
             Eps_Arc _Arc,
             double _dPointTolerance
         )
@@ -970,7 +970,7 @@ namespace DraviLix
         //*********************************************************************
         public static bool eplGeoE_IsPointOnLine2D
         (
-            IxteRel _Point,
+            Eps_Point _Point,
             Eps_Line _Line,
             double _dPointTolerance
         )
@@ -1071,13 +1071,13 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_MakeVector
         (
-            IxteRel _InitialPnt,
-            IxteRel _FinalPnt,
-            ref IxteRel _Vector
+            Eps_Point _InitialPnt,
+            Eps_Point _FinalPnt,
+            ref Eps_Point _Vector
         )
         {
-            // The vector is returned as an IxteRel filled by the engine.
-            _Vector = new IxteRel();
+            // The vector is returned as an Eps_Point filled by the engine.
+            _Vector = new Eps_Point();
             IntPtr pInitialPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_InitialPnt));
             Marshal.StructureToPtr(_InitialPnt, pInitialPnt, true);
             IntPtr pFinalPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_FinalPnt));
@@ -1192,15 +1192,15 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_CalcRadiusPointFromPCAndPIAndPT
         (
-            IxteRel _PntOfCurve,
-            IxteRel _PntOfInter,
-            IxteRel _PntOfTangency,
-            ref IxteRel _RadiusPoint
+            Eps_Point _PntOfCurve,
+            Eps_Point _PntOfInter,
+            Eps_Point _PntOfTangency,
+            ref Eps_Point _RadiusPoint
         )
         {
             // Three input points and one output point, using the same new-instance and read-back
             // pattern.
-            _RadiusPoint = new IxteRel();
+            _RadiusPoint = new Eps_Point();
             IntPtr pPntOfCurve = Marshal.AllocHGlobal(Marshal.SizeOf(_PntOfCurve));
             Marshal.StructureToPtr(_PntOfCurve, pPntOfCurve, true);
             IntPtr pPntOfInter = Marshal.AllocHGlobal(Marshal.SizeOf(_PntOfInter));
@@ -1236,8 +1236,8 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_RotatePoint
         (
-            ref IxteRel _Point,
-            IxteRel _ReferencePoint,
+            ref Eps_Point _Point,
+            Eps_Point _ReferencePoint,
             double _dRotation
         )
         {
@@ -1273,16 +1273,16 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_CalcPolarToXYZ
         (
-            IxteRel _StartPnt,
+            Eps_Point _StartPnt,
             double _dHorzPolarDirection,
             double _dVertPolarDirection,
             double _dPolarSlopeDistance,
-            ref IxteRel _NewPnt
+            ref Eps_Point _NewPnt
         )
         {
             // A horizontal direction, a vertical direction and a slope distance give a 3D point.
             // The result is read into a new instance.
-            _NewPnt = new IxteRel();
+            _NewPnt = new Eps_Point();
             IntPtr pStartPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_StartPnt));
             Marshal.StructureToPtr(_StartPnt, pStartPnt, true);
             IntPtr pNewPnt = Marshal.AllocHGlobal(Marshal.SizeOf(_NewPnt));
@@ -1313,8 +1313,8 @@ namespace DraviLix
         //*********************************************************************
         public static void eplGeoE_CalcXYZToPolar
         (
-            IxteRel _StartPnt,
-            IxteRel _EndPnt,
+            Eps_Point _StartPnt,
+            Eps_Point _EndPnt,
             ref double _dHorzPolarDirection,
             ref double _dVertPolarDirection,
             ref double _dPolarSlopeDistance
@@ -1789,8 +1789,8 @@ namespace DraviLix
         //*********************************************************************
         public static double eplCalE_CalcComponentKOfCrossProduct
         (
-            IxteRel _FirstPoint,
-            IxteRel _SecondPoint
+            Eps_Point _FirstPoint,
+            Eps_Point _SecondPoint
         )
         {
             // The two points are passed as vectors, and the scalar result comes back by ref.
@@ -1849,7 +1849,7 @@ namespace DraviLix
             Eps_Arc[] _aArcs,
             int _nArcCount,
             int[] _aLegOrder,
-            IxteRel[] _aPnts,
+            Eps_Point[] _aPnts,
             int _nPointCount,
             double _dLinearInterval,
             double _dRadialInterval,
@@ -1913,16 +1913,16 @@ namespace DraviLix
             IntPtr pPoints = IntPtr.Zero, ptrWorkPoints = IntPtr.Zero;
             if (_aPnts != null)
             {
-                // Points use the marshalled size of IxteRel as the stride. For example, 10
+                // Points use the marshalled size of Eps_Point as the stride. For example, 10
                 // points get room for 20 records and fill 10.
                 nStructureSize = _nPointCount * 2;
-                pPoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(IxteRel)));
+                pPoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(Eps_Point)));
                 ptrWorkPoints = pPoints;
                 for (int l_nIndex = 0; l_nIndex < _nPointCount; l_nIndex++)
                 {
                     Marshal.StructureToPtr(_aPnts[l_nIndex], ptrWorkPoints, true);
                     nOffset = ptrWorkPoints.ToInt64();
-                    ptrWorkPoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                    ptrWorkPoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
                 }
             }
 
@@ -2064,9 +2064,9 @@ namespace DraviLix
             ptrWorkPoints = pPoints;
             for (int l_nIndex = 0; l_nIndex < _nPointCount; l_nIndex++)
             {
-                Marshal.DestroyStructure(ptrWorkPoints, typeof(IxteRel));
+                Marshal.DestroyStructure(ptrWorkPoints, typeof(Eps_Point));
                 nOffset = ptrWorkPoints.ToInt64();
-                ptrWorkPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                ptrWorkPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
             }
             if (pPoints != IntPtr.Zero)
             {
@@ -2087,7 +2087,7 @@ namespace DraviLix
             Eps_Arc[] _aArcs,
             int _nArcCount,
             int[] _aLegOrder,
-            IxteRel[] _aPnts,
+            Eps_Point[] _aPnts,
             int _nPointCount,
             double _dLinearInterval,
             double _dRadialInterval,
@@ -2105,7 +2105,7 @@ namespace DraviLix
             double _dRightEdgeAdjustElev,
             double _dLeftSubgradeAdjustElev,
             double _dRightSubgradeAdjustElev,
-            ref IxteRel[] _aCutFillPoints,
+            ref Eps_Point[] _aCutFillPoints,
             ref int _nNumCutFillPoints,
             ref Eps_Line[] _aLeftCatchLines,
             ref int _nNumLeftCatchLines,
@@ -2165,13 +2165,13 @@ namespace DraviLix
             if (_aPnts != null)
             {
                 nStructureSize = _nPointCount * 2;
-                pPoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(IxteRel)));
+                pPoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(Eps_Point)));
                 ptrWorkPoints = pPoints;
                 for (int l_nIndex = 0; l_nIndex < _nPointCount; l_nIndex++)
                 {
                     Marshal.StructureToPtr(_aPnts[l_nIndex], ptrWorkPoints, true);
                     nOffset = ptrWorkPoints.ToInt64();
-                    ptrWorkPoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                    ptrWorkPoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
                 }
             }
 
@@ -2275,23 +2275,23 @@ namespace DraviLix
             }
 
             // Allocate memory for the cut and fill points
-            _aCutFillPoints = new IxteRel[_nNumCutFillPoints];
+            _aCutFillPoints = new Eps_Point[_nNumCutFillPoints];
             ptrWorkCutFillPoints = ptrCutFillPoints;
-            // Points are read directly as IxteRel, with no wrapper constructor, unlike the line
+            // Points are read directly as Eps_Point, with no wrapper constructor, unlike the line
             // outputs.
             for (int l_nIndex = 0; l_nIndex < _nNumCutFillPoints; l_nIndex++)
             {
-                _aCutFillPoints[l_nIndex] = (IxteRel)Marshal.PtrToStructure(ptrWorkCutFillPoints,
-                                                                              typeof(IxteRel));
+                _aCutFillPoints[l_nIndex] = (Eps_Point)Marshal.PtrToStructure(ptrWorkCutFillPoints,
+                                                                              typeof(Eps_Point));
                 Marshal.DestroyStructure(ptrWorkCutFillPoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
                 nOffset = ptrWorkCutFillPoints.ToInt64();
-                ptrWorkCutFillPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                ptrWorkCutFillPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
             }
             if (ptrCutFillPoints != IntPtr.Zero)
             {
                 Marshal.DestroyStructure(ptrCutFillPoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
             }
 
             // Left and right catch lines are read separately and keep the side split the engine
@@ -2405,9 +2405,9 @@ namespace DraviLix
             ptrWorkPoints = pPoints;
             for (int l_nIndex = 0; l_nIndex < _nPointCount; l_nIndex++)
             {
-                Marshal.DestroyStructure(ptrWorkPoints, typeof(IxteRel));
+                Marshal.DestroyStructure(ptrWorkPoints, typeof(Eps_Point));
                 nOffset = ptrWorkPoints.ToInt64();
-                ptrWorkPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                ptrWorkPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
             }
             if (pPoints != IntPtr.Zero)
             {
@@ -2422,11 +2422,11 @@ namespace DraviLix
         public static void GenerateTrianglesFromTopo
         (
             string _strFileName,
-            IxteRel[] _aPnts,
+            Eps_Point[] _aPnts,
             int _nPointCount,
-            ref IxteRel[] _aFirstTrianglePoints,
-            ref IxteRel[] _aSecondTrianglePoints,
-            ref IxteRel[] _aThirdTrianglePoints,
+            ref Eps_Point[] _aFirstTrianglePoints,
+            ref Eps_Point[] _aSecondTrianglePoints,
+            ref Eps_Point[] _aThirdTrianglePoints,
             ref int _nNumTriangles
         )
         {
@@ -2436,13 +2436,13 @@ namespace DraviLix
             if (_aPnts != null)
             {
                 nStructureSize = _nPointCount * 2;
-                pPoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(IxteRel)));
+                pPoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(Eps_Point)));
                 ptrWorkPoints = pPoints;
                 for (int l_nIndex = 0; l_nIndex < _nPointCount; l_nIndex++)
                 {
                     Marshal.StructureToPtr(_aPnts[l_nIndex], ptrWorkPoints, true);
                     nOffset = ptrWorkPoints.ToInt64();
-                    ptrWorkPoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                    ptrWorkPoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
                 }
             }
 
@@ -2454,13 +2454,13 @@ namespace DraviLix
             if (_aFirstTrianglePoints != null)
             {
                 nStructureSize = _nNumTriangles * 2;
-                ptrFirstTrianglePoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(IxteRel)));
+                ptrFirstTrianglePoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(Eps_Point)));
                 ptrWorkFirstTrianglePoints = ptrFirstTrianglePoints;
                 for (int l_nIndex = 0; l_nIndex < _nNumTriangles; l_nIndex++)
                 {
                     Marshal.StructureToPtr(_aFirstTrianglePoints[l_nIndex], ptrWorkFirstTrianglePoints, true);
                     nOffset = ptrWorkFirstTrianglePoints.ToInt64();
-                    ptrWorkFirstTrianglePoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                    ptrWorkFirstTrianglePoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
                 }
             }
 
@@ -2469,13 +2469,13 @@ namespace DraviLix
             if (_aSecondTrianglePoints != null)
             {
                 nStructureSize = _nNumTriangles * 2;
-                ptrSecondTrianglePoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(IxteRel)));
+                ptrSecondTrianglePoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(Eps_Point)));
                 ptrWorkSecondTrianglePoints = ptrSecondTrianglePoints;
                 for (int l_nIndex = 0; l_nIndex < _nNumTriangles; l_nIndex++)
                 {
                     Marshal.StructureToPtr(_aSecondTrianglePoints[l_nIndex], ptrWorkSecondTrianglePoints, true);
                     nOffset = ptrWorkSecondTrianglePoints.ToInt64();
-                    ptrWorkSecondTrianglePoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                    ptrWorkSecondTrianglePoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
                 }
             }
 
@@ -2484,13 +2484,13 @@ namespace DraviLix
             if (_aThirdTrianglePoints != null)
             {
                 nStructureSize = _nNumTriangles * 2;
-                ptrThirdTrianglePoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(IxteRel)));
+                ptrThirdTrianglePoints = Marshal.AllocHGlobal(nStructureSize * Marshal.SizeOf(typeof(Eps_Point)));
                 ptrWorkThirdTrianglePoints = ptrThirdTrianglePoints;
                 for (int l_nIndex = 0; l_nIndex < _nNumTriangles; l_nIndex++)
                 {
                     Marshal.StructureToPtr(_aThirdTrianglePoints[l_nIndex], ptrWorkThirdTrianglePoints, true);
                     nOffset = ptrWorkThirdTrianglePoints.ToInt64();
-                    ptrWorkThirdTrianglePoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                    ptrWorkThirdTrianglePoints = new IntPtr(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
                 }
             }
 
@@ -2523,55 +2523,55 @@ namespace DraviLix
             }
 
             // Allocate memory for the three array of points for the triangles
-            _aFirstTrianglePoints = new IxteRel[_nNumTriangles];
+            _aFirstTrianglePoints = new Eps_Point[_nNumTriangles];
             ptrWorkFirstTrianglePoints = ptrFirstTrianglePoints;
             for (int l_nIndex = 0; l_nIndex < _nNumTriangles; l_nIndex++)
             {
-                _aFirstTrianglePoints[l_nIndex] = (IxteRel)Marshal.PtrToStructure(ptrWorkFirstTrianglePoints,
-                                                                                    typeof(IxteRel));
+                _aFirstTrianglePoints[l_nIndex] = (Eps_Point)Marshal.PtrToStructure(ptrWorkFirstTrianglePoints,
+                                                                                    typeof(Eps_Point));
                 Marshal.DestroyStructure(ptrWorkFirstTrianglePoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
                 nOffset = ptrWorkFirstTrianglePoints.ToInt64();
-                ptrWorkFirstTrianglePoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                ptrWorkFirstTrianglePoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
             }
             if (ptrFirstTrianglePoints != IntPtr.Zero)
             {
                 Marshal.DestroyStructure(ptrFirstTrianglePoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
             }
 
-            _aSecondTrianglePoints = new IxteRel[_nNumTriangles];
+            _aSecondTrianglePoints = new Eps_Point[_nNumTriangles];
             ptrWorkSecondTrianglePoints = ptrSecondTrianglePoints;
             for (int l_nIndex = 0; l_nIndex < _nNumTriangles; l_nIndex++)
             {
-                _aSecondTrianglePoints[l_nIndex] = (IxteRel)Marshal.PtrToStructure(ptrWorkSecondTrianglePoints,
-                                                                                     typeof(IxteRel));
+                _aSecondTrianglePoints[l_nIndex] = (Eps_Point)Marshal.PtrToStructure(ptrWorkSecondTrianglePoints,
+                                                                                     typeof(Eps_Point));
                 Marshal.DestroyStructure(ptrWorkSecondTrianglePoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
                 nOffset = ptrWorkSecondTrianglePoints.ToInt64();
-                ptrWorkSecondTrianglePoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                ptrWorkSecondTrianglePoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
             }
             if (ptrSecondTrianglePoints != IntPtr.Zero)
             {
                 Marshal.DestroyStructure(ptrSecondTrianglePoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
             }
 
-            _aThirdTrianglePoints = new IxteRel[_nNumTriangles];
+            _aThirdTrianglePoints = new Eps_Point[_nNumTriangles];
             ptrWorkThirdTrianglePoints = ptrThirdTrianglePoints;
             for (int l_nIndex = 0; l_nIndex < _nNumTriangles; l_nIndex++)
             {
-                _aThirdTrianglePoints[l_nIndex] = (IxteRel)Marshal.PtrToStructure(ptrWorkThirdTrianglePoints,
-                                                                                    typeof(IxteRel));
+                _aThirdTrianglePoints[l_nIndex] = (Eps_Point)Marshal.PtrToStructure(ptrWorkThirdTrianglePoints,
+                                                                                    typeof(Eps_Point));
                 Marshal.DestroyStructure(ptrWorkThirdTrianglePoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
                 nOffset = ptrWorkThirdTrianglePoints.ToInt64();
-                ptrWorkThirdTrianglePoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                ptrWorkThirdTrianglePoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
             }
             if (ptrThirdTrianglePoints != IntPtr.Zero)
             {
                 Marshal.DestroyStructure(ptrThirdTrianglePoints,
-                                         typeof(IxteRel));
+                                         typeof(Eps_Point));
             }
 
             // The input point buffer is released last, after all three triangle arrays have been
@@ -2579,9 +2579,9 @@ namespace DraviLix
             ptrWorkPoints = pPoints;
             for (int l_nIndex = 0; l_nIndex < _nPointCount; l_nIndex++)
             {
-                Marshal.DestroyStructure(ptrWorkPoints, typeof(IxteRel));
+                Marshal.DestroyStructure(ptrWorkPoints, typeof(Eps_Point));
                 nOffset = ptrWorkPoints.ToInt64();
-                ptrWorkPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(IxteRel)));
+                ptrWorkPoints = (IntPtr)(nOffset + Marshal.SizeOf(typeof(Eps_Point)));
             }
             if (pPoints != IntPtr.Zero)
             {

@@ -1,4 +1,4 @@
-// Marshalled layout: that of BaseArc (IxteRel StartPnt, EndPnt, RadiusPnt; double Radius, Delta;
+// Marshalled layout: that of BaseArc (Eps_Point StartPnt, EndPnt, RadiusPnt; double Radius, Delta;
 // int Direction; 96 bytes). No field is added here, so Marshal.SizeOf(Eps_Arc) equals
 // Marshal.SizeOf(BaseArc).
 using System;
@@ -34,9 +34,9 @@ namespace DraviLix
 
         public Eps_Arc(BaseArc _Arc)
         {
-            StartPnt = new IxteRel(_Arc.StartPnt);
-            EndPnt = new IxteRel(_Arc.EndPnt);
-            RadiusPnt = new IxteRel(_Arc.RadiusPnt);
+            StartPnt = new Eps_Point(_Arc.StartPnt);
+            EndPnt = new Eps_Point(_Arc.EndPnt);
+            RadiusPnt = new Eps_Point(_Arc.RadiusPnt);
             Radius = _Arc.Radius;
             Delta = _Arc.Delta;
             Direction = _Arc.Direction;
@@ -52,9 +52,9 @@ namespace DraviLix
             double dEndDir = 0.0;
             double dSweep = 0.0;
             // A circle has no bounds, so no end points: both ends at its first point.
-            StartPnt = new IxteRel(_Arc.IsBound ? _Arc.GetEndPoint(0) : _Arc.Tessellate()[0]);
-            EndPnt = new IxteRel(_Arc.IsBound ? _Arc.GetEndPoint(1) : _Arc.Tessellate()[0]);
-            RadiusPnt = new IxteRel(_Arc.Center);
+            StartPnt = new Eps_Point(_Arc.IsBound ? _Arc.GetEndPoint(0) : _Arc.Tessellate()[0]);
+            EndPnt = new Eps_Point(_Arc.IsBound ? _Arc.GetEndPoint(1) : _Arc.Tessellate()[0]);
+            RadiusPnt = new Eps_Point(_Arc.Center);
             Radius = _Arc.Radius;
             Direction = _Arc.Normal.Z < 0.0 ? RevitDefines.EPC_CLOCKWISE : RevitDefines.EPC_COUNTERCLOCKWISE;
             EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(RadiusPnt, StartPnt, ref dStartDir);
@@ -94,8 +94,8 @@ namespace DraviLix
         public Eps_Arc Reverse()
         {
             Eps_Arc reversed = new Eps_Arc(this);
-            reversed.StartPnt = new IxteRel(EndPnt);
-            reversed.EndPnt = new IxteRel(StartPnt);
+            reversed.StartPnt = new Eps_Point(EndPnt);
+            reversed.EndPnt = new Eps_Point(StartPnt);
             reversed.Direction = -Direction;
             reversed.IsReverse = !IsReverse;
             return reversed;
@@ -110,7 +110,7 @@ namespace DraviLix
         {
             if (EPShared.eplGeoE_ArePntsDuplicates2D(StartPnt, EndPnt))
                 return Arc.Create(Plane.CreateByNormalAndOrigin(new XYZ(0.0, 0.0, 1.0), RadiusPnt.XYZ), Radius, 0.0, 2.0 * Math.PI);
-            IxteRel midPoint = new IxteRel();
+            Eps_Point midPoint = new Eps_Point();
             double dStartDir = 0.0;
             EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(RadiusPnt, StartPnt, ref dStartDir);
             EPShared.eplGeoE_CalcPolarToXY(RadiusPnt, dStartDir + Direction * Delta / 2.0, Radius, ref midPoint);

@@ -18,10 +18,10 @@ namespace DraviLix
         /// vertex's own), raised by the elevation as a height, or set to it as an absolute
         /// elevation. A vertex on one of the given points takes that point's elevation.
         /// </summary>
-        public Eps_Leg ApplyElevationsToLeg(TopographySurfaceContainer _Surface, bool _bFromHeight, bool _bFromElevation, double _dElevation, List<IxteRel> _Points)
+        public Eps_Leg ApplyElevationsToLeg(TopographySurfaceContainer _Surface, bool _bFromHeight, bool _bFromElevation, double _dElevation, List<Eps_Point> _Points)
         {
             Eps_Leg newList = CopyLeg(this);
-            newList.SetVertexElevations(delegate (IxteRel _Vertex)
+            newList.SetVertexElevations(delegate (Eps_Point _Vertex)
             {
                 double dZ = _Vertex.z;
                 if (_Surface != null)
@@ -38,7 +38,7 @@ namespace DraviLix
                 }
                 if (_Points != null)
                 {
-                    foreach (IxteRel point in _Points)
+                    foreach (Eps_Point point in _Points)
                     {
                         if (point != null && EPShared.eplGeoE_ArePntsDuplicates2D(point, _Vertex, RevitDefines.EPC_TOL_POINTS))
                         {
@@ -60,7 +60,7 @@ namespace DraviLix
         public Eps_Leg TopographySurfaceLeg(List<TopographySurfaceContainer> _SurfaceList, Phase _Phase)
         {
             Eps_Leg newList = CopyLeg(this);
-            newList.SetVertexElevations(delegate (IxteRel _Vertex)
+            newList.SetVertexElevations(delegate (Eps_Point _Vertex)
             {
                 double dZ = _Vertex.z;
                 if (_SurfaceList != null)
@@ -93,25 +93,25 @@ namespace DraviLix
         /// Fills the arrays from the list with the elevations ApplyElevationsToLeg gives; the list
         /// itself is left as it is.
         /// </summary>
-        public void ConvertLegToLineArcArrays(ref Eps_Line[] _aLines, ref int _nLineCount, ref Eps_Arc[] _aArcs, ref int _nArcCount, ref int[] _aLegOrder, TopographySurfaceContainer _Surface, bool _bFromHeight, bool _bFromElevation, double _dElevation, bool _bIncludeSplines, List<IxteRel> _Points)
+        public void ConvertLegToLineArcArrays(ref Eps_Line[] _aLines, ref int _nLineCount, ref Eps_Arc[] _aArcs, ref int _nArcCount, ref int[] _aLegOrder, TopographySurfaceContainer _Surface, bool _bFromHeight, bool _bFromElevation, double _dElevation, bool _bIncludeSplines, List<Eps_Point> _Points)
         {
             ApplyElevationsToLeg(_Surface, _bFromHeight, _bFromElevation, _dElevation, _Points).ConvertLegToLineArcArrays(ref _aLines, ref _nLineCount, ref _aArcs, ref _nArcCount, ref _aLegOrder, _bIncludeSplines);
         }
 
         // Sets each line and arc vertex of this list to the elevation the function gives for it;
         // an arc's centre takes the mean of its ends.
-        private void SetVertexElevations(System.Func<IxteRel, double> _Elevation)
+        private void SetVertexElevations(System.Func<Eps_Point, double> _Elevation)
         {
-            List<IxteRel> visited = new List<IxteRel>();
+            List<Eps_Point> visited = new List<Eps_Point>();
             for (Eps_Leg curLeg = this; curLeg != null; curLeg = curLeg.Next)
             {
-                IxteRel startPnt = null, endPnt = null;
+                Eps_Point startPnt = null, endPnt = null;
                 EPShared.eplGeoE_GetLegStartAndEndPoints(curLeg, ref startPnt, ref endPnt);
                 if (curLeg.Line == null && curLeg.Arc == null)
                 {
                     continue;
                 }
-                foreach (IxteRel vertex in new IxteRel[] { startPnt, endPnt })
+                foreach (Eps_Point vertex in new Eps_Point[] { startPnt, endPnt })
                 {
                     if (!visited.Contains(vertex))
                     {
@@ -127,7 +127,7 @@ namespace DraviLix
         }
 
         // The elevation of the surface triangle under the point, if one is.
-        private static bool SurfaceElevation(TopographySurfaceContainer _Surface, IxteRel _Point, ref double _dElevation)
+        private static bool SurfaceElevation(TopographySurfaceContainer _Surface, Eps_Point _Point, ref double _dElevation)
         {
             if (_Surface.Triangles == null)
             {
@@ -139,7 +139,7 @@ namespace DraviLix
                 {
                     continue;
                 }
-                IxteRel a = triangle.Verticies[0], b = triangle.Verticies[1], c = triangle.Verticies[2];
+                Eps_Point a = triangle.Verticies[0], b = triangle.Verticies[1], c = triangle.Verticies[2];
                 double dDet = (b.x - a.x) * (c.y - a.y) - (c.x - a.x) * (b.y - a.y);
                 if (System.Math.Abs(dDet) < RevitDefines.EPC_TOL_POINTS * RevitDefines.EPC_TOL_POINTS)
                 {

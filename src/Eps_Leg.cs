@@ -67,7 +67,7 @@ namespace DraviLix
         /// The start point of the first leg (the point itself, not a copy), or null for an empty
         /// node.
         /// </summary>
-        public IxteRel LegStartPnt
+        public Eps_Point LegStartPnt
         {
             get
             {
@@ -75,7 +75,7 @@ namespace DraviLix
                 {
                     return null;
                 }
-                IxteRel startPnt = null, endPnt = null;
+                Eps_Point startPnt = null, endPnt = null;
                 EPShared.eplGeoE_GetLegStartAndEndPoints(this, ref startPnt, ref endPnt);
                 return startPnt;
             }
@@ -85,7 +85,7 @@ namespace DraviLix
         /// The end point of the last leg (the point itself, not a copy), or null for an empty
         /// node.
         /// </summary>
-        public IxteRel LegEndPnt
+        public Eps_Point LegEndPnt
         {
             get
             {
@@ -94,7 +94,7 @@ namespace DraviLix
                 {
                     return null;
                 }
-                IxteRel startPnt = null, endPnt = null;
+                Eps_Point startPnt = null, endPnt = null;
                 EPShared.eplGeoE_GetLegStartAndEndPoints(lastLeg, ref startPnt, ref endPnt);
                 return endPnt;
             }
@@ -212,9 +212,9 @@ namespace DraviLix
         public Eps_Leg MoveLeg(double _dDirection, double _dDistance, double _dElevation)
         {
             Eps_Leg newList = CopyLeg(this);
-            newList.ForEachPoint(delegate (IxteRel _Point)
+            newList.ForEachPoint(delegate (Eps_Point _Point)
             {
-                IxteRel movedPnt = new IxteRel();
+                Eps_Point movedPnt = new Eps_Point();
                 EPShared.eplGeoE_CalcPolarToXY(_Point, _dDirection, _dDistance, ref movedPnt);
                 _Point.x = movedPnt.x;
                 _Point.y = movedPnt.y;
@@ -226,12 +226,12 @@ namespace DraviLix
         /// <summary>
         /// A copy turned about a point by an angle (counter-clockwise positive).
         /// </summary>
-        public Eps_Leg RotateLeg(IxteRel _Pivot, double _dRotation)
+        public Eps_Leg RotateLeg(Eps_Point _Pivot, double _dRotation)
         {
             Eps_Leg newList = CopyLeg(this);
-            newList.ForEachPoint(delegate (IxteRel _Point)
+            newList.ForEachPoint(delegate (Eps_Point _Point)
             {
-                IxteRel turnedPnt = new IxteRel(_Point);
+                Eps_Point turnedPnt = new Eps_Point(_Point);
                 EPShared.eplGeoE_RotatePoint(ref turnedPnt, _Pivot, _dRotation);
                 _Point.x = turnedPnt.x;
                 _Point.y = turnedPnt.y;
@@ -265,12 +265,12 @@ namespace DraviLix
         }
 
         // Runs the action on every distinct point of the lines and arcs of this list.
-        private void ForEachPoint(Action<IxteRel> _Action)
+        private void ForEachPoint(Action<Eps_Point> _Action)
         {
-            List<IxteRel> visited = new List<IxteRel>();
+            List<Eps_Point> visited = new List<Eps_Point>();
             for (Eps_Leg curLeg = this; curLeg != null; curLeg = curLeg.Next)
             {
-                List<IxteRel> points = new List<IxteRel>();
+                List<Eps_Point> points = new List<Eps_Point>();
                 if (curLeg.Line != null)
                 {
                     points.Add(curLeg.Line.StartPnt);
@@ -282,7 +282,7 @@ namespace DraviLix
                     points.Add(curLeg.Arc.EndPnt);
                     points.Add(curLeg.Arc.RadiusPnt);
                 }
-                foreach (IxteRel point in points)
+                foreach (Eps_Point point in points)
                 {
                     if (!visited.Contains(point))
                     {
@@ -302,8 +302,8 @@ namespace DraviLix
         /// </summary>
         public bool IsLegClosed()
         {
-            IxteRel startPnt = LegStartPnt;
-            IxteRel endPnt = LegEndPnt;
+            Eps_Point startPnt = LegStartPnt;
+            Eps_Point endPnt = LegEndPnt;
             if (startPnt == null || endPnt == null || LegCount < 2 && Arc == null)
             {
                 return false;
@@ -315,9 +315,9 @@ namespace DraviLix
         /// Points along the list: the start, then every line interval along lines and every arc
         /// interval along arcs, and the end of each leg.
         /// </summary>
-        public List<IxteRel> GetPointsAtIntervals(double _dLineInterval, double _dArcInterval)
+        public List<Eps_Point> GetPointsAtIntervals(double _dLineInterval, double _dArcInterval)
         {
-            List<IxteRel> pointList = new List<IxteRel>();
+            List<Eps_Point> pointList = new List<Eps_Point>();
             for (Eps_Leg curLeg = this; curLeg != null; curLeg = curLeg.Next)
             {
                 if (!curLeg.HasGeometry)
@@ -357,7 +357,7 @@ namespace DraviLix
             }
             if (endLeg.Line != null)
             {
-                IxteRel newPnt;
+                Eps_Point newPnt;
                 if (_bAtStart)
                 {
                     newPnt = PointAtStation(endLeg, -_dDistance, 0.0);
@@ -379,12 +379,12 @@ namespace DraviLix
                 }
                 if (_bAtStart)
                 {
-                    IxteRel newPnt = PointAtStation(endLeg, -_dDistance, 0.0);
+                    Eps_Point newPnt = PointAtStation(endLeg, -_dDistance, 0.0);
                     arc.StartPnt = newPnt;
                 }
                 else
                 {
-                    IxteRel newPnt = PointAtStation(endLeg, dLength + _dDistance, 0.0);
+                    Eps_Point newPnt = PointAtStation(endLeg, dLength + _dDistance, 0.0);
                     arc.EndPnt = newPnt;
                 }
                 arc.Delta = dNewDelta;
@@ -450,7 +450,7 @@ namespace DraviLix
             for (Eps_Leg curLeg = newList; curLeg != null; curLeg = curLeg.Next)
             {
                 double dLength = LegLength(curLeg);
-                IxteRel startPnt = null, endPnt = null;
+                Eps_Point startPnt = null, endPnt = null;
                 EPShared.eplGeoE_GetLegStartAndEndPoints(curLeg, ref startPnt, ref endPnt);
                 if (curLeg.Line != null || curLeg.Arc != null)
                 {
@@ -545,8 +545,8 @@ namespace DraviLix
                     for (int i = 1; i < points.Count; i++)
                     {
                         Eps_Line line = new Eps_Line();
-                        line.StartPnt = new IxteRel(points[i - 1]);
-                        line.EndPnt = new IxteRel(points[i]);
+                        line.StartPnt = new Eps_Point(points[i - 1]);
+                        line.EndPnt = new Eps_Point(points[i]);
                         lines.Add(line);
                         order.Add((int)eLegOrder.eLINE);
                     }
@@ -705,8 +705,8 @@ namespace DraviLix
             if (!EPShared.eplGeoE_ArePntsDuplicates2D(_LegList.LegEndPnt, addList.LegStartPnt, RevitDefines.EPC_TOL_POINTS))
             {
                 Eps_Line gapLine = new Eps_Line();
-                gapLine.StartPnt = new IxteRel(_LegList.LegEndPnt);
-                gapLine.EndPnt = new IxteRel(addList.LegStartPnt);
+                gapLine.StartPnt = new Eps_Point(_LegList.LegEndPnt);
+                gapLine.EndPnt = new Eps_Point(addList.LegStartPnt);
                 Eps_Leg gapLeg = new Eps_Leg();
                 gapLeg.Line = gapLine;
                 _LegList.Last.Next = gapLeg;
@@ -725,7 +725,7 @@ namespace DraviLix
 
         private static double FindEndGap(Eps_Leg _FirstLeg, Eps_Leg _SecondLeg, ref int _nPair)
         {
-            IxteRel[,] pairs = new IxteRel[,]
+            Eps_Point[,] pairs = new Eps_Point[,]
             {
                 { _FirstLeg.LegEndPnt, _SecondLeg.LegStartPnt },
                 { _FirstLeg.LegEndPnt, _SecondLeg.LegEndPnt },
@@ -784,10 +784,10 @@ namespace DraviLix
         /// The point at a station and offset (positive to the right) of one line or arc leg; the
         /// elevation is interpolated between the leg's ends. Stations off the leg extend it.
         /// </summary>
-        internal static IxteRel PointAtStation(Eps_Leg _Leg, double _dStation, double _dOffset)
+        internal static Eps_Point PointAtStation(Eps_Leg _Leg, double _dStation, double _dOffset)
         {
-            IxteRel point = new IxteRel();
-            IxteRel startPnt = null, endPnt = null;
+            Eps_Point point = new Eps_Point();
+            Eps_Point startPnt = null, endPnt = null;
             EPShared.eplGeoE_GetLegStartAndEndPoints(_Leg, ref startPnt, ref endPnt);
             if (_Leg.Line != null)
             {
@@ -799,7 +799,7 @@ namespace DraviLix
             }
             else
             {
-                return new IxteRel(_dStation <= 0.0 ? startPnt : endPnt);
+                return new Eps_Point(_dStation <= 0.0 ? startPnt : endPnt);
             }
             double dLength = LegLength(_Leg);
             double dFraction = dLength > RevitDefines.EPC_TOL_LENGTH ? _dStation / dLength : 0.0;
@@ -813,12 +813,12 @@ namespace DraviLix
         /// </summary>
         internal static Eps_Leg SplitNode(Eps_Leg _Leg, double _dStation)
         {
-            IxteRel splitPnt = PointAtStation(_Leg, _dStation, 0.0);
+            Eps_Point splitPnt = PointAtStation(_Leg, _dStation, 0.0);
             Eps_Leg secondLeg = SingleLeg(_Leg);
             if (_Leg.Line != null)
             {
                 _Leg.Line.EndPnt = splitPnt;
-                secondLeg.Line.StartPnt = new IxteRel(splitPnt);
+                secondLeg.Line.StartPnt = new Eps_Point(splitPnt);
             }
             else if (_Leg.Arc != null)
             {
@@ -827,7 +827,7 @@ namespace DraviLix
                 _Leg.Arc.EndPnt = splitPnt;
                 _Leg.Arc.Delta = dFirstDelta;
                 _Leg.Arc.RadiusPnt.z = (_Leg.Arc.StartPnt.z + splitPnt.z) / 2.0;
-                secondLeg.Arc.StartPnt = new IxteRel(splitPnt);
+                secondLeg.Arc.StartPnt = new Eps_Point(splitPnt);
                 secondLeg.Arc.Delta = dSecondDelta;
                 secondLeg.Arc.RadiusPnt.z = (splitPnt.z + secondLeg.Arc.EndPnt.z) / 2.0;
             }

@@ -1,4 +1,4 @@
-// Marshalled layout: that of BaseLine (IxteRel StartPnt, EndPnt; 48 bytes). No field is added
+// Marshalled layout: that of BaseLine (Eps_Point StartPnt, EndPnt; 48 bytes). No field is added
 // here, so Marshal.SizeOf(Eps_Line) equals Marshal.SizeOf(BaseLine).
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -31,14 +31,14 @@ namespace DraviLix
 
         public Eps_Line(BaseLine _Line)
         {
-            StartPnt = new IxteRel(_Line.StartPnt);
-            EndPnt = new IxteRel(_Line.EndPnt);
+            StartPnt = new Eps_Point(_Line.StartPnt);
+            EndPnt = new Eps_Point(_Line.EndPnt);
         }
 
         public Eps_Line(Line _Line)
         {
-            StartPnt = new IxteRel(_Line.GetEndPoint(0));
-            EndPnt = new IxteRel(_Line.GetEndPoint(1));
+            StartPnt = new Eps_Point(_Line.GetEndPoint(0));
+            EndPnt = new Eps_Point(_Line.GetEndPoint(1));
         }
 
         /// <summary>
@@ -67,8 +67,8 @@ namespace DraviLix
         public Eps_Line Reverse()
         {
             Eps_Line reversed = new Eps_Line();
-            reversed.StartPnt = new IxteRel(EndPnt);
-            reversed.EndPnt = new IxteRel(StartPnt);
+            reversed.StartPnt = new Eps_Point(EndPnt);
+            reversed.EndPnt = new Eps_Point(StartPnt);
             reversed.IsReverse = !IsReverse;
             return reversed;
         }
@@ -84,7 +84,7 @@ namespace DraviLix
             return _Line != null && (Same(StartPnt, _Line.StartPnt) && Same(EndPnt, _Line.EndPnt) || Same(StartPnt, _Line.EndPnt) && Same(EndPnt, _Line.StartPnt));
         }
 
-        private static bool Same(IxteRel _First, IxteRel _Second)
+        private static bool Same(Eps_Point _First, Eps_Point _Second)
         {
             return EPShared.eplGeoE_ArePntsDuplicates2D(_First, _Second, RevitDefines.EPC_TOL_POINTS);
         }

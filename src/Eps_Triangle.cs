@@ -13,7 +13,7 @@ namespace DraviLix
         /// Edges are 0→1, 1→2, 2→0. A positive signed area on any edge means outside; zero, on an
         /// edge, counts as inside, so vertex order decides which side is inside.
         /// </summary>
-        public bool IsPointInside(IxteRel _FindPoint)
+        public bool IsPointInside(Eps_Point _FindPoint)
         {
             Eps_Line TmpLine = new Eps_Line();
             bool InSide = true;

@@ -229,7 +229,7 @@ namespace DraviLix
         /// <summary>
         /// "northing easting [elevation]", one space between them, as the parser splits them.
         /// </summary>
-        private static string FormatPoint(IxteRel _Point, bool _bWithElevation)
+        private static string FormatPoint(Eps_Point _Point, bool _bWithElevation)
         {
             string strPoint = FormatNumber(_Point.y) + " " + FormatNumber(_Point.x);
             if (_bWithElevation)

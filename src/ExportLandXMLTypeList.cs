@@ -362,8 +362,8 @@ namespace DraviLix
                 else if( TempCurve is Line )
                 {
                   Eps_Line TempLine = new Eps_Line();
-                  TempLine.StartPnt = new IxteRel( TempCurve.GetEndPoint( 0 ) );
-                  TempLine.EndPnt = new IxteRel( TempCurve.GetEndPoint( 1 ) );
+                  TempLine.StartPnt = new Eps_Point( TempCurve.GetEndPoint( 0 ) );
+                  TempLine.EndPnt = new Eps_Point( TempCurve.GetEndPoint( 1 ) );
                   CurrentAlignment.StartPoint = TempLine.StartPnt;
                   double nlineLength = 0.0;
                   // The length is only set when the distance call returns 0; otherwise the
@@ -385,15 +385,15 @@ namespace DraviLix
                   //Create the Eps_Leg
                   if( nPointCount > 1 )
                   {
-                    IxteRel LineStartPnt = new IxteRel();
-                    IxteRel LineEndPnt = new IxteRel();
+                    Eps_Point LineStartPnt = new Eps_Point();
+                    Eps_Point LineEndPnt = new Eps_Point();
                     Eps_Leg TempHoldLeg = null;
                     // Stepping by two keeps every other tessellation point. With 7 points it uses
                     // 0, 2, 4 and 6, which gives 3 line legs. With 6 points it uses 0, 2 and 4, so
                     // the last point is not reached by this loop.
                     for( int j = 0; j < nPointCount; j += 2 )
                     {
-                      LineEndPnt = new IxteRel( TempPointList[j] );
+                      LineEndPnt = new Eps_Point( TempPointList[j] );
                       if( j > 0 )
                       {
                         TempHoldLeg = new Eps_Leg();
@@ -420,7 +420,7 @@ namespace DraviLix
                       TempHoldLeg = new Eps_Leg();
                       TempHoldLeg.Line = new Eps_Line();
                       TempHoldLeg.Line.StartPnt = LineStartPnt;
-                      TempHoldLeg.Line.EndPnt = new IxteRel( TempPointList[nPointCount - 1] );
+                      TempHoldLeg.Line.EndPnt = new Eps_Point( TempPointList[nPointCount - 1] );
                       if( TempBaseLeg == null )
                       {
                         TempBaseLeg = TempHoldLeg;

@@ -145,8 +145,8 @@ namespace DraviLix
                 }
                 for (double dStation = dStart; RevitDefines.LT(dStation, dLength); dStation += dSpan)
                 {
-                    IxteRel startPnt = Eps_Leg.PointAtStation(curLeg, dStation, 0.0);
-                    IxteRel endPnt = Eps_Leg.PointAtStation(curLeg, Math.Min(dStation + dSpan, dLength), 0.0);
+                    Eps_Point startPnt = Eps_Leg.PointAtStation(curLeg, dStation, 0.0);
+                    Eps_Point endPnt = Eps_Leg.PointAtStation(curLeg, Math.Min(dStation + dSpan, dLength), 0.0);
                     double dDirection = 0.0;
                     double dChord = 0.0;
                     EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(startPnt, endPnt, ref dDirection);

@@ -299,7 +299,7 @@ namespace DraviLix
         /// The instance is created in its own inner transaction and lands on the topography surface
         /// that holds the point, if any surface in the list contains it.
         /// </summary>
-        FamilyInstance PlaceSingleOnPoint(IxteRel originPoint, List<TopographySurfaceContainer> _SurfaceList)
+        FamilyInstance PlaceSingleOnPoint(Eps_Point originPoint, List<TopographySurfaceContainer> _SurfaceList)
         {
             m_TransactionContainer.BeginTransaction();
             FamilyInstance NewFamilyInstance = RevitUtility.NewFamilyInstance(m_Document, originPoint.XY,
@@ -428,8 +428,8 @@ namespace DraviLix
 
                 Eps_Leg PolyLeg = null;
                 Eps_Leg TempLeg = null;
-                IxteRel TempPt = null;
-                IxteRel OldPoint = null;
+                Eps_Point TempPt = null;
+                Eps_Point OldPoint = null;
 
                 bool bKeepPicking = true;
                 while (bKeepPicking)
@@ -609,8 +609,8 @@ namespace DraviLix
                             }
                             Eps_Line TempLine = new Eps_Line();
 
-                            TempLine.StartPnt = new IxteRel(CurrentCurve.GetEndPoint(0));
-                            TempLine.EndPnt = new IxteRel(CurrentCurve.GetEndPoint(1));
+                            TempLine.StartPnt = new Eps_Point(CurrentCurve.GetEndPoint(0));
+                            TempLine.EndPnt = new Eps_Point(CurrentCurve.GetEndPoint(1));
 
                             if (RevitUtility.EvaluateLine(m_Document, m_TransactionContainer, m_DisplayForm.FenceSpan, ref TempLine) == false)
                                 return false;
@@ -674,8 +674,8 @@ namespace DraviLix
                             if (nSize > 1)
                             {
                                 int nCount = 0;
-                                IxteRel OldPoint = new IxteRel();
-                                IxteRel TempPoint = new IxteRel();
+                                Eps_Point OldPoint = new Eps_Point();
+                                Eps_Point TempPoint = new Eps_Point();
                                 LegList = null;
                                 Eps_Leg TempLeg = null;
                                 // Stepping by two means the last tessellated point is reached only
@@ -684,7 +684,7 @@ namespace DraviLix
                                 // ends at the curve end.
                                 for (nCount = 0; nCount < nSize; nCount += 2)
                                 {
-                                    TempPoint = new IxteRel(PointList[nCount]);
+                                    TempPoint = new Eps_Point(PointList[nCount]);
                                     if (nCount > 0)
                                     {
                                         TempLeg = new Eps_Leg();
@@ -717,7 +717,7 @@ namespace DraviLix
                                     TempLeg = new Eps_Leg();
                                     TempLeg.Line = new Eps_Line();
                                     TempLeg.Line.StartPnt = OldPoint;
-                                    TempLeg.Line.EndPnt = new IxteRel(PointList[nSize - 1]);
+                                    TempLeg.Line.EndPnt = new Eps_Point(PointList[nSize - 1]);
                                     if (LegList == null)
                                     {
                                         LegList = TempLeg;
@@ -760,7 +760,7 @@ namespace DraviLix
                         LocationPoint locationPoint = CurrentElement.Location as LocationPoint;
                         if (locationPoint != null)
                         {
-                            PlaceSingleOnPoint(new IxteRel(locationPoint.Point), CurrentSetting.SurfaceList);
+                            PlaceSingleOnPoint(new Eps_Point(locationPoint.Point), CurrentSetting.SurfaceList);
                             if (m_DisplayForm.DeleteExistingChecked)
                             {
                                 m_TransactionContainer.BeginTransaction();

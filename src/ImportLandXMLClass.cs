@@ -26,7 +26,7 @@ namespace DraviLix
             ImportLandXMLManager oUILandToposurfaces = new ImportLandXMLManager(this.m_Document);
             DialogResult oResult = oUILandToposurfaces.ShowDialog();
 
-            IxteRel oPoint = new IxteRel();
+            Eps_Point oPoint = new Eps_Point();
 
             // Retry from the dialog or from an import attempt means a center point is still
             // needed; the user picks one, the import runs again, and the loop ends on any other

@@ -31,7 +31,7 @@ namespace DraviLix
         /// <summary>
         /// Null until the caller sets the picked centre point.
         /// </summary>
-        private IxteRel m_ManualCenterBasePoint;
+        private Eps_Point m_ManualCenterBasePoint;
 
         #region Constructor
 
@@ -131,7 +131,7 @@ namespace DraviLix
                 oProgressForm.Message = EPShared.LocalRM.GetString("ImportingToposurfaceString") + " " + oSurface.SurfaceName;
 
                 List<XYZ> oPointList = new List<XYZ>();
-                foreach (IxteRel oPoint in oSurface.SurfacePoints)
+                foreach (Eps_Point oPoint in oSurface.SurfacePoints)
                 {
                     oPointList.Add(PositionPoint(oPoint, dDistance, dHzDirection, dVzDirection, dRotation).XYZ);
                 }
@@ -263,7 +263,7 @@ namespace DraviLix
         /// </summary>
         private bool ChooseLandXMLElements(LandXMLElementType _ElementType)
         {
-            IxteRel oCenterBasePoint = m_ManualCenterBasePoint != null ? m_ManualCenterBasePoint : new IxteRel();
+            Eps_Point oCenterBasePoint = m_ManualCenterBasePoint != null ? m_ManualCenterBasePoint : new Eps_Point();
             using (LandXMLTypeList oTypeList = new LandXMLTypeList(_ElementType, m_Document, m_TransactionContainer, m_CurrentLandXMLOption, oCenterBasePoint, m_XMLParser))
             {
                 if (oTypeList.InvalidXMLFile)
@@ -301,8 +301,8 @@ namespace DraviLix
         /// </summary>
         private void FindPositioning(ref double _dDistance, ref double _dHzDirection, ref double _dVzDirection, ref double _dRotation)
         {
-            IxteRel oDataCenter = FindDataCenter();
-            IxteRel oTarget = new IxteRel(oDataCenter);
+            Eps_Point oDataCenter = FindDataCenter();
+            Eps_Point oTarget = new Eps_Point(oDataCenter);
 
             switch (m_CurrentLandXMLOption)
             {
@@ -311,8 +311,8 @@ namespace DraviLix
                         // The centre of the data goes to the centre of the project's surfaces, or
                         // to the origin when it has none; elevations stay.
                         List<TopographySurfaceContainer> oSurfaceList = TopographySurfaceManagement.FindAllMainSurfaces(m_Document, true);
-                        IxteRel oMinPoint = null;
-                        IxteRel oMaxPoint = null;
+                        Eps_Point oMinPoint = null;
+                        Eps_Point oMaxPoint = null;
                         foreach (TopographySurfaceContainer oContainer in oSurfaceList)
                         {
                             if (oContainer.MinLeftPoint == null || oContainer.MaxRightPoint == null || oContainer.Vertices.Count == 0)
@@ -321,8 +321,8 @@ namespace DraviLix
                             }
                             if (oMinPoint == null)
                             {
-                                oMinPoint = new IxteRel(oContainer.MinLeftPoint);
-                                oMaxPoint = new IxteRel(oContainer.MaxRightPoint);
+                                oMinPoint = new Eps_Point(oContainer.MinLeftPoint);
+                                oMaxPoint = new Eps_Point(oContainer.MaxRightPoint);
                             }
                             RevitGeometry.CalcMinMax(oContainer.MinLeftPoint, ref oMinPoint, ref oMaxPoint);
                             RevitGeometry.CalcMinMax(oContainer.MaxRightPoint, ref oMinPoint, ref oMaxPoint);
@@ -349,7 +349,7 @@ namespace DraviLix
                         // taken off and its angle turned back.
                         ProjectPosition oPosition = m_Document.ActiveProjectLocation.GetProjectPosition(new XYZ(0.0, 0.0, 0.0));
                         _dRotation = -oPosition.Angle;
-                        oTarget = new IxteRel(oDataCenter.x - oPosition.EastWest, oDataCenter.y - oPosition.NorthSouth, oDataCenter.z - oPosition.Elevation);
+                        oTarget = new Eps_Point(oDataCenter.x - oPosition.EastWest, oDataCenter.y - oPosition.NorthSouth, oDataCenter.z - oPosition.Elevation);
                         oTarget = RotatePoint(oTarget, _dRotation);
                         oDataCenter = RotatePoint(oDataCenter, _dRotation);
                         break;
@@ -366,11 +366,11 @@ namespace DraviLix
         /// The centre of the plan extents of the chosen surfaces and alignments; its elevation is
         /// the lowest one.
         /// </summary>
-        private IxteRel FindDataCenter()
+        private Eps_Point FindDataCenter()
         {
-            IxteRel oMinPoint = new IxteRel(double.MaxValue, double.MaxValue, double.MaxValue);
-            IxteRel oMaxPoint = new IxteRel(double.MinValue, double.MinValue, double.MinValue);
-            List<IxteRel> oPointList = new List<IxteRel>();
+            Eps_Point oMinPoint = new Eps_Point(double.MaxValue, double.MaxValue, double.MaxValue);
+            Eps_Point oMaxPoint = new Eps_Point(double.MinValue, double.MinValue, double.MinValue);
+            List<Eps_Point> oPointList = new List<Eps_Point>();
             foreach (LandXMLSurface oSurface in m_SelectedSurfaceList)
             {
                 oPointList.AddRange(oSurface.SurfacePoints);
@@ -390,24 +390,24 @@ namespace DraviLix
             }
             if (oPointList.Count == 0)
             {
-                return new IxteRel();
+                return new Eps_Point();
             }
-            foreach (IxteRel oPoint in oPointList)
+            foreach (Eps_Point oPoint in oPointList)
             {
                 RevitGeometry.CalcMinMax(oPoint, ref oMinPoint, ref oMaxPoint);
             }
-            return new IxteRel((oMinPoint.x + oMaxPoint.x) / 2.0, (oMinPoint.y + oMaxPoint.y) / 2.0, oMinPoint.z);
+            return new Eps_Point((oMinPoint.x + oMaxPoint.x) / 2.0, (oMinPoint.y + oMaxPoint.y) / 2.0, oMinPoint.z);
         }
 
-        private static IxteRel RotatePoint(IxteRel _Point, double _dAngle)
+        private static Eps_Point RotatePoint(Eps_Point _Point, double _dAngle)
         {
-            return new IxteRel(_Point.x * Math.Cos(_dAngle) - _Point.y * Math.Sin(_dAngle),
+            return new Eps_Point(_Point.x * Math.Cos(_dAngle) - _Point.y * Math.Sin(_dAngle),
                                _Point.x * Math.Sin(_dAngle) + _Point.y * Math.Cos(_dAngle), _Point.z);
         }
 
-        private static IxteRel PositionPoint(IxteRel _Point, double _dDistance, double _dHzDirection, double _dVzDirection, double _dRotation)
+        private static Eps_Point PositionPoint(Eps_Point _Point, double _dDistance, double _dHzDirection, double _dVzDirection, double _dRotation)
         {
-            IxteRel oNewPoint = null;
+            Eps_Point oNewPoint = null;
             EPShared.eplGeoE_CalcPolarToXYZ(RotatePoint(_Point, _dRotation), _dHzDirection, _dVzDirection, _dDistance, ref oNewPoint);
             return oNewPoint;
         }
@@ -574,7 +574,7 @@ namespace DraviLix
         /// <summary>
         /// The centre point picked in the model for a manual centre.
         /// </summary>
-        public IxteRel ManualCenterBasePoint
+        public Eps_Point ManualCenterBasePoint
         {
             set { m_ManualCenterBasePoint = value; }
         }

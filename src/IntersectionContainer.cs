@@ -11,12 +11,12 @@ namespace DraviLix
    public class ProfileContainer
    {
        private double                   m_Station;
-       private List<IxteRel>          m_PointList;
+       private List<Eps_Point>          m_PointList;
 
        public ProfileContainer()
        {
            m_Station = 0.0;
-           m_PointList = new List<IxteRel>();
+           m_PointList = new List<Eps_Point>();
        }
 
        public double Station
@@ -25,7 +25,7 @@ namespace DraviLix
            set { m_Station = value; }
        }
 
-       public List<IxteRel> Points
+       public List<Eps_Point> Points
        {
            get { return m_PointList; }
            set { m_PointList = value; }

@@ -45,11 +45,11 @@ namespace DraviLix
         /// StartPoint starts as a fresh point, so reading its coordinates on a new alignment does
         /// not throw.
         /// </summary>
-        private IxteRel m_StartPoint = new IxteRel();
+        private Eps_Point m_StartPoint = new Eps_Point();
         /// <summary>
         /// Start point of alignment.
         /// </summary>
-        public IxteRel StartPoint
+        public Eps_Point StartPoint
         {
             get { return m_StartPoint; }
             set { m_StartPoint = value; }
@@ -138,9 +138,9 @@ namespace DraviLix
             // shared with the source.
             objNewAlignment.Lines = new List<Eps_Line>(_CurrentAlignment.Lines);
             objNewAlignment.Name = _CurrentAlignment.Name;
-            // The start point goes through the IxteRel constructor that takes another point,
+            // The start point goes through the Eps_Point constructor that takes another point,
             // rather than sharing the source's reference.
-            objNewAlignment.StartPoint = new IxteRel(_CurrentAlignment.StartPoint);
+            objNewAlignment.StartPoint = new Eps_Point(_CurrentAlignment.StartPoint);
             // Strings are immutable, so assigning them directly is enough for an independent copy.
             objNewAlignment.StartStation = _CurrentAlignment.StartStation;
             objNewAlignment.VolumeUnit = _CurrentAlignment.VolumeUnit;

@@ -213,7 +213,7 @@ namespace DraviLix
             char[] MyChar = { ' ' };
             bool isPntRefExists = false, bisValid = true;
             int nPtsCount = 0;
-            IxteRel curIxteRel = null;
+            Eps_Point curPoint = null;
             XmlNodeList definitionPntChildNodeList = null;
             XmlNode curPntNode = null;
 
@@ -254,7 +254,7 @@ namespace DraviLix
             foreach (XmlNode CurSurfaceNode in nodeSurfaceList)
             {
                 bool isFoundSurfaceMatch = false;
-                List<IxteRel> DefinitionPntLst = new List<IxteRel>();
+                List<Eps_Point> DefinitionPntLst = new List<Eps_Point>();
                 // ParseLandXMLSurfaces keeps, and so names, only the surfaces that hold points.
                 int nNodePointCount = 0;
                 foreach (XmlNode curDefinitionNode in CurSurfaceNode.ChildNodes)
@@ -336,7 +336,7 @@ namespace DraviLix
                                         nAdvanceFreq++;
                                         curPntNode = definitionPntChildNodeList[i];
                                         isPntRefExists = false;
-                                        curIxteRel = new IxteRel();
+                                        curPoint = new Eps_Point();
 
                                         #region  surface pnt attribute existence
 
@@ -365,7 +365,7 @@ namespace DraviLix
                                                     if (bisValid)
                                                     {
                                                         // Convert the index of Cgpoint previously stored inside the ep_PointRev variable to Revit units
-                                                        curIxteRel = m_CgPntList[Convert.ToInt32(fAttr.Value)].CgPnt;
+                                                        curPoint = m_CgPntList[Convert.ToInt32(fAttr.Value)].CgPnt;
                                                     }
                                                     else
                                                     {
@@ -373,14 +373,14 @@ namespace DraviLix
                                                         {
                                                             if (String.Compare(fAttr.Value, cgPnt.NameUnit, true) == 0)
                                                             {
-                                                                curIxteRel = cgPnt.CgPnt;
+                                                                curPoint = cgPnt.CgPnt;
                                                                 break;
                                                             }
                                                         }
                                                     }
                                                     // This is set even when a name lookup finds nothing.
                                                     // In that case the node text is not read, and the
-                                                    // point keeps whatever values the new IxteRel
+                                                    // point keeps whatever values the new Eps_Point
                                                     // starts with.
                                                     isPntRefExists = true;
                                                 }
@@ -405,13 +405,13 @@ namespace DraviLix
                                                     // The file lists northing before easting, so the
                                                     // first value is stored as y and the second as x.
                                                     case 1:
-                                                        curIxteRel.y = ValueConversion.Parse(strValue);
+                                                        curPoint.y = ValueConversion.Parse(strValue);
                                                         break;
                                                     case 2:
-                                                        curIxteRel.x = ValueConversion.Parse(strValue);
+                                                        curPoint.x = ValueConversion.Parse(strValue);
                                                         break;
                                                     case 3:
-                                                        curIxteRel.z = ValueConversion.Parse(strValue);
+                                                        curPoint.z = ValueConversion.Parse(strValue);
                                                         break;
                                                     default:
                                                         break;
@@ -419,7 +419,7 @@ namespace DraviLix
                                                 j++;
                                             }
                                         }
-                                        DefinitionPntLst.Add(curIxteRel);
+                                        DefinitionPntLst.Add(curPoint);
 
                                         // The bar moves in steps of 100 to limit redraws. The
                                         // remainder, from 1 to 99, is added after the loop.
@@ -440,7 +440,7 @@ namespace DraviLix
                     }
                     #endregion Surface.Definition
 
-                    List<IxteRel> convertedPntLst = new List<IxteRel>();
+                    List<Eps_Point> convertedPntLst = new List<Eps_Point>();
                     // Conversion runs once for the whole surface, using the surface's linear unit.
                     ConvertPntsToUnitsPnts(DefinitionPntLst, ref convertedPntLst, _CurrentSurface.LinearUnit);
                     _CurrentSurface.SurfacePoints = convertedPntLst;
@@ -709,7 +709,7 @@ namespace DraviLix
                         {
                             #region  alignment start pnt attribute existence
                             bool isPntRefExists = false;
-                            IxteRel curStartPoint = new IxteRel();
+                            Eps_Point curStartPoint = new Eps_Point();
                             if (curAlignmentChildNode.Attributes.Count > 0)
                             {
                                 foreach (XmlAttribute curStartAttribute in curAlignmentChildNode.Attributes)
@@ -811,7 +811,7 @@ namespace DraviLix
                                         {
                                             #region  alignment.Start pnt attribute existence
                                             bool isPntRefExists = false;
-                                            IxteRel curLineStartPoint = new IxteRel();
+                                            Eps_Point curLineStartPoint = new Eps_Point();
                                             if (curLineChildNode.Attributes.Count > 0)
                                             {
                                                 foreach (XmlAttribute curLineStartAttribute in curLineChildNode.Attributes)
@@ -880,7 +880,7 @@ namespace DraviLix
                                         {
                                             #region  alignment end pnt attribute existence
                                             bool isPntRefExists = false;
-                                            IxteRel curLineEndPoint = new IxteRel();
+                                            Eps_Point curLineEndPoint = new Eps_Point();
                                             if (curLineChildNode.Attributes.Count > 0)
                                             {
                                                 foreach (XmlAttribute curLineEndAttribute in curLineChildNode.Attributes)
@@ -945,7 +945,7 @@ namespace DraviLix
                                         #endregion Alignment.CoordGeom.Line.End
                                     }
                                     // The line is added even if it had no start or end child.
-                                    // Those ends then keep the values of a new IxteRel.
+                                    // Those ends then keep the values of a new Eps_Point.
                                     _CurrentAlignment.Lines.Add(curLine);
                                 }
                                 #endregion Alignment.CoordGeom.Line
@@ -1007,7 +1007,7 @@ namespace DraviLix
                                         {
                                             #region  curve start pnt attribute existence
                                             bool isPntRefExists = false;
-                                            IxteRel curArcStartPoint = new IxteRel();
+                                            Eps_Point curArcStartPoint = new Eps_Point();
                                             if (curCurveChildNode.Attributes.Count > 0)
                                             {
                                                 foreach (XmlAttribute curArcStartAttribute in curCurveChildNode.Attributes)
@@ -1076,7 +1076,7 @@ namespace DraviLix
                                         {
                                             #region  curve end pnt attribute existence
                                             bool isPntRefExists = false;
-                                            IxteRel curArcEndPoint = new IxteRel();
+                                            Eps_Point curArcEndPoint = new Eps_Point();
                                             if (curCurveChildNode.Attributes.Count > 0)
                                             {
                                                 foreach (XmlAttribute curArcEndAttribute in curCurveChildNode.Attributes)
@@ -1145,7 +1145,7 @@ namespace DraviLix
                                         {
                                             #region  curve Center pnt attribute existence
                                             bool isPntRefExists = false;
-                                            IxteRel curArcCenterPoint = new IxteRel();
+                                            Eps_Point curArcCenterPoint = new Eps_Point();
                                             if (curCurveChildNode.Attributes.Count > 0)
                                             {
                                                 foreach (XmlAttribute curArcCenterAttribute in curCurveChildNode.Attributes)
@@ -1348,7 +1348,7 @@ namespace DraviLix
                     // entry of its own. Points without a PntRef are always stored.
                     if (!isPntRefDefined || !ParseCgPnts.ContainsKey(index))
                     {
-                        IxteRel pntKeys = new IxteRel();
+                        Eps_Point pntKeys = new Eps_Point();
                         int j = 1;
 
                         string[] allPntKeys = cgPoint.InnerText.Split(MyChar);
@@ -1494,7 +1494,7 @@ namespace DraviLix
         /// the inputs are never changed. The output list is cleared first, so any earlier contents
         /// are lost. Kilometer and mile use the same factors as ConvertToRevitUnits.
         /// </summary>
-        private void ConvertPntsToUnitsPnts(List<IxteRel> _AllPnts, ref List<IxteRel> _RevitPntList, string _strLinearUnit)
+        private void ConvertPntsToUnitsPnts(List<Eps_Point> _AllPnts, ref List<Eps_Point> _RevitPntList, string _strLinearUnit)
         {
             _RevitPntList.Clear();
             DisplayUnitType revitLengthUnits = DisplayUnitType.DUT_DECIMAL_FEET;
@@ -1511,33 +1511,33 @@ namespace DraviLix
             else if (String.Compare(_strLinearUnit, "centimeter", true) == 0) { revitLengthUnits = DisplayUnitType.DUT_CENTIMETERS; }
             else if (String.Compare(_strLinearUnit, "meter", true) == 0) { revitLengthUnits = DisplayUnitType.DUT_METERS; }
 
-            foreach (IxteRel CurPoint in _AllPnts)
+            foreach (Eps_Point CurPoint in _AllPnts)
             {
-                IxteRel RevitPoint = null;
+                Eps_Point RevitPoint = null;
                 if (blnFootAngle)
                 {
-                    RevitPoint = new IxteRel(CurPoint.x, CurPoint.y, CurPoint.z);
+                    RevitPoint = new Eps_Point(CurPoint.x, CurPoint.y, CurPoint.z);
                 }
                 else if (String.Compare(_strLinearUnit, "mile", true) == 0)
                 {
                     double dX = CurPoint.x * 5280.0;
                     double dY = CurPoint.y * 5280.0;
                     double dZ = CurPoint.z * 5280.0;
-                    RevitPoint = new IxteRel(dX, dY, dZ);
+                    RevitPoint = new Eps_Point(dX, dY, dZ);
                 }
                 else if (String.Compare(_strLinearUnit, "kilometer", true) == 0)
                 {
                     double dX = CurPoint.x * 3280.8399;
                     double dY = CurPoint.y * 3280.8399;
                     double dZ = CurPoint.z * 3280.8399;
-                    RevitPoint = new IxteRel(dX, dY, dZ);
+                    RevitPoint = new Eps_Point(dX, dY, dZ);
                 }
                 else
                 {
                     double dX = RevitGeometry.ConvertLinearValue(CurPoint.x, revitLengthUnits, DisplayUnitType.DUT_DECIMAL_FEET);
                     double dY = RevitGeometry.ConvertLinearValue(CurPoint.y, revitLengthUnits, DisplayUnitType.DUT_DECIMAL_FEET);
                     double dZ = RevitGeometry.ConvertLinearValue(CurPoint.z, revitLengthUnits, DisplayUnitType.DUT_DECIMAL_FEET);
-                    RevitPoint = new IxteRel(dX, dY, dZ);
+                    RevitPoint = new Eps_Point(dX, dY, dZ);
                 }
                 _RevitPntList.Add(RevitPoint);
             }
@@ -1546,7 +1546,7 @@ namespace DraviLix
         /// Converts a single point, in the same way as ConvertPntsToUnitsPnts, and returns a new
         /// point, so the survey point it is given keeps its file units.
         /// </summary>
-        private IxteRel ConvertPntToUnitsPnt(IxteRel CurPoint, string _strLinearUnit)
+        private Eps_Point ConvertPntToUnitsPnt(Eps_Point CurPoint, string _strLinearUnit)
         {
             DisplayUnitType revitLengthUnits = DisplayUnitType.DUT_DECIMAL_FEET;
             bool blnFootAngle = false;
@@ -1559,31 +1559,31 @@ namespace DraviLix
             else if (String.Compare(_strLinearUnit, "centimeter", true) == 0) { revitLengthUnits = DisplayUnitType.DUT_CENTIMETERS; }
             else if (String.Compare(_strLinearUnit, "meter", true) == 0) { revitLengthUnits = DisplayUnitType.DUT_METERS; }
 
-            IxteRel RevitPoint = null;
+            Eps_Point RevitPoint = null;
             if (blnFootAngle)
             {
-                RevitPoint = new IxteRel(CurPoint.x, CurPoint.y, CurPoint.z);
+                RevitPoint = new Eps_Point(CurPoint.x, CurPoint.y, CurPoint.z);
             }
             else if (String.Compare(_strLinearUnit, "mile", true) == 0)
             {
                 double dX = CurPoint.x * 5280.0;
                 double dY = CurPoint.y * 5280.0;
                 double dZ = CurPoint.z * 5280.0;
-                RevitPoint = new IxteRel(dX, dY, dZ);
+                RevitPoint = new Eps_Point(dX, dY, dZ);
             }
             else if (String.Compare(_strLinearUnit, "kilometer", true) == 0)
             {
                 double dX = CurPoint.x * 3280.8399;
                 double dY = CurPoint.y * 3280.8399;
                 double dZ = CurPoint.z * 3280.8399;
-                RevitPoint = new IxteRel(dX, dY, dZ);
+                RevitPoint = new Eps_Point(dX, dY, dZ);
             }
             else
             {
                 double dX = RevitGeometry.ConvertLinearValue(CurPoint.x, revitLengthUnits, DisplayUnitType.DUT_DECIMAL_FEET);
                 double dY = RevitGeometry.ConvertLinearValue(CurPoint.y, revitLengthUnits, DisplayUnitType.DUT_DECIMAL_FEET);
                 double dZ = RevitGeometry.ConvertLinearValue(CurPoint.z, revitLengthUnits, DisplayUnitType.DUT_DECIMAL_FEET);
-                RevitPoint = new IxteRel(dX, dY, dZ);
+                RevitPoint = new Eps_Point(dX, dY, dZ);
             }
             return RevitPoint;
         }

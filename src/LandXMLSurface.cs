@@ -23,11 +23,11 @@ namespace DraviLix
             set { m_strSurfaceName = value; }
         }
 
-        private List<IxteRel> m_SurfacePoints;
+        private List<Eps_Point> m_SurfacePoints;
         /// <summary>
         /// List of all points of the surface
         /// </summary>
-        public List<IxteRel> SurfacePoints
+        public List<Eps_Point> SurfacePoints
         {
             get { return m_SurfacePoints; }
             set { m_SurfacePoints = value; }

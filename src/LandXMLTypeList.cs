@@ -20,7 +20,7 @@ namespace DraviLix
         /// ElementCount before showing the dialog.
         /// </summary>
         public LandXMLTypeList(LandXMLElementType _CurrentType, Document _CurrentDocument, TransactionContainer _TransactionContainer,
-                                LandXMLImportOptions _CurrentLandXMLOptions, IxteRel _ManualCenterBasePoint, LandXMLParser _XMLParser)
+                                LandXMLImportOptions _CurrentLandXMLOptions, Eps_Point _ManualCenterBasePoint, LandXMLParser _XMLParser)
         {
             m_CurrentLandXMLOption = _CurrentLandXMLOptions;
             m_ManualCenterBasePoint = _ManualCenterBasePoint;
@@ -537,7 +537,7 @@ namespace DraviLix
         private bool m_bInvalidXMLFile;
         private bool m_bHasSpiral;
         private LandXMLImportOptions m_CurrentLandXMLOption;
-        private IxteRel m_ManualCenterBasePoint = new IxteRel();
+        private Eps_Point m_ManualCenterBasePoint = new Eps_Point();
         private LandXMLParser m_XMLParser;
     }
 }

@@ -866,11 +866,11 @@ namespace DraviLix
 
                 // PlacementPoint is created once, outside the loop over types. Any raise in Z made
                 // for one type therefore carries over to the types that follow.
-                IxteRel PlacementPoint = new IxteRel();
+                Eps_Point PlacementPoint = new Eps_Point();
                 FamilyInstance FindFamilyInstance = null;
-                List<IxteRel> CurPlantPointList = null;
+                List<Eps_Point> CurPlantPointList = null;
                 Autodesk.Revit.DB.LocationPoint FindLocationPoint = null;
-                IxteRel CurPlantPoint = null;
+                Eps_Point CurPlantPoint = null;
                 List<KeyValuePair<string, SearchPlantParameter>> SearchParameterResults = SearchPlantsForm.SearchParameterResults;
                 List<SearchPlantParameter> ReturnComparisionList = new List<SearchPlantParameter>();
                 List<String> PlantingFamilyParamenterList = ManagePlants.PlantAllParamenterList();
@@ -898,10 +898,10 @@ namespace DraviLix
                                 {
                                     if(CurPlantPointList == null)
                                     {
-                                        CurPlantPointList = new List<IxteRel>();
+                                        CurPlantPointList = new List<Eps_Point>();
                                     }
                                     FindLocationPoint = FindFamilyInstance.Location as LocationPoint;
-                                    CurPlantPoint = new IxteRel(FindLocationPoint.Point);
+                                    CurPlantPoint = new Eps_Point(FindLocationPoint.Point);
                                     // Each occupied point is recorded only once.
                                     if (!RevitUtility.IsPointInPointList(CurPlantPoint, CurPlantPointList))
                                     {

@@ -126,9 +126,9 @@ namespace DraviLix
     public class VerticeContainer
     {
         uint m_nVerticeNumber;
-        IxteRel m_VerticePoint;
+        Eps_Point m_VerticePoint;
 
-        public VerticeContainer(uint _nVerticeNumber, IxteRel _VerticePoint)
+        public VerticeContainer(uint _nVerticeNumber, Eps_Point _VerticePoint)
         {
             m_nVerticeNumber = _nVerticeNumber;
             m_VerticePoint = _VerticePoint;
@@ -140,7 +140,7 @@ namespace DraviLix
             get { return m_nVerticeNumber; }
         }
 
-        public IxteRel VerticePoint
+        public Eps_Point VerticePoint
         {
             get { return m_VerticePoint; }
         }

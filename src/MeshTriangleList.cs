@@ -146,7 +146,7 @@ namespace DraviLix
                         if (FindVerticeInVerticeList(LocalVerticeIndex, VerticeList) == null)
                         {
                             VerticeList.Add(new VerticeContainer(
-                                LocalVerticeIndex, new IxteRel(LocalMeshTriangle.get_Vertex(j)))
+                                LocalVerticeIndex, new Eps_Point(LocalMeshTriangle.get_Vertex(j)))
                                 );
                         }
 
@@ -314,7 +314,7 @@ namespace DraviLix
         /// </summary>
         public double Area()
         {
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
 
             if (m_Leg != null)
             {
@@ -337,7 +337,7 @@ namespace DraviLix
             // A null result from OffsetLeg gives an empty point list.
             Eps_Leg LocalLeg = OffsetLeg(_dOffsetDistance);
 
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
 
             if (LocalLeg != null)
             {

@@ -65,12 +65,12 @@ namespace DraviLix
 
             m_TransactionContainer.Start(EPShared.LocalRM.GetString("GetFamilyInformationTransaction"));
 
-            IxteRel LastPoint = new IxteRel();
+            Eps_Point LastPoint = new Eps_Point();
             FamilySymbol CurrentSymbol = null;
             FamilyInstance CurrentInstance = null;
-            List<IxteRel> PointsList = null;
+            List<Eps_Point> PointsList = null;
             LocationPoint CurrentLocationPoint = null;
-            IxteRel CurrentPoint = null;
+            Eps_Point CurrentPoint = null;
             
             m_FamilySymbolIterator.Reset();
             while (m_FamilySymbolIterator.MoveNext())
@@ -93,11 +93,11 @@ namespace DraviLix
                         {
                             if (PointsList == null)
                             {
-                                PointsList = new List<IxteRel>();
+                                PointsList = new List<Eps_Point>();
                             }
 
                             CurrentLocationPoint = CurrentInstance.Location as LocationPoint;
-                            CurrentPoint = new IxteRel(CurrentLocationPoint.Point);
+                            CurrentPoint = new Eps_Point(CurrentLocationPoint.Point);
                             // Instances standing at the same location are counted once per type.
                             if (!RevitUtility.IsPointInPointList(CurrentPoint, PointsList))
                             {
@@ -363,7 +363,7 @@ namespace DraviLix
             return true;
         }
 
-        private bool GetSinglePoint(ref ElementSet _InstanceSet, ref List<IxteRel> _PointList)
+        private bool GetSinglePoint(ref ElementSet _InstanceSet, ref List<Eps_Point> _PointList)
         {
             
             ElementSet SelectionSet = null;
@@ -380,7 +380,7 @@ namespace DraviLix
 
             FamilyInstance CurrentFamilyInstance;
             LocationPoint CurrentLocationPoint;
-            IxteRel CurrentPoint;
+            Eps_Point CurrentPoint;
 
             foreach (Element CurrentElement in SelectionSet)
             {
@@ -390,7 +390,7 @@ namespace DraviLix
                 if (CurrentFamilyInstance != null && CurrentFamilyInstance.Symbol != null && CurrentFamilyInstance.Symbol.Category != null &&
                     CurrentFamilyInstance.Symbol.Category.Id.IntegerValue == BuiltInCategory.OST_Planting.GetHashCode() && CurrentLocationPoint != null)
                 {
-                    CurrentPoint = new IxteRel(CurrentLocationPoint.Point);
+                    CurrentPoint = new Eps_Point(CurrentLocationPoint.Point);
                     // A second plant at the same location as one already picked is reported and
                     // left out, so each location is changed once.
                     if (!RevitUtility.IsPointInPointList(CurrentPoint, _PointList))
@@ -416,7 +416,7 @@ namespace DraviLix
         /// Unlike the single pick, window selection drops non-plants and repeated locations without
         /// any message.
         /// </summary>
-        private bool GetWindowPoints(ref ElementSet _InstanceSet, ref List<IxteRel> _PointList)
+        private bool GetWindowPoints(ref ElementSet _InstanceSet, ref List<Eps_Point> _PointList)
         {
             ElementSet SelectionSet = null;
             if (!RevitUtility.GetElementsFromProject(this.m_Document, EPShared.LocalRM.GetString("PickPlantsMessage"), ref SelectionSet, true,
@@ -428,7 +428,7 @@ namespace DraviLix
 
             FamilyInstance CurrentFamilyInstance;
             LocationPoint CurrentLocationPoint;
-            IxteRel CurrentPoint;
+            Eps_Point CurrentPoint;
 
             m_Document.Regenerate();
 
@@ -440,7 +440,7 @@ namespace DraviLix
                 if (CurrentFamilyInstance != null && CurrentFamilyInstance.Symbol != null && CurrentFamilyInstance.Symbol.Category != null &&
                     CurrentFamilyInstance.Symbol.Category.Id.IntegerValue == BuiltInCategory.OST_Planting.GetHashCode() && CurrentLocationPoint != null)
                 {
-                    CurrentPoint = new IxteRel(CurrentLocationPoint.Point);
+                    CurrentPoint = new Eps_Point(CurrentLocationPoint.Point);
                     if (!RevitUtility.IsPointInPointList(CurrentPoint, _PointList))
                     {
                         _PointList.Add(CurrentPoint);
@@ -453,7 +453,7 @@ namespace DraviLix
             return true;
         }
 
-        private bool GetAllPointsWithType(ref ElementSet _InstanceSet, ref List<IxteRel> _PointList)
+        private bool GetAllPointsWithType(ref ElementSet _InstanceSet, ref List<Eps_Point> _PointList)
         {
             FilteredElementCollector m_FamilyCollector = new FilteredElementCollector(this.m_Document);
             IList<Element> m_FamilyInstanceList = m_FamilyCollector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Planting).ToElements();
@@ -464,7 +464,7 @@ namespace DraviLix
 
             FamilyInstance CurrentFamilyInstance;
             LocationPoint CurrentLocationPoint;
-            IxteRel CurrentPoint;
+            Eps_Point CurrentPoint;
 
             foreach (Element CurrentElement in m_FamilyInstanceList)
             {
@@ -479,7 +479,7 @@ namespace DraviLix
                     CurrentFamilyInstance.Symbol.Category != null &&
                     CurrentFamilyInstance.Symbol.Category.Id.IntegerValue == BuiltInCategory.OST_Planting.GetHashCode() && CurrentLocationPoint != null)
                 {
-                    CurrentPoint = new IxteRel(CurrentLocationPoint.Point);
+                    CurrentPoint = new Eps_Point(CurrentLocationPoint.Point);
                     if (!RevitUtility.IsPointInPointList(CurrentPoint, _PointList))
                     {
                         _PointList.Add(CurrentPoint);
@@ -511,7 +511,7 @@ namespace DraviLix
             m_TransactionContainer.Start(EPShared.LocalRM.GetString("ModifyPlantsTransaction"));
             
             ElementSet InstanceSet = new ElementSet();
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
             
             if (m_DisplayForm.SelectionSetChecked)
             {

@@ -1207,7 +1207,7 @@ namespace DraviLix {
             string strPrompt = EPShared.LocalRM.GetString("PickStartPointPrompt");
             bool bModify = false;
             ElementSet TempElementSet = new ElementSet();
-            IxteRel StartPntBoxMarker = null, EndPntBoxMarker = null;
+            Eps_Point StartPntBoxMarker = null, EndPntBoxMarker = null;
             Eps_Line Line = null; Eps_Leg postLeg = null;
             ModelCurve CurveElement = null;
             bool bKeepGoing = true; double _dAng = 0.0, _dDist = 0.0;
@@ -1277,12 +1277,12 @@ namespace DraviLix {
                         // Two lines through the picked point form a cross marker of size
                         // m_dMarkerHeight. They are tracked in TempElementSet and deleted on the
                         // next pick or on exit.
-                        Line.StartPnt = new IxteRel(StartPntBoxMarker.x + (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
-                        Line.EndPnt = new IxteRel(StartPntBoxMarker.x - (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
+                        Line.StartPnt = new Eps_Point(StartPntBoxMarker.x + (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
+                        Line.EndPnt = new Eps_Point(StartPntBoxMarker.x - (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
                         CurveElement = RevitUtility.NewModelCurve(m_Document, Line);
                         TempElementSet.Insert(CurveElement);
-                        Line.StartPnt = new IxteRel(StartPntBoxMarker.x, StartPntBoxMarker.y + (m_dMarkerHeight / 2.0), 0.0);
-                        Line.EndPnt = new IxteRel(StartPntBoxMarker.x, StartPntBoxMarker.y - (m_dMarkerHeight / 2.0), 0.0);
+                        Line.StartPnt = new Eps_Point(StartPntBoxMarker.x, StartPntBoxMarker.y + (m_dMarkerHeight / 2.0), 0.0);
+                        Line.EndPnt = new Eps_Point(StartPntBoxMarker.x, StartPntBoxMarker.y - (m_dMarkerHeight / 2.0), 0.0);
                         CurveElement = RevitUtility.NewModelCurve(m_Document, Line);
                         TempElementSet.Insert(CurveElement);
                         m_TransactionContainer.EndTransaction();
@@ -1306,8 +1306,8 @@ namespace DraviLix {
             bool bModify = false, bKeepGoing = true;
             double dOldRotateAng = 0.0, dNewRotateAng = 0.0;
             ElementSet TempElementSet = new ElementSet();
-            IxteRel StartPntBoxMarker = null, EndPntBoxMarker = null;
-            IxteRel StartRotAngPnt = null, EndRotAngPnt = null;
+            Eps_Point StartPntBoxMarker = null, EndPntBoxMarker = null;
+            Eps_Point StartRotAngPnt = null, EndRotAngPnt = null;
             ModelCurve CurveElement = null;
             Eps_Line Line = null; Eps_Leg postLeg = null;
 
@@ -1374,8 +1374,8 @@ namespace DraviLix {
                     else if (EndPntBoxMarker != null) {
                         m_TransactionContainer.BeginTransaction();
                         Line = new Eps_Line();
-                        Line.StartPnt = new IxteRel(EndPntBoxMarker);
-                        Line.EndPnt = new IxteRel(StartPntBoxMarker);
+                        Line.StartPnt = new Eps_Point(EndPntBoxMarker);
+                        Line.EndPnt = new Eps_Point(StartPntBoxMarker);
                         CurveElement = RevitUtility.NewModelCurve(m_Document, Line);
                         TempElementSet.Insert(CurveElement);
                         m_TransactionContainer.EndTransaction();
@@ -1385,12 +1385,12 @@ namespace DraviLix {
                     else {
                         m_TransactionContainer.BeginTransaction();
                         Line = new Eps_Line();
-                        Line.StartPnt = new IxteRel(StartPntBoxMarker.x + (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
-                        Line.EndPnt = new IxteRel(StartPntBoxMarker.x - (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
+                        Line.StartPnt = new Eps_Point(StartPntBoxMarker.x + (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
+                        Line.EndPnt = new Eps_Point(StartPntBoxMarker.x - (m_dMarkerHeight / 2.0), StartPntBoxMarker.y, 0.0);
                         CurveElement = RevitUtility.NewModelCurve(m_Document, Line);
                         TempElementSet.Insert(CurveElement);
-                        Line.StartPnt = new IxteRel(StartPntBoxMarker.x, StartPntBoxMarker.y + (m_dMarkerHeight / 2.0), 0.0);
-                        Line.EndPnt = new IxteRel(StartPntBoxMarker.x, StartPntBoxMarker.y - (m_dMarkerHeight / 2.0), 0.0);
+                        Line.StartPnt = new Eps_Point(StartPntBoxMarker.x, StartPntBoxMarker.y + (m_dMarkerHeight / 2.0), 0.0);
+                        Line.EndPnt = new Eps_Point(StartPntBoxMarker.x, StartPntBoxMarker.y - (m_dMarkerHeight / 2.0), 0.0);
                         CurveElement = RevitUtility.NewModelCurve(m_Document, Line);
                         TempElementSet.Insert(CurveElement);
                         m_TransactionContainer.EndTransaction();
@@ -1422,14 +1422,14 @@ namespace DraviLix {
                 Elevation = myProjectPosition.Elevation;
             }
 
-            List<IxteRel> IntersectionStationIxteRelList = new List<IxteRel>();
+            List<Eps_Point> IntersectionStationPointList = new List<Eps_Point>();
             TopographySurfaceManagement.FindAllGradeAndElevationPointsInIntersection(m_Document, m_ProposedSurface,
                 m_TransactionContainer, m_bFindIntersectionStations, m_FamilyInstanceComponentWrapper, m_AllSiteComponentList,
-                ref IntersectionStationIxteRelList);
+                ref IntersectionStationPointList);
 
             string strPrompt = EPShared.LocalRM.GetString("PickElevationGradePointPrompt"); //"Pick line segment to set a new grade or a new elevation for line segment";
             Eps_Leg preLeg = null, postLeg = null, newPostLeg = null;
-            bool bModified = false; IxteRel GBMarker = null;
+            bool bModified = false; Eps_Point GBMarker = null;
             bool bKeepGoing = true;
             bool bReversed = false;
             double dMarkerHeight = m_dMarkerHeight;
@@ -1439,7 +1439,7 @@ namespace DraviLix {
                 postLeg = null; newPostLeg = null;
                 bKeepGoing = RevitUtility.BreakApartLeg(m_Document, m_TransactionContainer, dMarkerHeight, 
                     m_FamilyInstanceComponentWrapper.ProposedLeg, ref postLeg, ref newPostLeg, ref bReversed, 
-                    ref bPntFromIntersection, ref GBMarker, strPrompt, IntersectionStationIxteRelList);
+                    ref bPntFromIntersection, ref GBMarker, strPrompt, IntersectionStationPointList);
 
                 m_Document.Regenerate();
                 if (bKeepGoing == true) {
@@ -1564,8 +1564,8 @@ namespace DraviLix {
                             // 0.05 × 50.0 = 2.5, which is added to the fixed end's elevation.
                             _dNewLength = _dGrade * _dStartLength;
 
-                            IxteRel NewStartPnt = new IxteRel();
-                            IxteRel NewEndPnt = new IxteRel();
+                            Eps_Point NewStartPnt = new Eps_Point();
+                            Eps_Point NewEndPnt = new Eps_Point();
                             if (postLeg != null) {
                                 preLeg = postLeg;
                                 while (preLeg.Next != null) {
@@ -1584,7 +1584,7 @@ namespace DraviLix {
                                         NewStartPnt.z = newPostLeg.Line.EndPnt.z + _dNewLength;
                                     }
                                     else {
-                                        NewStartPnt = new IxteRel(preLeg.Line.StartPnt);
+                                        NewStartPnt = new Eps_Point(preLeg.Line.StartPnt);
                                     }
                                 }
                                 else if (preLeg.Arc != null) {
@@ -1594,7 +1594,7 @@ namespace DraviLix {
                                         NewStartPnt.z = newPostLeg.Arc.EndPnt.z + _dNewLength;
                                     }
                                     else {
-                                        NewStartPnt = new IxteRel(preLeg.Arc.StartPnt);
+                                        NewStartPnt = new Eps_Point(preLeg.Arc.StartPnt);
                                     }
                                 }
                                 if (bReversed) {
@@ -1620,7 +1620,7 @@ namespace DraviLix {
                                         NewEndPnt.z = _dNewLength + preLeg.Line.StartPnt.z;
                                     }
                                     else {
-                                        NewEndPnt = new IxteRel(newPostLeg.Line.EndPnt);
+                                        NewEndPnt = new Eps_Point(newPostLeg.Line.EndPnt);
                                     }
                                     preLeg = new Eps_Leg();
                                     preLeg.Line = new Eps_Line();
@@ -1634,7 +1634,7 @@ namespace DraviLix {
                                         NewEndPnt.z = _dNewLength + preLeg.Arc.StartPnt.z;
                                     }
                                     else {
-                                        NewEndPnt = new IxteRel(newPostLeg.Arc.EndPnt);
+                                        NewEndPnt = new Eps_Point(newPostLeg.Arc.EndPnt);
                                     }
                                     preLeg = new Eps_Leg();
                                     preLeg.Arc = new Eps_Arc(newPostLeg.Arc);
@@ -1730,7 +1730,7 @@ namespace DraviLix {
             }
             string strPrompt = EPShared.LocalRM.GetString("PickAddVertexPointPrompt"); // "Pick a location to add a vertex";
             bool bModify = false;
-            IxteRel VertexPnt = null;
+            Eps_Point VertexPnt = null;
             Eps_Leg newL = null;
             bool bKeepGoing = true;
             while (bKeepGoing == true) {
@@ -1748,7 +1748,7 @@ namespace DraviLix {
                     if (m_FamilyInstanceComponentWrapper.ParkingLotBreaklineElementList != null &&
                         m_FamilyInstanceComponentWrapper.ParkingLotBreaklineElementList.Count > 0) {
                         ElementSet RemoveSet = new ElementSet();
-                        List<IxteRel> LineMarkerList = new List<IxteRel>();
+                        List<Eps_Point> LineMarkerList = new List<Eps_Point>();
                         int nOriginalMarkerCount = 0;
                         for (int i = m_FamilyInstanceComponentWrapper.ParkingLotBreaklineList.Count - 1; i >= 0; i--) {
                             Eps_Leg tempLeg = m_FamilyInstanceComponentWrapper.ParkingLotBreaklineList[i];
@@ -1811,7 +1811,7 @@ namespace DraviLix {
                         if (m_FamilyInstanceComponentWrapper.ParkingLotBreaklineElementList != null &&
                             m_FamilyInstanceComponentWrapper.ParkingLotBreaklineElementList.Count > 0) {
                             ElementSet RemoveSet = new ElementSet();
-                            List<IxteRel> LineMarkerList = new List<IxteRel>();
+                            List<Eps_Point> LineMarkerList = new List<Eps_Point>();
                             int nOriginalMarkerCount = 0;
                             for (int i = m_FamilyInstanceComponentWrapper.ParkingLotBreaklineList.Count - 1; i >= 0; i--) {
                                 Eps_Leg tempLeg = m_FamilyInstanceComponentWrapper.ParkingLotBreaklineList[i];
@@ -1961,7 +1961,7 @@ namespace DraviLix {
         private bool AddBreaklinesToSiteAlignmentElement() {
             if (m_FamilyInstanceComponentWrapper.ProposedLeg == null) { return false; }
             Eps_Leg CurrentBreaklineLeg = null;
-            List<IxteRel> LineMarkerList = new List<IxteRel>();
+            List<Eps_Point> LineMarkerList = new List<Eps_Point>();
             string strPrompt = string.Empty;
             bool bModified = false;
             DialogResult DiaResult = DialogResult.Retry;
@@ -1978,7 +1978,7 @@ namespace DraviLix {
                         strMessage = EPShared.LocalRM.GetString("PointNotInProposedBoundaryMessage");
                         Surface = m_ProposedSurface;
                     }
-                    IxteRel PickPoint = new IxteRel();
+                    Eps_Point PickPoint = new Eps_Point();
                     RevitUtility.GetPointFromProject(m_Document, 
                         EPShared.LocalRM.GetString("PickPointPrompt"), ref PickPoint, false);
                     double _dElev = 0.0;
@@ -1995,7 +1995,7 @@ namespace DraviLix {
                     if (!_AddBreaklineForm.ExistingHostLineChecked) {
                         strPrompt = EPShared.LocalRM.GetString("PickStartPointPrompt");
                         Eps_Leg firstBreaklineLeg = null, breaklineLeg = null, tmpBreaklineLeg = null;
-                        IxteRel StartPntBoxMarker = null, EndPntBoxMarker = null;
+                        Eps_Point StartPntBoxMarker = null, EndPntBoxMarker = null;
                         Eps_Line Line = null;
                         bool bKeepGoing = true;
                         while (bKeepGoing == true) {
@@ -2018,15 +2018,15 @@ namespace DraviLix {
                                         Eps_Arc newCurve = new Eps_Arc();
                                         if (RevitGeometry.SolveArcFromTangentLines(CurrentBreaklineLeg.Last.Line, Line, _dRadius, ref newCurve, true) == (int)ReturnCodes.SUCCESS) {
                                             tmpBreaklineLeg.Line = new Eps_Line();
-                                            tmpBreaklineLeg.Line.StartPnt = new IxteRel(CurrentBreaklineLeg.Last.Line.StartPnt);
-                                            tmpBreaklineLeg.Line.EndPnt = new IxteRel(newCurve.StartPnt);
+                                            tmpBreaklineLeg.Line.StartPnt = new Eps_Point(CurrentBreaklineLeg.Last.Line.StartPnt);
+                                            tmpBreaklineLeg.Line.EndPnt = new Eps_Point(newCurve.StartPnt);
                                             breaklineLeg = Eps_Leg.SingleLeg(tmpBreaklineLeg);
                                             tmpBreaklineLeg = new Eps_Leg();
                                             tmpBreaklineLeg.Arc = new Eps_Arc(newCurve);
                                             breaklineLeg.Last.Next = Eps_Leg.SingleLeg(tmpBreaklineLeg);
                                             tmpBreaklineLeg = new Eps_Leg();
                                             tmpBreaklineLeg.Line = new Eps_Line();
-                                            tmpBreaklineLeg.Line.StartPnt = new IxteRel(newCurve.EndPnt);
+                                            tmpBreaklineLeg.Line.StartPnt = new Eps_Point(newCurve.EndPnt);
                                             tmpBreaklineLeg.Line.EndPnt = StartPntBoxMarker;
                                             breaklineLeg.Last.Next = Eps_Leg.SingleLeg(tmpBreaklineLeg);
                                             firstBreaklineLeg = Eps_Leg.CopyLeg(CurrentBreaklineLeg);
@@ -2089,8 +2089,8 @@ namespace DraviLix {
                             if (RevitGeometry.SolveArcFromTangentLines(CurrentBreaklineLeg.Last.Line, CurrentBreaklineLeg.Line,
                                 _dRadius, ref newCurve, true) == (int)ReturnCodes.SUCCESS) {
                                 tmpBreaklineLeg.Line = new Eps_Line();
-                                tmpBreaklineLeg.Line.StartPnt = new IxteRel(CurrentBreaklineLeg.Last.Line.StartPnt);
-                                tmpBreaklineLeg.Line.EndPnt = new IxteRel(newCurve.StartPnt);
+                                tmpBreaklineLeg.Line.StartPnt = new Eps_Point(CurrentBreaklineLeg.Last.Line.StartPnt);
+                                tmpBreaklineLeg.Line.EndPnt = new Eps_Point(newCurve.StartPnt);
                                 breaklineLeg = Eps_Leg.SingleLeg(tmpBreaklineLeg);
                                 tmpBreaklineLeg = new Eps_Leg();
                                 tmpBreaklineLeg.Arc = new Eps_Arc(newCurve);
@@ -2101,8 +2101,8 @@ namespace DraviLix {
                                     if (CurrentBreaklineLeg == null) {
                                         tmpBreaklineLeg = new Eps_Leg();
                                         tmpBreaklineLeg.Line = new Eps_Line();
-                                        tmpBreaklineLeg.Line.StartPnt = new IxteRel(newCurve.EndPnt);
-                                        tmpBreaklineLeg.Line.EndPnt = new IxteRel(firstBreaklineLeg.Line.EndPnt);
+                                        tmpBreaklineLeg.Line.StartPnt = new Eps_Point(newCurve.EndPnt);
+                                        tmpBreaklineLeg.Line.EndPnt = new Eps_Point(firstBreaklineLeg.Line.EndPnt);
                                         CurrentBreaklineLeg = Eps_Leg.SingleLeg(tmpBreaklineLeg);
                                     }
                                     else { CurrentBreaklineLeg.Last.Next = Eps_Leg.SingleLeg(firstBreaklineLeg); }
@@ -2371,7 +2371,7 @@ namespace DraviLix {
             ElementSet ExistingElementSet = null;
             Eps_Leg CurrentLeg = null;
             TopographySurfaceContainer BoundaryTopographySurface = null;
-            List<IxteRel> AllOrigVertices = null, AllFinalPoints = null, ParkingLotFinalPoints = null;
+            List<Eps_Point> AllOrigVertices = null, AllFinalPoints = null, ParkingLotFinalPoints = null;
             List<IntersectionStationContainer> leftOrigIntersectionStations = null, centerOrigIntersectionStations = null,
                                                rightOrigIntersectionStations = null;
             List<IntersectionContainer> intersectionList = null;
@@ -2486,7 +2486,7 @@ namespace DraviLix {
                 //process the PointWipeout points for modifying the base toposurface
                 if ((m_CurrentFamilyType == IxnelixID.PointWipeout) && m_PointWipeoutDisplayForm.ShowAffectedPointsChecked &&
                     (m_FamilyInstanceComponentWrapper.ProposedLeg != null)) {
-                    List<IxteRel> PointsToBeRemovedFromBase = m_ProposedSurface.GetAllVertices();
+                    List<Eps_Point> PointsToBeRemovedFromBase = m_ProposedSurface.GetAllVertices();
                     RevitGeometry.GetAllPointsInBoundary(ref PointsToBeRemovedFromBase, m_FamilyInstanceComponentWrapper.ProposedLeg, null);
                     if (PointsToBeRemovedFromBase.Count > 0) {
                         ElementSet AffectedPointElementSet = new ElementSet();
@@ -2494,15 +2494,15 @@ namespace DraviLix {
                         m_TransactionContainer.BeginTransaction();
                         for (int j = 0; j < PointsToBeRemovedFromBase.Count; j++) {
                             CenterMarker = new Eps_Line();
-                            CenterMarker.StartPnt = new IxteRel(PointsToBeRemovedFromBase[j].x + 5.0, PointsToBeRemovedFromBase[j].y, 0.0);
-                            CenterMarker.EndPnt = new IxteRel(PointsToBeRemovedFromBase[j].x - 5.0, PointsToBeRemovedFromBase[j].y, 0.0);
+                            CenterMarker.StartPnt = new Eps_Point(PointsToBeRemovedFromBase[j].x + 5.0, PointsToBeRemovedFromBase[j].y, 0.0);
+                            CenterMarker.EndPnt = new Eps_Point(PointsToBeRemovedFromBase[j].x - 5.0, PointsToBeRemovedFromBase[j].y, 0.0);
                             CurveMarker = RevitUtility.NewModelCurve(m_Document, CenterMarker);
                             if (m_MassLineSubCategory != null) {
                                 CurveMarker.LineStyle = m_MassLineSubCategory.GetGraphicsStyle(GraphicsStyleType.Projection);
                             }
                             AffectedPointElementSet.Insert(CurveMarker);
-                            CenterMarker.StartPnt = new IxteRel(PointsToBeRemovedFromBase[j].x, PointsToBeRemovedFromBase[j].y + 5.0, 0.0);
-                            CenterMarker.EndPnt = new IxteRel(PointsToBeRemovedFromBase[j].x, PointsToBeRemovedFromBase[j].y - 5.0, 0.0);
+                            CenterMarker.StartPnt = new Eps_Point(PointsToBeRemovedFromBase[j].x, PointsToBeRemovedFromBase[j].y + 5.0, 0.0);
+                            CenterMarker.EndPnt = new Eps_Point(PointsToBeRemovedFromBase[j].x, PointsToBeRemovedFromBase[j].y - 5.0, 0.0);
                             CurveMarker = RevitUtility.NewModelCurve(m_Document, CenterMarker);
                             if (m_MassLineSubCategory != null) {
                                 CurveMarker.LineStyle = m_MassLineSubCategory.GetGraphicsStyle(GraphicsStyleType.Projection);
@@ -2530,7 +2530,7 @@ namespace DraviLix {
                     // processed in that order.
                     m_AllSiteComponentList.Sort(_FamilyInstanceComponentWrapperComparer);
                 }
-                AllOrigVertices = new List<IxteRel>(); AllFinalPoints = new List<IxteRel>();
+                AllOrigVertices = new List<Eps_Point>(); AllFinalPoints = new List<Eps_Point>();
 
                 TopographySurfaceManagement.SetupAllIntersectionStationsForSelectedSiteComponent(m_Document, m_ProposedSurface, 
                     m_TransactionContainer, m_bFindIntersectionStations, ref m_FamilyInstanceComponentWrapper, ref m_AllSiteComponentList);
@@ -3100,7 +3100,7 @@ namespace DraviLix {
 
                     if ((TempSurface.SubregionBuildingPadList != null) && (TempSurface.SubregionBuildingPadList.Count > 0)) {
                         List<TopographySurfaceContainer> MainSurfaceList = TopographySurfaceManagement.FindAllMainSurfaces(m_Document, true);
-                        IxteRel MoveAdjustmentPoint = TopographySurfaceManagement.FindToposurfaceAdjustmentPoint(m_ProposedSurface,
+                        Eps_Point MoveAdjustmentPoint = TopographySurfaceManagement.FindToposurfaceAdjustmentPoint(m_ProposedSurface,
                             MainSurfaceList);
                         // The proposed surface is shifted by the adjustment point, the subregions
                         // and pads are arrayed with a count of 2 anchored on the second member,

@@ -24,7 +24,7 @@ namespace DraviLix
         private class PlacedItem
         {
             public FamilySymbol Type;
-            public IxteRel Point;
+            public Eps_Point Point;
             public double Direction;
             public Element Element;
             public List<FamilyInstance> ExistingList;

@@ -524,8 +524,8 @@ namespace DraviLix
 
                 Eps_Leg legs = null;
                 Eps_Leg CurLeg = null;
-                IxteRel CurrentPoint = null;
-                IxteRel LastPoint = null;
+                Eps_Point CurrentPoint = null;
+                Eps_Point LastPoint = null;
                 bool bContinue = true;
 
                 // Picks points until the user stops picking; each pair of consecutive points
@@ -720,8 +720,8 @@ namespace DraviLix
                                 Eps_Line firstLine = null;
                                 Eps_Line secondLine = null;
                                 Eps_Line evalLine = new Eps_Line();
-                                evalLine.StartPnt = new IxteRel(realCurve.GetEndPoint(0));
-                                evalLine.EndPnt = new IxteRel(realCurve.GetEndPoint(1));
+                                evalLine.StartPnt = new Eps_Point(realCurve.GetEndPoint(0));
+                                evalLine.EndPnt = new Eps_Point(realCurve.GetEndPoint(1));
                                 // Area mode uses the whole line for both halves, taking only the
                                 // direction from EvaluateLine.
                                 if (m_ParkingLotPlacementForm.ParkingAreaChecked)

@@ -1236,10 +1236,10 @@ namespace DraviLix
         /// </summary>
         private void GetPlantParameters()
         {
-            List<IxteRel> ptArray = null;
+            List<Eps_Point> ptArray = null;
             LocationPoint locationPoint = null;
-            IxteRel ptInsert = new IxteRel();
-            IxteRel ptElement = null;
+            Eps_Point ptInsert = new Eps_Point();
+            Eps_Point ptElement = null;
             FamilyInstance newInstance = null;
             FamilySymbol SelectedSymbol = m_PlantNameComboBox.SelectedItem as FamilySymbol;
 
@@ -1263,13 +1263,13 @@ namespace DraviLix
                         {
                             if (ptArray == null)
                             {
-                                ptArray = new List<IxteRel>();
+                                ptArray = new List<Eps_Point>();
                             }
 
                             // This assumes each planting instance has a point location; the
                             // as-cast is dereferenced without a null check.
                             locationPoint = newInstance.Location as LocationPoint;
-                            ptElement = new IxteRel(locationPoint.Point);
+                            ptElement = new Eps_Point(locationPoint.Point);
                             if (!RevitUtility.IsPointInPointList(ptElement, ptArray))
                             {
                                 ptArray.Add(ptElement);

@@ -412,9 +412,9 @@ namespace DraviLix
     /// Counts two points as duplicates when the shared 2D duplicate check says so; a null on either
     /// side is never equal, not even null against null.
     /// </summary>
-    public class PointEqualityComparer : IEqualityComparer<IxteRel>
+    public class PointEqualityComparer : IEqualityComparer<Eps_Point>
     {
-        bool IEqualityComparer<IxteRel>.Equals(IxteRel x, IxteRel y)
+        bool IEqualityComparer<Eps_Point>.Equals(Eps_Point x, Eps_Point y)
         {
             if (null == x || null == y)
             {
@@ -428,7 +428,7 @@ namespace DraviLix
         /// Equality is tested in 2D and may allow a tolerance, so no coordinate can be hashed
         /// safely. Every point gets the same hash and Equals alone decides duplicates.
         /// </summary>
-        int IEqualityComparer<IxteRel>.GetHashCode(IxteRel obj)
+        int IEqualityComparer<Eps_Point>.GetHashCode(Eps_Point obj)
         {
             return 0;
         }

@@ -133,7 +133,7 @@ namespace DraviLix
         }
 
         // Pick single plants.
-        private bool GetSinglePoint(ref ElementSet _InstanceSet, ref List<IxteRel> _PointList)
+        private bool GetSinglePoint(ref ElementSet _InstanceSet, ref List<Eps_Point> _PointList)
         {
             ElementSet elementSet = null;
             if (RevitUtility.GetElementsFromProject(m_Document, LocalRM.GetString("PickPlantsMessage"), ref elementSet, true, PickMethod.PickObjects)
@@ -151,7 +151,7 @@ namespace DraviLix
                         && fs.Symbol.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Planting
                         && null != lp)
                     {
-                        IxteRel ixteRel = new IxteRel(lp.Point);
+                        Eps_Point ixteRel = new Eps_Point(lp.Point);
                         // Duplicates are judged by location point, not by element: a second
                         // instance at the same point as one already recorded is refused and
                         // reported.
@@ -184,7 +184,7 @@ namespace DraviLix
         }
 
         // Pick multiple plants.
-        private bool GetWindowPoints(ref ElementSet _InstanceSet, ref List<IxteRel> _PointList)
+        private bool GetWindowPoints(ref ElementSet _InstanceSet, ref List<Eps_Point> _PointList)
         {
             ElementSet elementSet = null;
             if (RevitUtility.GetElementsFromProject(m_Document, LocalRM.GetString("PickPlantsMessage"), ref elementSet, true, PickMethod.WindowSelect)
@@ -204,7 +204,7 @@ namespace DraviLix
                         {
                             if (null != lp)
                             {
-                                IxteRel ixteRel = new IxteRel(lp.Point);
+                                Eps_Point ixteRel = new Eps_Point(lp.Point);
                                 if (!RevitUtility.IsPointInPointList(ixteRel, _PointList))
                                 {
                                     _PointList.Add(ixteRel);
@@ -222,7 +222,7 @@ namespace DraviLix
             return true;
         }
 
-        private bool GetAllPointsWithType(ref ElementSet _InstanceSet, ref List<IxteRel> _PointList)
+        private bool GetAllPointsWithType(ref ElementSet _InstanceSet, ref List<Eps_Point> _PointList)
         {
             FilteredElementCollector collector = new FilteredElementCollector(m_Document);
             IList<Element> elemList = collector.OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Planting).ToElements();
@@ -242,7 +242,7 @@ namespace DraviLix
                         {
                             if (null != lp)
                             {
-                                IxteRel ixteRel = new IxteRel(lp.Point);
+                                Eps_Point ixteRel = new Eps_Point(lp.Point);
                                 if (!RevitUtility.IsPointInPointList(ixteRel, _PointList))
                                 {
                                     _PointList.Add(ixteRel);
@@ -274,7 +274,7 @@ namespace DraviLix
             {
                 // Record list of Points from Revit
                 ElementSet elementSet = new ElementSet();
-                List<IxteRel> ixteRelList = new List<IxteRel>();
+                List<Eps_Point> ixteRelList = new List<Eps_Point>();
                 // The radio options are checked in order, and only the first checked one is used;
                 // if none is checked the set is still replaced by an empty set.
                 if (m_DisplayForm.SelectionSetChecked)

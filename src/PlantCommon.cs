@@ -25,7 +25,7 @@ namespace DraviLix
         /// Called from each command, this method controls the picking of a plant that is in the model for the 
         /// current choosen plant that the user is already wanting to add to the model.
         /// </summary>
-        public static bool PickPlantToTag(Document _Document, ElementSet _FamilyList, ref IxteRel _PickPoint, ref FamilyInstance _FoundFamily)
+        public static bool PickPlantToTag(Document _Document, ElementSet _FamilyList, ref Eps_Point _PickPoint, ref FamilyInstance _FoundFamily)
         {
             // If there is only one plant in the list, then use it without asking the user to pick.
             if (_FamilyList.Size == 1)
@@ -38,7 +38,7 @@ namespace DraviLix
 
                     LocationPoint singleLocation = element.Location as LocationPoint;
                     if (singleLocation != null)
-                        _PickPoint = new IxteRel(singleLocation.Point);
+                        _PickPoint = new Eps_Point(singleLocation.Point);
 
                     return true;
                 }
@@ -77,9 +77,9 @@ namespace DraviLix
                                 // The picked plant counts as one of the placed set only if its
                                 // location matches one of them in plan within 1e-05. Z is ignored.
                                 if (location1 != null &&
-                                    EPShared.eplGeoE_ArePntsDuplicates2D(new IxteRel(location2.Point), new IxteRel(location1.Point), 1e-05))
+                                    EPShared.eplGeoE_ArePntsDuplicates2D(new Eps_Point(location2.Point), new Eps_Point(location1.Point), 1e-05))
                                 {
-                                    _PickPoint = new IxteRel(location2.Point);
+                                    _PickPoint = new Eps_Point(location2.Point);
                                     _FoundFamily = family1;
 
                                     return true;
@@ -203,7 +203,7 @@ namespace DraviLix
                     _Document.Regenerate();
 
                     FamilyInstance pickedSingleFamily = null;
-                    IxteRel pickSingleFamilyPoint = new IxteRel();
+                    Eps_Point pickSingleFamilyPoint = new Eps_Point();
 
                     // Pick the plant family that the tag is going to be placed on.
                     if (!PickPlantToTag(_Document, _FamilyList, ref pickSingleFamilyPoint, ref pickedSingleFamily))
@@ -222,11 +222,11 @@ namespace DraviLix
                             countParameter.Set(_FamilyList.Size);
 
                         // Set this values to null for the reitration loop.
-                        IxteRel leaderEndPoint = null;
-                        IxteRel leaderElbowPoint = null;
-                        IxteRel tagHeadPoint = null;
+                        Eps_Point leaderEndPoint = null;
+                        Eps_Point leaderElbowPoint = null;
+                        Eps_Point tagHeadPoint = null;
                         Eps_Line tagLine = null;
-                        IxteRel tempPoint = new IxteRel();
+                        Eps_Point tempPoint = new Eps_Point();
                         ElementSet leaderElementSet = new ElementSet();
                         ModelCurve leaderCurve = null;
 
@@ -286,8 +286,8 @@ namespace DraviLix
                         {
                             leaderEndPoint = pickSingleFamilyPoint;
 
-                            leaderElbowPoint = new IxteRel();
-                            tagHeadPoint = new IxteRel();
+                            leaderElbowPoint = new Eps_Point();
+                            tagHeadPoint = new Eps_Point();
 
                             // The elbow sits one tag spacing away at 135 degrees (3π/4 radians),
                             // and the head sits one more spacing away at 180 degrees, that is,
@@ -545,8 +545,8 @@ namespace DraviLix
                                 {
                                     int loop = 0;
 
-                                    IxteRel prevPoint = new IxteRel();
-                                    IxteRel nextPoint = new IxteRel();
+                                    Eps_Point prevPoint = new Eps_Point();
+                                    Eps_Point nextPoint = new Eps_Point();
                                     tempLeg = null;
 
                                     // We need to do this loop in twos so each segement it created in a leg in the element set.
@@ -556,7 +556,7 @@ namespace DraviLix
                                     // 4→6.
                                     for (loop = 0; loop < pointCount; loop += 2)
                                     {
-                                        nextPoint = new IxteRel(temporaryPoints[loop]);
+                                        nextPoint = new Eps_Point(temporaryPoints[loop]);
 
                                         if (loop > 0)
                                         {
@@ -587,7 +587,7 @@ namespace DraviLix
                                         segLeg = new Eps_Leg();
                                         segLeg.Line = new Eps_Line();
                                         segLeg.Line.StartPnt = prevPoint;
-                                        segLeg.Line.EndPnt = new IxteRel(temporaryPoints[pointCount - 1]);
+                                        segLeg.Line.EndPnt = new Eps_Point(temporaryPoints[pointCount - 1]);
 
                                         if (tempLeg == null)
                                         {
@@ -722,9 +722,9 @@ namespace DraviLix
             if (_BoundaryLeg == null)
                 return;
 
-            List<IxteRel> boundarylist = new List<IxteRel>();
-            IxteRel boundarymin = new IxteRel();
-            IxteRel boundarymax = new IxteRel();
+            List<Eps_Point> boundarylist = new List<Eps_Point>();
+            Eps_Point boundarymin = new Eps_Point();
+            Eps_Point boundarymax = new Eps_Point();
 
             // Get the min and max of the entire build spec boundary, since that is what we have to work inside of first.
             RevitGeometry.eplGeoE_FindMinMaxOfLegList(_BoundaryLeg, ref boundarymin, ref boundarymax);
@@ -883,7 +883,7 @@ namespace DraviLix
                     existingElement = _ExistingPlantList[0];
                     LocationPoint existingElementLocationPoint = existingElement.Location as LocationPoint;
 
-                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(boundarylist[loop], new IxteRel(existingElementLocationPoint.Point)))
+                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(boundarylist[loop], new Eps_Point(existingElementLocationPoint.Point)))
                     {
                         // Only X and Y move; the plant keeps its elevation.
                         XYZ difference = new XYZ(boundarylist[loop].XYZ.X - existingElementLocationPoint.Point.X, boundarylist[loop].XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
@@ -1036,7 +1036,7 @@ namespace DraviLix
         /// </summary>
         public static void PlaceSingleOnLeg(Document _Document, PlacementSettings _PlantPlacementSettings, Eps_Leg _Leg, FamilyInstance _ExistingPlant)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             Eps_Leg currentLeg = null;
             double distOnLeg = 0.0;
 
@@ -1194,7 +1194,7 @@ namespace DraviLix
                         newElement = _ExistingPlant;
                         LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                         {
                             XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                             ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -1367,7 +1367,7 @@ namespace DraviLix
                             newElement = _ExistingPlant;
                             LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                            if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                            if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                             {
                                 XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                                 ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -1505,7 +1505,7 @@ namespace DraviLix
 
         public static void PlaceCenterRowOnLeg(Document _Document, PlacementSettings _PlantPlacementSettings, Eps_Leg _Leg, List<Element> _OrigLegElementSet, List<FamilyInstance> _ExistingPlantList)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             Eps_Leg currentLeg = null;
             double dBearingHorzNextPnt = 0.0;
             double dDistHorzNextPnt = 0.0;
@@ -1517,7 +1517,7 @@ namespace DraviLix
                 return;
 
             ElementSet elementSet = new ElementSet();
-            List<IxteRel> lastPntList = new List<IxteRel>();
+            List<Eps_Point> lastPntList = new List<Eps_Point>();
 
             FamilyInstance newElement;
             double rndmDouble = 0.0;
@@ -1667,7 +1667,7 @@ namespace DraviLix
                                     newElement = _ExistingPlantList[0];
                                     LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                                     {
                                         XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                                         ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -1867,7 +1867,7 @@ namespace DraviLix
                                     newElement = _ExistingPlantList[0];
                                     LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                                     {
                                         XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                                         ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -2021,7 +2021,7 @@ namespace DraviLix
         // A method overload for ModifyPlant...
         public static void PlaceAltRowOnLeg(Document _Document, PlacementSettings _PlantPlacementSettings, Eps_Leg _Leg, List<FamilyInstance> _ExistingPlantList)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             Eps_Leg currentLeg = null;
             double dBearingHorzNextPnt = 0.0;
             double dDistHorzNextPnt = 0.0;
@@ -2035,7 +2035,7 @@ namespace DraviLix
                 return;
 
             ElementSet elementSet = new ElementSet();
-            List<IxteRel> lastPntList = new List<IxteRel>();
+            List<Eps_Point> lastPntList = new List<Eps_Point>();
 
             FamilyInstance newElement;
             double rndmDouble = 0.0;
@@ -2190,7 +2190,7 @@ namespace DraviLix
                                     newElement = _ExistingPlantList[0];
                                     LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                                    if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                                     {
                                         XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                                         ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -2404,7 +2404,7 @@ namespace DraviLix
                                     LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
                                     if (existingElementLocationPoint != null
-                                        && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                                        && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                                     {
                                         XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                                         ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -2565,7 +2565,7 @@ namespace DraviLix
 
         public static ElementSet PlaceCenterRowOnLine(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Line _Line, bool _bCreateGroupTag, List<FamilyInstance> _ExistingPlantList)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             double dBearingHorzNextPnt = 0.0;
             double dDistHorzNextPnt = 0.0;
             double distBetMarkers = 0.0;
@@ -2578,7 +2578,7 @@ namespace DraviLix
             EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(_Line.StartPnt, _Line.EndPnt, ref dDistHorzNextPnt);
 
             ElementSet elementSet = new ElementSet();
-            List<IxteRel> indexList = new List<IxteRel>();
+            List<Eps_Point> indexList = new List<Eps_Point>();
 
             FamilyInstance newElement = null;
             double rndmDouble = 0.0;
@@ -2684,7 +2684,7 @@ namespace DraviLix
                         newElement = _ExistingPlantList[0];
                         LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                         {
                             XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                             ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -2835,7 +2835,7 @@ namespace DraviLix
 
         public static ElementSet PlaceAltRowOnLine(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Line _Line, ref bool _bOffsetRight, bool _bCreateGroupTag, List<FamilyInstance> _ExistingPlantList)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             double dBearingHorzNextPnt = 0.0;
             double dDistHorzNextPnt = 0.0;
             double distBetMarkers = 0.0;
@@ -2849,7 +2849,7 @@ namespace DraviLix
             EPShared.eplGeoE_CalcHorzDistBtwnTwoPnts(_Line.StartPnt, _Line.EndPnt, ref dDistHorzNextPnt);
 
             ElementSet elementSet = new ElementSet();
-            List<IxteRel> indexList = new List<IxteRel>();
+            List<Eps_Point> indexList = new List<Eps_Point>();
 
             FamilyInstance newElement = null;
             double rndmDouble = 0.0;
@@ -2966,7 +2966,7 @@ namespace DraviLix
                         newElement = _ExistingPlantList[0];
                         LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                         {
                             XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                             ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -3104,7 +3104,7 @@ namespace DraviLix
         // A method overload for ModifyPlant...
         public static void PlaceCenterRowOnArc(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Arc _Arc, List<FamilyInstance> _ExistingPlantList)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             double distBetMarkers = 0.0;
             double dSpacing = _PlantPlacementSettings.PlantSpacing;
             double dDistHorzNextPnt = 0.0; // Final variable used to store the arc length for the setbacks...
@@ -3116,7 +3116,7 @@ namespace DraviLix
             dDistHorzNextPnt = _Arc.Radius * _Arc.Delta;
 
             ElementSet elementSet = new ElementSet();
-            List<IxteRel> indexList = new List<IxteRel>();
+            List<Eps_Point> indexList = new List<Eps_Point>();
 
             FamilyInstance newElement;
             double rndmDouble = 0.0;
@@ -3224,7 +3224,7 @@ namespace DraviLix
                         newElement = _ExistingPlantList[0];
                         LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                         {
                             XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                             ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -3358,7 +3358,7 @@ namespace DraviLix
         // A method overload for ModifyPlant...
         public static void PlaceAltRowOnArc(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Arc _Arc, List<FamilyInstance> _ExistingPlantList)
         {
-            IxteRel pnt = new IxteRel();
+            Eps_Point pnt = new Eps_Point();
             double dBearingHorzNextPnt = 0.0;
             bool bOffsetRight = true;
             double dSetback = _PlantPlacementSettings.SetbackSpacing;
@@ -3373,7 +3373,7 @@ namespace DraviLix
             dDistHorzNextPnt = _Arc.Radius * _Arc.Delta;
 
             ElementSet elementSet = new ElementSet();
-            List<IxteRel> indexList = new List<IxteRel>();
+            List<Eps_Point> indexList = new List<Eps_Point>();
 
             FamilyInstance newElement;
             double rndmDouble = 0.0;
@@ -3494,7 +3494,7 @@ namespace DraviLix
                         newElement = _ExistingPlantList[0];
                         LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new IxteRel(existingElementLocationPoint.Point)))
+                        if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(pnt, new Eps_Point(existingElementLocationPoint.Point)))
                         {
                             XYZ difference = new XYZ(pnt.XYZ.X - existingElementLocationPoint.Point.X, pnt.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                             ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);
@@ -3626,24 +3626,24 @@ namespace DraviLix
 
         // Later on we can add the others in here for the typical placement settings otherwise this
         // method is just here just to keep from having to change the currently called version above...
-        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, IxteRel originPoint)
+        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Point originPoint)
         {
             return PlaceSingleOnPoint(_Document, _PlantPlacementSettings, _Element, originPoint, true, null);
         }
 
-        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, IxteRel originPoint, FamilyInstance _ExistingPlant)
+        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Point originPoint, FamilyInstance _ExistingPlant)
         {
             return PlaceSingleOnPoint(_Document, _PlantPlacementSettings, _Element, originPoint, true, _ExistingPlant);
         }           
 
-        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, IxteRel originPoint, bool _bCreateTag)
+        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Point originPoint, bool _bCreateTag)
         {
             return PlaceSingleOnPoint(_Document, _PlantPlacementSettings, _Element, originPoint, _bCreateTag, null);
         }
 
         // Later on we can add the others in here for the typical placement settings otherwise this
         // method is just here just to keep from having to change the currently called version above...
-        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, IxteRel originPoint, bool _bCreateGroupTag, FamilyInstance _ExistingPlant)
+        public static FamilyInstance PlaceSingleOnPoint(Document _Document, PlacementSettings _PlantPlacementSettings, Element _Element, Eps_Point originPoint, bool _bCreateGroupTag, FamilyInstance _ExistingPlant)
         {
             double rndmDouble = 0.0;
             double tolDouble = 0.0;
@@ -3708,7 +3708,7 @@ namespace DraviLix
                 newElement = _ExistingPlant;
                 LocationPoint existingElementLocationPoint = newElement.Location as LocationPoint;
 
-                if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(originPoint, new IxteRel(existingElementLocationPoint.Point)))
+                if (existingElementLocationPoint != null && !EPShared.eplGeoE_ArePntsDuplicates3D(originPoint, new Eps_Point(existingElementLocationPoint.Point)))
                 {
                     XYZ difference = new XYZ(originPoint.XYZ.X - existingElementLocationPoint.Point.X, originPoint.XYZ.Y - existingElementLocationPoint.Point.Y, 0.0);
                     ElementTransformUtils.MoveElement(_Document, newElement.Id, difference);

@@ -73,12 +73,12 @@ namespace DraviLix
             // The scan below runs inside a transaction that is always rolled back after the loop,
             // so nothing from it reaches the model or the undo list.
             m_TransactionContainer.Start(EPShared.LocalRM.GetString("GetFamilyInformationTransaction"));
-            IxteRel CurPnt = new IxteRel();
+            Eps_Point CurPnt = new Eps_Point();
             FamilySymbol CurFamSym = null;
             FamilyInstance CurFamInst = null;
-            List <IxteRel> CurPntList = null;
+            List <Eps_Point> CurPntList = null;
             LocationPoint CurLocPnt = null;
-            IxteRel NewPnt = null;
+            Eps_Point NewPnt = null;
             // Reset puts the iterator before the first element so MoveNext starts from the
             // beginning.
             CurSymbolIterator.Reset();
@@ -104,13 +104,13 @@ namespace DraviLix
                                 {
                                     if (CurPntList == null)
                                     {
-                                        CurPntList = new List<IxteRel>();
+                                        CurPntList = new List<Eps_Point>();
                                     }
                                     CurLocPnt = CurFamInst.Location as LocationPoint;
                                     // A planting FamilyInstance is expected to have a
                                     // LocationPoint here. Any other location type gives null for
                                     // CurLocPnt.
-                                    NewPnt = new IxteRel(CurLocPnt.Point);
+                                    NewPnt = new Eps_Point(CurLocPnt.Point);
                                     if (!RevitUtility.IsPointInPointList(NewPnt, CurPntList))
                                     {
                                         CurPntList.Add(NewPnt);
@@ -457,8 +457,8 @@ namespace DraviLix
                 List<ModelCurve> NewCurveList = new List<ModelCurve>();
                 Eps_Leg FirstLeg = null;
                 Eps_Leg CurLeg = null;
-                IxteRel CurPnt = null;
-                IxteRel PrevPoint = null;                
+                Eps_Point CurPnt = null;
+                Eps_Point PrevPoint = null;                
                 bool bContinue = true;
                 while (bContinue)
                 {
@@ -606,13 +606,13 @@ namespace DraviLix
                             Arc CurArc = (Arc)CurCurve;
                             if (m_DisplayForm.SingleChecked)
                             {
-                                IxteRel CentralPnt = new IxteRel();
+                                Eps_Point CentralPnt = new Eps_Point();
                                 // An unbound arc is a full circle, so its centre is used. A bound
                                 // arc uses the point at half its length with zero offset; for an
                                 // arc 10 long that is station 5 on the arc.
                                 if (!CurArc.IsBound)
                                 {
-                                    CentralPnt = new IxteRel(CurArc.Center);
+                                    CentralPnt = new Eps_Point(CurArc.Center);
                                 }
                                 else
                                 {                                    
@@ -735,8 +735,8 @@ namespace DraviLix
                         {
                             if (m_DisplayForm.SingleChecked)
                             {
-                                IxteRel CentralPnt = new IxteRel();
-                                EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(new IxteRel(CurCurve.GetEndPoint(0)), new IxteRel(CurCurve.GetEndPoint(1)), ref CentralPnt);
+                                Eps_Point CentralPnt = new Eps_Point();
+                                EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(new Eps_Point(CurCurve.GetEndPoint(0)), new Eps_Point(CurCurve.GetEndPoint(1)), ref CentralPnt);
                                 PlantCommon.PlaceSingleOnPoint(m_Document, Settings, CurElement, CentralPnt);
                             }
                             //Do not allow a grove to be planted along an open curve since we are looking for a boundary and then filling in
@@ -756,8 +756,8 @@ namespace DraviLix
                                 // The selected line's end points are copied, so EvaluateLine can
                                 // change direction on the copy without touching the element.
                                 Eps_Line NewLine = new Eps_Line();
-                                NewLine.StartPnt = new IxteRel(CurCurve.GetEndPoint(0));
-                                NewLine.EndPnt = new IxteRel(CurCurve.GetEndPoint(1));
+                                NewLine.StartPnt = new Eps_Point(CurCurve.GetEndPoint(0));
+                                NewLine.EndPnt = new Eps_Point(CurCurve.GetEndPoint(1));
                                 if (!RevitUtility.EvaluateLine(m_Document, m_TransactionContainer, m_DisplayForm.PlantSpacing, ref NewLine))
                                 {
                                     return false;
@@ -826,7 +826,7 @@ namespace DraviLix
                             {
                                 //Handle a closed ellipse
                                 Ellipse CurEllipse = (Ellipse)CurCurve;
-                                PlantCommon.PlaceSingleOnPoint(m_Document, Settings, CurElement, new IxteRel(CurEllipse.Center));
+                                PlantCommon.PlaceSingleOnPoint(m_Document, Settings, CurElement, new Eps_Point(CurEllipse.Center));
                             }
                             else
                             {
@@ -836,15 +836,15 @@ namespace DraviLix
                                 if (numPnts > 1)
                                 {
                                     int CtrPnts = 0;
-                                    IxteRel PrevPnt = new IxteRel();
-                                    IxteRel NewPnt = new IxteRel();
+                                    Eps_Point PrevPnt = new Eps_Point();
+                                    Eps_Point NewPnt = new Eps_Point();
                                     CurLeg = null;
                                     Eps_Leg NewLeg = null;
                                     // Steps through every other tessellated point, so with 5
                                     // points the legs join points 0-2 and 2-4.
                                     for (CtrPnts = 0; CtrPnts < numPnts; CtrPnts += 2)
                                     {
-                                        NewPnt = new IxteRel(ptList[CtrPnts]);
+                                        NewPnt = new Eps_Point(ptList[CtrPnts]);
                                         if (CtrPnts > 0)
                                         {
                                             NewLeg = new Eps_Leg();
@@ -872,7 +872,7 @@ namespace DraviLix
                                         NewLeg = new Eps_Leg();
                                         NewLeg.Line = new Eps_Line();
                                         NewLeg.Line.StartPnt = PrevPnt;
-                                        NewLeg.Line.EndPnt = new IxteRel(ptList[numPnts - 1]);
+                                        NewLeg.Line.EndPnt = new Eps_Point(ptList[numPnts - 1]);
                                         if (CurLeg == null)
                                         {
                                             CurLeg = NewLeg;
@@ -921,7 +921,7 @@ namespace DraviLix
                         LocationPoint CurLocPoint = CurElement.Location as LocationPoint;
                         if (CurLocPoint != null)
                         {
-                            PlantCommon.PlaceSingleOnPoint(m_Document, Settings, CurElement, new IxteRel(CurLocPoint.Point));
+                            PlantCommon.PlaceSingleOnPoint(m_Document, Settings, CurElement, new Eps_Point(CurLocPoint.Point));
                             if (m_DisplayForm.DeleteExistingChecked)
                             {
                                 m_TransactionContainer.BeginTransaction();

@@ -10,20 +10,20 @@ namespace DraviLix
     public class ProjectPointsTopoSurfaceContainer
     {
         private TopographySurfaceContainer m_TopographySurfaceContainer;
-        private List<IxteRel> m_ProjectPoints;
+        private List<Eps_Point> m_ProjectPoints;
 
         public ProjectPointsTopoSurfaceContainer(TopographySurfaceContainer _TopographySurfaceContainer)
         {
             m_TopographySurfaceContainer = _TopographySurfaceContainer;
-            m_ProjectPoints = new List<IxteRel>();
+            m_ProjectPoints = new List<Eps_Point>();
         }
         /// <summary>
         /// Same as the first constructor, but the list starts with one point.
         /// </summary>
-        public ProjectPointsTopoSurfaceContainer(TopographySurfaceContainer _TopographySurfaceContainer, IxteRel _CurPoint)
+        public ProjectPointsTopoSurfaceContainer(TopographySurfaceContainer _TopographySurfaceContainer, Eps_Point _CurPoint)
         {
             m_TopographySurfaceContainer = _TopographySurfaceContainer;
-            m_ProjectPoints = new List<IxteRel>();
+            m_ProjectPoints = new List<Eps_Point>();
             m_ProjectPoints.Add(_CurPoint);
         }
 
@@ -32,7 +32,7 @@ namespace DraviLix
             get { return m_TopographySurfaceContainer; }
         }
 
-        public List<IxteRel> ProjectPoints
+        public List<Eps_Point> ProjectPoints
         {
             // The live list is returned, so callers' additions go straight into this container;
             // the setter replaces it entirely.

@@ -447,10 +447,10 @@ namespace DraviLix
             Eps_Leg CurrentLeg = null;
 
             // temporary work point
-            IxteRel PointA = new IxteRel();
+            Eps_Point PointA = new Eps_Point();
 
             // temporary work point
-            IxteRel PointB = new IxteRel();
+            Eps_Point PointB = new Eps_Point();
 
             // current building station position
             double dCurrentStation = 0.0;
@@ -518,7 +518,7 @@ namespace DraviLix
                         nArrayMax = TessellatedPoints.Count;
                         foreach (XYZ TessellatedPoint in TessellatedPoints)
                         {
-                            IxteRel TestPoint = new IxteRel(TessellatedPoint);
+                            Eps_Point TestPoint = new Eps_Point(TessellatedPoint);
 
                             // Always process the first, last, and at an arc increment point.
                             if ((nCounter % 5 != 0) && nCounter != 1 && nCounter != nArrayMax - 1)
@@ -760,10 +760,10 @@ namespace DraviLix
             Eps_Leg CurrentLeg = null;
 
             // temporary work point
-            IxteRel PointA = new IxteRel();
+            Eps_Point PointA = new Eps_Point();
 
             // temporary work point
-            IxteRel PointB = new IxteRel();
+            Eps_Point PointB = new Eps_Point();
 
             // current building station position
             double dCurrentStation = 0.0;
@@ -826,7 +826,7 @@ namespace DraviLix
                         nArrayMax = TessellatedPoints.Count;
                         foreach (XYZ TessellatedPoint in TessellatedPoints)
                         {
-                            IxteRel TestPoint = new IxteRel(TessellatedPoint);
+                            Eps_Point TestPoint = new Eps_Point(TessellatedPoint);
 
                             // Always process the first, last, and at an arc increment point.
                             if ((nCounter % 5 != 0) && nCounter != 1 && nCounter != nArrayMax - 1)
@@ -1082,10 +1082,10 @@ namespace DraviLix
 
             try
             {
-                IxteRel TopLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel TopRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel BottomLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel BottomRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point TopLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point TopRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point BottomLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point BottomRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
 
                 Autodesk.Revit.DB.Line NewLine = null;
 
@@ -1159,10 +1159,10 @@ namespace DraviLix
 
             try
             {
-                IxteRel TopLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel TopRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel BottomLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
-                IxteRel BottomRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point TopLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point TopRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point BottomLeftPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.LeftSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
+                Eps_Point BottomRightPoint = CalcTemplateOffsets(RetainingWallOffsetPoint.RightSubgradeEdge, _dStation, _bUseDirection, _dDirection, _dAdjustDistance);
 
                 Autodesk.Revit.DB.Line NewLine = null;
 
@@ -1225,9 +1225,9 @@ namespace DraviLix
         /// <param name="_dDirection">The Direction to be used</param>
         /// <param name="_dAdjustDistance">The adjust distance to be used.</param>
         /// <returns></returns>
-        private IxteRel CalcTemplateOffsets(RetainingWallOffsetPoint _RetainingwallOffsetPoint, double _dStation, bool _bUseDirection, double _dDirection, double _dAdjustDistance)
+        private Eps_Point CalcTemplateOffsets(RetainingWallOffsetPoint _RetainingwallOffsetPoint, double _dStation, bool _bUseDirection, double _dDirection, double _dAdjustDistance)
         {
-            IxteRel TempPoint = new IxteRel();
+            Eps_Point TempPoint = new Eps_Point();
 
             // The width is divided by the mitre factor so that a profile cut at a corner still
             // spans the full wall thickness. With the default factor of 1.0 the offset equals the
@@ -1275,7 +1275,7 @@ namespace DraviLix
             }
             else
             {
-                IxteRel CenterPoint = new IxteRel();
+                Eps_Point CenterPoint = new Eps_Point();
                 // find the center point
                 RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(m_MassLeg, _dStation,  0.0, ref CenterPoint);
 

@@ -548,7 +548,7 @@ namespace DraviLix
             return _Leg == null ? 0.0 : Eps_Leg.LegLength(_Leg);
         }
 
-        public static int eplGeoE_CalcStationOffsetAlongLegList(IxteRel _Point, Eps_Leg _Leg, ref double _dStation, ref double _dOffset)
+        public static int eplGeoE_CalcStationOffsetAlongLegList(Eps_Point _Point, Eps_Leg _Leg, ref double _dStation, ref double _dOffset)
         {
             return eplGeoE_CalcStationOffsetAlongLegList(_Point, _Leg, ref _dStation, ref _dOffset, false);
         }
@@ -559,7 +559,7 @@ namespace DraviLix
         /// _bExtendEnds the station of a point beyond an end is still given, measured along the
         /// first or last leg carried on (negative before the start).
         /// </summary>
-        public static int eplGeoE_CalcStationOffsetAlongLegList(IxteRel _Point, Eps_Leg _Leg, ref double _dStation, ref double _dOffset, bool _bExtendEnds)
+        public static int eplGeoE_CalcStationOffsetAlongLegList(Eps_Point _Point, Eps_Leg _Leg, ref double _dStation, ref double _dOffset, bool _bExtendEnds)
         {
             double dLegStart = 0.0;
             double dBestStation = 0.0, dBestOffset = 0.0;
@@ -614,7 +614,7 @@ namespace DraviLix
             return RevitDefines.EPC_NOT_WITHIN_OBJECT;
         }
 
-        public static int eplGeoE_FindPntOnLegByStationOffset(Eps_Leg _Leg, double _dStation, double _dOffset, ref IxteRel _Point)
+        public static int eplGeoE_FindPntOnLegByStationOffset(Eps_Leg _Leg, double _dStation, double _dOffset, ref Eps_Point _Point)
         {
             Eps_Leg foundLeg = null;
             return eplGeoE_FindPntOnLegByStationOffset(_Leg, _dStation, _dOffset, ref _Point, ref foundLeg);
@@ -625,7 +625,7 @@ namespace DraviLix
         /// elevation interpolated on its leg, and that leg's node. Returns 0, or
         /// EPC_STATION_OUT_OF_RANGE for a station off the list.
         /// </summary>
-        public static int eplGeoE_FindPntOnLegByStationOffset(Eps_Leg _Leg, double _dStation, double _dOffset, ref IxteRel _Point, ref Eps_Leg _FoundLeg)
+        public static int eplGeoE_FindPntOnLegByStationOffset(Eps_Leg _Leg, double _dStation, double _dOffset, ref Eps_Point _Point, ref Eps_Leg _FoundLeg)
         {
             double dLegStart = 0.0;
             for (Eps_Leg curLeg = _Leg; curLeg != null; curLeg = curLeg.Next)
@@ -682,12 +682,12 @@ namespace DraviLix
                             continue;
                         }
                         newLeg.Line = new Eps_Line();
-                        newLeg.Line.StartPnt = new IxteRel(curLeg.Arc.RadiusPnt.x, curLeg.Arc.RadiusPnt.y, curLeg.Arc.StartPnt.z);
-                        newLeg.Line.EndPnt = new IxteRel(curLeg.Arc.RadiusPnt.x, curLeg.Arc.RadiusPnt.y, curLeg.Arc.EndPnt.z);
+                        newLeg.Line.StartPnt = new Eps_Point(curLeg.Arc.RadiusPnt.x, curLeg.Arc.RadiusPnt.y, curLeg.Arc.StartPnt.z);
+                        newLeg.Line.EndPnt = new Eps_Point(curLeg.Arc.RadiusPnt.x, curLeg.Arc.RadiusPnt.y, curLeg.Arc.EndPnt.z);
                         eplDsmE_AddLegToList(newLeg, ref newList, 0.0, 0.0);
                         continue;
                     }
-                    offsetArc.RadiusPnt = new IxteRel(offsetArc.RadiusPnt);
+                    offsetArc.RadiusPnt = new Eps_Point(offsetArc.RadiusPnt);
                     offsetArc.StartPnt.z = curLeg.Arc.StartPnt.z;
                     offsetArc.EndPnt.z = curLeg.Arc.EndPnt.z;
                     newLeg.Arc = offsetArc;
@@ -717,7 +717,7 @@ namespace DraviLix
         // crossing of their directions, otherwise a line is put in between.
         private static void JoinLegEnds(Eps_Leg _FirstLeg, Eps_Leg _SecondLeg)
         {
-            IxteRel firstStart = null, firstEnd = null, secondStart = null, secondEnd = null;
+            Eps_Point firstStart = null, firstEnd = null, secondStart = null, secondEnd = null;
             eplGeoE_GetLegStartAndEndPoints(_FirstLeg, ref firstStart, ref firstEnd);
             eplGeoE_GetLegStartAndEndPoints(_SecondLeg, ref secondStart, ref secondEnd);
             if (eplGeoE_ArePntsDuplicates2D(firstEnd, secondStart, RevitDefines.EPC_TOL_POINTS))
@@ -727,7 +727,7 @@ namespace DraviLix
             if (_FirstLeg.Line != null && _SecondLeg.Line != null)
             {
                 double dFirstDir = 0.0, dSecondDir = 0.0;
-                IxteRel crossing = new IxteRel();
+                Eps_Point crossing = new Eps_Point();
                 eplGeoE_CalcHorzDirBtwnTwoPnts(_FirstLeg.Line.StartPnt, _FirstLeg.Line.EndPnt, ref dFirstDir);
                 eplGeoE_CalcHorzDirBtwnTwoPnts(_SecondLeg.Line.StartPnt, _SecondLeg.Line.EndPnt, ref dSecondDir);
                 int nResult = eplGeoE_IntersectTwoDirs2D(_FirstLeg.Line.EndPnt, dFirstDir, _SecondLeg.Line.StartPnt, dSecondDir, ref crossing, RevitDefines.EPC_TOL_POINTS);
@@ -735,14 +735,14 @@ namespace DraviLix
                 {
                     crossing.z = (firstEnd.z + secondStart.z) / 2.0;
                     _FirstLeg.Line.EndPnt = crossing;
-                    _SecondLeg.Line.StartPnt = new IxteRel(crossing);
+                    _SecondLeg.Line.StartPnt = new Eps_Point(crossing);
                     return;
                 }
             }
             Eps_Leg gapLeg = new Eps_Leg();
             gapLeg.Line = new Eps_Line();
-            gapLeg.Line.StartPnt = new IxteRel(firstEnd);
-            gapLeg.Line.EndPnt = new IxteRel(secondStart);
+            gapLeg.Line.StartPnt = new Eps_Point(firstEnd);
+            gapLeg.Line.EndPnt = new Eps_Point(secondStart);
             gapLeg.Element = _FirstLeg.Element;
             if (_FirstLeg.Next == _SecondLeg)
             {
@@ -862,8 +862,8 @@ namespace DraviLix
             {
                 Eps_Leg newLeg = new Eps_Leg();
                 newLeg.Line = new Eps_Line();
-                newLeg.Line.StartPnt = new IxteRel(points[i - 1]);
-                newLeg.Line.EndPnt = new IxteRel(points[i]);
+                newLeg.Line.StartPnt = new Eps_Point(points[i - 1]);
+                newLeg.Line.EndPnt = new Eps_Point(points[i]);
                 newLeg.Element = _Element;
                 eplDsmE_AddLegToList(newLeg, ref newList, 0.0, 0.0);
             }
@@ -874,15 +874,15 @@ namespace DraviLix
         /// The points where two leg lists cross, in order along the first list, with the first
         /// list's elevations. Returns 0.
         /// </summary>
-        public static int eplGeoE_IntersectTwoLegLists(Eps_Leg _FirstLeg, Eps_Leg _SecondLeg, ref List<IxteRel> _Points, ref int _nCount, double _dTolerance)
+        public static int eplGeoE_IntersectTwoLegLists(Eps_Leg _FirstLeg, Eps_Leg _SecondLeg, ref List<Eps_Point> _Points, ref int _nCount, double _dTolerance)
         {
-            List<KeyValuePair<double, IxteRel>> found = new List<KeyValuePair<double, IxteRel>>();
+            List<KeyValuePair<double, Eps_Point>> found = new List<KeyValuePair<double, Eps_Point>>();
             double dLegStart = 0.0;
             for (Eps_Leg firstLeg = _FirstLeg; firstLeg != null; firstLeg = firstLeg.Next)
             {
                 for (Eps_Leg secondLeg = _SecondLeg; secondLeg != null; secondLeg = secondLeg.Next)
                 {
-                    IxteRel[] points = { new IxteRel(), new IxteRel() };
+                    Eps_Point[] points = { new Eps_Point(), new Eps_Point() };
                     int nPoints = 0;
                     int nResult;
                     if (firstLeg.Line != null && secondLeg.Line != null)
@@ -911,24 +911,24 @@ namespace DraviLix
                         double dStation = 0.0, dOffset = 0.0;
                         Eps_Leg single = Eps_Leg.SingleLeg(firstLeg);
                         eplGeoE_CalcStationOffsetAlongLegList(points[i], single, ref dStation, ref dOffset, true);
-                        IxteRel point = new IxteRel(points[i]);
+                        Eps_Point point = new Eps_Point(points[i]);
                         point.z = Eps_Leg.PointAtStation(firstLeg, dStation, 0.0).z;
                         bool bDuplicate = false;
-                        foreach (KeyValuePair<double, IxteRel> pair in found)
+                        foreach (KeyValuePair<double, Eps_Point> pair in found)
                         {
                             bDuplicate |= eplGeoE_ArePntsDuplicates2D(pair.Value, point, RevitDefines.EPC_TOL_POINTS);
                         }
                         if (!bDuplicate)
                         {
-                            found.Add(new KeyValuePair<double, IxteRel>(dLegStart + dStation, point));
+                            found.Add(new KeyValuePair<double, Eps_Point>(dLegStart + dStation, point));
                         }
                     }
                 }
                 dLegStart += Eps_Leg.LegLength(firstLeg);
             }
             found.Sort((a, b) => a.Key.CompareTo(b.Key));
-            _Points = new List<IxteRel>();
-            foreach (KeyValuePair<double, IxteRel> pair in found)
+            _Points = new List<Eps_Point>();
+            foreach (KeyValuePair<double, Eps_Point> pair in found)
             {
                 _Points.Add(pair.Value);
             }
@@ -948,10 +948,10 @@ namespace DraviLix
         /// <summary>
         /// Keeps the points inside or on the boundary and outside every island.
         /// </summary>
-        public static void GetAllPointsInBoundary(ref List<IxteRel> _Points, Eps_Leg _Boundary, List<Eps_Leg> _Islands)
+        public static void GetAllPointsInBoundary(ref List<Eps_Point> _Points, Eps_Leg _Boundary, List<Eps_Leg> _Islands)
         {
-            List<IxteRel> keptPoints = new List<IxteRel>();
-            foreach (IxteRel point in _Points)
+            List<Eps_Point> keptPoints = new List<Eps_Point>();
+            foreach (Eps_Point point in _Points)
             {
                 if (_Boundary == null || eplGeoE_IsPointInsideLegList(_Boundary, point, RevitDefines.EPC_TOL_POINTS, null, null) == RevitDefines.EPC_FAIL)
                 {
@@ -980,7 +980,7 @@ namespace DraviLix
         /// <summary>
         /// Removes the points inside or on the boundary.
         /// </summary>
-        public static void RemoveAllPointsInBoundary(ref List<IxteRel> _Points, Eps_Leg _Boundary)
+        public static void RemoveAllPointsInBoundary(ref List<Eps_Point> _Points, Eps_Leg _Boundary)
         {
             if (_Points == null || _Points.Count == 0 || _Boundary == null)
             {
@@ -992,7 +992,7 @@ namespace DraviLix
         /// <summary>
         /// Cuts off the part of the list before the point on it.
         /// </summary>
-        public static void TrimStartOfLeg(ref Eps_Leg _Leg, IxteRel _Point)
+        public static void TrimStartOfLeg(ref Eps_Leg _Leg, Eps_Point _Point)
         {
             double dStation = 0.0, dOffset = 0.0;
             if (eplGeoE_CalcStationOffsetAlongLegList(_Point, _Leg, ref dStation, ref dOffset) != RevitDefines.EPC_WITHIN_OBJECT)
@@ -1012,7 +1012,7 @@ namespace DraviLix
         /// <summary>
         /// Cuts off the part of the list after the point on it.
         /// </summary>
-        public static void TrimEndOfLeg(ref Eps_Leg _Leg, IxteRel _Point)
+        public static void TrimEndOfLeg(ref Eps_Leg _Leg, Eps_Point _Point)
         {
             double dStation = 0.0, dOffset = 0.0;
             if (eplGeoE_CalcStationOffsetAlongLegList(_Point, _Leg, ref dStation, ref dOffset) != RevitDefines.EPC_WITHIN_OBJECT)
@@ -1120,7 +1120,7 @@ namespace DraviLix
             {
                 return RevitDefines.EPC_ERROR;
             }
-            IxteRel crossing = new IxteRel();
+            Eps_Point crossing = new Eps_Point();
             if (eplGeoE_IntersectTwoDirs2D(_FirstLine.StartPnt, dFirstDir, _SecondLine.StartPnt, dSecondDir, ref crossing, RevitDefines.EPC_TOL_POINTS) == RevitDefines.EPC_LINES_PARALLEL)
             {
                 return RevitDefines.EPC_ERROR;
@@ -1148,9 +1148,9 @@ namespace DraviLix
             firstLeg.Line = _FirstLine;
             Eps_Leg secondLeg = new Eps_Leg();
             secondLeg.Line = _SecondLine;
-            IxteRel startPnt = Eps_Leg.PointAtStation(firstLeg, dStartStation, 0.0);
-            IxteRel endPnt = Eps_Leg.PointAtStation(secondLeg, dEndStation, 0.0);
-            IxteRel radiusPnt = new IxteRel();
+            Eps_Point startPnt = Eps_Leg.PointAtStation(firstLeg, dStartStation, 0.0);
+            Eps_Point endPnt = Eps_Leg.PointAtStation(secondLeg, dEndStation, 0.0);
+            Eps_Point radiusPnt = new Eps_Point();
             eplGeoE_CalcPolarToXY(startPnt, dFirstDir + nDirection * Math.PI / 2.0, _dRadius, ref radiusPnt);
             radiusPnt.z = (startPnt.z + endPnt.z) / 2.0;
             _Arc = new Eps_Arc();
@@ -1164,7 +1164,7 @@ namespace DraviLix
         }
 
         // The signed distance from a line's start to a point, along the line's direction.
-        private static double RawStation(IxteRel _Point, Eps_Line _Line, double _dLineDir)
+        private static double RawStation(Eps_Point _Point, Eps_Line _Line, double _dLineDir)
         {
             return (_Point.x - _Line.StartPnt.x) * Math.Cos(_dLineDir) + (_Point.y - _Line.StartPnt.y) * Math.Sin(_dLineDir);
         }
@@ -1174,7 +1174,7 @@ namespace DraviLix
         /// point lies across from it, a line then running through the point itself. Returns 0, or
         /// 1 when the point lies beside no leg.
         /// </summary>
-        public static int AddVertexToLegList(Eps_Leg _Leg, IxteRel _Point, ref Eps_Leg _NewLeg)
+        public static int AddVertexToLegList(Eps_Leg _Leg, Eps_Point _Point, ref Eps_Leg _NewLeg)
         {
             double dStation = 0.0, dOffset = 0.0;
             if (_Leg == null || _Point == null || eplGeoE_CalcStationOffsetAlongLegList(_Point, _Leg, ref dStation, ref dOffset) != RevitDefines.EPC_WITHIN_OBJECT)
@@ -1209,14 +1209,14 @@ namespace DraviLix
         /// spacing*sin(60°) apart when ordered by triangles) turned by the rotation about the
         /// middle of the area, covering the area between the minimum and maximum points.
         /// </summary>
-        public static void CreatePointListFromMinMaxOfArea(ref List<IxteRel> _Points, IxteRel _MinPoint, IxteRel _MaxPoint, double _dRotation, double _dSpacing, bool _bOrderedByTriangles)
+        public static void CreatePointListFromMinMaxOfArea(ref List<Eps_Point> _Points, Eps_Point _MinPoint, Eps_Point _MaxPoint, double _dRotation, double _dSpacing, bool _bOrderedByTriangles)
         {
-            _Points = new List<IxteRel>();
+            _Points = new List<Eps_Point>();
             if (_dSpacing <= RevitDefines.EPC_TOL_LENGTH)
             {
                 return;
             }
-            IxteRel center = new IxteRel((_MinPoint.x + _MaxPoint.x) / 2.0, (_MinPoint.y + _MaxPoint.y) / 2.0, _MinPoint.z);
+            Eps_Point center = new Eps_Point((_MinPoint.x + _MaxPoint.x) / 2.0, (_MinPoint.y + _MaxPoint.y) / 2.0, _MinPoint.z);
             double dHalfSize = eplGeoE_CalcPlaneDistBtwnTwoPnts(_MinPoint.x, _MinPoint.y, _MaxPoint.x, _MaxPoint.y) / 2.0;
             double dRowSpacing = _bOrderedByTriangles ? _dSpacing * Math.Sin(Math.PI / 3.0) : _dSpacing;
             int nRows = (int)Math.Ceiling(dHalfSize / dRowSpacing);
@@ -1226,7 +1226,7 @@ namespace DraviLix
                 double dShift = _bOrderedByTriangles && (nRow % 2 != 0) ? _dSpacing / 2.0 : 0.0;
                 for (int nColumn = -nColumns; nColumn <= nColumns; nColumn++)
                 {
-                    IxteRel point = new IxteRel(center.x + nColumn * _dSpacing + dShift, center.y + nRow * dRowSpacing, center.z);
+                    Eps_Point point = new Eps_Point(center.x + nColumn * _dSpacing + dShift, center.y + nRow * dRowSpacing, center.z);
                     eplGeoE_RotatePoint(ref point, center, _dRotation);
                     if (point.x >= _MinPoint.x - RevitDefines.EPC_TOL_POINTS && point.x <= _MaxPoint.x + RevitDefines.EPC_TOL_POINTS
                         && point.y >= _MinPoint.y - RevitDefines.EPC_TOL_POINTS && point.y <= _MaxPoint.y + RevitDefines.EPC_TOL_POINTS)
@@ -1246,7 +1246,7 @@ namespace DraviLix
             double dArea = 0.0;
             for (Eps_Leg curLeg = _Leg; curLeg != null; curLeg = curLeg.Next)
             {
-                IxteRel startPnt = null, endPnt = null;
+                Eps_Point startPnt = null, endPnt = null;
                 eplGeoE_GetLegStartAndEndPoints(curLeg, ref startPnt, ref endPnt);
                 if (curLeg.Line == null && curLeg.Arc == null)
                 {
@@ -1271,33 +1271,33 @@ namespace DraviLix
         /// <summary>
         /// The plan area of the polygon through the points.
         /// </summary>
-        public static double eplGeoE_CalcPolygonArea(List<IxteRel> _Points)
+        public static double eplGeoE_CalcPolygonArea(List<Eps_Point> _Points)
         {
             double dArea = 0.0;
             for (int i = 0; i < _Points.Count; i++)
             {
-                IxteRel current = _Points[i];
-                IxteRel next = _Points[(i + 1) % _Points.Count];
+                Eps_Point current = _Points[i];
+                Eps_Point next = _Points[(i + 1) % _Points.Count];
                 dArea += current.x * next.y - next.x * current.y;
             }
             return Math.Abs(dArea) / 2.0;
         }
 
-        public static void eplGeoE_FindMinMaxOfLineArcList(Eps_Line[] _aLines, int _nLineCount, Eps_Arc[] _aArcs, int _nArcCount, ref IxteRel _MinPoint, ref IxteRel _MaxPoint)
+        public static void eplGeoE_FindMinMaxOfLineArcList(Eps_Line[] _aLines, int _nLineCount, Eps_Arc[] _aArcs, int _nArcCount, ref Eps_Point _MinPoint, ref Eps_Point _MaxPoint)
         {
             Eps_Leg legList = Eps_Leg.ConvertLineArcArraysToLeg(_aLines, _nLineCount, _aArcs, _nArcCount, null);
-            _MinPoint = new IxteRel();
-            _MaxPoint = new IxteRel();
+            _MinPoint = new Eps_Point();
+            _MaxPoint = new Eps_Point();
             eplGeoE_FindMinMaxOfLegList(legList, ref _MinPoint, ref _MaxPoint);
         }
 
-        public static int eplGeoE_CalcMidPointBetweenTwoPoints3D(IxteRel _FirstPoint, IxteRel _SecondPoint, ref IxteRel _MidPoint)
+        public static int eplGeoE_CalcMidPointBetweenTwoPoints3D(Eps_Point _FirstPoint, Eps_Point _SecondPoint, ref Eps_Point _MidPoint)
         {
             if (eplGeoE_ArePntsDuplicates3D(_FirstPoint, _SecondPoint))
             {
                 return RevitDefines.EPC_FAIL;
             }
-            _MidPoint = new IxteRel((_FirstPoint.x + _SecondPoint.x) / 2.0, (_FirstPoint.y + _SecondPoint.y) / 2.0, (_FirstPoint.z + _SecondPoint.z) / 2.0);
+            _MidPoint = new Eps_Point((_FirstPoint.x + _SecondPoint.x) / 2.0, (_FirstPoint.y + _SecondPoint.y) / 2.0, (_FirstPoint.z + _SecondPoint.z) / 2.0);
             return RevitDefines.EPC_SUCCESS;
         }
 
@@ -1305,7 +1305,7 @@ namespace DraviLix
         /// Which side of the line from the first point to the second the third lies on: 1 left
         /// (counter-clockwise), -1 right, 0 on the line.
         /// </summary>
-        public static int CalcSignedArea(IxteRel _FirstPoint, IxteRel _SecondPoint, IxteRel _ThirdPoint)
+        public static int CalcSignedArea(Eps_Point _FirstPoint, Eps_Point _SecondPoint, Eps_Point _ThirdPoint)
         {
             Eps_Line line = new Eps_Line();
             line.StartPnt = _FirstPoint;
@@ -1319,7 +1319,7 @@ namespace DraviLix
         /// point is right of the line (Eps_Triangle takes a point inside a counter-clockwise
         /// triangle, as the host's surface meshes give them, when it is right of no edge).
         /// </summary>
-        public static double GeoE_CalcSignedArea(Eps_Line _Line, IxteRel _Point)
+        public static double GeoE_CalcSignedArea(Eps_Line _Line, Eps_Point _Point)
         {
             return (_Point.x - _Line.StartPnt.x) * (_Line.EndPnt.y - _Line.StartPnt.y) - (_Line.EndPnt.x - _Line.StartPnt.x) * (_Point.y - _Line.StartPnt.y);
         }

@@ -39,10 +39,10 @@ namespace DraviLix
             if (RevitDefines.EQ(_dCircleRadius, 0))
                 _dCircleRadius = 1.0;
 
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
             PointList.Add(_EvalLeg.LegStartPnt);
             PointList.Add(_EvalLeg.LegEndPnt);
-            IxteRel UsePoint = new IxteRel();
+            Eps_Point UsePoint = new Eps_Point();
             if (PickSide(_Document, _TransactionContainer, _dCircleRadius, PointList, ref UsePoint))
             {
                 bRetVal = true;
@@ -57,10 +57,10 @@ namespace DraviLix
         public static bool BreakApartLine(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Line _EvalLine, bool _bPromptForDirection, ref Eps_Line _FirstLine, ref Eps_Line _SecondLine, ref bool _bPickFirstLine)
         {
             Eps_Line NewLine = null;
-            IxteRel MidPoint = new IxteRel();
+            Eps_Point MidPoint = new Eps_Point();
             bool bRetVal = false;
 
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
             PointList.Add(_EvalLine.StartPnt);
             EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(_EvalLine.StartPnt, _EvalLine.EndPnt, ref MidPoint);
             PointList.Add(MidPoint);
@@ -76,7 +76,7 @@ namespace DraviLix
                 _dCircleRadius = dLength / 10.0;
             }
 
-            IxteRel UsePoint = new IxteRel();
+            Eps_Point UsePoint = new Eps_Point();
             if (PickSide(_Document, _TransactionContainer, _dCircleRadius, PointList, ref UsePoint))
             {
                 bRetVal = true;
@@ -133,8 +133,8 @@ namespace DraviLix
                     // caller.
                     if (_bPromptForDirection && !(_SecondLine is null))
                     {
-                        IxteRel FirstPoint = new IxteRel();
-                        IxteRel SecondPoint = new IxteRel();
+                        Eps_Point FirstPoint = new Eps_Point();
+                        Eps_Point SecondPoint = new Eps_Point();
                         double dFirstDir = 0.0;
                         double dSecondDir = 0.0;
 
@@ -157,7 +157,7 @@ namespace DraviLix
         /// horizontal bearing. It returns false when the distance is not shorter than the
         /// horizontal length.
         /// </summary>
-        static bool FindDistPointAndDirectionAlongLine(Eps_Line _EvalLine, double _dDistance, ref IxteRel _FindPoint, ref double _dDirection)
+        static bool FindDistPointAndDirectionAlongLine(Eps_Line _EvalLine, double _dDistance, ref Eps_Point _FindPoint, ref double _dDirection)
         {
             _dDirection = 0.0;
 
@@ -185,10 +185,10 @@ namespace DraviLix
                 _dCircleRadius = dLength / 10.0;
             }
 
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
             PointList.Add(_EvalLine.StartPnt);
             PointList.Add(_EvalLine.EndPnt);
-            IxteRel UsePoint = new IxteRel();
+            Eps_Point UsePoint = new Eps_Point();
             if (PickSide(_Document, _TransactionContainer, _dCircleRadius, PointList, ref UsePoint))
             {
                 bRetVal = true;
@@ -203,10 +203,10 @@ namespace DraviLix
         public static bool BreakApartArc(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Arc _EvalArc, bool _bPromptForDirection, ref Eps_Arc _FirstArc, ref Eps_Arc _SecondArc, ref bool _bPickFirstArc)
         {
             Eps_Arc NewArc = null;
-            IxteRel MidPoint = new IxteRel();
+            Eps_Point MidPoint = new Eps_Point();
             bool bRetVal = false;
             double dArcLength = 0.0;
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
             PointList.Add(_EvalArc.StartPnt);
             dArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(_EvalArc.Radius, _EvalArc.Delta);
             // The midpoint is measured by arc length, not along the chord, so it lies on the curve
@@ -225,7 +225,7 @@ namespace DraviLix
                 _dCircleRadius = dLength / 10.0;
             }
 
-            IxteRel UsePoint = new IxteRel();
+            Eps_Point UsePoint = new Eps_Point();
             if (PickSide(_Document, _TransactionContainer, _dCircleRadius, PointList, ref UsePoint))
             {
                 bRetVal = true;
@@ -274,8 +274,8 @@ namespace DraviLix
 
                     if (_bPromptForDirection && !(_SecondArc is null))
                     {
-                        IxteRel FirstPoint = new IxteRel();
-                        IxteRel SecondPoint = new IxteRel();
+                        Eps_Point FirstPoint = new Eps_Point();
+                        Eps_Point SecondPoint = new Eps_Point();
                         double dFirstDir = 0.0;
                         double dSecondDir = 0.0;
 
@@ -293,7 +293,7 @@ namespace DraviLix
         /// Same as the line version, but the distance is measured along the arc, and the direction
         /// is the tangent at the point found.
         /// </summary>
-        static bool FindDistPointAndDirectionAlongArc(Eps_Arc _EvalArc, double _dDistance, ref IxteRel _FindPoint, ref double _dDirection)
+        static bool FindDistPointAndDirectionAlongArc(Eps_Arc _EvalArc, double _dDistance, ref Eps_Point _FindPoint, ref double _dDirection)
         {
             _dDirection = 0.0;
 
@@ -323,10 +323,10 @@ namespace DraviLix
                 _dCircleRadius = dLength / 10.0;
             }
 
-            List<IxteRel> PointList = new List<IxteRel>();
+            List<Eps_Point> PointList = new List<Eps_Point>();
             PointList.Add(_EvalArc.StartPnt);
             PointList.Add(_EvalArc.EndPnt);
-            IxteRel UsePoint = new IxteRel();
+            Eps_Point UsePoint = new Eps_Point();
             if (PickSide(_Document, _TransactionContainer, _dCircleRadius, PointList, ref UsePoint))
             {
                 bRetVal = true;
@@ -339,7 +339,7 @@ namespace DraviLix
             return bRetVal;
         }
 
-        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint)
+        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<Eps_Point> _PointList, ref Eps_Point _UsePoint)
         {
             return PickSide(_Document, _TransactionContainer, _dCircleRadius, _PointList, ref _UsePoint, null, true, EPShared.LocalRM.GetString("PickStartingSideMessage"));
         }
@@ -347,7 +347,7 @@ namespace DraviLix
         /// <summary>
         /// This overload forwards _DeleteElementSet and _bDisplayError with the default prompt.
         /// </summary>
-        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError)
+        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<Eps_Point> _PointList, ref Eps_Point _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError)
         {
             return PickSide(_Document, _TransactionContainer, _dCircleRadius, _PointList, ref _UsePoint, _DeleteElementSet, _bDisplayError, EPShared.LocalRM.GetString("PickStartingSideMessage"));
         }
@@ -357,11 +357,11 @@ namespace DraviLix
         /// the markers on every path back. When a caller passes _DeleteElementSet, no circles are
         /// drawn and ArcList stays empty, so only the nearest-point rule below decides.
         /// </summary>
-        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<IxteRel> _PointList, ref IxteRel _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError, string _strPrompt)
+        public static bool PickSide(Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, List<Eps_Point> _PointList, ref Eps_Point _UsePoint, ElementSet _DeleteElementSet, bool _bDisplayError, string _strPrompt)
         {
             var ArcList = new List<Eps_Arc>();
             Eps_Arc newArc = null;
-            IxteRel linePnt;
+            Eps_Point linePnt;
             ModelCurve profileCurve = null;
 
             if (_DeleteElementSet is null)
@@ -386,7 +386,7 @@ namespace DraviLix
                 _Document.Regenerate();
             }
 
-            linePnt = new IxteRel();
+            linePnt = new Eps_Point();
             if (!(GetPointFromProject(_Document, _strPrompt, ref linePnt, _bDisplayError )))
             {
                 _TransactionContainer.BeginTransaction();
@@ -455,14 +455,14 @@ namespace DraviLix
         /// Draws a triangular arrow for each candidate and returns in _UseFirstPoint the one whose
         /// base point is nearer to the click.
         /// </summary>
-        static bool PickDirection(Document _Document, TransactionContainer _TransactionContainer, double _dLineLength, IxteRel _FirstPoint, double _dFirstDirection, IxteRel _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint)
+        static bool PickDirection(Document _Document, TransactionContainer _TransactionContainer, double _dLineLength, Eps_Point _FirstPoint, double _dFirstDirection, Eps_Point _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint)
         {
             return PickDirection(_Document, _TransactionContainer, _dLineLength, _FirstPoint, _dFirstDirection, _SecondPoint, _dSecondDirection, ref _UseFirstPoint, null);
         }
 
-        static bool PickDirection(Document _Document, TransactionContainer _TransactionContainer, double _dLineLength, IxteRel _FirstPoint, double _dFirstDirection, IxteRel _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint, ElementSet _DeleteElementSet)
+        static bool PickDirection(Document _Document, TransactionContainer _TransactionContainer, double _dLineLength, Eps_Point _FirstPoint, double _dFirstDirection, Eps_Point _SecondPoint, double _dSecondDirection, ref bool _UseFirstPoint, ElementSet _DeleteElementSet)
         {
-            IxteRel point = new IxteRel();
+            Eps_Point point = new Eps_Point();
             var FirstLine = new Eps_Line();
             var FirstLine2 = new Eps_Line();
             var FirstLine3 = new Eps_Line();
@@ -520,9 +520,9 @@ namespace DraviLix
                 _Document.Regenerate();
             }
 
-            IxteRel point2;
+            Eps_Point point2;
 
-            point2 = new IxteRel();
+            point2 = new Eps_Point();
             if (!(GetPointFromProject(_Document, EPShared.LocalRM.GetString("PickStartingDirectionMessage"), ref point2, true)))
             {
                 _TransactionContainer.BeginTransaction();
@@ -553,7 +553,7 @@ namespace DraviLix
             return true;
         }
 
-        public static bool IsPointInPointList(IxteRel _FindPoint, List<IxteRel> _PointList)
+        public static bool IsPointInPointList(Eps_Point _FindPoint, List<Eps_Point> _PointList)
         {
             for (int ii = 0, loopTo = _PointList.Count - 1; ii <= loopTo; ii++)
             {

@@ -432,7 +432,7 @@ namespace DraviLix
             List<TextNote> gradeTextNoteList = new List<TextNote>();
 
             Eps_Leg curLeg = null;
-            IxteRel epTmpPoint = new IxteRel();
+            Eps_Point epTmpPoint = new Eps_Point();
 
             FormatOptions fo = _Document.GetUnits().GetFormatOptions(UnitType.UT_Length);
             UnitSymbolType ubtUnits;
@@ -742,7 +742,7 @@ namespace DraviLix
 
 
             Int32 iCount = 0;
-            IxteRel curPoint = null;
+            Eps_Point curPoint = null;
 
             // The loop runs over every note in _ElevationText, including notes the caller passed
             // in earlier. It links each note to an instance by position. The instance at index i
@@ -757,14 +757,14 @@ namespace DraviLix
                     {
                         curTextNote.TextNoteType = _TextNoteType;
                     }
-                    curPoint = new IxteRel(curTextNote.Coord);
+                    curPoint = new Eps_Point(curTextNote.Coord);
 
                     iCount = 0;
                     foreach (Element eIterTwo in gdoFamilyInstanceElementSet)
                     {
                         if (LengthLayoutTextNoteExists.Count > 0 && lengthElevationPts.Count > 0 && iCount < LengthLayoutTextNoteExists.Count && iCount < lengthElevationPts.Count && LengthLayoutTextNoteExists[iCount])
                         {
-                            IxteRel tmpPoint = new IxteRel(lengthElevationPts[iCount]);
+                            Eps_Point tmpPoint = new Eps_Point(lengthElevationPts[iCount]);
                             if (tmpPoint.IsEqual(curPoint))
                             {
                                 annotationParameter = eIterTwo.LookupParameter(RevitParameters.SiteComponentAnnotationBeginElevationIDParameter);
@@ -784,7 +784,7 @@ namespace DraviLix
                                 // Last
                                 if (bHasEndingElevation && endElevationPnt != null)
                                 {
-                                    IxteRel tmpPoint = new IxteRel(endElevationPnt);
+                                    Eps_Point tmpPoint = new Eps_Point(endElevationPnt);
                                     if (tmpPoint.IsEqual(curPoint))
                                     {
                                         annotationParameter = eIterTwo.LookupParameter(RevitParameters.SiteComponentAnnotationEndElevationIDParameter);
@@ -812,14 +812,14 @@ namespace DraviLix
                         curTextNote.TextNoteType = _TextNoteType;
                     }
 
-                    curPoint = new IxteRel(curTextNote.Coord);
+                    curPoint = new Eps_Point(curTextNote.Coord);
 
                     iCount = 0;
                     foreach (Element eIterTwo in gdoFamilyInstanceElementSet)
                     {
                         if (GradeLayoutTextNoteExists.Count > 0 && gradeElevationPts.Count > 0 && iCount < GradeLayoutTextNoteExists.Count && iCount < gradeElevationPts.Count && GradeLayoutTextNoteExists[iCount])
                         {
-                            IxteRel tmpPoint = new IxteRel(gradeElevationPts[iCount]);
+                            Eps_Point tmpPoint = new Eps_Point(gradeElevationPts[iCount]);
                             if (tmpPoint.IsEqual(curPoint))
                             {
                                 annotationParameter = eIterTwo.LookupParameter(RevitParameters.SiteComponentAnnotationGradeIDParameter);

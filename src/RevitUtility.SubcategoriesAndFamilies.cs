@@ -657,8 +657,8 @@ namespace DraviLix {
 
         /// <summary>Gets the Survey Point location</summary>
         /// <param name="_Document">Reference to the document</param>
-        /// <returns>An IxteRel structure</returns>
-        public static IxteRel GetSurveyPoint(Document _Document) {
+        /// <returns>An Eps_Point structure</returns>
+        public static Eps_Point GetSurveyPoint(Document _Document) {
             BasePoint SurveyPointElement = null;
             BasePoint CurrentBasePoint = null;
             List<Element> AllFilteredElementList;
@@ -679,7 +679,7 @@ namespace DraviLix {
             }
             
             // When no survey point is found, the returned point keeps its default values.
-            IxteRel ReturnPoint = new IxteRel();
+            Eps_Point ReturnPoint = new Eps_Point();
             if (SurveyPointElement != null) {
                 Parameter CurParam = SurveyPointElement.get_Parameter(
                     BuiltInParameter.BASEPOINT_NORTHSOUTH_PARAM);
@@ -855,7 +855,7 @@ namespace DraviLix {
                 return true;
             }
 
-            IxteRel PlacementPoint = new IxteRel();
+            Eps_Point PlacementPoint = new Eps_Point();
             bool bFound = false;
             bool bTransResult = true;
             // Failure handling is requested only when the settings hold a transaction container.
@@ -863,7 +863,7 @@ namespace DraviLix {
                 bTransResult = false;
             }
             TransactionContainer TransactionData = _PlacementSettings.TransactionContainer;
-            // A temporary instance is placed at the default IxteRel, on the active view's level.
+            // A temporary instance is placed at the default Eps_Point, on the active view's level.
             // This reads the instance parameter, which is only available on a placed instance.
             FamilyInstance PlacedFamily = RevitUtility.NewFamilyInstance(_Document, PlacementPoint.XY,
                 _FamilySymbol, null, _Document.ActiveView.GenLevel, StructuralType.NonStructural, 

@@ -152,7 +152,7 @@ namespace DraviLix
         /// This overload is for callers that do not need the elevation. The elevation is computed
         /// and then discarded.
         /// </summary>
-        public static Autodesk.Revit.DB.Element GetSurfaceContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList)
+        public static Autodesk.Revit.DB.Element GetSurfaceContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList)
         {
             //  Declare local variables
             double dElevation = 0;
@@ -221,7 +221,7 @@ namespace DraviLix
         /// <summary>
         /// Returns the topography surface that contains the point.
         /// </summary>
-        public static Autodesk.Revit.DB.Element GetSurfaceContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList, ref double _dElevation)
+        public static Autodesk.Revit.DB.Element GetSurfaceContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList, ref double _dElevation)
         {
             //  Send the common command with an unused input
             return GetSurfaceContainingPoint(_FindPoint, _SurfaceList, null, ref _dElevation);
@@ -230,7 +230,7 @@ namespace DraviLix
         /// <summary>
         /// Returns the topography surface that contains the point.
         /// </summary>
-        public static Autodesk.Revit.DB.Element GetSurfaceContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _CurPhase, ref double _dElevation)
+        public static Autodesk.Revit.DB.Element GetSurfaceContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _CurPhase, ref double _dElevation)
         {
             //  Declare local variables
             _dElevation = 0;
@@ -441,7 +441,7 @@ namespace DraviLix
         /// <summary>
         /// Asks the user to pick a point in the project.
         /// </summary>
-        public static bool GetPointFromProject(Autodesk.Revit.DB.Document _Document, string _strPrompt, ref IxteRel _Point, bool _bDisplayError)
+        public static bool GetPointFromProject(Autodesk.Revit.DB.Document _Document, string _strPrompt, ref Eps_Point _Point, bool _bDisplayError)
         {
             // On an access violation, a message is shown and the method still returns true,
             // leaving _Point at its prior value.
@@ -451,7 +451,7 @@ namespace DraviLix
                 Autodesk.Revit.UI.UIDocument UIDoc = new Autodesk.Revit.UI.UIDocument(_Document);
 
                 //  Ask the user to pick a point
-                _Point = new IxteRel(UIDoc.Selection.PickPoint(_strPrompt));
+                _Point = new Eps_Point(UIDoc.Selection.PickPoint(_strPrompt));
             }
             catch (Autodesk.Revit.Exceptions.OperationCanceledException ex)
             {
@@ -484,7 +484,7 @@ namespace DraviLix
         public static bool PickSideLeg(Autodesk.Revit.DB.Document _Document, Eps_Leg _CurrentLeg, ref bool _UseRightSide, string _strPrompt)
         {
             //  Declare Local Variables
-            IxteRel EvaluationPoint = new IxteRel();
+            Eps_Point EvaluationPoint = new Eps_Point();
 
             //  Get the current evaluation point from the user
             if (!RevitUtility.GetPointFromProject(_Document, _strPrompt, ref EvaluationPoint, true))
@@ -521,7 +521,7 @@ namespace DraviLix
         public static bool PickSideLine(Autodesk.Revit.DB.Document _Document, Eps_Line _CurrentLine, ref bool _UseRightSide, string _strPrompt)
         {
             //  Declare Local Variables
-            IxteRel EvaluationPoint = new IxteRel();
+            Eps_Point EvaluationPoint = new Eps_Point();
 
             //  Get the current evaluation point from the user
             if (!RevitUtility.GetPointFromProject(_Document, _strPrompt, ref EvaluationPoint, true))
@@ -558,7 +558,7 @@ namespace DraviLix
         public static bool PickSideArc(Autodesk.Revit.DB.Document _Document, Eps_Arc _CurrentArc, ref bool _UseRightSide, string _strPrompt)
         {
             //  Declare Local Variables
-            IxteRel EvaluationPoint = new IxteRel();
+            Eps_Point EvaluationPoint = new Eps_Point();
 
             //  Get the current evaluation point from the user
             if (!RevitUtility.GetPointFromProject(_Document, _strPrompt, ref EvaluationPoint, true))
@@ -583,7 +583,7 @@ namespace DraviLix
         /// <summary>
         /// Breaks apart a Leg into two components
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref IxteRel _PickedPoint, string _strPrompt)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref Eps_Point _PickedPoint, string _strPrompt)
         {
             //  Initialize the Reference variable to the other version of this command
             bool bReturnValue = BreakApartLeg(_Document, _TransactionContainer, _dCircleRadius, _EvalLeg, false, true, ref _FirstLeg, ref _SecondLeg, ref _bPickFirstLeg, ref _bPickMiddleSegment, false, _strPrompt, null);
@@ -610,7 +610,7 @@ namespace DraviLix
         /// This overload does the same as the one above, but it also passes exclude points so that
         /// already-used snaps are not offered again.
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref IxteRel _PickedPoint, string _strPrompt, List<IxteRel> _ExcludePoints)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, ref Eps_Point _PickedPoint, string _strPrompt, List<Eps_Point> _ExcludePoints)
         {
             //  Initialize the Reference variable to the other version of this command
             bool bReturnValue = BreakApartLeg(_Document, _TransactionContainer, _dCircleRadius, _EvalLeg, false, true, ref _FirstLeg, ref _SecondLeg, ref _bPickFirstLeg, ref _bPickMiddleSegment, false, _strPrompt, _ExcludePoints);
@@ -658,7 +658,7 @@ namespace DraviLix
         /// <summary>
         /// Breaks apart a Leg into two components
         /// </summary>
-        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bAllPromptForDirection, bool _bOnlyPromptMiddle, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, bool _bDisplayError, string _strPrompt, List<IxteRel> _ExcludePoints)
+        public static bool BreakApartLeg(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, double _dCircleRadius, Eps_Leg _EvalLeg, bool _bAllPromptForDirection, bool _bOnlyPromptMiddle, ref Eps_Leg _FirstLeg, ref Eps_Leg _SecondLeg, ref bool _bPickFirstLeg, ref bool _bPickMiddleSegment, bool _bDisplayError, string _strPrompt, List<Eps_Point> _ExcludePoints)
         {
             //  Declare Local Variables
             Eps_Leg CurLeg = null;
@@ -666,13 +666,13 @@ namespace DraviLix
             // by its end point. The split logic below matches the picked point against these same
             // midpoints and end points.
             Eps_Leg tempLeg = null;
-            IxteRel tempPoint = new IxteRel();
+            Eps_Point tempPoint = new Eps_Point();
             bool bReturnValue = false;
             bool bIncludeInFirstLeg = false;
             double dArcLength = 0;
 
             //  Initialize the Local List
-            List<IxteRel> ListOfSnaps = new List<IxteRel>();
+            List<Eps_Point> ListOfSnaps = new List<Eps_Point>();
 
             //  Add the firsty point on the line
             ListOfSnaps.Add(_EvalLeg.LegStartPnt);
@@ -728,7 +728,7 @@ namespace DraviLix
             if (_ExcludePoints != null && _ExcludePoints.Count > 0 && ListOfSnaps.Count > 0)
             {
                 //  Create a Local List of these points
-                List<IxteRel> tempPoints = new List<IxteRel>();
+                List<Eps_Point> tempPoints = new List<Eps_Point>();
 
                 //  Move the points from the output list to free this list up
                 tempPoints.AddRange(_ExcludePoints);
@@ -755,7 +755,7 @@ namespace DraviLix
             }
 
             //  Declare Local Variables
-            IxteRel tempDist = new IxteRel();
+            Eps_Point tempDist = new Eps_Point();
 
             //  Ask the user where he wants to split the Leg string
             if (PickSide(_Document, _TransactionContainer, _dCircleRadius, ListOfSnaps, ref tempDist, null, _bDisplayError, _strPrompt))
@@ -950,8 +950,8 @@ namespace DraviLix
                         if (_SecondLeg != null)
                         {
                             //  Declare Local Variables
-                            IxteRel FirstLegPoint = new IxteRel();
-                            IxteRel SecondLegPoint = new IxteRel();
+                            Eps_Point FirstLegPoint = new Eps_Point();
+                            Eps_Point SecondLegPoint = new Eps_Point();
                             double dFirstLegDirection = 0;
                             double dSecondLegDirection = 0;
 
@@ -975,7 +975,7 @@ namespace DraviLix
             //  Declare Local Variables
             Eps_Leg CurLeg = null;
             Eps_Leg tempLeg = null;
-            IxteRel tempPoint = new IxteRel();
+            Eps_Point tempPoint = new Eps_Point();
             bool bReturnValue = false;
             bool bIncludeInFirstLeg = false;
             // The first line segment after the one ending at the pick has already been merged into
@@ -984,7 +984,7 @@ namespace DraviLix
             double dArcLength = 0;
 
             //  Initialize the Local List
-            List<IxteRel> ListOfSnaps = new List<IxteRel>();
+            List<Eps_Point> ListOfSnaps = new List<Eps_Point>();
 
             //  Add the firsty point on the line
             if (_EvalLeg.Line != null)
@@ -1029,7 +1029,7 @@ namespace DraviLix
             }
 
             //  Declare Local Variables
-            IxteRel tempDist = new IxteRel();
+            Eps_Point tempDist = new Eps_Point();
 
             //  Ask the user where on the Leg string should be removed
             if (PickSide(_Document, _TransactionContainer, _dCircleRadius, ListOfSnaps, ref tempDist, null, _bDisplayError, _strPrompt))
@@ -1221,7 +1221,7 @@ namespace DraviLix
         /// <summary>
         /// Finds the point at a distance along the Leg and the direction of the Leg there
         /// </summary>
-        private static bool FindDistPointAndDirectionAlongLeg(Eps_Leg _EvalLeg, double _dDistance, ref IxteRel _FindPoint, ref double _dDirection)
+        private static bool FindDistPointAndDirectionAlongLeg(Eps_Leg _EvalLeg, double _dDistance, ref Eps_Point _FindPoint, ref double _dDirection)
         {
             //  Declare Local Variables
             _dDirection = 0;

@@ -57,20 +57,20 @@ namespace DraviLix
         /// One loft per leg segment and layer, with a four-cornered profile; layers without depth
         /// are left out.
         /// </summary>
-        private List<List<List<IxteRel>>> GetLoftProfiles()
+        private List<List<List<Eps_Point>>> GetLoftProfiles()
         {
-            List<List<List<IxteRel>>> LoftProfiles = new List<List<List<IxteRel>>>();
-            foreach (List<IxteRel[]> Frames in GetProfileFrames())
+            List<List<List<Eps_Point>>> LoftProfiles = new List<List<List<Eps_Point>>>();
+            foreach (List<Eps_Point[]> Frames in GetProfileFrames())
             {
                 double dTop = 0.0;
                 foreach (double dDepth in m_LayerDepths)
                 {
                     if (RevitDefines.GT(dDepth, 0.0))
                     {
-                        List<List<IxteRel>> Profiles = new List<List<IxteRel>>();
-                        foreach (IxteRel[] Frame in Frames)
+                        List<List<Eps_Point>> Profiles = new List<List<Eps_Point>>();
+                        foreach (Eps_Point[] Frame in Frames)
                         {
-                            Profiles.Add(new List<IxteRel> {
+                            Profiles.Add(new List<Eps_Point> {
                                 ProfilePoint(Frame, m_dLeftOffset, -dTop), ProfilePoint(Frame, m_dRightOffset, -dTop),
                                 ProfilePoint(Frame, m_dRightOffset, -dTop - dDepth), ProfilePoint(Frame, m_dLeftOffset, -dTop - dDepth) });
                         }

@@ -238,7 +238,7 @@ namespace DraviLix
         /// </summary>
         private void PickElevation()
         {
-            IxteRel PickPoint = new IxteRel();
+            Eps_Point PickPoint = new Eps_Point();
             if (!RevitUtility.GetPointFromProject(m_Document, EPShared.LocalRM.GetString("PickPointPrompt"), ref PickPoint, false))
             {
                 return;
@@ -479,7 +479,7 @@ namespace DraviLix
         /// </summary>
         private bool ConfirmAffectedPoints(Eps_Leg _BoundaryLeg)
         {
-            List<IxteRel> PointsToBeRemoved = m_ProposedSurface.GetAllVertices();
+            List<Eps_Point> PointsToBeRemoved = m_ProposedSurface.GetAllVertices();
             RevitGeometry.GetAllPointsInBoundary(ref PointsToBeRemoved, _BoundaryLeg, null);
             if (PointsToBeRemoved.Count == 0)
             {
@@ -490,11 +490,11 @@ namespace DraviLix
             for (int j = 0; j < PointsToBeRemoved.Count; j++)
             {
                 Eps_Line CenterMarker = new Eps_Line();
-                CenterMarker.StartPnt = new IxteRel(PointsToBeRemoved[j].x + 5.0, PointsToBeRemoved[j].y, 0.0);
-                CenterMarker.EndPnt = new IxteRel(PointsToBeRemoved[j].x - 5.0, PointsToBeRemoved[j].y, 0.0);
+                CenterMarker.StartPnt = new Eps_Point(PointsToBeRemoved[j].x + 5.0, PointsToBeRemoved[j].y, 0.0);
+                CenterMarker.EndPnt = new Eps_Point(PointsToBeRemoved[j].x - 5.0, PointsToBeRemoved[j].y, 0.0);
                 AffectedPointElementSet.Insert(RevitUtility.NewModelCurve(m_Document, CenterMarker));
-                CenterMarker.StartPnt = new IxteRel(PointsToBeRemoved[j].x, PointsToBeRemoved[j].y + 5.0, 0.0);
-                CenterMarker.EndPnt = new IxteRel(PointsToBeRemoved[j].x, PointsToBeRemoved[j].y - 5.0, 0.0);
+                CenterMarker.StartPnt = new Eps_Point(PointsToBeRemoved[j].x, PointsToBeRemoved[j].y + 5.0, 0.0);
+                CenterMarker.EndPnt = new Eps_Point(PointsToBeRemoved[j].x, PointsToBeRemoved[j].y - 5.0, 0.0);
                 AffectedPointElementSet.Insert(RevitUtility.NewModelCurve(m_Document, CenterMarker));
             }
             m_Document.Regenerate();
@@ -514,7 +514,7 @@ namespace DraviLix
         private Eps_Leg DrawHostLine(double _dRadius, bool _bSegment)
         {
             Eps_Leg CurrentLeg = null;
-            IxteRel PreviousPoint = null, CurrentPoint = null;
+            Eps_Point PreviousPoint = null, CurrentPoint = null;
             ModelCurveArray PreviewCurves = null;
             string strPrompt = EPShared.LocalRM.GetString("PickStartPointPrompt");
             bool bKeepGoing = true;
@@ -528,8 +528,8 @@ namespace DraviLix
                 if (PreviousPoint != null)
                 {
                     Eps_Line Line = new Eps_Line();
-                    Line.StartPnt = new IxteRel(PreviousPoint);
-                    Line.EndPnt = new IxteRel(CurrentPoint);
+                    Line.StartPnt = new Eps_Point(PreviousPoint);
+                    Line.EndPnt = new Eps_Point(CurrentPoint);
                     if (CurrentLeg == null)
                     {
                         CurrentLeg = new Eps_Leg();
@@ -581,8 +581,8 @@ namespace DraviLix
                 Eps_Arc NewCurve = new Eps_Arc();
                 if (RevitGeometry.SolveArcFromTangentLines(CurrentLeg.Last.Line, CurrentLeg.Line, _dRadius, ref NewCurve, true) == (int)ReturnCodes.SUCCESS)
                 {
-                    CurrentLeg.Last.Line.EndPnt = new IxteRel(NewCurve.StartPnt);
-                    CurrentLeg.Line.StartPnt = new IxteRel(NewCurve.EndPnt);
+                    CurrentLeg.Last.Line.EndPnt = new Eps_Point(NewCurve.StartPnt);
+                    CurrentLeg.Line.StartPnt = new Eps_Point(NewCurve.EndPnt);
                     Eps_Leg ArcLeg = new Eps_Leg();
                     ArcLeg.Arc = new Eps_Arc(NewCurve);
                     CurrentLeg.Last.Next = ArcLeg;
@@ -602,11 +602,11 @@ namespace DraviLix
             if (RevitDefines.GT(_dRadius, 0.0) && LastLeg.Line != null &&
                 RevitGeometry.SolveArcFromTangentLines(LastLeg.Line, _Line, _dRadius, ref NewCurve, true) == (int)ReturnCodes.SUCCESS)
             {
-                LastLeg.Line.EndPnt = new IxteRel(NewCurve.StartPnt);
+                LastLeg.Line.EndPnt = new Eps_Point(NewCurve.StartPnt);
                 Eps_Leg ArcLeg = new Eps_Leg();
                 ArcLeg.Arc = new Eps_Arc(NewCurve);
                 LastLeg.Next = ArcLeg;
-                _Line.StartPnt = new IxteRel(NewCurve.EndPnt);
+                _Line.StartPnt = new Eps_Point(NewCurve.EndPnt);
             }
             Eps_Leg LineLeg = new Eps_Leg();
             LineLeg.Line = _Line;

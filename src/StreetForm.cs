@@ -58,21 +58,21 @@ namespace DraviLix
         /// One loft per leg segment and layer: the profile runs from the left edge over the crown
         /// to the right edge and back along the layer's bottom. Layers without depth are left out.
         /// </summary>
-        private List<List<List<IxteRel>>> GetLoftProfiles()
+        private List<List<List<Eps_Point>>> GetLoftProfiles()
         {
-            List<List<List<IxteRel>>> LoftProfiles = new List<List<List<IxteRel>>>();
+            List<List<List<Eps_Point>>> LoftProfiles = new List<List<List<Eps_Point>>>();
             double dEdge = -m_dHalfWidth * m_dCrossSlope;
-            foreach (List<IxteRel[]> Frames in GetProfileFrames())
+            foreach (List<Eps_Point[]> Frames in GetProfileFrames())
             {
                 double dTop = 0.0;
                 foreach (double dDepth in m_LayerDepths)
                 {
                     if (RevitDefines.GT(dDepth, 0.0))
                     {
-                        List<List<IxteRel>> Profiles = new List<List<IxteRel>>();
-                        foreach (IxteRel[] Frame in Frames)
+                        List<List<Eps_Point>> Profiles = new List<List<Eps_Point>>();
+                        foreach (Eps_Point[] Frame in Frames)
                         {
-                            Profiles.Add(new List<IxteRel> {
+                            Profiles.Add(new List<Eps_Point> {
                                 ProfilePoint(Frame, -m_dHalfWidth, dEdge - dTop), ProfilePoint(Frame, 0.0, -dTop), ProfilePoint(Frame, m_dHalfWidth, dEdge - dTop),
                                 ProfilePoint(Frame, m_dHalfWidth, dEdge - dTop - dDepth), ProfilePoint(Frame, 0.0, -dTop - dDepth), ProfilePoint(Frame, -m_dHalfWidth, dEdge - dTop - dDepth) });
                         }

@@ -1302,9 +1302,9 @@ namespace DraviLix
       // Single placement needs at least one reused instance, because element [0] is read directly.
       if (_PlantPlacementSettings.PlacementType == PlacementType.Single)
       {
-        IxteRel MidPoint = new IxteRel();
+        Eps_Point MidPoint = new Eps_Point();
         // A single plant goes at the midpoint of the line.
-        EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(new IxteRel(_Line.GetEndPoint(0)), new IxteRel(_Line.GetEndPoint(1)), ref MidPoint);
+        EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(new Eps_Point(_Line.GetEndPoint(0)), new Eps_Point(_Line.GetEndPoint(1)), ref MidPoint);
         PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, MidPoint, _PlantFamilyInstanceList[0]);
       }
       else if (_PlantPlacementSettings.PlacementType == PlacementType.HedgeRowCenter ||
@@ -1313,8 +1313,8 @@ namespace DraviLix
       {
         Eps_Line CurrentLine = new Eps_Line();
 
-        CurrentLine.StartPnt = new IxteRel(_Line.GetEndPoint(0));
-        CurrentLine.EndPnt = new IxteRel(_Line.GetEndPoint(1));
+        CurrentLine.StartPnt = new Eps_Point(_Line.GetEndPoint(0));
+        CurrentLine.EndPnt = new Eps_Point(_Line.GetEndPoint(1));
 
         // IsReverse flips the direction of travel, which changes the end the rows start from.
         if (_PlantPlacementSettings.IsReverse)
@@ -1354,11 +1354,11 @@ namespace DraviLix
     {
       if (_PlantPlacementSettings.PlacementType == PlacementType.Single)
       {
-        IxteRel MidPoint = new IxteRel();
+        Eps_Point MidPoint = new Eps_Point();
         // An unbound arc is a full circle, so the single plant goes at its centre.
         if (!_Arc.IsBound)
         {
-          MidPoint = new IxteRel(_Arc.Center);
+          MidPoint = new Eps_Point(_Arc.Center);
         }
         else
         {
@@ -1493,7 +1493,7 @@ namespace DraviLix
       if (_PlacementSettings.PlacementType == PlacementType.Single && _Curve is Ellipse && !_Curve.IsBound)
       {
         Ellipse curEllipse = (Ellipse)_Curve;
-        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlacementSettings, _CurrentElement, new IxteRel(curEllipse.Center), _FamilyInstanceList[0]);
+        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlacementSettings, _CurrentElement, new Eps_Point(curEllipse.Center), _FamilyInstanceList[0]);
       }
       else
       {
@@ -1507,12 +1507,12 @@ namespace DraviLix
         if (nNumPts > 1)
         {
           int nIndex = 0;
-          IxteRel PrevPt = new IxteRel();
-          IxteRel CurrentPt = new IxteRel();
+          Eps_Point PrevPt = new Eps_Point();
+          Eps_Point CurrentPt = new Eps_Point();
           Eps_Leg NewLegSeg = null;
           for (nIndex = 0; nIndex < nNumPts; nIndex += 2)
           {
-            CurrentPt = new IxteRel(pts[nIndex]);
+            CurrentPt = new Eps_Point(pts[nIndex]);
             if (nIndex > 0)
             {
               NewLegSeg = new Eps_Leg();
@@ -1540,7 +1540,7 @@ namespace DraviLix
             NewLegSeg = new Eps_Leg();
             NewLegSeg.Line = new Eps_Line();
             NewLegSeg.Line.StartPnt = PrevPt;
-            NewLegSeg.Line.EndPnt = new IxteRel(pts[nNumPts - 1]);
+            NewLegSeg.Line.EndPnt = new Eps_Point(pts[nNumPts - 1]);
             if (CurLegList == null)
             {
               CurLegList = NewLegSeg;
@@ -1575,8 +1575,8 @@ namespace DraviLix
         _PlacementSettings.PlacementType == PlacementType.HedgeRowSide) // Place the row on the center
       {
         Eps_Line CurrentLine = new Eps_Line();
-        CurrentLine.StartPnt = new IxteRel(_Line.GetEndPoint(0));
-        CurrentLine.EndPnt = new IxteRel(_Line.GetEndPoint(1));
+        CurrentLine.StartPnt = new Eps_Point(_Line.GetEndPoint(0));
+        CurrentLine.EndPnt = new Eps_Point(_Line.GetEndPoint(1));
         if (_PlacementSettings.IsReverse)
         {
           CurrentLine = CurrentLine.Reverse();
@@ -1722,12 +1722,12 @@ namespace DraviLix
       if (nNumPts > 1)
       {
         int nIndex = 0;
-        IxteRel PrevPt = new IxteRel();
-        IxteRel CurrentPt = new IxteRel();
+        Eps_Point PrevPt = new Eps_Point();
+        Eps_Point CurrentPt = new Eps_Point();
         Eps_Leg NewLegSeg = null;
         for (nIndex = 0; nIndex < nNumPts; nIndex += 2)
         {
-          CurrentPt = new IxteRel(pts[nIndex]);
+          CurrentPt = new Eps_Point(pts[nIndex]);
           if (nIndex > 0)
           {
             NewLegSeg = new Eps_Leg();
@@ -1752,7 +1752,7 @@ namespace DraviLix
           NewLegSeg = new Eps_Leg();
           NewLegSeg.Line = new Eps_Line();
           NewLegSeg.Line.StartPnt = PrevPt;
-          NewLegSeg.Line.EndPnt = new IxteRel(pts[nNumPts - 1]);
+          NewLegSeg.Line.EndPnt = new Eps_Point(pts[nNumPts - 1]);
           if (CurLegList == null)
           {
             CurLegList = NewLegSeg;
@@ -1780,8 +1780,8 @@ namespace DraviLix
      List<FamilyInstance> _FamilyInstanceList, PlacementSettings _PlacementSettings)
     {
       Eps_Line CurrentLine = new Eps_Line();
-      CurrentLine.StartPnt = new IxteRel(_Line.GetEndPoint(0));
-      CurrentLine.EndPnt = new IxteRel(_Line.GetEndPoint(1));
+      CurrentLine.StartPnt = new Eps_Point(_Line.GetEndPoint(0));
+      CurrentLine.EndPnt = new Eps_Point(_Line.GetEndPoint(1));
       if (_PlacementSettings.IsReverse)
       {
         CurrentLine = CurrentLine.Reverse();
@@ -1883,12 +1883,12 @@ namespace DraviLix
       if (nNumPts > 1)
       {
         int nIndex = 0;
-        IxteRel PrevPt = new IxteRel();
-        IxteRel CurrentPt = new IxteRel();
+        Eps_Point PrevPt = new Eps_Point();
+        Eps_Point CurrentPt = new Eps_Point();
         Eps_Leg NewLegSeg = null;
         for (nIndex = 0; nIndex < nNumPts; nIndex += 2)
         {
-          CurrentPt = new IxteRel(pts[nIndex]);
+          CurrentPt = new Eps_Point(pts[nIndex]);
           if (nIndex > 0)
           {
             NewLegSeg = new Eps_Leg();
@@ -1913,7 +1913,7 @@ namespace DraviLix
           NewLegSeg = new Eps_Leg();
           NewLegSeg.Line = new Eps_Line();
           NewLegSeg.Line.StartPnt = PrevPt;
-          NewLegSeg.Line.EndPnt = new IxteRel(pts[nNumPts - 1]);
+          NewLegSeg.Line.EndPnt = new Eps_Point(pts[nNumPts - 1]);
           if (CurLegList == null)
           {
             CurLegList = NewLegSeg;
@@ -1942,8 +1942,8 @@ namespace DraviLix
      List<FamilyInstance> _ParkingIslandInstanceList, PlacementSettings _PlacementSettings)
     {
       Eps_Line CurrentLine = new Eps_Line();
-      CurrentLine.StartPnt = new IxteRel(_Line.GetEndPoint(0));
-      CurrentLine.EndPnt = new IxteRel(_Line.GetEndPoint(1));
+      CurrentLine.StartPnt = new Eps_Point(_Line.GetEndPoint(0));
+      CurrentLine.EndPnt = new Eps_Point(_Line.GetEndPoint(1));
 
       Eps_Line LeftSideLine = null;
       Eps_Line RightSideLine = null;
@@ -1973,7 +1973,7 @@ namespace DraviLix
       {
         // Middle placement splits the line at its midpoint. The left half is reversed so both
         // halves run outward from the middle.
-        IxteRel MidPoint = new IxteRel();
+        Eps_Point MidPoint = new Eps_Point();
         EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(CurrentLine.StartPnt, CurrentLine.EndPnt, ref MidPoint);
         Eps_Line TmpLine;
 
@@ -2030,7 +2030,7 @@ namespace DraviLix
       }
       else
       {
-        IxteRel MidPoint = new IxteRel();
+        Eps_Point MidPoint = new Eps_Point();
         // The arc is split at half its length, computed from radius and delta.
         double ArcLength = EPShared.eplGeoE_SolveArcLenByRadiusAndDelta(CurrentArc.Radius, CurrentArc.Delta);
         EPShared.eplGeoE_FindStaOffPointAlongArc(CurrentArc, (ArcLength / 2), 0, ref MidPoint);
@@ -2071,7 +2071,7 @@ namespace DraviLix
       List<FamilyInstance> _ParkingADAStallInstanceList, List<FamilyInstance> _ParkingBumperInstanceList, PlacementSettings _PlacementSettings)
     {
       Eps_Leg CurrentLeg;
-      IxteRel TmpPoint = new IxteRel();
+      Eps_Point TmpPoint = new Eps_Point();
 
       Eps_Leg LeftSideList = null;
       Eps_Leg RightSideList = null;
@@ -2324,13 +2324,13 @@ namespace DraviLix
                 if (nNumPts > 1)
                 {
                   int nPtIndex = 0;
-                  IxteRel PrevPt = new IxteRel();
-                  IxteRel CurrentPt = new IxteRel();
+                  Eps_Point PrevPt = new Eps_Point();
+                  Eps_Point CurrentPt = new Eps_Point();
                   curLeg = null;
                   Eps_Leg NewLegSeg = null;
                   for (nPtIndex = 0; nPtIndex < nNumPts; nPtIndex += 2)
                   {
-                    CurrentPt = new IxteRel(pts[nPtIndex]);
+                    CurrentPt = new Eps_Point(pts[nPtIndex]);
                     if (nPtIndex > 0)
                     {
                       NewLegSeg = new Eps_Leg();
@@ -2354,7 +2354,7 @@ namespace DraviLix
                     NewLegSeg = new Eps_Leg();
                     NewLegSeg.Line = new Eps_Line();
                     NewLegSeg.Line.StartPnt = PrevPt;
-                    NewLegSeg.Line.EndPnt = new IxteRel(pts[nNumPts - 1]);
+                    NewLegSeg.Line.EndPnt = new Eps_Point(pts[nNumPts - 1]);
                     if (curLeg == null)
                     {
                       curLeg = NewLegSeg;

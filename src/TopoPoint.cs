@@ -7,11 +7,11 @@ namespace DraviLix
     /// A vertex of a topography surface, numbered within its surface.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public class TopoPoint : IxteRel
+    public class TopoPoint : Eps_Point
     {
         public uint Number;
 
-        public TopoPoint(IxteRel _Point)
+        public TopoPoint(Eps_Point _Point)
             : base(_Point)
         {
         }

@@ -34,12 +34,12 @@ namespace DraviLix
         /// <summary>
         /// Coordinate of the min left point
         /// </summary>
-        IxteRel m_MinLeftPoint;
+        Eps_Point m_MinLeftPoint;
 
         /// <summary>
         /// Coordinate of the max right point
         /// </summary>
-        IxteRel m_MaxRightPoint;
+        Eps_Point m_MaxRightPoint;
 
         /// <summary>
         /// Current revit project application
@@ -69,7 +69,7 @@ namespace DraviLix
         /// <summary>
         /// Vertices in the surface
         /// </summary>
-        List<IxteRel> m_Vertices;
+        List<Eps_Point> m_Vertices;
 
         /// <summary>
         /// Vertices in the surface
@@ -104,7 +104,7 @@ namespace DraviLix
         /// <summary>
         /// Points of building pad
         /// </summary>
-        List<IxteRel> m_BuildingPadPoints;
+        List<Eps_Point> m_BuildingPadPoints;
         #endregion
         /// <summary>
         /// Construct with only main Revit TopographySurface; Min Left and Max Right
@@ -226,7 +226,7 @@ namespace DraviLix
             // Vertex lists are created here, so they are usable before any min/max search.
             m_TopographySurface = null;
             m_CurApplication = _CurApplication;
-            m_Vertices = new List<IxteRel>();
+            m_Vertices = new List<Eps_Point>();
             m_TopoPoints = new List<TopoPoint>();
             m_SubregionBuildingPadList = new List<TopographySurfaceContainer>();
             m_BuildingPadPresentInDifferentPhaseList = new List<TopographySurfaceContainer>();
@@ -308,26 +308,26 @@ namespace DraviLix
         /// <summary>
         /// Find Min Left Point and Max Right Point of this surface
         /// </summary>
-        public void FindMinMaxPointsOfTopographySurface(List<IxteRel> _BuildingPadPoint)
+        public void FindMinMaxPointsOfTopographySurface(List<Eps_Point> _BuildingPadPoint)
         {
             // Every call rebuilds the triangles and vertices from scratch and drops both legs. The
             // cached pad points in m_BuildingPadPoints are not cleared here.
             m_Triangles = new List<Eps_Triangle>();
-            m_Vertices = new List<IxteRel>();
+            m_Vertices = new List<Eps_Point>();
             m_TopoPoints = new List<TopoPoint>();
             m_BuildingPadLeg = null;
             m_BoundaryLeg = null;
 
-            IxteRel CalcMinPoint = new IxteRel();
-            IxteRel CalcMaxPoint = new IxteRel();
+            Eps_Point CalcMinPoint = new Eps_Point();
+            Eps_Point CalcMaxPoint = new Eps_Point();
 
             Autodesk.Revit.DB.Options CalcOptions = m_CurApplication.Create.NewGeometryOptions();
             CalcOptions.ComputeReferences = true;
 
             if (m_TopographySurface != null)
             {
-                List<IxteRel> vTopoVertices = new List<IxteRel>();
-                List<IxteRel> vAllVertices = new List<IxteRel>();
+                List<Eps_Point> vTopoVertices = new List<Eps_Point>();
+                List<Eps_Point> vAllVertices = new List<Eps_Point>();
                 List<TopoPoint> vTopoPointVerticies = new List<TopoPoint>();
 
                 GeometryElement geomElem = m_TopographySurface.get_Geometry(CalcOptions);
@@ -345,8 +345,8 @@ namespace DraviLix
                 CalcMaxPoint.z = double.MinValue;
 
                 Eps_Leg tmpLeg = null;
-                IxteRel linePoint = null;
-                IxteRel pt = null;
+                Eps_Point linePoint = null;
+                Eps_Point pt = null;
                 MeshTriangle tri = null;
                 Eps_Triangle calcTri = null;
                 TopoPoint topoPoint = null;
@@ -382,7 +382,7 @@ namespace DraviLix
                             // loop through triangle's three points
                             for (int pIdx = 0; pIdx < 3; pIdx++)
                             {
-                                pt = new IxteRel(tri.get_Vertex(pIdx));
+                                pt = new Eps_Point(tri.get_Vertex(pIdx));
 
                                 if (m_TopographySurfaceType == TopographySurfaceType.BuildingPad)
                                 {
@@ -412,7 +412,7 @@ namespace DraviLix
                                                 RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(tmpLeg,
                                                     dStationAlongLeg, 0.0, ref linePoint) == 0)
                                             {
-                                                pt = new IxteRel(linePoint);
+                                                pt = new Eps_Point(linePoint);
                                             }
                                             else
                                                 bIsVertInBuildingPad = false;
@@ -468,17 +468,17 @@ namespace DraviLix
                                 IList<XYZ> xyzList = mesh.Vertices;
 
                                 // pad points
-                                List<IxteRel> padPoints = _BuildingPadPoint;
+                                List<Eps_Point> padPoints = _BuildingPadPoint;
 
                                 // Without caller-supplied pad points, the raw mesh vertices are
                                 // used in their stored order to form the pad outline.
                                 if (padPoints == null)
                                 {
-                                    padPoints = new List<IxteRel>();
+                                    padPoints = new List<Eps_Point>();
 
                                     foreach (XYZ pnt in xyzList)
                                     {
-                                        padPoints.Add(new IxteRel(pnt));
+                                        padPoints.Add(new Eps_Point(pnt));
                                     }
                                 }
 
@@ -537,20 +537,20 @@ namespace DraviLix
                 // delete all duplicate points
                 var vDistinctVert = (from vert in vAllVertices
                                      select vert)
-                     .Distinct<IxteRel>(new PointEqualityComparer());
+                     .Distinct<Eps_Point>(new PointEqualityComparer());
 
                 // delete all duplicate points
                 var vDistinctTopoVert = (from vert in vTopoPointVerticies
                                          select vert)
                      .Distinct<TopoPoint>(new TopoPointEqualityComparer());
 
-                m_Vertices = vDistinctVert.ToList<IxteRel>();
+                m_Vertices = vDistinctVert.ToList<Eps_Point>();
                 m_TopoPoints = vDistinctTopoVert.ToList<TopoPoint>();
             }
             else if (m_FamilyInstance != null)
             {
                 // query all the surfaces in this family instance
-                List<IxteRel> vAllVertices = new List<IxteRel>();
+                List<Eps_Point> vAllVertices = new List<Eps_Point>();
                 List<TopoPoint> vTopoPointVerticies = new List<TopoPoint>();
 
                 GeometryElement geomElem = m_FamilyInstance.get_Geometry(CalcOptions);
@@ -632,20 +632,20 @@ namespace DraviLix
                 // delete all duplicate points
                 var vDistinctVert = (from vert in vAllVertices
                                      select vert)
-                     .Distinct<IxteRel>(new PointEqualityComparer());
+                     .Distinct<Eps_Point>(new PointEqualityComparer());
 
                 // delete all duplicate points
                 var vDistinctTopoVert = (from vert in vTopoPointVerticies
                                          select vert)
                      .Distinct<TopoPoint>(new TopoPointEqualityComparer());
 
-                m_Vertices = vDistinctVert.ToList<IxteRel>();
+                m_Vertices = vDistinctVert.ToList<Eps_Point>();
                 m_TopoPoints = vDistinctTopoVert.ToList<TopoPoint>();
             }
             else if (m_BuildingPad != null)
             {
                 // query all the surfaces in this building pad
-                List<IxteRel> vAllVertices = new List<IxteRel>();
+                List<Eps_Point> vAllVertices = new List<Eps_Point>();
                 List<TopoPoint> vTopoPointVerticies = new List<TopoPoint>();
 
                 GeometryElement geomElem = m_BuildingPad.get_Geometry(CalcOptions);
@@ -727,14 +727,14 @@ namespace DraviLix
                 // delete all duplicate points
                 var vDistinctVert = (from vert in vAllVertices
                                      select vert)
-                     .Distinct<IxteRel>(new PointEqualityComparer());
+                     .Distinct<Eps_Point>(new PointEqualityComparer());
 
                 // delete all duplicate points
                 var vDistinctTopoVert = (from vert in vTopoPointVerticies
                                          select vert)
                      .Distinct<TopoPoint>(new TopoPointEqualityComparer());
 
-                m_Vertices = vDistinctVert.ToList<IxteRel>();
+                m_Vertices = vDistinctVert.ToList<Eps_Point>();
                 m_TopoPoints = vDistinctTopoVert.ToList<TopoPoint>();
             }
 
@@ -750,7 +750,7 @@ namespace DraviLix
         /// </summary>
         /// <param name="_FindPoint"></param>
         /// <returns></returns>
-        public bool IsPointWithinSurfaceBounds(IxteRel _FindPoint)
+        public bool IsPointWithinSurfaceBounds(Eps_Point _FindPoint)
         {
             if (m_bIsMinMaxPointsFound == false)
                 FindMinMaxPointsOfTopographySurface();
@@ -781,7 +781,7 @@ namespace DraviLix
         /// </summary>
         /// <param name="_FindPoint"></param>
         /// <returns></returns>
-        public Autodesk.Revit.DB.Element GetSurfaceContainingPoint(IxteRel _FindPoint)
+        public Autodesk.Revit.DB.Element GetSurfaceContainingPoint(Eps_Point _FindPoint)
         {
             double dElevation = 0;
             return GetSurfaceContainingPoint(_FindPoint, ref dElevation);
@@ -793,7 +793,7 @@ namespace DraviLix
         /// </summary>
         /// <param name="_FindPoint"></param>
         /// <returns></returns>
-        public Autodesk.Revit.DB.Architecture.TopographySurface GetSurfaceContainingPoint(IxteRel _FindPoint,
+        public Autodesk.Revit.DB.Architecture.TopographySurface GetSurfaceContainingPoint(Eps_Point _FindPoint,
             ref double _dElevation)
         {
             return GetSurfaceContainingPoint(_FindPoint, null, ref _dElevation);
@@ -805,7 +805,7 @@ namespace DraviLix
         /// </summary>
         /// <param name="_FindPoint"></param>
         /// <returns></returns>
-        public Autodesk.Revit.DB.Architecture.TopographySurface GetSurfaceContainingPoint(IxteRel _FindPoint, 
+        public Autodesk.Revit.DB.Architecture.TopographySurface GetSurfaceContainingPoint(Eps_Point _FindPoint, 
             Phase _CurPhase, ref double _dElevation)
         {
             // A null phase accepts every container. Otherwise only the created phase of the main
@@ -884,8 +884,8 @@ namespace DraviLix
         /// <param name="_ThirdPoint"></param>
         /// <param name="_FindPoint"></param>
         /// <returns></returns>
-        private double GetElevationFromPlane(IxteRel _FirstPoint, IxteRel _SecondPoint,
-            IxteRel _ThirdPoint, IxteRel _FindPoint)
+        private double GetElevationFromPlane(Eps_Point _FirstPoint, Eps_Point _SecondPoint,
+            Eps_Point _ThirdPoint, Eps_Point _FindPoint)
         {
             double a, b, c, d;
             a = (_SecondPoint.y - _FirstPoint.y) * (_ThirdPoint.z - _FirstPoint.z) -
@@ -914,7 +914,7 @@ namespace DraviLix
         /// </summary>
         /// <param name="_FindPoint"></param>
         /// <returns></returns>
-        public TopographySurfaceContainer GetSurfaceContainerContainingPoint(IxteRel _FindPoint)
+        public TopographySurfaceContainer GetSurfaceContainerContainingPoint(Eps_Point _FindPoint)
         {
             return GetSurfaceContainerContainingPoint(_FindPoint, null, null);
         }
@@ -925,7 +925,7 @@ namespace DraviLix
         /// </summary>
         /// <param name="_FindPoint"></param>
         /// <returns></returns>
-        public TopographySurfaceContainer GetSurfaceContainerContainingPoint(IxteRel _FindPoint,
+        public TopographySurfaceContainer GetSurfaceContainerContainingPoint(Eps_Point _FindPoint,
             Phase _PhaseCreated, Phase _PhaseDemolished)
         {
             if (_PhaseCreated == null ||
@@ -963,7 +963,7 @@ namespace DraviLix
                         // The helper is given only this one point. A non-empty result after the
                         // call counts as the point lying inside the pad leg, which catches points
                         // in the pad outline that no kept triangle covers.
-                        List<IxteRel> checkPnts = new List<IxteRel>();
+                        List<Eps_Point> checkPnts = new List<Eps_Point>();
                         checkPnts.Add(_FindPoint);
                         RevitGeometry.GetAllPointsInBoundary(ref checkPnts, m_BuildingPadLeg, null);
 
@@ -1048,11 +1048,11 @@ namespace DraviLix
         /// and structures.
         /// </summary>
         /// <returns></returns>
-        public List<IxteRel> GetAllVertices()
+        public List<Eps_Point> GetAllVertices()
         {
-            List<IxteRel> vAllVertices = new List<IxteRel>();
-            List<IxteRel> vTempVertices = new List<IxteRel>();
-            List<IxteRel> vTempSubVertices = new List<IxteRel>();
+            List<Eps_Point> vAllVertices = new List<Eps_Point>();
+            List<Eps_Point> vTempVertices = new List<Eps_Point>();
+            List<Eps_Point> vTempSubVertices = new List<Eps_Point>();
             List<int> checkBPContainerIdx = new List<int>();
 
 
@@ -1123,11 +1123,11 @@ namespace DraviLix
             vTempVertices.AddRange(vTempSubVertices);
 
             // delete all duplicate points
-            IEnumerable<IxteRel> vDistinctVert = (from vert in vTempVertices
+            IEnumerable<Eps_Point> vDistinctVert = (from vert in vTempVertices
                                     select vert)
-                 .Distinct<IxteRel>(new PointEqualityComparer());
+                 .Distinct<Eps_Point>(new PointEqualityComparer());
 
-            vAllVertices = vDistinctVert.ToList<IxteRel>();
+            vAllVertices = vDistinctVert.ToList<Eps_Point>();
 
             return vAllVertices;
         }
@@ -1136,11 +1136,11 @@ namespace DraviLix
         /// Build building pad leg
         /// </summary>
         /// <param name="_BuildingPadPoints"></param>
-        private void BuildBuildingPadLeg(List<IxteRel> _BuildingPadPoints)
+        private void BuildBuildingPadLeg(List<Eps_Point> _BuildingPadPoints)
         {
             Eps_Leg tmpLeg = null;
-            IxteRel prevPnt = null;
-            IxteRel curPnt = null;
+            Eps_Point prevPnt = null;
+            Eps_Point curPnt = null;
 
             m_BuildingPadLeg = null;
 
@@ -1149,7 +1149,7 @@ namespace DraviLix
             {
                 // The input points are copied, so the leg does not share point objects with the
                 // caller's list.
-                curPnt = new IxteRel(_BuildingPadPoints[listIdx]);
+                curPnt = new Eps_Point(_BuildingPadPoints[listIdx]);
 
                 if (prevPnt != null)
                 {
@@ -1380,7 +1380,7 @@ namespace DraviLix
         /// <summary>
         /// Getter
         /// </summary>
-        public List<IxteRel> Vertices
+        public List<Eps_Point> Vertices
         {
             get { return m_Vertices; }
         }
@@ -1428,7 +1428,7 @@ namespace DraviLix
         /// <summary>
         /// Getter
         /// </summary>
-        public List<IxteRel> BuildingPadPoints
+        public List<Eps_Point> BuildingPadPoints
         {
             get
             {
@@ -1437,7 +1437,7 @@ namespace DraviLix
                 // cached list directly.
                 if (m_BuildingPadPoints == null && m_BuildingPadLeg != null)
                 {
-                    m_BuildingPadPoints = new List<IxteRel>();
+                    m_BuildingPadPoints = new List<Eps_Point>();
                     Eps_Leg tmpLeg = null;
                     tmpLeg = m_BuildingPadLeg;
 
@@ -1460,31 +1460,31 @@ namespace DraviLix
         /// <summary>
         /// Getter
         /// </summary>
-        public IxteRel MinRightPoint
+        public Eps_Point MinRightPoint
         {
             get
             {
                 // The corner built from the bounds always has Z 0, whatever the surface heights.
-                return new IxteRel(m_MaxRightPoint.x, m_MinLeftPoint.y, 0);
+                return new Eps_Point(m_MaxRightPoint.x, m_MinLeftPoint.y, 0);
             }
         }
 
         /// <summary>
         /// Getter
         /// </summary>
-        public IxteRel MaxLeftPoint
+        public Eps_Point MaxLeftPoint
         {
             get
             {
                 // The corner built from the bounds always has Z 0.
-                return new IxteRel(m_MinLeftPoint.x, m_MaxRightPoint.y, 0);
+                return new Eps_Point(m_MinLeftPoint.x, m_MaxRightPoint.y, 0);
             }
         }
 
         /// <summary>
         /// Getter
         /// </summary>
-        public IxteRel MaxRightPoint
+        public Eps_Point MaxRightPoint
         {
             get { return m_MaxRightPoint; }
         }
@@ -1492,7 +1492,7 @@ namespace DraviLix
         /// <summary>
         /// Getter
         /// </summary>
-        public IxteRel MinLeftPoint
+        public Eps_Point MinLeftPoint
         {
             get { return m_MinLeftPoint; }
         }

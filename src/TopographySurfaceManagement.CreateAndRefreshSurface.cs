@@ -31,7 +31,7 @@ namespace DraviLix
           _Document,
           TopographySurfaceContainer _ProposedSurface,
           FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper,
-          ref List<IxteRel> _TopoPointList)
+          ref List<Eps_Point> _TopoPointList)
         {
             //Before we Add any Curbs to the Model.
             TopographySurfaceContainer ParentSurface = null;
@@ -555,7 +555,7 @@ namespace DraviLix
             oForm.MinValue = 0;
             oForm.MaxValue = 12;
 
-            List<IxteRel> ToposurfacePointList = _NewPointsSurface.GetAllVertices();
+            List<Eps_Point> ToposurfacePointList = _NewPointsSurface.GetAllVertices();
 
             List<XYZ> ToposurfaceXYZPointList = new List<XYZ>();
             int nIndex;
@@ -680,7 +680,7 @@ namespace DraviLix
         /// <param name="_MaterialId"></param>
         /// <param name="_PhaseCreated"></param>
         /// <param name="_PhaseDemolished"></param>
-        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished)
+        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<Eps_Point> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished)
         {
             // This overload discards the created surface and the placement instance.
             Autodesk.Revit.DB.Architecture.TopographySurface ProposedTopographySurface = null;
@@ -698,7 +698,7 @@ namespace DraviLix
         /// <param name="_MaterialId"></param>
         /// <param name="_ProposedTopographySurface"></param>
         /// <param name="_PlacementFamilyInstance"></param>
-        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, Autodesk.Revit.DB.ElementId _MaterialId, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
+        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<Eps_Point> _PointList, Autodesk.Revit.DB.ElementId _MaterialId, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
         {
             // Null phases leave the new surface's phase parameters at Revit's defaults.
             Autodesk.Revit.DB.ElementId PhaseCreated = null;
@@ -719,7 +719,7 @@ namespace DraviLix
         /// <param name="_PhaseDemolished"></param>
         /// <param name="_ProposedTopographySurface"></param>
         /// <param name="_PlacementFamilyInstance"></param>
-        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<IxteRel> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
+        public static void CreateProposedSurface(Autodesk.Revit.DB.Document _Document, TransactionContainer _TransactionContainer, Autodesk.Revit.DB.FamilySymbol _PlacementSymbol, List<Eps_Point> _PointList, String _strToposurfaceName, Autodesk.Revit.DB.ElementId _MaterialId, Autodesk.Revit.DB.ElementId _PhaseCreated, Autodesk.Revit.DB.ElementId _PhaseDemolished, ref Autodesk.Revit.DB.Architecture.TopographySurface _ProposedTopographySurface, ref Autodesk.Revit.DB.FamilyInstance _PlacementFamilyInstance)
         {
             Parameter parameter = null;
             List<XYZ> XYZPoints = new List<XYZ>();

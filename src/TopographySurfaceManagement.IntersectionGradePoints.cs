@@ -20,9 +20,9 @@ namespace DraviLix
 		/// matches one already there in 2D is never added twice. Paths of any other kind return
 		/// without changes.
 		/// </summary>
-		public static void FindAllGradeAndElevationPointsInIntersection(Autodesk.Revit.DB.Document _Document, TopographySurfaceContainer _ProposedSurface, TransactionContainer _TransactionContainer, bool _bFindIntersectionStations, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers, ref List<IxteRel> _GradeAndElevationPnts)
+		public static void FindAllGradeAndElevationPointsInIntersection(Autodesk.Revit.DB.Document _Document, TopographySurfaceContainer _ProposedSurface, TransactionContainer _TransactionContainer, bool _bFindIntersectionStations, FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper, List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers, ref List<Eps_Point> _GradeAndElevationPnts)
 		{
-			IxteRel pnt = null;
+			Eps_Point pnt = null;
 			List<IntersectionContainer> legIntersections = new List<IntersectionContainer>();
 			List<IntersectionStationContainer> finalIntersectionStations = new List<IntersectionStationContainer>();
 			List<IntersectionStationContainer> existingLeftIntersections = new List<IntersectionStationContainer>();
@@ -41,7 +41,7 @@ namespace DraviLix
 			Eps_Leg leg2 = null;
 			Eps_Leg legWithIP = null;
 			Eps_Leg currentLeg = null;
-			List<IxteRel> intersectToInsert = new List<IxteRel>();
+			List<Eps_Point> intersectToInsert = new List<Eps_Point>();
 			int retValue = 0, iCount = 0;
 			double dRadius = 0.0, dOffset = 0.0, dILength = 0.0, dSLength = 0.0, dIWidth = 0.0, dSWidth = 0.0, dCrossSlope = 0.0, dLeftMaxCurveOffset = 0.0, dRightMaxCurveOffset = 0.0, dFromStation = 0.0, dToStation = 0.0, dILegLength = 0.0, dSStationOnLeg = 0.0, dSOffsetOnLeg = 0.0;
 			List<double> startStationValues = new List<double>();
@@ -365,13 +365,13 @@ namespace DraviLix
 															// so the loop above must add them in pairs.
 															for (int iIndex = 0; iIndex < startStationValues.Count; iIndex++)
 															{
-																pnt = new IxteRel();
+																pnt = new Eps_Point();
 																// A zero return is taken as success. The point used
 																// is then the midpoint of the leg holding that
 																// station, not the point at the station itself.
 																if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, startStationValues[iIndex], 0.0, ref pnt, ref leg) == 0)
 																{
-																	pnt = new IxteRel();
+																	pnt = new Eps_Point();
 																	dILegLength = RevitGeometry.eplGeoE_CalcLegLength(leg);
 																	if (leg.Line != null)
 																	{
@@ -397,11 +397,11 @@ namespace DraviLix
 																	}
 																}
 
-																pnt = new IxteRel();
+																pnt = new Eps_Point();
 
 																if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_CurrentFamilyInstanceComponentWrapper.InstanceLeg, endStationValues[iIndex], 0.0, ref pnt, ref leg) == 0)
 																{
-																	pnt = new IxteRel();
+																	pnt = new Eps_Point();
 																	dILegLength = RevitGeometry.eplGeoE_CalcLegLength(leg);
 																	if (leg.Line != null)
 																	{
@@ -528,7 +528,7 @@ namespace DraviLix
 			RadiusForm.LeftIntersectionStations = _LeftIntersectionStations;
 			RadiusForm.RightIntersectionStations = _RightIntersectionStations;
 			System.Windows.Forms.DialogResult Result = System.Windows.Forms.DialogResult.Ignore;
-			IxteRel PickedPoint = null;
+			Eps_Point PickedPoint = null;
 			while (Result == System.Windows.Forms.DialogResult.Retry || Result == System.Windows.Forms.DialogResult.Ignore)
 			{
 				RadiusForm.Draw();

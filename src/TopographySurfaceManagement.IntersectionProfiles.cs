@@ -85,7 +85,7 @@ namespace DraviLix
         {
             Eps_Leg Leg1 = null, Leg2 = null;
             Eps_Line ConstructedLine = null, Line2 = null;
-            IxteRel RadiusPnt = null, RadiusPnt2 = null, IntersectionPnt = null;
+            Eps_Point RadiusPnt = null, RadiusPnt2 = null, IntersectionPnt = null;
             Eps_Arc ConstructedArc = null;
             double dDist = 0, dDir = 0, station2 = 0.0, distance = 0.0;
             bool bStartingInt = true;
@@ -200,7 +200,7 @@ namespace DraviLix
                                 if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                 {
                                     EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.StartPnt, ref dDir);
-                                    RadiusPnt = new IxteRel();
+                                    RadiusPnt = new Eps_Point();
                                     EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt, 
                                                           dDir,
                                                           _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
@@ -227,7 +227,7 @@ namespace DraviLix
                                 if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                 {
                                     EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.EndPnt, ref dDir);
-                                    RadiusPnt = new IxteRel();
+                                    RadiusPnt = new Eps_Point();
                                     EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt,
                                                           dDir,
                                                           _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
@@ -244,7 +244,7 @@ namespace DraviLix
                                 }
                             }
 
-                            RadiusPnt = new IxteRel();
+                            RadiusPnt = new Eps_Point();
                             if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_CurrentOffsetLeg,
                                                                     _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Station,
                                                                     0,
@@ -268,7 +268,7 @@ namespace DraviLix
                                     if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                     {
                                         EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.StartPnt, ref dDir);
-                                        RadiusPnt = new IxteRel();
+                                        RadiusPnt = new Eps_Point();
                                         EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt,
                                                               dDir,
                                                               _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
@@ -290,7 +290,7 @@ namespace DraviLix
                                     if (dDist < _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius)
                                     {
                                         EPShared.eplGeoE_CalcHorzDirBtwnTwoPnts(IntersectionPnt, Leg2.Line.EndPnt, ref dDir);
-                                        RadiusPnt = new IxteRel();
+                                        RadiusPnt = new Eps_Point();
                                         EPShared.eplGeoE_CalcPolarToXY(IntersectionPnt,
                                                               dDir,
                                                               _IntersectionStations[IntersectionContainerIndex].IntersectionStations[IntersectionStationIndex].Radius,
@@ -638,8 +638,8 @@ namespace DraviLix
         /// points are kept, followed by both end points of every line in the four returned line
         /// sets. Duplicates are not removed here.
         /// </summary>
-        private static List<IxteRel> GetParkingLotTopoSurfacePoints(Eps_Leg _CurrentLeg,
-                                                                     List<IxteRel> _TopoPointList,
+        private static List<Eps_Point> GetParkingLotTopoSurfacePoints(Eps_Leg _CurrentLeg,
+                                                                     List<Eps_Point> _TopoPointList,
                                                                      double _dLinearInterval,
                                                                      double _dRadialInterval,
                                                                      double _dArcPointInterval,
@@ -648,11 +648,11 @@ namespace DraviLix
         {
             int ParkingLotLegs = 0;
             int ParkingLotArcs = 0;
-            List<IxteRel> GeneratedTopoPoints = new List<IxteRel>();
+            List<Eps_Point> GeneratedTopoPoints = new List<Eps_Point>();
             Eps_Line[] Gen_Lines = null;
             Eps_Arc[] Gen_Arcs = null;
             int[] Gen_TransArcIdx = null;
-            IxteRel[] pPtArray = null;
+            Eps_Point[] pPtArray = null;
             int nPts = 0;
             Eps_Line[] ParkingLotLinesOne = null;
             int ParkingLotLinesOneCount = 0;
@@ -666,7 +666,7 @@ namespace DraviLix
             _CurrentLeg.ConvertLegToLineArcArrays(ref Gen_Lines, ref ParkingLotLegs,
                                                     ref Gen_Arcs, ref ParkingLotArcs, ref Gen_TransArcIdx,
                                                     _ProposedSurface);
-            IxteRel[] _pPoints = _TopoPointList.ToArray();
+            Eps_Point[] _pPoints = _TopoPointList.ToArray();
             int nLinePointsOne = _TopoPointList.Count;
             EPSharedExternal.CreateCutAndFillFromTopo(_strPathName, Gen_Lines, ParkingLotLegs,
                                                             Gen_Arcs, ParkingLotArcs, Gen_TransArcIdx,
@@ -724,7 +724,7 @@ namespace DraviLix
         /// </summary>
         private static TopographySurface CreateAdditionalTopoSurface(Autodesk.Revit.DB.Document _Document,
                                                                      SitePlacementSettings _PlacementSettings,
-                                                                     List<IxteRel> _NewSurfacePoints,
+                                                                     List<Eps_Point> _NewSurfacePoints,
                                                                      TopographySurfaceContainer _ProposedSurface)
         {
             ElementId MaterialElemId = null;
@@ -792,7 +792,7 @@ namespace DraviLix
         /// </summary>
         private static TopographySurface CreateAdditionalTopoSurface(Autodesk.Revit.DB.Document _Document,
                                                                      SitePlacementSettings _PlacementSettings,
-                                                                     List<IxteRel> _NewSurfacePoints,
+                                                                     List<Eps_Point> _NewSurfacePoints,
                                                                      TopographySurfaceContainer _ProposedSurface,
                                                                      int _nMaterialId)
         {

@@ -29,7 +29,7 @@ namespace DraviLix
                                                                                   List<FamilyInstanceComponentWrapper> _CommonFamilyInstanceComponentWrappers,
                                                                                   ref FamilyInstanceComponentWrapper _CurrentFamilyInstanceComponentWrapper)
         {
-            IxteRel ProfileStation = null;
+            Eps_Point ProfileStation = null;
             ProfileContainer ProfileInfo = null;
             IntersectionContainer IntersectionInfo = null;
 
@@ -62,7 +62,7 @@ namespace DraviLix
 
             ElementSet FamilyInstanceElements = null;
 
-            List<IxteRel> IntersectionPoints = new List<IxteRel>();
+            List<Eps_Point> IntersectionPoints = new List<Eps_Point>();
             int xEPRetA = 0;
 
             double dSourceWidth = 0.0;
@@ -829,7 +829,7 @@ namespace DraviLix
             // The containers are set up from the placed type; a type chosen in the session stays the proposed one.
             FamilySymbol ChosenFamilySymbol = _SelectedFamilyInstanceComponentWrapper.ProposedFamilySymbol;
             // The crossings with the others are found again first, their stations kept on the component.
-            List<IxteRel> GradeAndElevationPnts = new List<IxteRel>();
+            List<Eps_Point> GradeAndElevationPnts = new List<Eps_Point>();
             FindAllGradeAndElevationPointsInIntersection(_Document, _ProposedSurface, _TransactionContainer, true,
                 _SelectedFamilyInstanceComponentWrapper, _AllFamilyInstanceComponentWrappers, ref GradeAndElevationPnts);
             SetupIntersectionContainersForSiteComponent(_Document, _TransactionContainer, _ProposedSurface,
@@ -896,8 +896,8 @@ namespace DraviLix
             List<IntersectionContainer> ProfileContainers = new List<IntersectionContainer>();
             List<OffsetLegWrapper> OffsetLegs = new List<OffsetLegWrapper>();
             List<double> CenterStations = new List<double>();
-            List<IxteRel> CenterPoints = new List<IxteRel>();
-            IxteRel CenterPoint = null;
+            List<Eps_Point> CenterPoints = new List<Eps_Point>();
+            Eps_Point CenterPoint = null;
 
             // The container list is replaced, not appended to, so running this again on a
             // component does not stack up containers from earlier runs.

@@ -23,13 +23,13 @@ namespace DraviLix
             // freed slot, so a run of matching neighbours is all removed.
             for (int loopIndex = 0; loopIndex < pointXYZList.Count; loopIndex++)
             {
-                // Each point is wrapped in IxteRel and compared through its XYZ with
+                // Each point is wrapped in Eps_Point and compared through its XYZ with
                 // IsAlmostEqualTo, so points that are only nearly equal to a remove point are also
                 // dropped.
-                IxteRel loopCheck = new IxteRel(pointXYZList[loopIndex]);
+                Eps_Point loopCheck = new Eps_Point(pointXYZList[loopIndex]);
                 foreach (XYZ removePoint in removePointList)
                 {
-                    IxteRel loopRemovePoint = new IxteRel(removePoint);
+                    Eps_Point loopRemovePoint = new Eps_Point(removePoint);
                     if (loopRemovePoint.XYZ.IsAlmostEqualTo(loopCheck.XYZ))
                     {
                         // The list is edited in place through the ref parameter, so the caller's
@@ -51,12 +51,12 @@ namespace DraviLix
         /// <param name="nIntIndex">Int index</param>
         /// <param name="nStaIndex">Sta Index</param>
         /// <param name="_bFindEndsOfIntersection">Gets station from batter extents</param>
-        /// <returns>IxteRel</returns>
-        private static IxteRel GetIntersectionStationPoint(List<IntersectionStationContainer> _IntersectionStations, int nIntIndex, int nStaIndex, bool _bFindEndsOfIntersection)
+        /// <returns>Eps_Point</returns>
+        private static Eps_Point GetIntersectionStationPoint(List<IntersectionStationContainer> _IntersectionStations, int nIntIndex, int nStaIndex, bool _bFindEndsOfIntersection)
         {
             Eps_Line _Line = null;
             Eps_Arc _Arc = null;
-            IxteRel _Point = null;
+            Eps_Point _Point = null;
 
             // Any out-of-range intersection or station index returns null rather than throwing.
             if (nIntIndex < 0 || nIntIndex >= _IntersectionStations.Count || nStaIndex < 0 || nStaIndex >= _IntersectionStations[nIntIndex].IntersectionStations.Count)
@@ -124,11 +124,11 @@ namespace DraviLix
 			Eps_Leg _TempLeg = null;
 			Eps_Arc _Arc = null;
 			Eps_Line _Line = null;
-			IxteRel _Point = null;
-			IxteRel _FoundPoint = null;
+			Eps_Point _Point = null;
+			Eps_Point _FoundPoint = null;
 			IntersectionContainer _IntersectionContainer = null;
 			ProfileContainer _ProfileContainer = null;
-			List<IxteRel> _FoundPoints = new List<IxteRel>();
+			List<Eps_Point> _FoundPoints = new List<Eps_Point>();
 			int nFoundPoints = 0;
 			double dStation = 0.0;
 			double dOffset = 0.0;
@@ -220,7 +220,7 @@ namespace DraviLix
 									_Line = null;
 								}
 
-								_FoundPoint = new IxteRel();
+								_FoundPoint = new Eps_Point();
 								// The centre elevation is taken only when the point lies on the
 								// current leg (code 1700) and the point at that station and offset
 								// can be found.
@@ -295,7 +295,7 @@ namespace DraviLix
 								if (!bFoundCenterLine &&
 									RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_Point, _NewLeftOffsetLeg, ref dStation, ref dOffset) == StationOffsetOnLeg)
 								{
-									_FoundPoint = new IxteRel();
+									_FoundPoint = new Eps_Point();
 									if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_NewLeftOffsetLeg, dStation, dOffset, ref _FoundPoint) == GeometryOK)
 									{
 										dCenterEelev = _FoundPoint.z;
@@ -362,7 +362,7 @@ namespace DraviLix
 										_ProfileContainer.Points.Add(_FoundPoint);
 										// A left profile starts with the edge point, followed by
 										// that point shifted by the subgrade adjustment.
-										_ProfileContainer.Points.Add(new IxteRel(_FoundPoint.x, _FoundPoint.y, _FoundPoint.z + _dAdjustSubgradeElev));
+										_ProfileContainer.Points.Add(new Eps_Point(_FoundPoint.x, _FoundPoint.y, _FoundPoint.z + _dAdjustSubgradeElev));
 										_IntersectionContainer.Profiles.Add(_ProfileContainer);
 									}
 								}
@@ -400,7 +400,7 @@ namespace DraviLix
 								if (!bFoundCenterLine &&
 									RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_Point, _NewRightOffsetLeg, ref dStation, ref dOffset) == StationOffsetOnLeg)
 								{
-									_FoundPoint = new IxteRel();
+									_FoundPoint = new Eps_Point();
 									if (RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(_NewRightOffsetLeg, dStation, dOffset, ref _FoundPoint) == GeometryOK)
 									{
 										dCenterEelev = _FoundPoint.z;
@@ -458,7 +458,7 @@ namespace DraviLix
 										// subgrade, right subgrade, right edge. This indexing
 										// relies on the left pass having created the profile at
 										// the same index.
-										_IntersectionContainer.Profiles[loopPoints].Points.Add(new IxteRel(_FoundPoint.x, _FoundPoint.y, _FoundPoint.z + _dAdjustSubgradeElev));
+										_IntersectionContainer.Profiles[loopPoints].Points.Add(new Eps_Point(_FoundPoint.x, _FoundPoint.y, _FoundPoint.z + _dAdjustSubgradeElev));
 										_IntersectionContainer.Profiles[loopPoints].Points.Add(_FoundPoint);
 
 										//For Streets on the left side of the Primary Offset, 
@@ -502,7 +502,7 @@ namespace DraviLix
 										// subgrade, centre subgrade, right subgrade, right edge,
 										// centre.
 										_IntersectionContainer.Profiles[loopProfiles].Points.Insert(2,
-										new IxteRel(_FoundPoint.x, _FoundPoint.y, _FoundPoint.z + _dAdjustSubgradeElev));
+										new Eps_Point(_FoundPoint.x, _FoundPoint.y, _FoundPoint.z + _dAdjustSubgradeElev));
 										_IntersectionContainer.Profiles[loopProfiles].Points.Add(_FoundPoint);
 									}
 								}

@@ -24,12 +24,12 @@ namespace DraviLix
         }
 
         #endregion
-        public static bool RebuildProposedTopographySurface(Document _Document, SitePlacementSettings _PlacementSettings, double _dArcPointInterval, Eps_Leg _CurrentLeg, TopographySurfaceContainer _ProposedSurface, List<Element> _ElementList, bool _bDrawForm, List<Eps_Leg> _ParkingLotBreaklineList, List<Element> _ParkingLotBreaklineElementList, List<double> _dParkingLotBreaklineLinearPointIntervals, List<IntersectionStationContainer> _LeftIntersectionStations, List<IntersectionStationContainer> _CenterIntersectionStations, List<IntersectionStationContainer> _RightIntersectionStations, List<IntersectionContainer> _IntersectionContainers, ref List<IxteRel> _TopoPointList)
+        public static bool RebuildProposedTopographySurface(Document _Document, SitePlacementSettings _PlacementSettings, double _dArcPointInterval, Eps_Leg _CurrentLeg, TopographySurfaceContainer _ProposedSurface, List<Element> _ElementList, bool _bDrawForm, List<Eps_Leg> _ParkingLotBreaklineList, List<Element> _ParkingLotBreaklineElementList, List<double> _dParkingLotBreaklineLinearPointIntervals, List<IntersectionStationContainer> _LeftIntersectionStations, List<IntersectionStationContainer> _CenterIntersectionStations, List<IntersectionStationContainer> _RightIntersectionStations, List<IntersectionContainer> _IntersectionContainers, ref List<Eps_Point> _TopoPointList)
         {
             // added local reference variable for overload
             TopographySurfaceContainer oProposedTopographySurface = null;
-            List<IxteRel> CrownPointList = null;
-            List<IxteRel> oCrownPointList = new List<IxteRel>();
+            List<Eps_Point> CrownPointList = null;
+            List<Eps_Point> oCrownPointList = new List<Eps_Point>();
             List<FamilyInstance> oExistingRoadFamilyInstances = null;
 
             return TopographySurfaceManagement.RebuildProposedTopographySurface(_Document,
@@ -50,12 +50,12 @@ namespace DraviLix
             List<IntersectionStationContainer> _LeftIntersectionStations, 
             List<IntersectionStationContainer> _CenterIntersectionStations,
             List<IntersectionStationContainer> _RightIntersectionStations,
-            List<IntersectionContainer> _IntersectionContainers, ref List<IxteRel> _TopoPointList, 
-            ref List<IxteRel> _CrownPointList)
+            List<IntersectionContainer> _IntersectionContainers, ref List<Eps_Point> _TopoPointList, 
+            ref List<Eps_Point> _CrownPointList)
         {
             // added local reference variable for overload
             TopographySurfaceContainer oProposedTopographySurface = null;
-            List<IxteRel> CrownPointList = null;
+            List<Eps_Point> CrownPointList = null;
             List<FamilyInstance> oExistingRoadFamilyInstances = null;
 
             return TopographySurfaceManagement.RebuildProposedTopographySurface(_Document,

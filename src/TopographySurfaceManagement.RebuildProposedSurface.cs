@@ -11,9 +11,9 @@ namespace DraviLix
         /// be created; otherwise it returns true. The ref lists are replaced or appended to.
         /// _TopoPointList comes back holding the de-duplicated full point set.
         /// </summary>
-        public static bool RebuildProposedTopographySurface(Autodesk.Revit.DB.Document _Document, SitePlacementSettings _PlacementSettings, double _dArcPointInterval, Eps_Leg _CurrentLeg, TopographySurfaceContainer _ProposedSurface, System.Collections.Generic.List<Autodesk.Revit.DB.Element> _ElementList, bool _bModifiedSiteComponent, System.Collections.Generic.List<Eps_Leg> _ParkingLotBreaklineList, System.Collections.Generic.List<Autodesk.Revit.DB.Element> _ParkingLotBreaklineElementList, System.Collections.Generic.List<double> _dParkingLotBreaklineLinearPointIntervals, System.Collections.Generic.List<IntersectionStationContainer> _LeftIntersectionStations, System.Collections.Generic.List<IntersectionStationContainer> _CenterIntersectionStations, System.Collections.Generic.List<IntersectionStationContainer> _RightIntersectionStations, System.Collections.Generic.List<IntersectionContainer> _IntersectionContainers, ref System.Collections.Generic.List<IxteRel> _TopoPointList, ref System.Collections.Generic.List<IxteRel> _CrownPointList, ref TopographySurfaceContainer _ParkingLotSurface, ref System.Collections.Generic.List<IxteRel> _ParkingLotTopoPointList, ref System.Collections.Generic.List<Autodesk.Revit.DB.FamilyInstance> _FamilyInstanceList)
+        public static bool RebuildProposedTopographySurface(Autodesk.Revit.DB.Document _Document, SitePlacementSettings _PlacementSettings, double _dArcPointInterval, Eps_Leg _CurrentLeg, TopographySurfaceContainer _ProposedSurface, System.Collections.Generic.List<Autodesk.Revit.DB.Element> _ElementList, bool _bModifiedSiteComponent, System.Collections.Generic.List<Eps_Leg> _ParkingLotBreaklineList, System.Collections.Generic.List<Autodesk.Revit.DB.Element> _ParkingLotBreaklineElementList, System.Collections.Generic.List<double> _dParkingLotBreaklineLinearPointIntervals, System.Collections.Generic.List<IntersectionStationContainer> _LeftIntersectionStations, System.Collections.Generic.List<IntersectionStationContainer> _CenterIntersectionStations, System.Collections.Generic.List<IntersectionStationContainer> _RightIntersectionStations, System.Collections.Generic.List<IntersectionContainer> _IntersectionContainers, ref System.Collections.Generic.List<Eps_Point> _TopoPointList, ref System.Collections.Generic.List<Eps_Point> _CrownPointList, ref TopographySurfaceContainer _ParkingLotSurface, ref System.Collections.Generic.List<Eps_Point> _ParkingLotTopoPointList, ref System.Collections.Generic.List<Autodesk.Revit.DB.FamilyInstance> _FamilyInstanceList)
         {
-            System.Collections.Generic.List<IxteRel> ixteRelList = new System.Collections.Generic.List<IxteRel>();
+            System.Collections.Generic.List<Eps_Point> ixteRelList = new System.Collections.Generic.List<Eps_Point>();
             int PlotLineNum = 0;
             int PlotArcNum = 0;
             Eps_Line[] PlotLineArray = null;
@@ -458,8 +458,8 @@ namespace DraviLix
                 }
             }
             System.Collections.Generic.List<double> additionalStationList = new System.Collections.Generic.List<double>();
-            System.Collections.Generic.List<IxteRel> emptyPointList = new System.Collections.Generic.List<IxteRel>();
-            IxteRel tempPoint = null;
+            System.Collections.Generic.List<Eps_Point> emptyPointList = new System.Collections.Generic.List<Eps_Point>();
+            Eps_Point tempPoint = null;
             // Every center intersection station becomes a split station on the leg, so that leg
             // vertices fall exactly on the intersections. Its point is also collected in
             // emptyPointList, which the elevation steps receive and which later decides which
@@ -559,7 +559,7 @@ namespace DraviLix
                 if (currentLegBreakLine != null)
                 {
                     TopographySurfaceContainer tempContainer = null;
-                    System.Collections.Generic.List<IxteRel> testPointList = new System.Collections.Generic.List<IxteRel>();
+                    System.Collections.Generic.List<Eps_Point> testPointList = new System.Collections.Generic.List<Eps_Point>();
                     // The footprint is sampled every 1.0. Any sample that falls on a building pad
                     // aborts the placement. A sample on no surface container causes the whole
                     // footprint to be checked against the surface boundary, and placement aborts
@@ -680,13 +680,13 @@ namespace DraviLix
                 // code instead trims them later with the new boundaries.
                 if (_TopoPointList.Count == 0)
                 {
-                    IxteRel minPoint = new IxteRel();
-                    IxteRel maxPoint = new IxteRel();
+                    Eps_Point minPoint = new Eps_Point();
+                    Eps_Point maxPoint = new Eps_Point();
                     RevitGeometry.eplGeoE_FindMinMaxOfLineArcList(Plot_LineArray, nPlotLines, Plot_ArcArray, nPlotArcs, ref minPoint, ref maxPoint);
                     // Only x and y come from the plot extents. Z is replaced by the active view's
                     // sketch-plane origin, so the seed corners lie flat at that elevation.
-                    minPoint = new IxteRel(minPoint.x, minPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z);
-                    maxPoint = new IxteRel(maxPoint.x, maxPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z);
+                    minPoint = new Eps_Point(minPoint.x, minPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z);
+                    maxPoint = new Eps_Point(maxPoint.x, maxPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z);
                     double dMaxOffsetWidth = LeftSlopeOffsetWidth;
                     if (dMaxOffsetWidth < RightSlopeOffsetWidth)
                     {
@@ -738,9 +738,9 @@ namespace DraviLix
                     _TopoPointList.Add(minPoint);
                     // Corners are added in the order min, (min.x, max.y), max, (max.x, min.y),
                     // which traces a rectangle around the offset extents.
-                    _TopoPointList.Add(new IxteRel(minPoint.x, maxPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z));
+                    _TopoPointList.Add(new Eps_Point(minPoint.x, maxPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z));
                     _TopoPointList.Add(maxPoint);
-                    _TopoPointList.Add(new IxteRel(maxPoint.x, minPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z));
+                    _TopoPointList.Add(new Eps_Point(maxPoint.x, minPoint.y, RevitUtility.GetPlane(_Document.ActiveView.SketchPlane).Origin.Z));
                 }
                 else
                 {
@@ -767,7 +767,7 @@ namespace DraviLix
                     double LineArcY = 0.0D;
                     double dLegSlope = 0.0D;
                     double distalong = 0.0D;
-                    IxteRel interpPoint = null;
+                    Eps_Point interpPoint = null;
                     // Feature-line points are placed every BreaklineFrequency along each segment.
                     // Z is interpolated linearly from the segment's start to its end. For example,
                     // a segment with length 10 and rise 2 at an interval of 3 gives points at 0,
@@ -856,7 +856,7 @@ namespace DraviLix
                         // curb or lot creates no additional surface.
                         if (_CurrentLeg.IsLegClosed())
                         {
-                            System.Collections.Generic.List<IxteRel> islandPointList = new System.Collections.Generic.List<IxteRel>();
+                            System.Collections.Generic.List<Eps_Point> islandPointList = new System.Collections.Generic.List<Eps_Point>();
                             if (_PlacementSettings.LocateType == IxnelixID.Curb)
                             {
                                 // A closed curb encloses an island. Points sampled along the curb
@@ -893,7 +893,7 @@ namespace DraviLix
                                     double dIntervalPreviousLegs = 0.0D;
                                     double dLegLength = 0.0D;
                                     double dLinearDifference = 0.0D;
-                                    IxteRel interpPoint = null;
+                                    Eps_Point interpPoint = null;
                                     // Each breakline gets one overall grade, from its total rise
                                     // over its total length. Elevations are then interpolated by
                                     // the accumulated distance along all of its segments, so the
@@ -930,7 +930,7 @@ namespace DraviLix
                                                     // (LeftOutterElevation) goes into the main surface
                                                     // points, so the ground sits below the paving.
                                                     islandPointList.Add(interpPoint);
-                                                    interpPoint = new IxteRel(interpPoint);
+                                                    interpPoint = new Eps_Point(interpPoint);
                                                     interpPoint.z -= LeftOutterElevation;
                                                     ixteRelList.Add(interpPoint);
                                                     dPointBreakFrequency += dParkingPointFrequency;
@@ -945,7 +945,7 @@ namespace DraviLix
                                                     dLinearDifference = dSlope * (dIntervalPreviousLegs + dPointBreakFrequency);
                                                     interpPoint.z = _ParkingLotBreaklineList[m].LegStartPnt.z + dLinearDifference;
                                                     islandPointList.Add(interpPoint);
-                                                    interpPoint = new IxteRel(interpPoint);
+                                                    interpPoint = new Eps_Point(interpPoint);
                                                     interpPoint.z -= LeftOutterElevation;
                                                     ixteRelList.Add(interpPoint);
                                                     dPointBreakFrequency += dParkingPointFrequency;
@@ -954,7 +954,7 @@ namespace DraviLix
                                             if (tempBreaklineLeg.Next == null)
                                             {
                                                 islandPointList.Add(_ParkingLotBreaklineList[m].LegEndPnt);
-                                                interpPoint = new IxteRel(_ParkingLotBreaklineList[m].LegEndPnt);
+                                                interpPoint = new Eps_Point(_ParkingLotBreaklineList[m].LegEndPnt);
                                                 interpPoint.z -= LeftOutterElevation;
                                                 ixteRelList.Add(interpPoint);
                                             }
@@ -987,8 +987,8 @@ namespace DraviLix
                     _PlacementSettings.EndingElevationList.Clear();
                     bool bOnStartingPoint = false;
                     bool bOnEndPoint = false;
-                    IxteRel tempLegStart = null;
-                    IxteRel tempLegEnd = null;
+                    Eps_Point tempLegStart = null;
+                    Eps_Point tempLegEnd = null;
                     // The centre stations have no leg of their own to give their points, so the
                     // leg's points at the split stations are left out as well.
                     foreach (double dStation in additionalStationList)

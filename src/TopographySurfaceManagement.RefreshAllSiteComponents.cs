@@ -72,8 +72,8 @@ namespace DraviLix
                 #endregion
 
 
-                System.Collections.Generic.List<IxteRel> NewPointList = new List<IxteRel>();
-                System.Collections.Generic.List<IxteRel> NewOuterPointList = new List<IxteRel>();
+                System.Collections.Generic.List<Eps_Point> NewPointList = new List<Eps_Point>();
+                System.Collections.Generic.List<Eps_Point> NewOuterPointList = new List<Eps_Point>();
 
 
                 // Intersection stations must exist on every wrapper before any rebuild, because
@@ -514,7 +514,7 @@ namespace DraviLix
             return FinalTopoSurfaceContainerList;
         }
 
-        public static IxteRel FindToposurfaceAdjustmentPoint(TopographySurfaceContainer _CurTopoSurfaceContainer,
+        public static Eps_Point FindToposurfaceAdjustmentPoint(TopographySurfaceContainer _CurTopoSurfaceContainer,
                                                                 System.Collections.Generic.List<TopographySurfaceContainer> _SurfaceList)
         {
             // Default offset is twice the far corner plus the width. Example: MaxRightPoint.x 100
@@ -536,12 +536,12 @@ namespace DraviLix
         /// outside the bounds of every surface in the list. The result is the offset itself, not a
         /// moved point.
         /// </summary>
-        public static IxteRel FindToposurfaceAdjustmentPoint(TopographySurfaceContainer _CurTopoSurfaceContainer,
+        public static Eps_Point FindToposurfaceAdjustmentPoint(TopographySurfaceContainer _CurTopoSurfaceContainer,
                                                                 System.Collections.Generic.List<TopographySurfaceContainer> _SurfaceList,
                                                                 double _dAdjustmentX,
                                                                 double _dAdjustmentY)
         {
-            IxteRel AdjustmentPoint = null;
+            Eps_Point AdjustmentPoint = null;
 
             bool bInsidePoint = true;
             int i = 0;
@@ -563,7 +563,7 @@ namespace DraviLix
 
                     // All four corners are tested against the same surface before moving on. The
                     // first hit ends the pass.
-                    AdjustmentPoint = new IxteRel(_CurTopoSurfaceContainer.MaxRightPoint.x + _dAdjustmentX,
+                    AdjustmentPoint = new Eps_Point(_CurTopoSurfaceContainer.MaxRightPoint.x + _dAdjustmentX,
                         _CurTopoSurfaceContainer.MaxRightPoint.y + _dAdjustmentY, 0);
 
                     if (_SurfaceList[i].IsPointWithinSurfaceBounds(AdjustmentPoint))
@@ -572,7 +572,7 @@ namespace DraviLix
                         break;
                     }
 
-                    AdjustmentPoint = new IxteRel(_CurTopoSurfaceContainer.MaxLeftPoint.x + _dAdjustmentX,
+                    AdjustmentPoint = new Eps_Point(_CurTopoSurfaceContainer.MaxLeftPoint.x + _dAdjustmentX,
                         _CurTopoSurfaceContainer.MaxLeftPoint.y + _dAdjustmentY, 0);
 
                     if (_SurfaceList[i].IsPointWithinSurfaceBounds(AdjustmentPoint))
@@ -581,7 +581,7 @@ namespace DraviLix
                         break;
                     }
 
-                    AdjustmentPoint = new IxteRel(_CurTopoSurfaceContainer.MinLeftPoint.x + _dAdjustmentX,
+                    AdjustmentPoint = new Eps_Point(_CurTopoSurfaceContainer.MinLeftPoint.x + _dAdjustmentX,
                         _CurTopoSurfaceContainer.MinLeftPoint.y + _dAdjustmentY, 0);
 
                     if (_SurfaceList[i].IsPointWithinSurfaceBounds(AdjustmentPoint))
@@ -590,7 +590,7 @@ namespace DraviLix
                         break;
                     }
 
-                    AdjustmentPoint = new IxteRel(_CurTopoSurfaceContainer.MinRightPoint.x + _dAdjustmentX,
+                    AdjustmentPoint = new Eps_Point(_CurTopoSurfaceContainer.MinRightPoint.x + _dAdjustmentX,
                         _CurTopoSurfaceContainer.MinRightPoint.y + _dAdjustmentY, 0);
 
                     if (_SurfaceList[i].IsPointWithinSurfaceBounds(AdjustmentPoint))
@@ -637,7 +637,7 @@ namespace DraviLix
                 }
             }
 
-            return new IxteRel(_dAdjustmentX, _dAdjustmentY, 0);
+            return new Eps_Point(_dAdjustmentX, _dAdjustmentY, 0);
         }
 
         /// <summary>
@@ -836,7 +836,7 @@ namespace DraviLix
             {
                 Parameter UniqueIDGenericParameter = null;
 
-                IxteRel CheckPoint = null;
+                Eps_Point CheckPoint = null;
 
                 bool bAssignUniqueID = false;
 

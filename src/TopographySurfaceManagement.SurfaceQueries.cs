@@ -129,7 +129,7 @@ namespace DraviLix
                 if (_bIssueBuildingPadWarning == false && AssociatedSurfaceContainers != null)
                 {
                     List<TopographySurfaceContainer> PresentInPhaseList = null;
-                    IxteRel TestPoint = null;
+                    Eps_Point TestPoint = null;
                     bool bNextContainer = false;
                     for (int a = 0; a < AssociatedSurfaceContainers.Count; a++)
                     {
@@ -185,11 +185,11 @@ namespace DraviLix
 
         #region GetSurfaceContainerContainingPoint methods
 
-        public static TopographySurfaceContainer GetSurfaceContainerContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList)
+        public static TopographySurfaceContainer GetSurfaceContainerContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList)
         {
             return GetSurfaceContainerContainingPoint(_FindPoint, _SurfaceList, null, null);
         }
-        public static TopographySurfaceContainer GetSurfaceContainerContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated)
+        public static TopographySurfaceContainer GetSurfaceContainerContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated)
         {
             return GetSurfaceContainerContainingPoint(_FindPoint, _SurfaceList, _PhaseCreated, null);
         }
@@ -198,7 +198,7 @@ namespace DraviLix
         /// wins. Returns null for a null or empty list or when no surface matches. Null phases are
         /// passed through to each container's own lookup.
         /// </summary>
-        public static TopographySurfaceContainer GetSurfaceContainerContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated, Phase _PhaseDemolished)
+        public static TopographySurfaceContainer GetSurfaceContainerContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated, Phase _PhaseDemolished)
         {
             TopographySurfaceContainer Container = null;
 
@@ -243,13 +243,13 @@ namespace DraviLix
         /// Uses each container's Vertices only. GetAllDistinctSurfacePoints uses GetAllVertices
         /// instead. Always returns a list, which is empty for null or empty input.
         /// </summary>
-        public static List<IxteRel> GetSurfacePoints(List<TopographySurfaceContainer> _SurfaceList)
+        public static List<Eps_Point> GetSurfacePoints(List<TopographySurfaceContainer> _SurfaceList)
         {
-            List<IxteRel> SurfacePoints = new List<IxteRel>();
+            List<Eps_Point> SurfacePoints = new List<Eps_Point>();
 
             if (_SurfaceList != null && _SurfaceList.Count > 0)
             {
-                List<IxteRel> SurfaceContainerPoints = new List<IxteRel>();
+                List<Eps_Point> SurfaceContainerPoints = new List<Eps_Point>();
                 for (int s = 0; s < _SurfaceList.Count; s++)
                 {
                     SurfaceContainerPoints.AddRange(_SurfaceList[s].Vertices);
@@ -257,14 +257,14 @@ namespace DraviLix
 
                 // Duplicates are decided by PointEqualityComparer. Distinct keeps the first
                 // occurrence of each point in surface order.
-                IEnumerable<IxteRel> uniquePoints = SurfaceContainerPoints.Distinct(new PointEqualityComparer());
+                IEnumerable<Eps_Point> uniquePoints = SurfaceContainerPoints.Distinct(new PointEqualityComparer());
                 SurfacePoints = uniquePoints.ToList();
             }
 
             return SurfacePoints;
         }
 
-        public static List<IxteRel> GetAllDistinctSurfacePoints(List<TopographySurfaceContainer> _SurfaceList)
+        public static List<Eps_Point> GetAllDistinctSurfacePoints(List<TopographySurfaceContainer> _SurfaceList)
         {
             return GetAllDistinctSurfacePoints(_SurfaceList, null);
         }
@@ -272,13 +272,13 @@ namespace DraviLix
         /// With a phase, only surfaces or pads created in that phase contribute points. The
         /// demolished phase is not considered. A null phase takes every container.
         /// </summary>
-        public static List<IxteRel> GetAllDistinctSurfacePoints(List<TopographySurfaceContainer> _SurfaceList, Phase _CurPhase)
+        public static List<Eps_Point> GetAllDistinctSurfacePoints(List<TopographySurfaceContainer> _SurfaceList, Phase _CurPhase)
         {
-            List<IxteRel> SurfacePoints = new List<IxteRel>();
+            List<Eps_Point> SurfacePoints = new List<Eps_Point>();
 
             if (_SurfaceList != null && _SurfaceList.Count > 0)
             {
-                List<IxteRel> SurfaceContainerPoints = new List<IxteRel>();
+                List<Eps_Point> SurfaceContainerPoints = new List<Eps_Point>();
                 for (int s = 0; s < _SurfaceList.Count; s++)
                 {
                     // A container with neither a surface nor a pad is skipped whenever a phase is
@@ -291,7 +291,7 @@ namespace DraviLix
                     }
                 }
 
-                IEnumerable<IxteRel> uniquePoints = SurfaceContainerPoints.Distinct(new PointEqualityComparer());
+                IEnumerable<Eps_Point> uniquePoints = SurfaceContainerPoints.Distinct(new PointEqualityComparer());
                 SurfacePoints = uniquePoints.ToList();
             }
 
@@ -303,11 +303,11 @@ namespace DraviLix
 
         #region GetSurfaceContainerListContainingPoint
 
-        public static List<TopographySurfaceContainer> GetSurfaceContainerListContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList)
+        public static List<TopographySurfaceContainer> GetSurfaceContainerListContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList)
         {
             return GetSurfaceContainerListContainingPoint(_FindPoint, _SurfaceList, null, null);
         }
-        public static List<TopographySurfaceContainer> GetSurfaceContainerListContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated)
+        public static List<TopographySurfaceContainer> GetSurfaceContainerListContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated)
         {
             return GetSurfaceContainerListContainingPoint(_FindPoint, _SurfaceList, _PhaseCreated, null);
         }
@@ -315,7 +315,7 @@ namespace DraviLix
         /// Unlike the single-result version, this collects a match from every surface. It returns
         /// null rather than an empty list when nothing matches or the input list is null or empty.
         /// </summary>
-        public static List<TopographySurfaceContainer> GetSurfaceContainerListContainingPoint(IxteRel _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated, Phase _PhaseDemolished)
+        public static List<TopographySurfaceContainer> GetSurfaceContainerListContainingPoint(Eps_Point _FindPoint, List<TopographySurfaceContainer> _SurfaceList, Phase _PhaseCreated, Phase _PhaseDemolished)
         {
             TopographySurfaceContainer Container = null;
             List<TopographySurfaceContainer> ContainerList = null;

@@ -24,7 +24,7 @@ namespace DraviLix
             int[] aLegOrder,
             List<OffsetLegWrapper> _OffsetLegWrappers,
                 string _strPathName,
-            List<IxteRel> TopoPointList,
+            List<Eps_Point> TopoPointList,
             double dLinearInterval,
             double dRadialInterval,
             double _dArcPointInterval,
@@ -41,17 +41,17 @@ namespace DraviLix
             double dRightEdgeAdjustElev,
             double dLeftSubgradeAdjustElev,
             double dRightSubgradeAdjustElev,
-            ref List<IxteRel> _AddPointList,
+            ref List<Eps_Point> _AddPointList,
             ref Eps_Leg _FeatureLineLeg,
             ref Eps_Leg _CatchLineLeg,
             ref Eps_Leg _OriginalBoundaryLeg,
-            ref List<IxteRel> _CrownPointList,
+            ref List<Eps_Point> _CrownPointList,
             ProgressBarForm _ProgressFrm)
         {
             List<Eps_Leg> _FeatureLineLegs = new List<Eps_Leg>();
             int i = 0;
 
-            IxteRel[] aToposurfacePoints = TopoPointList.ToArray();
+            Eps_Point[] aToposurfacePoints = TopoPointList.ToArray();
 
             int nToposurfacePointCount = TopoPointList.Count;
 
@@ -61,7 +61,7 @@ namespace DraviLix
             if(_OffsetLegWrappers == null ||
                 _OffsetLegWrappers.Count == 0)
             {
-                IxteRel[] aAddPoints = null;
+                Eps_Point[] aAddPoints = null;
                 int nAddPointCount = 0;
                 Eps_Line[] aFeaturePoints = null;
                 int[] aFeaturePointOrder = null;
@@ -232,7 +232,7 @@ namespace DraviLix
                 // outline for the inside test.
                 if(bIsCrownPresent == true)
                 {
-                    List<IxteRel> BoundaryPoints = new List<IxteRel>();
+                    List<Eps_Point> BoundaryPoints = new List<Eps_Point>();
                     // AddRange throws if aAddPoints is null, so this branch assumes the external
                     // call returned additional points.
                     BoundaryPoints.AddRange(aAddPoints);
@@ -268,7 +268,7 @@ namespace DraviLix
             }
             else
             {
-                IxteRel _CrownPoint = null;
+                Eps_Point _CrownPoint = null;
                 Eps_Leg _CrownLeftLeg = null;
                 Eps_Leg _CrownRightLeg = null;
                 Eps_Leg _OffsetEdgeLeg = null;
@@ -432,7 +432,7 @@ namespace DraviLix
                     // A caller may pass null here, unlike in the no-wrapper path.
                     if(_AddPointList == null)
                     {
-                        _AddPointList = new List<IxteRel>();
+                        _AddPointList = new List<Eps_Point>();
                     }
                     aFeaturePointOrder = new int[nFeatureCount1];
 
@@ -542,7 +542,7 @@ namespace DraviLix
                                     _AddPointList.Add(_CrownLeftLeg.LegStartPnt);
                                     if(_OriginalSubgradeOffsetLeg != null)
                                     {
-                                        _CrownPoint = new IxteRel();
+                                        _CrownPoint = new Eps_Point();
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegStartPnt,
                                             _OriginalSubgradeOffsetLeg,
                                             ref dCalcStation,
@@ -558,7 +558,7 @@ namespace DraviLix
                                     }
                                     if(bIsCrownPresent == true)
                                     {
-                                        _CrownPoint = new IxteRel();
+                                        _CrownPoint = new Eps_Point();
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(
                                             _CrownLeftLeg.LegStartPnt,
                                             _CurrentLeg,
@@ -580,7 +580,7 @@ namespace DraviLix
                                     if(dBoulevardWidth > 0.0 &&
                                         _BoulevardLeg != null)
                                     {
-                                        _CrownPoint = new IxteRel();
+                                        _CrownPoint = new Eps_Point();
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegStartPnt,
                                             _BoulevardLeg,
                                             ref dCalcStation,
@@ -603,7 +603,7 @@ namespace DraviLix
                                     _AddPointList.Add(_CrownLeftLeg.LegEndPnt);
                                     if(_OriginalSubgradeOffsetLeg != null)
                                     {
-                                        _CrownPoint = new IxteRel();
+                                        _CrownPoint = new Eps_Point();
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegEndPnt,
                                             _OriginalSubgradeOffsetLeg,
                                             ref dCalcStation,
@@ -619,7 +619,7 @@ namespace DraviLix
                                     }
                                     if(bIsCrownPresent == true)
                                     {
-                                        _CrownPoint = new IxteRel();
+                                        _CrownPoint = new Eps_Point();
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(
                                             _CrownLeftLeg.LegEndPnt,
                                             _CurrentLeg,
@@ -641,7 +641,7 @@ namespace DraviLix
                                     if(dBoulevardWidth > 0.0 &&
                                         _BoulevardLeg != null)
                                     {
-                                        _CrownPoint = new IxteRel();
+                                        _CrownPoint = new Eps_Point();
                                         if(RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(_CrownLeftLeg.LegEndPnt,
                                             _BoulevardLeg,
                                             ref dCalcStation,
@@ -809,8 +809,8 @@ namespace DraviLix
             double dExistingRightStation = 0.0;
 
             Eps_Leg _OffsetCopyLeg = null;
-            IxteRel _StartPoint = null;
-            List<IxteRel> _IntersectionPointList = new List<IxteRel>();
+            Eps_Point _StartPoint = null;
+            List<Eps_Point> _IntersectionPointList = new List<Eps_Point>();
             int nCount = 0;
 
             if(_IsStart == true)
@@ -1143,7 +1143,7 @@ namespace DraviLix
             }
 
             // The crossings of the centre legs, as stations along the existing leg.
-            List<IxteRel> CrossingPoints = new List<IxteRel>();
+            List<Eps_Point> CrossingPoints = new List<Eps_Point>();
             int nCrossingCount = 0;
             if (RevitGeometry.eplGeoE_IntersectTwoLegLists(_CurrentLeg, _ExistingLeg, ref CrossingPoints, ref nCrossingCount, 1e-5) != 0 || nCrossingCount == 0)
             {
@@ -1210,7 +1210,7 @@ namespace DraviLix
             {
                 bool bIsPrimaryLeft = nSide == 0;
                 Eps_Leg ExistingOffsetLeg = bIsPrimaryLeft ? _LeftExistingOffsetLeg : _RightExistingOffsetLeg;
-                List<IxteRel> Points = new List<IxteRel>();
+                List<Eps_Point> Points = new List<Eps_Point>();
                 int nCount = 0;
                 if (RevitGeometry.eplGeoE_IntersectTwoLegLists(_Leg, ExistingOffsetLeg, ref Points, ref nCount, 1e-5) != 0)
                 {

@@ -186,10 +186,10 @@ namespace DraviLix
                 _IntersectionContainers = new List<IntersectionContainer>();
             }
 
-            List<IxteRel> TopoPointList = _ProposedSurface.GetAllVertices();
-            List<IxteRel> CrownPointList = new List<IxteRel>();
+            List<Eps_Point> TopoPointList = _ProposedSurface.GetAllVertices();
+            List<Eps_Point> CrownPointList = new List<Eps_Point>();
             TopographySurfaceContainer ParkingLotSurface = null;
-            List<IxteRel> ParkingLotTopoPointList = null;
+            List<Eps_Point> ParkingLotTopoPointList = null;
             List<FamilyInstance> FamilyInstanceList = null;
 
             // A component being located has no breaklines and no intersection stations yet.
@@ -221,7 +221,7 @@ namespace DraviLix
                     }
                     _Document.Delete(FamilyInstanceList.ConvertAll(delegate(FamilyInstance f) { return f.Id; }));
                     TopoPointList = _ProposedSurface.GetAllVertices();
-                    CrownPointList = new List<IxteRel>();
+                    CrownPointList = new List<Eps_Point>();
                     if (!RebuildProposedTopographySurface(_Document, _PlacementSettings, _dArcPointInterval, Eps_Leg.CopyLeg(LocatedComponent.InstanceLeg), _ProposedSurface,
                             _LineElementList, true, new List<Eps_Leg>(), new List<Element>(), new List<double>(), LocatedComponent.LeftIntersectionStations,
                             LocatedComponent.CenterIntersectionStations, LocatedComponent.RightIntersectionStations, LocatedComponent.IntersectionContainerList,

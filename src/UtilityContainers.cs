@@ -98,7 +98,7 @@ namespace DraviLix
         private double m_dRadius;
         private double m_dTransitioningDistance;
         private Eps_Leg m_IntersectionLeg;
-        private IxteRel m_InvalidIntersectionPnt;
+        private Eps_Point m_InvalidIntersectionPnt;
 
         /// <summary>
         /// Every numeric value starts at zero, and every flag starts true.
@@ -168,7 +168,7 @@ namespace DraviLix
             get { return m_bStartingIntersection; }
             set { m_bStartingIntersection = value; }
         }
-        public IxteRel InvalidIntersectionPnt
+        public Eps_Point InvalidIntersectionPnt
         {
             get { return m_InvalidIntersectionPnt; }
             set { m_InvalidIntersectionPnt = value; }

@@ -1,6 +1,6 @@
 /* Stand-in for the grading engine (SitesDLLWrapper.dll / SITESWrapperx86.dll), which cannot be had.
    Only the two entry points the add-in calls, with the marshalling of EPSharedExternal.cs:
-   arrays of IxteRel (double x, y, z), BaseLine (start and end point) and BaseArc (start, end and
+   arrays of Eps_Point (double x, y, z), BaseLine (start and end point) and BaseArc (start, end and
    radius point, radius, delta, direction -1 = clockwise, 1 = counter-clockwise), a leg order of
    0 = line and 1 = arc, and output arrays that the engine owns: the add-in reads them right after
    the call and never frees them, so each call frees the arrays of the call before.
@@ -18,7 +18,7 @@
 #include <stdlib.h>
 #include <string.h>
 
-typedef struct { double x, y, z; } Pnt;                                   /* IxteRel */
+typedef struct { double x, y, z; } Pnt;                                   /* Eps_Point */
 typedef struct { Pnt s, e; } Line;                                        /* BaseLine */
 typedef struct { Pnt s, e, c; double radius, delta; int dir; } Arc;       /* BaseArc */
 

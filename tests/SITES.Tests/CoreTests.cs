@@ -15,9 +15,9 @@ namespace SITES.Tests
     /// </summary>
     public class CoreTests
     {
-        private static IxteRel P(double x, double y, double z = 0.0) => new IxteRel(x, y, z);
+        private static Eps_Point P(double x, double y, double z = 0.0) => new Eps_Point(x, y, z);
 
-        private static Eps_Leg Lines(params IxteRel[] points)
+        private static Eps_Leg Lines(params Eps_Point[] points)
         {
             Eps_Leg leg = null;
             for (int i = 1; i < points.Length; i++)
@@ -30,7 +30,7 @@ namespace SITES.Tests
             return leg;
         }
 
-        private static Eps_Arc Arc(IxteRel start, IxteRel end, IxteRel centre, double delta, int direction)
+        private static Eps_Arc Arc(Eps_Point start, Eps_Point end, Eps_Point centre, double delta, int direction)
         {
             Eps_Arc arc = new Eps_Arc();
             arc.StartPnt = start;
@@ -63,11 +63,11 @@ namespace SITES.Tests
 
             // A point 1 outside the arc, half way round: right of travel is positive.
             double station = 0, offset = 0;
-            IxteRel beside = P(10 + 6 * Math.Cos(-Math.PI / 4), 5 + 6 * Math.Sin(-Math.PI / 4));
+            Eps_Point beside = P(10 + 6 * Math.Cos(-Math.PI / 4), 5 + 6 * Math.Sin(-Math.PI / 4));
             Assert.Equal(1700, RevitGeometry.eplGeoE_CalcStationOffsetAlongLegList(beside, leg, ref station, ref offset));
             Assert.Equal(10 + arcLength / 2, station, 6);
             Assert.Equal(1.0, offset, 6);
-            IxteRel found = null;
+            Eps_Point found = null;
             Assert.Equal(0, RevitGeometry.eplGeoE_FindPntOnLegByStationOffset(leg, station, offset, ref found));
             Assert.True(EPShared.eplGeoE_ArePntsDuplicates2D(beside, found));
 
@@ -108,7 +108,7 @@ namespace SITES.Tests
             EPShared.eplDsmE_AddLineToLegList(Lines(P(0, 10), P(0, 0)).Line, ref boundary);
             Eps_Leg island = Lines(P(4, 4), P(6, 4), P(6, 6), P(4, 6), P(4, 4));
 
-            List<IxteRel> points = new List<IxteRel> { P(2, 2), P(23, 5), P(24.9, 5), P(26, 5), P(5, 5), P(0, 5), P(-1, 5) };
+            List<Eps_Point> points = new List<Eps_Point> { P(2, 2), P(23, 5), P(24.9, 5), P(26, 5), P(5, 5), P(0, 5), P(-1, 5) };
             RevitGeometry.GetAllPointsInBoundary(ref points, boundary, new List<Eps_Leg> { island });
             // Inside and on the edge stay; outside the arc, on the island and outside go.
             Assert.Equal(new[] { "2,2", "23,5", "24.9,5", "0,5" }, points.ConvertAll(p => p.x + "," + p.y));

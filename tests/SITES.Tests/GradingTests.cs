@@ -22,10 +22,10 @@ namespace SITES.Tests
         private const double EdgeZ = LegZ - 12 * 0.02 + 0.5 - 1.5 * 0.0833;
         private static readonly string s_Folder = Path.GetDirectoryName(typeof(TopographySurfaceManagement).Assembly.Location);
 
-        private static double Ground(IxteRel p) => p.y / 5.0;
+        private static double Ground(Eps_Point p) => p.y / 5.0;
 
         /// <summary>Plan distance from the leg: the line (40,100)-(100,100), the arc about (100,140).</summary>
-        private static double DistanceFromLeg(IxteRel p)
+        private static double DistanceFromLeg(Eps_Point p)
         {
             double x = Math.Max(40.0, Math.Min(100.0, p.x));
             double line = Math.Sqrt((p.x - x) * (p.x - x) + (p.y - 100.0) * (p.y - 100.0));
@@ -62,26 +62,26 @@ namespace SITES.Tests
             Document doc = host.OpenNewProject();
             FamilySymbol type = StreetType(doc);
 
-            List<IxteRel> ground = new List<IxteRel>();
+            List<Eps_Point> ground = new List<Eps_Point>();
             for (int x = 3; x <= 203; x += 10)
                 for (int y = 0; y <= 200; y += 10)
-                    ground.Add(new IxteRel(x, y, y / 5.0));
+                    ground.Add(new Eps_Point(x, y, y / 5.0));
             Eps_Leg leg = null;
             Eps_Line line = new Eps_Line();
-            line.StartPnt = new IxteRel(40, 100, LegZ);
-            line.EndPnt = new IxteRel(100, 100, LegZ);
+            line.StartPnt = new Eps_Point(40, 100, LegZ);
+            line.EndPnt = new Eps_Point(100, 100, LegZ);
             EPShared.eplDsmE_AddLineToLegList(line, ref leg);
             Eps_Arc arc = new Eps_Arc();
-            arc.StartPnt = new IxteRel(100, 100, LegZ);
-            arc.EndPnt = new IxteRel(140, 140, LegZ);
-            arc.RadiusPnt = new IxteRel(100, 140, LegZ);
+            arc.StartPnt = new Eps_Point(100, 100, LegZ);
+            arc.EndPnt = new Eps_Point(140, 140, LegZ);
+            arc.RadiusPnt = new Eps_Point(100, 140, LegZ);
             arc.Radius = 40;
             arc.Delta = Math.PI / 2;
             arc.Direction = 1;
             EPShared.eplDsmE_AddArcToLegList(arc, ref leg);
 
-            List<IxteRel> points = new List<IxteRel>(ground);
-            List<IxteRel> crown = new List<IxteRel>();
+            List<Eps_Point> points = new List<Eps_Point>(ground);
+            List<Eps_Point> crown = new List<Eps_Point>();
             using (var t = new Transaction(doc, "Modify"))
             {
                 t.Start();
@@ -91,9 +91,9 @@ namespace SITES.Tests
                 t.Commit();
             }
 
-            List<IxteRel> added = points.Where(p => !ground.Any(g => g.IsEqual(p))).ToList();
-            List<IxteRel> edges = added.Where(p => Math.Abs(DistanceFromLeg(p) - Width) < 1e-6).ToList();
-            List<IxteRel> catches = added.Where(p => DistanceFromLeg(p) > Width + 1e-6).ToList();
+            List<Eps_Point> added = points.Where(p => !ground.Any(g => g.IsEqual(p))).ToList();
+            List<Eps_Point> edges = added.Where(p => Math.Abs(DistanceFromLeg(p) - Width) < 1e-6).ToList();
+            List<Eps_Point> catches = added.Where(p => DistanceFromLeg(p) > Width + 1e-6).ToList();
             Assert.True(edges.Count > 20, "edge points along both sides");
             Assert.All(edges, p => Assert.Equal(EdgeZ, p.z, 6));
             Assert.True(crown.Count > 20, "crown points along the leg");
@@ -102,7 +102,7 @@ namespace SITES.Tests
             Assert.Equal(edges.Count, catches.Count);
             // Each catch point lies on the ground, at the cut slope above its edge or the fill
             // slope below it: cut where the ground at the edge is above 20, fill where below.
-            foreach (IxteRel p in catches)
+            foreach (Eps_Point p in catches)
             {
                 Assert.Equal(Ground(p), p.z, 6);
                 double run = p.z > EdgeZ ? CutRun : FillRun;

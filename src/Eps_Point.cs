@@ -10,31 +10,31 @@ namespace DraviLix
     /// it is marshalled to the engine as three doubles.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public class IxteRel
+    public class Eps_Point
     {
         public double x;
         public double y;
         public double z;
 
-        public IxteRel()
+        public Eps_Point()
         {
         }
 
-        public IxteRel(double _dX, double _dY, double _dZ)
+        public Eps_Point(double _dX, double _dY, double _dZ)
         {
             x = _dX;
             y = _dY;
             z = _dZ;
         }
 
-        public IxteRel(IxteRel _Point)
+        public Eps_Point(Eps_Point _Point)
         {
             x = _Point.x;
             y = _Point.y;
             z = _Point.z;
         }
 
-        public IxteRel(XYZ _Point)
+        public Eps_Point(XYZ _Point)
         {
             x = _Point.X;
             y = _Point.Y;
@@ -60,7 +60,7 @@ namespace DraviLix
         /// <summary>
         /// Same x, y and z within the point tolerance.
         /// </summary>
-        public bool IsEqual(IxteRel _Point)
+        public bool IsEqual(Eps_Point _Point)
         {
             return _Point != null && EPShared.eplGeoE_ArePntsDuplicates3D(this, _Point, RevitDefines.EPC_TOL_POINTS);
         }

@@ -4,13 +4,13 @@ using System.Collections.Generic;
 namespace DraviLix
 {
    /// A domain specific comparer class that can be used to sort 
-   /// IxteRel objects by Z value.
-   public class IxteRelComparer : IComparer<IxteRel>
+   /// Eps_Point objects by Z value.
+   public class Eps_PointComparer : IComparer<Eps_Point>
    {
       private bool m_bSortByElevation = true;
       private bool m_bDecendingValues = true;
 
-      int IComparer<IxteRel>.Compare(IxteRel first, IxteRel second)
+      int IComparer<Eps_Point>.Compare(Eps_Point first, Eps_Point second)
       {
          int iResult = 0;
 
@@ -43,5 +43,5 @@ namespace DraviLix
 
          return iResult;
       } // Compare()
-   } // class IxteRelComparer 
+   } // class Eps_PointComparer 
 }
