@@ -13,7 +13,7 @@ namespace DraviLix
     /// <summary>
 	/// Summary description for AboutForm.
 	/// </summary>
-    public class AboutForm : DraviLix.VelraRio
+    public class AboutForm : DraviLix.BaseDialog
     {
         #region Class Members
         private System.ComponentModel.IContainer components;

@@ -10,7 +10,7 @@ namespace DraviLix
     /// <summary>
     /// A form used for creating a Breakline object.
     /// </summary>
-    public partial class AddBreaklineForm : VelraRio
+    public partial class AddBreaklineForm : BaseDialog
     {
         Units m_Units = null;
         const UnitType m_LengthUnitType = UnitType.UT_Length;

@@ -15,9 +15,9 @@ using System.Linq;
 namespace DraviLix
 {
     /// <summary>
-    /// Extended Description: AddModifyFamilyForm class, inherited from EssentialPlant's base form named VelraRio,used for all Add or Modify family forms' base form.
+    /// Extended Description: AddModifyFamilyForm class, inherited from EssentialPlant's base form named BaseDialog,used for all Add or Modify family forms' base form.
     /// </summary>
-    public partial class AddModifyFamilyForm : VelraRio
+    public partial class AddModifyFamilyForm : BaseDialog
     {
         /// <summary>
         /// Retrieves and sets information to construct the regions parameter list of Curb family

@@ -14,7 +14,7 @@ namespace DraviLix
     /// <summary>
     /// Summary description for AddModifyFamilyForm.
     /// </summary>
-    public partial class AddModifyFamilyForm : DraviLix.VelraRio
+    public partial class AddModifyFamilyForm : DraviLix.BaseDialog
     {
         /// <summary>
         /// Fills the hidden global list with every stored parameter of the selected type,

@@ -10,7 +10,7 @@ using Autodesk.Revit.Attributes;
 
 namespace DraviLix
 {
-	public partial class AddModifyFamilyForm : VelraRio
+	public partial class AddModifyFamilyForm : BaseDialog
 	{
 		/// <summary>
 		/// Validates the edited value in the curb parameter row at _nChangedIndex. Column 0 holds

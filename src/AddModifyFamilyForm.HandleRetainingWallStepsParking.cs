@@ -14,7 +14,7 @@ using FormListViewItem = System.Windows.Forms.ListViewItem;
 
 namespace DraviLix
 {
-   public partial class AddModifyFamilyForm : VelraRio
+   public partial class AddModifyFamilyForm : BaseDialog
    {
       /// <summary>
       /// Validates one edited row of the retaining wall parameter list. It matches the row label, a

@@ -4,7 +4,7 @@ namespace DraviLix
     using System;
     using System.Windows.Forms;
 
-    public partial class AddModifyFamilyForm : VelraRio
+    public partial class AddModifyFamilyForm : BaseDialog
     {
         /// <summary>
         /// Validates the edited value in row _nChangedIndex of a soft-terrain family's property

@@ -10,7 +10,7 @@ namespace DraviLix
     /// <summary>
     /// This dialog displays a list of parameters and their values for a newly created or edited family. 
     /// </summary>
-    public partial class AddModifyFamilyForm : VelraRio
+    public partial class AddModifyFamilyForm : BaseDialog
     {
         /// <summary>
         /// Handles various edge-cases when a street parameter is changed.

@@ -10,7 +10,7 @@ namespace DraviLix
 {   /// <summary>
     /// Form to add or modify a family type.
     /// </summary>
-    public partial class AddModifyFamilyForm : VelraRio
+    public partial class AddModifyFamilyForm : BaseDialog
     {
         /// <summary>
         /// Fills the dialog for one site element type: Add mode when m_nSeletedIndex is negative,

@@ -8,7 +8,7 @@ using SITES.Utilities;
 
 namespace DraviLix
 {
-    public partial class AddModifyFamilyForm : VelraRio
+    public partial class AddModifyFamilyForm : BaseDialog
     {
         /// <summary>
         /// Case-sensitive comparison, so a type name that differs from the family name only in

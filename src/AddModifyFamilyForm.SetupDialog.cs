@@ -24,7 +24,7 @@ namespace DraviLix
 	/// <summary>
 	/// AddModifyFamilyForm
 	/// </summary>
-	public partial class AddModifyFamilyForm : VelraRio
+	public partial class AddModifyFamilyForm : BaseDialog
 	{
 
 		#region "Event Handling"

@@ -8,7 +8,7 @@ namespace DraviLix
     #region Class : Forms/UI
 
     //=======================================================
-    public partial class AddModifyFamilyForm : VelraRio
+    public partial class AddModifyFamilyForm : BaseDialog
     {
         /// <summary>
         /// this function to check whether any part of given string consists of any special character or not

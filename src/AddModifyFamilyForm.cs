@@ -16,7 +16,7 @@ namespace DraviLix
 	/// <summary>
 	/// AddModifyFamilyForm.cs - Form to add or modify  family type
 	/// </summary>
-	public partial class AddModifyFamilyForm : VelraRio
+	public partial class AddModifyFamilyForm : BaseDialog
 	{
 		#region Enumerations
 

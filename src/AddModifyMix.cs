@@ -14,7 +14,7 @@ namespace DraviLix
     /// type list. The list is passed by reference and is mutated in place only when OK passes
     /// validation; Cancel leaves it untouched.
     /// </summary>
-    public class AddModifyMix : VelraRio
+    public class AddModifyMix : BaseDialog
     {
         private Units m_Units;
         private const UnitType m_LengthUnitType = UnitType.UT_Length;

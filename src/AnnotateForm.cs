@@ -7,7 +7,7 @@ namespace DraviLix
     /// <summary>
 	/// Summary description for AnnotationForm.
 	/// </summary>
-	public partial class AnnotateForm : VelraRio
+	public partial class AnnotateForm : BaseDialog
     {
 		private Annotation              m_dataBuffer;
 

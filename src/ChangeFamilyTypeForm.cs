@@ -13,7 +13,7 @@ namespace DraviLix
     /// symbols whose SiteworksID parameter equals the current IxnelixID as three digits. The
     /// choice is read through NewTypeValue after OK.
     /// </summary>
-    public class ChangeFamilyTypeForm : VelraRio
+    public class ChangeFamilyTypeForm : BaseDialog
     {
         #region Private Vars
         private System.ComponentModel.IContainer components;

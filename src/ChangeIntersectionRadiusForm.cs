@@ -15,7 +15,7 @@ using ElementSet = Autodesk.Revit.DB.ElementSet;
 namespace DraviLix
 {
 
-    public partial class ChangeIntersectionRadiusForm : VelraRio
+    public partial class ChangeIntersectionRadiusForm : BaseDialog
     {
         #region constants
         private Units m_Units;

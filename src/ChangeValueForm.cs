@@ -8,7 +8,7 @@ using Autodesk.Revit.Exceptions;
 
 namespace DraviLix
 {
-    public partial class ChangeValueForm : VelraRio
+    public partial class ChangeValueForm : BaseDialog
     {
         private Units m_Units;
         private FormatOptions m_FormatOptions;

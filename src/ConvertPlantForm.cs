@@ -10,7 +10,7 @@ namespace DraviLix
     /// Dialog that gathers the options for turning circles into plants. Callers read the chosen
     /// view, level and type through the properties below once the dialog closes.
     /// </summary>
-    public class ConvertPlantForm : VelraRio
+    public class ConvertPlantForm : BaseDialog
     {
         #region Fields
 

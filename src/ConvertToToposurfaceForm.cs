@@ -10,7 +10,7 @@ namespace DraviLix
     /// Dialog that collects the name, phase and hide option. It closes with OK, Cancel or Retry.
     /// Retry means "pick an object" and the caller reopens the dialog afterwards.
     /// </summary>
-    public class ConvertToToposurfaceForm : VelraRio
+    public class ConvertToToposurfaceForm : BaseDialog
     {
         private Autodesk.Revit.DB.Document m_Document;
         private System.ComponentModel.IContainer components = null;

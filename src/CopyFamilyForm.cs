@@ -16,7 +16,7 @@ namespace DraviLix
     /// Dialog that proposes and returns a destination path for copying a family file; the caller
     /// reads NewPath after the dialog closes.
     /// </summary>
-    public class CopyFamilyForm : VelraRio
+    public class CopyFamilyForm : BaseDialog
     {
         #region Constructor
 

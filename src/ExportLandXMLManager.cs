@@ -18,7 +18,7 @@ namespace DraviLix
     /// LandXMLParser reads: the units, each surface's points and faces, each alignment's lines and
     /// curves.
     /// </summary>
-    public class ExportLandXMLManager : VelraRio
+    public class ExportLandXMLManager : BaseDialog
     {
         private Document m_Document;
 

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace DraviLix
 {
-  public class ExportLandXMLTypeList : VelraRio
+  public class ExportLandXMLTypeList : BaseDialog
   {
     #region Class Member Variables
     LandXMLElementType m_CurrentType;

@@ -17,7 +17,7 @@ namespace DraviLix
     /// add, copy, load, modify, save and reload them. Each family is held as a FamilyBinder in
     /// m_FamilyList, and the list view rows mirror that list in the same order.
     /// </summary>
-    public class FamilyManagerForm : VelraRio
+    public class FamilyManagerForm : BaseDialog
     {
         #region Private Members
 

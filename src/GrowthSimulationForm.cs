@@ -16,7 +16,7 @@ namespace DraviLix
     /// Dialog listing plant types with service life and maximum size. It collects a growth age and
     /// a selection method, and persists both between sessions.
     /// </summary>
-    public class GrowthSimulationForm : VelraRio
+    public class GrowthSimulationForm : BaseDialog
     {
         Units m_Units = null;
         protected FormatOptions m_FormatOptions = null;

@@ -18,7 +18,7 @@ namespace DraviLix
     /// closed. A manual centre needs a point picked in the model first: the import then returns
     /// Retry, and the caller picks the point, sets ManualCenterBasePoint and imports again.
     /// </summary>
-    public class ImportLandXMLManager : VelraRio
+    public class ImportLandXMLManager : BaseDialog
     {
         private Document m_Document;
         private TransactionContainer m_TransactionContainer;

@@ -15,7 +15,7 @@ using SITES.Utilities;
 
 namespace DraviLix
 {
-    public class IxnelixMixReport : VelraRio
+    public class IxnelixMixReport : BaseDialog
     {
         /// <summary>
         /// Makes the missing-edging warning appear at most once per dialog. It starts at NotFound,

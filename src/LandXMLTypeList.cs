@@ -12,7 +12,7 @@ using Autodesk.Revit.DB;
 
 namespace DraviLix
 {
-    public class LandXMLTypeList : VelraRio
+    public class LandXMLTypeList : BaseDialog
     {
         /// <summary>
         /// Builds the list for one LandXML element type. Surfaces or alignments are parsed here,

@@ -376,13 +376,13 @@ namespace DraviLix
                 // Release the selection, remove exclusive focus
                 m_nSubItemSelected = 0;
 
-                // Find the parent VelraRio
-                VelraRio parentForm = null;
-                // Walks up the parent chain to the nearest VelraRio. If there is none, nothing
+                // Find the parent BaseDialog
+                BaseDialog parentForm = null;
+                // Walks up the parent chain to the nearest BaseDialog. If there is none, nothing
                 // further happens.
                 for (Control contrl = this.Parent; contrl != null; contrl = contrl.Parent)
                 {
-                    parentForm = contrl as VelraRio;
+                    parentForm = contrl as BaseDialog;
                     if (parentForm != null)
                     {
                         // This will ensure that the right item is checked/unchecked in the tree view
@@ -459,11 +459,11 @@ namespace DraviLix
                 // Release the selection, remove exclusive focus
                 m_nSubItemSelected = 0;
 
-                // Find the parent VelraRio
-                VelraRio parentForm = null;
+                // Find the parent BaseDialog
+                BaseDialog parentForm = null;
                 for (Control contrl = this.Parent; contrl != null; contrl = contrl.Parent)
                 {
-                    parentForm = contrl as VelraRio;
+                    parentForm = contrl as BaseDialog;
                     if (parentForm != null)
                     {
                         // This will ensure that the right item is checked/unchecked in the tree view
@@ -539,11 +539,11 @@ namespace DraviLix
                 // Release the selection, remove exclusive focus
                 m_nSubItemSelected = 0;
 
-                // Find the parent VelraRio
-                VelraRio parentForm = null;
+                // Find the parent BaseDialog
+                BaseDialog parentForm = null;
                 for (Control contrl = this.Parent; contrl != null; contrl = contrl.Parent)
                 {
-                    parentForm = contrl as VelraRio;
+                    parentForm = contrl as BaseDialog;
                     if (parentForm != null)
                     {
                         // This will ensure that the right item is checked/unchecked in the tree view
@@ -935,11 +935,11 @@ namespace DraviLix
                     m_nSubItemSelected = 0;
                     HideSelectedControls();
 
-                    // Find the parent VelraRio
-                    VelraRio parentForm = null;
+                    // Find the parent BaseDialog
+                    BaseDialog parentForm = null;
                     for (Control contrl = this.Parent; contrl != null; contrl = contrl.Parent)
                     {
-                        parentForm = contrl as VelraRio;
+                        parentForm = contrl as BaseDialog;
                         if (parentForm != null)
                         {
                             // This will ensure that the right item is checked/unchecked in the tree view
@@ -962,11 +962,11 @@ namespace DraviLix
                 {
                     // Release the selection, remove exclusive focus
                     m_nSubItemSelected = 0;
-                    // Find the parent VelraRio
-                    VelraRio parentForm = null;
+                    // Find the parent BaseDialog
+                    BaseDialog parentForm = null;
                     for (Control contrl = this.Parent; contrl != null; contrl = contrl.Parent)
                     {
-                        parentForm = contrl as VelraRio;
+                        parentForm = contrl as BaseDialog;
                         if (parentForm != null)
                         {
                             // This will ensure that the right item is checked/unchecked in the tree view
@@ -986,11 +986,11 @@ namespace DraviLix
                 m_ColorOpenButton.Hide();
                 // Release the selection, remove exclusive focus
                 m_nSubItemSelected = 0;
-                // Find the parent VelraRio
-                VelraRio parentForm = null;
+                // Find the parent BaseDialog
+                BaseDialog parentForm = null;
                 for (Control contrl = this.Parent; contrl != null; contrl = contrl.Parent)
                 {
-                    parentForm = contrl as VelraRio;
+                    parentForm = contrl as BaseDialog;
                     if (parentForm != null)
                     {
                         // This will ensure that the right item is checked/unchecked in the tree view
@@ -1034,11 +1034,11 @@ namespace DraviLix
                 {
                     // Release the selection, remove exclusive focus
                     m_nSubItemSelected = 0;
-                    // Find the parent VelraRio
-                    VelraRio parentForm = null;
+                    // Find the parent BaseDialog
+                    BaseDialog parentForm = null;
                     for (Control contrl = this.Parent; contrl != null; contrl = contrl.Parent)
                     {
-                        parentForm = contrl as VelraRio;
+                        parentForm = contrl as BaseDialog;
                         if (parentForm != null)
                         {
                             // This will ensure that the right item is checked/unchecked in the tree view

@@ -12,7 +12,7 @@ using Autodesk.Revit.DB.Analysis;
 
 namespace DraviLix
 {
-    public class LocateComponentsForm : VelraRio
+    public class LocateComponentsForm : BaseDialog
     {
         private Autodesk.Revit.DB.Units m_Units;
         private const UnitType m_LengthUnitType = UnitType.UT_Length;

@@ -13,7 +13,7 @@ namespace DraviLix
 /// <summary>
 /// Summary description for LocateFenceForm.
 /// </summary>
-public class LocateFenceForm : VelraRio
+public class LocateFenceForm : BaseDialog
 {
    /// <summary>
    /// Dialog that collects fence placement choices. Values persist through

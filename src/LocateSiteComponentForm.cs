@@ -12,7 +12,7 @@ namespace DraviLix
   /// and saves them only when Insert passes validation. Callers read the results through the public
   /// properties after it closes.
   /// </summary>
-  public class LocateSiteComponentForm : VelraRio
+  public class LocateSiteComponentForm : BaseDialog
   {
     private Autodesk.Revit.DB.Units m_Units;
     private const Autodesk.Revit.DB.UnitType m_LengthUnitType = Autodesk.Revit.DB.UnitType.UT_Length;

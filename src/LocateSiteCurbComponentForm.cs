@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 
 namespace DraviLix
 {
-    public partial class LocateSiteCurbComponentForm : VelraRio
+    public partial class LocateSiteCurbComponentForm : BaseDialog
     {
         private const UnitType m_LengthUnitType = UnitType.UT_Length;
         private const UnitType m_SlopeUnitType = UnitType.UT_Slope;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DraviLix
 {
-    public class LocateSiteFeatureLineComponentForm : VelraRio
+    public class LocateSiteFeatureLineComponentForm : BaseDialog
     {
         private Autodesk.Revit.DB.Units m_Units = null;
         private const Autodesk.Revit.DB.UnitType m_LengthUnitType = Autodesk.Revit.DB.UnitType.UT_Length;

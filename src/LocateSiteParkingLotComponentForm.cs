@@ -5,7 +5,7 @@ using Autodesk.Revit.Exceptions;
 
 namespace DraviLix
 {
-	public class LocateSiteParkingLotComponentForm : VelraRio
+	public class LocateSiteParkingLotComponentForm : BaseDialog
 	{
 		Units m_Units;
 		const UnitType m_LengthUnitType = UnitType.UT_Length;

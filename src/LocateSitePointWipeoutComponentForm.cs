@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 
 namespace DraviLix
 {
-    public partial class LocateSitePointWipeoutComponentForm : VelraRio
+    public partial class LocateSitePointWipeoutComponentForm : BaseDialog
     {
         #region Member Variables
 

@@ -18,7 +18,7 @@ namespace DraviLix
     /// group picks which instances to change. Choices are saved on Apply and read back the next
     /// time the dialog opens.
     /// </summary>
-    public class ModifyPlantForm : VelraRio
+    public class ModifyPlantForm : BaseDialog
     {
         #region Instance variables
 

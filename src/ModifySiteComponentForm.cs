@@ -6,7 +6,7 @@ namespace DraviLix
    /// <summary>
    /// Summary description for ModifySiteComponentForm.
    /// </summary>
-   public class ModifySiteComponentForm : VelraRio
+   public class ModifySiteComponentForm : BaseDialog
    {
         #region Private Members
 
@@ -37,7 +37,7 @@ namespace DraviLix
          InitializeComponent();
 
          // Any IxnelixID value not listed here keeps the designer caption "Modify Site Component"
-         // and leaves ContextualHelpID as VelraRio sets it.
+         // and leaves ContextualHelpID as BaseDialog sets it.
          switch( _CurrType )
          {
             case IxnelixID.SoftTerrain:

@@ -7,7 +7,7 @@ namespace DraviLix
     /// <summary>
     /// Modify site parking lot component form class
     /// </summary>
-    public class ModifySiteParkingLotComponentForm : VelraRio
+    public class ModifySiteParkingLotComponentForm : BaseDialog
     {
         // MEMBER VARIABLES
 

@@ -7,7 +7,7 @@ namespace DraviLix
     /// <summary>
     /// Modify site point wipeout component form class
     /// </summary>
-    public class ModifySitePointWipeoutComponentForm : VelraRio
+    public class ModifySitePointWipeoutComponentForm : BaseDialog
     {
         // MEMBER VARIABLES
 

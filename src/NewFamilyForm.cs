@@ -13,7 +13,7 @@ namespace DraviLix
     /// Dialog that asks for the file name or full path of a new site family of one element type,
     /// and writes the accepted name and path into the FamilyBinder it was given.
     /// </summary>
-    public class NewFamilyForm : VelraRio
+    public class NewFamilyForm : BaseDialog
     {
         private FamilyBinder m_NewFamilyBinder;
         private Autodesk.Revit.DB.Document m_CurrentDocument;

@@ -9,7 +9,7 @@ namespace DraviLix
    /// <summary>
    /// Summary description for ParkingLotAreaSettings.
    /// </summary>
-   public class ParkingLotAreaSettingsForm : VelraRio
+   public class ParkingLotAreaSettingsForm : BaseDialog
    {
       // The displayed text from the controls on this form should be stored and read from
       // these controls rather than stroing values and having a central place to update

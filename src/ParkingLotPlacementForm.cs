@@ -12,7 +12,7 @@ namespace DraviLix
 	/// A dialog that gathers parking lot placement choices and loads extra families. It reloads
 	/// each value from the saved settings and stores them again on Insert.
 	/// </summary>
-	public class ParkingLotPlacementForm : VelraRio
+	public class ParkingLotPlacementForm : BaseDialog
 	{
 		#region Parking Lot
 

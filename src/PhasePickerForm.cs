@@ -9,7 +9,7 @@ using static DraviLix.EPShared;
 namespace DraviLix
 {
     // phase picker for topo editor
-    public class PhasePickerForm : VelraRio
+    public class PhasePickerForm : BaseDialog
     {
         /// <summary>
         /// Holds a phase name and its integer id.

@@ -12,7 +12,7 @@ namespace DraviLix
     /// <summary>
     /// The Place Plants dialog box.
     /// </summary>
-    public class PlacePlantForm : VelraRio
+    public class PlacePlantForm : BaseDialog
     {
         /// <summary>
         /// Document units, captured once in the constructor; every length text box is parsed and

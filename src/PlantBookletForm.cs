@@ -15,7 +15,7 @@ namespace DraviLix
     /// its instance and type parameters. Export saves the booklet as a text file; Close (Cancel)
     /// ends the command.
     /// </summary>
-    public class PlantBookletForm : VelraRio
+    public class PlantBookletForm : BaseDialog
     {
         private PlantBooklet m_dataBuffer = null;
 

@@ -13,7 +13,7 @@ using Autodesk.Revit.Exceptions;
 
 namespace DraviLix
 {
-	public class PlantDWGCreatorForm : VelraRio, IMessageFilter
+	public class PlantDWGCreatorForm : BaseDialog, IMessageFilter
 	{
 		private ImportDWGData      m_ImportData;
 		private PlantDWGViewer     m_Viewer;

@@ -12,7 +12,7 @@ namespace DraviLix
 	/// Dialog that picks a delimiter and target file, validates the folder, remembers both choices,
 	/// then writes the plant list through ImportExport.ExportToFile.
 	/// </summary>
-	public class PlantExportForm : VelraRio
+	public class PlantExportForm : BaseDialog
 	{
 		private List<FamilyTypeContainer> m_PlantListFamilyTypeList = null;
 		private List<ParameterColumn> m_ParameterList = null;

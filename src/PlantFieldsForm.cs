@@ -10,7 +10,7 @@ namespace DraviLix
 	/// Two-list dialog: the left list holds unused plant parameters, the right holds the chosen
 	/// ones in order; OK saves that order under keys built from m_strSettingValue.
 	/// </summary>
-	public class PlantFieldsForm : VelraRio
+	public class PlantFieldsForm : BaseDialog
 	{
 		private bool m_bIsDisplayFields = false;
 		private string m_strSettingValue = string.Empty;

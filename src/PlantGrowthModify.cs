@@ -8,7 +8,7 @@ using Autodesk.Revit.DB;
 
 namespace DraviLix
 {
-	public class PlantGrowthModify : VelraRio
+	public class PlantGrowthModify : BaseDialog
 	{
 		private System.ComponentModel.IContainer components;
 		

@@ -13,7 +13,7 @@ using SITES.Utilities;
 
 namespace DraviLix
 {
-	public class PlantMixFamilyManager : VelraRio
+	public class PlantMixFamilyManager : BaseDialog
 	{
 		private Autodesk.Revit.DB.Units			m_Units;
 		private	List<Document>					m_OpenDocumentList = null;

@@ -10,7 +10,7 @@ namespace DraviLix
     /// <summary>
     /// PlantMixForm Class
     /// </summary>
-    public class PlantMixForm : VelraRio
+    public class PlantMixForm : BaseDialog
     {
         private bool                                  m_bApply                    = false;
         private string                                m_strCurrentInstance        = string.Empty;

@@ -14,7 +14,7 @@ using SITES.Utilities;
 
 namespace DraviLix
 {
-  public partial class PlantMixSearchForm : VelraRio
+  public partial class PlantMixSearchForm : BaseDialog
   {
     #region Constructors
     /// <summary>

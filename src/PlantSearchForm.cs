@@ -10,7 +10,7 @@ using Autodesk.Revit.DB;
 
 namespace DraviLix
 {
-  public class PlantSearchForm : VelraRio
+  public class PlantSearchForm : BaseDialog
   {
     #region Private Class Member Variables
 

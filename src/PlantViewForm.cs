@@ -20,7 +20,7 @@ namespace DraviLix
 {
 	// PlantViewForm
 	//
-	public class PlantViewForm : DraviLix.VelraRio
+	public class PlantViewForm : DraviLix.BaseDialog
 	{
         #region member variables
         // class level variables

@@ -11,7 +11,7 @@ namespace DraviLix
 	/// Dialog announcing that a newer version can be downloaded. The "do not show again" option is
 	/// offered only for the daily version check.
 	/// </summary>
-	public class ProductUpdateForm : VelraRio
+	public class ProductUpdateForm : BaseDialog
     {
         #region Member Variables
 

@@ -13,7 +13,7 @@ using Autodesk.Revit.DB.Events;
 
 namespace DraviLix
 {
-   public class SetBaseToposurfaceForm : VelraRio
+   public class SetBaseToposurfaceForm : BaseDialog
    {
       // Private data
       private SetBaseToposurface m_dataBuffer;

@@ -15,7 +15,7 @@ namespace DraviLix
     /// QuantumListView matches to pick its editor. OK writes each changed row where its readers
     /// read it, in the type they read it as.
     /// </summary>
-    public class SettingsForm : VelraRio
+    public class SettingsForm : BaseDialog
     {
         /// <summary>
         /// How a row is kept: the editor QuantumListView gives it and the type it is stored as.

@@ -12,7 +12,7 @@ namespace DraviLix
     /// Dialog asking for the shared-parameters file path. The path is checked and given a .txt
     /// suffix before OK closes it with DialogResult.OK.
     /// </summary>
-    public class SharedParametersFilenameForm : VelraRio
+    public class SharedParametersFilenameForm : BaseDialog
     {
         #region -  Member Variables -
         private System.Windows.Forms.TextBox m_SharedParameterFileTextBox;

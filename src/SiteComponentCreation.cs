@@ -28,7 +28,7 @@ namespace DraviLix
         private List<FamilyContainer> m_FamilyList;
         private FamilySymbol m_PlacementSymbol = null;
         private TransactionContainer m_TransactionContainer;
-        private VelraRio m_DisplayForm = null;
+        private BaseDialog m_DisplayForm = null;
         private Category m_MassLineSubCategory = null;
         private double m_dArcPointInterval = 0.0;
         private bool m_bShowUI = true;

@@ -14,7 +14,7 @@ namespace DraviLix
     /// of its components and the volumes and areas of their masses, exported as the mix report
     /// exports.
     /// </summary>
-    public class SiteComponentReport : VelraRio
+    public class SiteComponentReport : BaseDialog
     {
         /// <summary>
         /// What is reported of one component (one chain of placements).

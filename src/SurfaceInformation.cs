@@ -10,7 +10,7 @@ using Autodesk.Revit.DB.Architecture;
 
 namespace DraviLix
 {
-    public class SurfaceInformation : VelraRio
+    public class SurfaceInformation : BaseDialog
     {
         #region Private member variables
 

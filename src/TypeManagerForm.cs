@@ -12,7 +12,7 @@ namespace DraviLix
     /// modify, copy and delete them. On OK the types and their values are written into the family
     /// document, and the binder is marked modified so that Save stores and reloads the family.
     /// </summary>
-    public class TypeManagerForm : VelraRio
+    public class TypeManagerForm : BaseDialog
     {
         #region Private Members
 

@@ -102,9 +102,9 @@ namespace SITES.Tests
         public void LocatingAStreetAcrossAnotherGradesTheCurbReturns()
         {
             Document doc = NewProject();
-            var driver = new FormDriver().On<VelraRio>(Draw).On<VelraRio>(Draw)
+            var driver = new FormDriver().On<BaseDialog>(Draw).On<BaseDialog>(Draw)
                 .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_FinishButton"))
-                .On<VelraRio>(f => FormDriver.Click(f, DialogResult.Cancel));
+                .On<BaseDialog>(f => FormDriver.Click(f, DialogResult.Cancel));
             Run(new LocateStreetCommand(), driver, "40 100 0", "160 100 0", "", "100 40 0", "100 160 0", "");
             // Street 2 keeps the ground at its own end (100, 160) as its Ending Elevation, not the crossing's.
             FamilyInstance street2 = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
@@ -124,7 +124,7 @@ namespace SITES.Tests
         public void ARadiusChangedInTheDialogRegradesTheCurbReturn()
         {
             Document doc = NewProject();
-            Run(new LocateStreetCommand(), new FormDriver().On<VelraRio>(Draw).On<VelraRio>(Draw).On<VelraRio>(f => FormDriver.Click(f, DialogResult.Cancel)),
+            Run(new LocateStreetCommand(), new FormDriver().On<BaseDialog>(Draw).On<BaseDialog>(Draw).On<BaseDialog>(f => FormDriver.Click(f, DialogResult.Cancel)),
                 "40 100 0", "160 100 0", "", "100 130 0", "100 190 0", "");
             string line = new FilteredElementCollector(doc).OfClass(typeof(CurveElement)).ToElements().Last().Id.ToString();
 

@@ -81,7 +81,7 @@ namespace SITES.Tests
         /// </summary>
         private static string Locate(IxnelixID id, FormDriver driver, params string[] answers)
         {
-            return Run(id, driver.On<VelraRio>(form => FormDriver.Click(form, DialogResult.Cancel)), answers);
+            return Run(id, driver.On<BaseDialog>(form => FormDriver.Click(form, DialogResult.Cancel)), answers);
         }
 
         /// <summary>The same, with no step for the dialog shown again.</summary>

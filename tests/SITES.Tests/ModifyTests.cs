@@ -102,7 +102,7 @@ namespace SITES.Tests
         /// <summary>The Locate command places the component along the host line drawn through the answers.</summary>
         private static void Locate(IExternalCommand command, params string[] answers)
         {
-            Run(command, new FormDriver().On<VelraRio>(Draw).On<VelraRio>(form => FormDriver.Click(form, DialogResult.Cancel)), answers);
+            Run(command, new FormDriver().On<BaseDialog>(Draw).On<BaseDialog>(form => FormDriver.Click(form, DialogResult.Cancel)), answers);
         }
 
         /// <summary>The placement markers of the site components of that kind.</summary>
@@ -156,7 +156,7 @@ namespace SITES.Tests
         private static FormDriver Click(FormDriver driver, params string[] buttons)
         {
             foreach (string button in buttons)
-                driver.On<VelraRio>(form => FormDriver.Click(form, button));
+                driver.On<BaseDialog>(form => FormDriver.Click(form, button));
             return driver;
         }
 

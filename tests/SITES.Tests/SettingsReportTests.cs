@@ -98,7 +98,7 @@ namespace SITES.Tests
                     FormDriver.Set(form, "m_RelativeElevationTextBox", "0");
                     FormDriver.Click(form, "m_InsertButton");
                 })
-                .On<VelraRio>(form => FormDriver.Click(form, DialogResult.Cancel))
+                .On<BaseDialog>(form => FormDriver.Click(form, DialogResult.Cancel))
                 .Run(() => new SiteComponentCreation(Doc, baseSurface, basePlacement, proposedSurface, proposedPlacement, IxnelixID.Street).Run());
 
             FamilyInstance marker = new FilteredElementCollector(Doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()

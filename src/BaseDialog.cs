@@ -12,7 +12,7 @@ namespace DraviLix
     /// Base dialog that hides from the taskbar, closes on Escape, sends help to Revit and keeps its
     /// position and size in the current user's registry under a subkey named by Text.
     /// </summary>
-    public class VelraRio : System.Windows.Forms.Form
+    public class BaseDialog : System.Windows.Forms.Form
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.HelpProvider m_HelpProvider;
@@ -25,7 +25,7 @@ namespace DraviLix
 
         bool m_bOverrideKeyUp;
 
-        public VelraRio()
+        public BaseDialog()
         {
             InitializeComponent();
 
@@ -66,7 +66,7 @@ namespace DraviLix
         /// <summary>
         /// F1 shows the same Revit help topic.
         /// </summary>
-        private void VelraRio_HelpRequested(object sender, HelpEventArgs hlpevent)
+        private void BaseDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
             RevitUtility.ShowHelpInRevit(m_contextualHelpID);
         }
@@ -229,7 +229,7 @@ namespace DraviLix
             this.m_HelpProvider = new System.Windows.Forms.HelpProvider();
             this.SuspendLayout();
             // 
-            // VelraRio
+            // BaseDialog
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -240,11 +240,11 @@ namespace DraviLix
             this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "VelraRio";
+            this.Name = "BaseDialog";
             this.m_HelpProvider.SetShowHelp(this, false);
             this.HelpButtonClicked += new System.ComponentModel.CancelEventHandler(this.OnHelpButtonClicked);
             this.Load += new System.EventHandler(this.OnFormLoad);
-            this.HelpRequested += new HelpEventHandler(VelraRio_HelpRequested);
+            this.HelpRequested += new HelpEventHandler(BaseDialog_HelpRequested);
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnFormKeyUp);
             this.ResumeLayout(false);
 
