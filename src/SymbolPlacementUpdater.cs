@@ -1299,13 +1299,14 @@ namespace DraviLix
     private void PlacePlantsOnLine(Document _CurrentDocument, Element _CurrentElement, Line _Line,
      List<FamilyInstance> _PlantFamilyInstanceList, List<GenericModelFamilyInstanceContainer> _IslandFamilyInstanceList, PlacementSettings _PlantPlacementSettings)
     {
-      // Single placement needs at least one reused instance, because element [0] is read directly.
+      // Single placement reuses the first pooled instance, or creates a new one when the pool is
+      // empty.
       if (_PlantPlacementSettings.PlacementType == PlacementType.Single)
       {
         Eps_Point MidPoint = new Eps_Point();
         // A single plant goes at the midpoint of the line.
         EPShared.eplGeoE_CalcMidPointBetweenTwoPoints(new Eps_Point(_Line.GetEndPoint(0)), new Eps_Point(_Line.GetEndPoint(1)), ref MidPoint);
-        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, MidPoint, _PlantFamilyInstanceList[0]);
+        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, MidPoint, _PlantFamilyInstanceList.FirstOrDefault());
       }
       else if (_PlantPlacementSettings.PlacementType == PlacementType.HedgeRowCenter ||
         _PlantPlacementSettings.PlacementType == PlacementType.HedgeRowAlternate ||
@@ -1365,7 +1366,7 @@ namespace DraviLix
           // Half the arc length gives the station of the arc's midpoint.
           EPShared.eplGeoE_FindStaOffPointAlongArc(new Eps_Arc(_Arc), (_Arc.Length / 2), 0, ref MidPoint);
         }
-        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, MidPoint, _PlantFamilyInstanceList[0]);
+        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlantPlacementSettings, _CurrentElement, MidPoint, _PlantFamilyInstanceList.FirstOrDefault());
       }
       else if (_PlantPlacementSettings.PlacementType == PlacementType.GroveSquare ||
         _PlantPlacementSettings.PlacementType == PlacementType.GroveTrianglular) // Place on grove
@@ -1424,9 +1425,9 @@ namespace DraviLix
       if (_PlantPlacementSettings.PlacementType == PlacementType.Single)
       {
 
-        // The single item needs at least one reused instance, because element [0] is read
-        // directly.
-        PlantCommon.PlaceSingleOnLeg(_CurrentDocument, _PlantPlacementSettings, _CurrentLeg, _PlantFamilyInstanceList[0]);
+        // The single item reuses the first pooled instance, or a new one is created when the pool
+        // is empty.
+        PlantCommon.PlaceSingleOnLeg(_CurrentDocument, _PlantPlacementSettings, _CurrentLeg, _PlantFamilyInstanceList.FirstOrDefault());
       }
       else if (_PlantPlacementSettings.PlacementType == PlacementType.GroveSquare ||
         _PlantPlacementSettings.PlacementType == PlacementType.GroveTrianglular) // Place on grove
@@ -1493,7 +1494,7 @@ namespace DraviLix
       if (_PlacementSettings.PlacementType == PlacementType.Single && _Curve is Ellipse && !_Curve.IsBound)
       {
         Ellipse curEllipse = (Ellipse)_Curve;
-        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlacementSettings, _CurrentElement, new Eps_Point(curEllipse.Center), _FamilyInstanceList[0]);
+        PlantCommon.PlaceSingleOnPoint(_CurrentDocument, _PlacementSettings, _CurrentElement, new Eps_Point(curEllipse.Center), _FamilyInstanceList.FirstOrDefault());
       }
       else
       {

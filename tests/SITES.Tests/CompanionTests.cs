@@ -173,6 +173,75 @@ namespace SITES.Tests
             Assert.Equal("0,30 8,30 16,30", Panels(doc));
         }
 
+        /// <summary>The plant command by name: one plant on the picked line (or on the chain it starts), its group tag asked for.</summary>
+        private static void LocateSinglePlant(RevitHost.Host host, ModelCurve line, bool chain, bool groupTag)
+        {
+            HostPrompts.Enqueue(line.Id.IntegerValue.ToString());
+            new FormDriver()
+                .On<WarningOptionsForm>(f =>
+                {
+                    FormDriver.Set(f, "m_WarningOptions0", true);
+                    FormDriver.Click(f, "m_OKButton");
+                })
+                .On<PlacePlantForm>(f =>
+                {
+                    FormDriver.Set(f, "m_ExistingElementCheckBox", true);
+                    FormDriver.Set(f, "m_SingleRadioButton", true);
+                    FormDriver.Set(f, chain ? "m_ChainRadioButton" : "m_SegmentRadioButton", true);
+                    FormDriver.Set(f, "m_CreatePlantGroupTagCheckBox", groupTag);
+                    FormDriver.Click(f, "m_InsertButton");
+                })
+                .On<PlacePlantForm>(f => FormDriver.Click(f, "m_CancelButton"))
+                .Run(() => Assert.Equal(Result.Succeeded, host.Run("LocatePlantsCommand")));
+        }
+
+        private static string Plants(Document doc)
+        {
+            return string.Join(" ", new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Planting)
+                .Cast<FamilyInstance>().Select(f => ((LocationPoint)f.Location).Point).Select(p => Math.Round(p.X, 3) + "," + Math.Round(p.Y, 3)));
+        }
+
+        [Fact]
+        public void SinglePlantOfAMovedLineIsPlacedAgainWhenItWasDeletedMeanwhile()
+        {
+            RevitHost.Host host = Start();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            ModelCurve line = DrawLine(doc, new XYZ(0, 0, 0), new XYZ(20, 0, 0));
+            LocateSinglePlant(host, line, false, false);
+            Assert.Equal("10,0", Plants(doc));
+
+            // The plant is deleted while the updater does not follow the project (as where the
+            // add-in is not loaded); the project opened again, its line is moved.
+            host.Close(doc);
+            using (Transaction t = new Transaction(doc, "Delete"))
+            {
+                t.Start();
+                doc.Delete(new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_Planting).FirstElementId());
+                t.Commit();
+            }
+            host.ControlledApplication.RaiseDocumentOpened(doc);
+            Move(doc, line, new XYZ(0, 10, 0));
+            Assert.Equal("10,10", Plants(doc));
+        }
+
+        [Fact]
+        public void GroupedSinglePlantOfAChainFollowsAMovedLine()
+        {
+            RevitHost.Host host = Start();
+            Document doc = host.UIApplication.ActiveUIDocument.Document;
+            ModelCurve first = DrawLine(doc, new XYZ(0, 0, 0), new XYZ(20, 0, 0));
+            DrawLine(doc, new XYZ(20, 0, 0), new XYZ(20, 40, 0));
+            LocateSinglePlant(host, first, true, true);
+            // Halfway along the chain, in a group with its tag.
+            Assert.Equal("20,10", Plants(doc));
+
+            // The updater takes the plant out of its group and places the chain's plant again: the
+            // moved line, now a chain of its own, gets it at its middle.
+            Move(doc, first, new XYZ(0, -10, 0));
+            Assert.Equal("10,-10", Plants(doc));
+            Assert.Single(new FilteredElementCollector(doc).OfClass(typeof(Group)).ToElements());
+        }
+
         [Fact]
         public void FenceMarkerFollowsAReplacedSurface()
         {
