@@ -695,9 +695,8 @@ namespace DraviLix
                 {
                     for (int i = 0; i < m_FamilyContainerList.Count; i++)
                     {
-                        // Every container must hold a family instance here; there is no null
-                        // guard.
-                        if (_ElementId == m_FamilyContainerList[i].FamilyInstance.Id)
+                        // Containers with no family instance are skipped.
+                        if ((null != m_FamilyContainerList[i].FamilyInstance) && (_ElementId == m_FamilyContainerList[i].FamilyInstance.Id))
                         {
                             return i;
                         }
