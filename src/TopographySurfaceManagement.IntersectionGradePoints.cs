@@ -235,10 +235,11 @@ namespace DraviLix
 													Eps_Leg rightBoundaryLegOfOtherIntersectingLeg = new Eps_Leg();
 													RevitGeometry.OffsetLegList(_CommonFamilyInstanceComponentWrappers[i].InstanceLeg, dSWidth / 2.0, 2, ref rightBoundaryLegOfOtherIntersectingLeg, true);
 
-													// The search runs from the last index down to zero.
-													// A break can end it early, so any match found
-													// before the break has already been added to the
-													// existing list.
+													// Each pair starts as not handled yet. The search runs
+													// from the last index down to zero. A break can end it
+													// early, so any match found before the break has
+													// already been added to the existing list.
+													bIntersectionAlreadyFound = false;
 													for (int iCurrentIntersectionStations = _CurrentFamilyInstanceComponentWrapper.LeftIntersectionStations.Count - 1; iCurrentIntersectionStations >= 0; iCurrentIntersectionStations--)
 													{
 														// Stations stored with the other instance as primary
