@@ -512,21 +512,23 @@ namespace DraviLix
 
 						if (_LeftOffsetLegs.Count > 0)
 						{
-							// The wrapper list is replaced by this group's left wrappers. Each
-							// wrapper gets a leg pushed out by the additional width, on side 2,
-							// which restores the width removed from the offsets earlier.
-							_OffsetLegWrappers = RevitGeometry.InsertLegsAtStations(_NewLeftOffsetLeg, _LeftStationList, _LeftOffsetLegs, _CenterStationList, !bFirstIntersection);
-							for (int loopLegs = 0; loopLegs < _OffsetLegWrappers.Count; loopLegs++)
+							// This group's left wrappers are added to those of the groups
+							// before it. Each wrapper gets a leg pushed out by the additional
+							// width, on side 2, which restores the width removed from the
+							// offsets earlier.
+							List<OffsetLegWrapper> _LeftLegWrappers = RevitGeometry.InsertLegsAtStations(_NewLeftOffsetLeg, _LeftStationList, _LeftOffsetLegs, _CenterStationList, !bFirstIntersection);
+							for (int loopLegs = 0; loopLegs < _LeftLegWrappers.Count; loopLegs++)
 							{
 								_TempLeg = new Eps_Leg();
-								RevitGeometry.OffsetLegList(_OffsetLegWrappers[loopLegs].OriginalLeg, _dAdditionalOffsetWidth, 2, ref _TempLeg, true);
-								_OffsetLegWrappers[loopLegs].OffsetLeg = _TempLeg;
-								_OffsetLegWrappers[loopLegs].IsLeft = true;
-								_OffsetLegWrappers[loopLegs].AdditionalOffsetWidth = _dAdditionalOffsetWidth;
+								RevitGeometry.OffsetLegList(_LeftLegWrappers[loopLegs].OriginalLeg, _dAdditionalOffsetWidth, 2, ref _TempLeg, true);
+								_LeftLegWrappers[loopLegs].OffsetLeg = _TempLeg;
+								_LeftLegWrappers[loopLegs].IsLeft = true;
+								_LeftLegWrappers[loopLegs].AdditionalOffsetWidth = _dAdditionalOffsetWidth;
 							}
 							// The left wrappers are reversed before the right wrappers are
 							// appended after them.
-							_OffsetLegWrappers.Reverse();
+							_LeftLegWrappers.Reverse();
+							_OffsetLegWrappers.AddRange(_LeftLegWrappers);
 						}
 
 						if (_RightOffsetLegs.Count > 0)

@@ -121,6 +121,21 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void LocatingAStreetAcrossTwoOthersGradesTheCurbReturnsOfBothCrossings()
+        {
+            Document doc = NewProject();
+            var driver = new FormDriver().On<BaseDialog>(Draw).On<BaseDialog>(Draw).On<BaseDialog>(Draw)
+                .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_FinishButton"))
+                .On<ChangeIntersectionRadiusForm>(f => FormDriver.Click(f, "m_FinishButton"))
+                .On<BaseDialog>(f => FormDriver.Click(f, DialogResult.Cancel));
+            Run(new LocateStreetCommand(), driver, "60 40 0", "60 160 0", "", "140 40 0", "140 160 0", "", "30 100 0", "170 100 0", "");
+            // Street 3 crosses streets 1 and 2 at (60, 100) and (140, 100): a curb return at each corner of both crossings.
+            foreach (double x in new[] { 43.0, 77.0, 123.0, 157.0 })
+                foreach (double y in new[] { 83.0, 117.0 })
+                    Assert.True(OnCircle(doc, x, y, 3) > 5);
+        }
+
+        [Fact]
         public void ARadiusChangedInTheDialogRegradesTheCurbReturn()
         {
             Document doc = NewProject();
