@@ -1043,23 +1043,56 @@ namespace DraviLix
         /// paired with the stations, the list's own stations where there is no pair. The wrappers
         /// are listed from the list's start, or from its end when _bStartsInCrossing is set, so
         /// the caller's boundary ring crosses the crossing's mouth with its closing line.
+        /// The caller calls this once for each crossing's group of stations, with the curb
+        /// returns of every crossing on the same side in _Crossings, and adds up the wrappers:
+        /// a piece that leaves one of these stations ends where the next other crossing's
+        /// returns meet the list, and the piece from the list's start is left out when another
+        /// crossing lies on it (the groups of the crossings on it give its parts), so no piece
+        /// runs across another crossing and none is given twice.
         /// </summary>
-        public static List<OffsetLegWrapper> InsertLegsAtStations(Eps_Leg _OffsetLeg, List<double> _Stations, List<Eps_Leg> _InsertLegs, List<double> _CenterStations, bool _bStartsInCrossing)
+        public static List<OffsetLegWrapper> InsertLegsAtStations(Eps_Leg _OffsetLeg, List<double> _Stations, List<Eps_Leg> _InsertLegs, List<double> _CenterStations, bool _bStartsInCrossing, List<IntersectionStationContainer> _Crossings)
         {
             List<OffsetLegWrapper> wrappers = new List<OffsetLegWrapper>();
             double dLength = eplGeoE_CalcLegListLength(_OffsetLeg);
             List<double> stations = new List<double>(_Stations);
             Eps_Leg splitLeg = _OffsetLeg.SplitLegAtStations(stations);
-            double dPieceStart = 0.0, dOffset = 0.0;
+            double dPieceStart = 0.0, dOffset = 0.0, dCrossingStation = 0.0;
+            List<double> crossingStations = new List<double>();
+            foreach (IntersectionStationContainer crossing in _Crossings)
+            {
+                foreach (IntersectionStation station in crossing.IntersectionStations)
+                {
+                    if (station.IntersectionLeg != null && eplGeoE_CalcStationOffsetAlongLegList(station.IntersectionLeg.LegStartPnt, _OffsetLeg, ref dCrossingStation, ref dOffset) == RevitDefines.EPC_WITHIN_OBJECT)
+                    {
+                        crossingStations.Add(dCrossingStation);
+                    }
+                    if (station.IntersectionLeg != null && eplGeoE_CalcStationOffsetAlongLegList(station.IntersectionLeg.LegEndPnt, _OffsetLeg, ref dCrossingStation, ref dOffset) == RevitDefines.EPC_WITHIN_OBJECT)
+                    {
+                        crossingStations.Add(dCrossingStation);
+                    }
+                }
+            }
             for (int i = 0; i <= stations.Count; i++)
             {
                 double dPieceEnd = i < stations.Count ? stations[i] : dLength;
-                if ((i % 2 == 0) != _bStartsInCrossing && dPieceEnd - dPieceStart > RevitDefines.EPC_TOL_STATION)
+                double dCut = dPieceEnd;
+                foreach (double dStation in crossingStations)
                 {
+                    if (dStation > dPieceStart + RevitDefines.EPC_TOL_STATION && dStation < dCut - RevitDefines.EPC_TOL_STATION)
+                    {
+                        dCut = dStation;
+                    }
+                }
+                if ((i % 2 == 0) != _bStartsInCrossing && dPieceEnd - dPieceStart > RevitDefines.EPC_TOL_STATION && (i > 0 || dCut == dPieceEnd))
+                {
+                    if (dCut < dPieceEnd)
+                    {
+                        splitLeg = splitLeg.SplitLegAtStations(new List<double> { dCut });
+                    }
                     OffsetLegWrapper wrapper = new OffsetLegWrapper();
-                    wrapper.OriginalLeg = LegBetweenStations(splitLeg, dPieceStart, dPieceEnd);
+                    wrapper.OriginalLeg = LegBetweenStations(splitLeg, dPieceStart, dCut);
                     wrapper.Station = i > 0 ? PairedStation(_CenterStations, i - 1, dPieceStart) : dPieceStart;
-                    wrapper.EndingStation = i < stations.Count ? PairedStation(_CenterStations, i, dPieceEnd) : dPieceEnd;
+                    wrapper.EndingStation = dCut < dPieceEnd ? dCut : i < stations.Count ? PairedStation(_CenterStations, i, dPieceEnd) : dPieceEnd;
                     wrappers.Add(wrapper);
                 }
                 dPieceStart = dPieceEnd;

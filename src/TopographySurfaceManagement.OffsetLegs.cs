@@ -516,7 +516,7 @@ namespace DraviLix
 							// before it. Each wrapper gets a leg pushed out by the additional
 							// width, on side 2, which restores the width removed from the
 							// offsets earlier.
-							List<OffsetLegWrapper> _LeftLegWrappers = RevitGeometry.InsertLegsAtStations(_NewLeftOffsetLeg, _LeftStationList, _LeftOffsetLegs, _CenterStationList, !bFirstIntersection);
+							List<OffsetLegWrapper> _LeftLegWrappers = RevitGeometry.InsertLegsAtStations(_NewLeftOffsetLeg, _LeftStationList, _LeftOffsetLegs, _CenterStationList, !bFirstIntersection, _LeftIntersectionStations);
 							for (int loopLegs = 0; loopLegs < _LeftLegWrappers.Count; loopLegs++)
 							{
 								_TempLeg = new Eps_Leg();
@@ -534,7 +534,7 @@ namespace DraviLix
 						if (_RightOffsetLegs.Count > 0)
 						{
 							List<OffsetLegWrapper> _RightLegWrappers = RevitGeometry.InsertLegsAtStations(_NewRightOffsetLeg,
-								_RightStationList, _RightOffsetLegs, _CenterStationList, !bFirstIntersection);
+								_RightStationList, _RightOffsetLegs, _CenterStationList, !bFirstIntersection, _RightIntersectionStations);
 							for (int loopLegs = 0; loopLegs < _RightLegWrappers.Count; loopLegs++)
 							{
 								_TempLeg = new Eps_Leg();

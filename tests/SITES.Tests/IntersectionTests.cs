@@ -133,6 +133,8 @@ namespace SITES.Tests
             foreach (double x in new[] { 43.0, 77.0, 123.0, 157.0 })
                 foreach (double y in new[] { 83.0, 117.0 })
                     Assert.True(OnCircle(doc, x, y, 3) > 5);
+            // No curb strip of street 3 (y = 82, 86, 114, 118) on the pavement of street 1 or street 2.
+            Assert.DoesNotContain(ProposedPoints(doc), p => new[] { 82.0, 86.0, 114.0, 118.0 }.Any(y => Math.Abs(p.Y - y) < 0.005) && new[] { 60.0, 140.0 }.Any(x => Math.Abs(p.X - x) < 14));
         }
 
         [Fact]
