@@ -137,10 +137,9 @@ namespace DraviLix
                 strFileName = strFileName.Substring(0, strFileName.LastIndexOf('.'));
 
                 m_strNewPath = m_FileTxt.Text;
+                // The dialog closes with OK only when validation passes; otherwise it stays open.
+                DialogResult = DialogResult.OK;
             }
-            // The dialog closes with OK even when validation fails, leaving NewPath at its
-            // previous value.
-            DialogResult = DialogResult.OK;
         }
 
         //User confirmation for NAME, PATH, FILE TYPE

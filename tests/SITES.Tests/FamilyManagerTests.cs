@@ -232,6 +232,50 @@ namespace SITES.Tests
             Assert.Equal(3.0, added.LookupParameter(RevitParameters.StreetLaneWidthParameter).AsDouble(), 6);
         }
 
+        /// <summary>
+        /// The copy dialog with its path cleared (after another was typed) stays open on OK, and
+        /// after Cancel no family has been copied.
+        /// </summary>
+        [Fact]
+        public void CopyWithThePathClearedStaysOpen()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sites-families-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            RevitHost.Host host = StartHost();
+            Document project = host.UIApplication.ActiveUIDocument.Document;
+            using (Transaction t = new Transaction(project, "Load"))
+            {
+                t.Start();
+                Assert.True(project.LoadFamily(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Library", "Site", "Curb.rfa"), out Family family));
+                t.Commit();
+            }
+            new FormDriver()
+                .On<FamilyManagerForm>(manager =>
+                {
+                    FormDriver.Find<ListView>(manager, "m_FamilyManagerListView").Items[0].Selected = true;
+                    FormDriver.Click(manager, "m_CopyButton");
+                    FormDriver.Click(manager, "m_CloseButton");
+                })
+                .On<CopyFamilyForm>(form =>
+                {
+                    // typed, left, then cleared and left again
+                    TextBox path = FormDriver.Find<TextBox>(form, "m_FileTxt");
+                    foreach (string text in new[] { folder + "\\Curb B.rfa", "" })
+                    {
+                        path.Focus();
+                        path.Text = text;
+                        form.SelectNextControl(path, true, true, true, true);
+                    }
+                    FormDriver.Click(form, "m_OkButton");
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                    FormDriver.Click(form, "m_CancelButton");
+                })
+                .Run(() => host.Run(new SITES.CurbFamilyManagerCommand(), out string message));
+
+            Assert.Empty(Directory.GetFiles(folder));
+            Assert.Equal(new[] { "Curb" }, new FilteredElementCollector(project).OfClass(typeof(Family)).Select(family => family.Name));
+        }
+
         [Fact]
         public void StreetsFamilyManager() => CheckFamilies(new SITES.StreetsFamilyManagerCommand(), IxnelixID.Street, "Street A", RevitParameters.StreetLaneWidthParameter);
 
