@@ -115,62 +115,69 @@ namespace DraviLix {
 			// Every path out of this method commits this transaction, including the failure path.
 			m_TransactionContainer.Start(LocalRM.GetString("ObtainDrawingImageTransaction"));
 
-			//削除
-			DeleteSelected();
-
-			// Obtain current document
-			Document _doc = m_CurDocument;
-			// Obtain DWGImportOptions
-			DWGImportOptions _opts = new DWGImportOptions();
-
-
-			_opts.ColorMode = ImportColorMode.Inverted;
-			_opts.CustomScale = 0;
-			_opts.OrientToView = true;
-			_opts.Placement = ImportPlacement.Centered;
-			_opts.ThisViewOnly = false;
-			_opts.Unit = ImportUnit.Default;
-			_opts.VisibleLayersOnly = false;
-
-			//生成要素
-			ElementId eid = null;
-			//生成View
-			bool _suc = _doc.Import(DWGFullPath, _opts, _doc.ActiveView, out eid);
-			//生成要素から対象DWG要素を取得
-			m_selected = _doc.GetElement(eid);
-
-			// Create an ElementSet containing the imported element
-			ElementSet _final = new ElementSet();
-			_final.Insert(m_selected);
-
-			//非表示設定
 			try {
-				// Hiding in the active view leaves the drawing visible only through the sketch. If
-				// this throws, the import is deleted, the deletion is committed and false is
-				// returned with no sketch.
-				_doc.ActiveView.HideElements(ElementSetConverter.ToIDList(_final));  // Hide the ElementSet
-				//コミット
-				m_TransactionContainer.Commit();
-
-			} catch (Autodesk.Revit.Exceptions.ArgumentException) {
-				RevitMessageBox.Show(LocalRM.GetString("CannotImport_String") + System.IO.Path.GetFileName(DWGFullPath) + LocalRM.GetString("_InSettingString"), LocalRM.GetString("ImportString"), MessageBoxIcon.Warning);
-
-				//トランザクション終了
+				//削除
 				DeleteSelected();
+
+				// Obtain current document
+				Document _doc = m_CurDocument;
+				// Obtain DWGImportOptions
+				DWGImportOptions _opts = new DWGImportOptions();
+
+
+				_opts.ColorMode = ImportColorMode.Inverted;
+				_opts.CustomScale = 0;
+				_opts.OrientToView = true;
+				_opts.Placement = ImportPlacement.Centered;
+				_opts.ThisViewOnly = false;
+				_opts.Unit = ImportUnit.Default;
+				_opts.VisibleLayersOnly = false;
+
+				//生成要素
+				ElementId eid = null;
+				//生成View
+				bool _suc = _doc.Import(DWGFullPath, _opts, _doc.ActiveView, out eid);
+				//生成要素から対象DWG要素を取得
+				m_selected = _doc.GetElement(eid);
+
+				// Create an ElementSet containing the imported element
+				ElementSet _final = new ElementSet();
+				_final.Insert(m_selected);
+
+				//非表示設定
+				try {
+					// Hiding in the active view leaves the drawing visible only through the sketch. If
+					// this throws, the import is deleted, the deletion is committed and false is
+					// returned with no sketch.
+					_doc.ActiveView.HideElements(ElementSetConverter.ToIDList(_final));  // Hide the ElementSet
+					//コミット
+					m_TransactionContainer.Commit();
+
+				} catch (Autodesk.Revit.Exceptions.ArgumentException) {
+					RevitMessageBox.Show(LocalRM.GetString("CannotImport_String") + System.IO.Path.GetFileName(DWGFullPath) + LocalRM.GetString("_InSettingString"), LocalRM.GetString("ImportString"), MessageBoxIcon.Warning);
+
+					//トランザクション終了
+					DeleteSelected();
+					m_TransactionContainer.Commit();
+					m_currentSketch3D = null;
+					return false;
+				}
+
+				//画面表示の基となっているViewを格納する
+				m_currentView = _doc.ActiveView;
+
+				//プレビュー用の画像データを取得する
+				GeometryData _gd = new GeometryData(m_CurDocument.Application, m_selected, m_currentView);
+				// Replaces any earlier sketch, so its coordinate system is not carried over.
+				m_currentSketch3D = new Sketch3D(_gd.Data3D);
+
+				return true;
+			} catch {
+				// Any other exception commits what was done so far and goes on to the caller; a rollback
+				// would bring back an earlier import that DeleteSelected has already let go of.
 				m_TransactionContainer.Commit();
-				m_currentSketch3D = null;
-				return false;
+				throw;
 			}
-
-			//画面表示の基となっているViewを格納する
-			m_currentView = _doc.ActiveView;
-
-			//プレビュー用の画像データを取得する
-			GeometryData _gd = new GeometryData(m_CurDocument.Application, m_selected, m_currentView);
-			// Replaces any earlier sketch, so its coordinate system is not carried over.
-			m_currentSketch3D = new Sketch3D(_gd.Data3D);
-
-			return true;
 		}
 
 		/// <summary>
