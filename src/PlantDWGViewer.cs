@@ -135,20 +135,20 @@ namespace DraviLix {
 
 				//生成要素
 				ElementId eid = null;
-				//生成View
-				bool _suc = _doc.Import(DWGFullPath, _opts, _doc.ActiveView, out eid);
-				//生成要素から対象DWG要素を取得
-				m_selected = _doc.GetElement(eid);
-
-				// Create an ElementSet containing the imported element
-				ElementSet _final = new ElementSet();
-				_final.Insert(m_selected);
-
-				//非表示設定
 				try {
+					//生成View
+					bool _suc = _doc.Import(DWGFullPath, _opts, _doc.ActiveView, out eid);
+					//生成要素から対象DWG要素を取得
+					m_selected = _doc.GetElement(eid);
+
+					// Create an ElementSet containing the imported element
+					ElementSet _final = new ElementSet();
+					_final.Insert(m_selected);
+
+					//非表示設定
 					// Hiding in the active view leaves the drawing visible only through the sketch. If
-					// this throws, the import is deleted, the deletion is committed and false is
-					// returned with no sketch.
+					// the import (a drawing that is not found) or this throws, the warning is shown, any
+					// import is deleted, the deletion is committed and false is returned with no sketch.
 					_doc.ActiveView.HideElements(ElementSetConverter.ToIDList(_final));  // Hide the ElementSet
 					//コミット
 					m_TransactionContainer.Commit();

@@ -288,8 +288,9 @@ namespace SITES.Tests
         }
 
         /// <summary>
-        /// A drawing previewed, then a drawing name with no file behind it: the error goes to the
-        /// caller and leaves no transaction open, and Close leaves no import in the project.
+        /// A drawing previewed, then a drawing name with no file behind it: the import warning is
+        /// shown and the preview cleared, the dialog goes on (a transaction can start, a drawing can
+        /// be previewed again), and Close leaves no import in the project.
         /// </summary>
         [Fact]
         public void DrawingNotFoundLeavesNoTransactionOpen()
@@ -298,29 +299,44 @@ namespace SITES.Tests
             Document doc = host.UIApplication.ActiveUIDocument.Document;
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sites-dwg-" + Guid.NewGuid().ToString("N"))).FullName;
-            new FormDriver()
-                .On<PlantViewForm>(form =>
-                {
-                    FormDriver.Set(form, "m_SingleFileRadioButton", true);
-                    FormDriver.Set(form, "m_CommaSingleFileRadioButton", true);
-                    Type(form, "m_SingleFileTextBox", Path.Combine(data, "Oaks.csv"));
-                    FormDriver.Set(form, "m_CreateSymbolFromDWGCheckBox", true);
-                    FormDriver.Click(form, "m_DWGSymbolBaseButton");
-                    FormDriver.Click(form, "m_CancelButton");
-                })
-                .On<PlantDWGCreatorForm>(form =>
-                {
-                    Type(form, "m_DrawingFileTextBox", Path.Combine(data, "Oak Symbol.dwg"));
-                    Assert.ThrowsAny<Exception>(() => Type(form, "m_DrawingFileTextBox", Path.Combine(folder, "Missing.dwg")));
-                    using (Transaction t = new Transaction(doc, "After the preview"))
+            StringWriter console = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(console);
+            try
+            {
+                new FormDriver()
+                    .On<PlantViewForm>(form =>
                     {
-                        Assert.Equal(TransactionStatus.Started, t.Start());
-                        t.RollBack();
-                    }
-                    FormDriver.Click(form, "m_CloseButton");
-                })
-                .Run(() => new PlantFamilyCreation(doc).Run());
+                        FormDriver.Set(form, "m_SingleFileRadioButton", true);
+                        FormDriver.Set(form, "m_CommaSingleFileRadioButton", true);
+                        Type(form, "m_SingleFileTextBox", Path.Combine(data, "Oaks.csv"));
+                        FormDriver.Set(form, "m_CreateSymbolFromDWGCheckBox", true);
+                        FormDriver.Click(form, "m_DWGSymbolBaseButton");
+                        FormDriver.Click(form, "m_CancelButton");
+                    })
+                    .On<PlantDWGCreatorForm>(form =>
+                    {
+                        Type(form, "m_DrawingFileTextBox", Path.Combine(data, "Oak Symbol.dwg"));
+                        Type(form, "m_DrawingFileTextBox", Path.Combine(folder, "Missing.dwg"));
+                        Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)));
+                        using (Transaction t = new Transaction(doc, "After the preview"))
+                        {
+                            Assert.Equal(TransactionStatus.Started, t.Start());
+                            t.RollBack();
+                        }
+                        Type(form, "m_DrawingFileTextBox", Path.Combine(data, "Oak Symbol.dwg"));
+                        Assert.Single(new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)));
+                        FormDriver.Click(form, "m_CloseButton");
+                    })
+                    .Run(() => new PlantFamilyCreation(doc).Run());
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
 
+            Assert.Contains("TaskDialog '" + EPShared.LocalRM.GetString("ImportString") + "' (warning): "
+                + EPShared.LocalRM.GetString("CannotImport_String") + "Missing.dwg" + EPShared.LocalRM.GetString("_InSettingString"), console.ToString());
             Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)));
         }
 
