@@ -2548,10 +2548,10 @@ namespace DraviLix
                     }
                 }
 
-                // The ray is aimed halfway across the widest gap between the sorted directions to
-                // the vertices. This keeps it away from any vertex, where a crossing could be
+                // The ray is aimed at the middle of the widest gap between the sorted directions
+                // to the vertices. This keeps it away from any vertex, where a crossing could be
                 // counted twice or missed.
-                dir = (tmpDir[iMaxDirIndex + 1] - tmpDir[iMaxDirIndex]) / 2;
+                dir = tmpDir[iMaxDirIndex] + (tmpDir[iMaxDirIndex + 1] - tmpDir[iMaxDirIndex]) / 2;
             }
             else
             {

@@ -355,6 +355,21 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void LocatePointWipeoutRemovesAPointLevelWithACorner()
+        {
+            Document doc = NewProjectWithBaseSurface();
+
+            // The point (100, 100) inside lies level with the corner (120, 100).
+            Locate(IxnelixID.PointWipeout, new FormDriver().On<LocateSitePointWipeoutComponentForm>(form =>
+            {
+                FormDriver.Set(form, "m_ShowAffectedPointsCheckBox", true);
+                Draw()(form);
+            }), "120 100 0", "110 110 0", "90 110 0", "90 90 0", "110 90 0", "120 100 0", "Yes");
+
+            Assert.DoesNotContain(ProposedPoints(doc), p => p.X == 100 && p.Y == 100);
+        }
+
+        [Fact]
         public void AUsedNameIsRefused()
         {
             Document doc = NewProjectWithBaseSurface();
