@@ -121,6 +121,19 @@ namespace SITES.Tests
         }
 
         [Fact]
+        public void TangentsOfAnArcOverAHalfTurn()
+        {
+            // Three quarters of a turn left of radius 5 about the origin, from 45 to 315 degrees.
+            double c = 5 * Math.Sqrt(0.5);
+            Eps_Arc arc = Arc(P(c, c), P(c, -c), P(0, 0), 3 * Math.PI / 2, 1);
+            double direction = 0;
+
+            // The arc the caller holds is left as it was.
+            EPShared.eplGeoE_CalcTangentInDirOfArc(arc, ref direction);
+            Assert.Equal(new[] { 1, 3 * Math.PI / 2 }, new[] { arc.Direction, arc.Delta });
+        }
+
+        [Fact]
         public void FeetAndInchesBothWays()
         {
             string text = string.Empty;
