@@ -1326,7 +1326,7 @@ namespace DraviLix
                     return 1211;
 
                 case 1212:
-                    invertedArc = _Arc;
+                    invertedArc = new Eps_Arc(_Arc);
                     if (_Arc.Direction == -1)
                     {
                         invertedArc.Direction = 1;

@@ -131,6 +131,8 @@ namespace SITES.Tests
             // The arc the caller holds is left as it was.
             EPShared.eplGeoE_CalcTangentInDirOfArc(arc, ref direction);
             Assert.Equal(new[] { 1, 3 * Math.PI / 2 }, new[] { arc.Direction, arc.Delta });
+            EPShared.eplGeoE_CalcTangentOutDirOfArc(arc, ref direction);
+            Assert.Equal(new[] { 1, 3 * Math.PI / 2 }, new[] { arc.Direction, arc.Delta });
         }
 
         [Fact]
