@@ -1241,10 +1241,11 @@ namespace DraviLix
                     }
 
                     // Complementary arc: same end points, opposite turning, sweep 2*PI - delta, so
-                    // its tangent intersection is defined.
+                    // its tangent intersection is defined. This arc leaves its start point away
+                    // from that intersection point.
                     invertedArc.Delta = 2 * Math.PI - _Arc.Delta;
                     eplGeoE_SolvePIByArcStruct(invertedArc, ref pointOfIntersect);
-                    eplGeoE_CalcHorzDirBtwnTwoPnts(_Arc.StartPnt, pointOfIntersect, ref _dTangentInDir);
+                    eplGeoE_CalcHorzDirBtwnTwoPnts(pointOfIntersect, _Arc.StartPnt, ref _dTangentInDir);
                     break;
 
                 default:
@@ -1338,9 +1339,10 @@ namespace DraviLix
 
                     invertedArc.Delta = 2 * Math.PI - _Arc.Delta;
                     eplGeoE_SolvePIByArcStruct(invertedArc, ref pointOfIntersect);
-                    // On the complementary arc the start and end are the same points, so the
-                    // out-tangent runs from the intersection point to the shared end point.
-                    eplGeoE_CalcHorzDirBtwnTwoPnts(pointOfIntersect, invertedArc.EndPnt, ref _dTangentOutDir);
+                    // The complementary arc turns the other way through the same end point, so
+                    // this arc's out-tangent runs from the shared end point to the intersection
+                    // point.
+                    eplGeoE_CalcHorzDirBtwnTwoPnts(invertedArc.EndPnt, pointOfIntersect, ref _dTangentOutDir);
                     break;
 
                 default:

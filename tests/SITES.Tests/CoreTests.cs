@@ -133,6 +133,12 @@ namespace SITES.Tests
             Assert.Equal(new[] { 1, 3 * Math.PI / 2 }, new[] { arc.Direction, arc.Delta });
             EPShared.eplGeoE_CalcTangentOutDirOfArc(arc, ref direction);
             Assert.Equal(new[] { 1, 3 * Math.PI / 2 }, new[] { arc.Direction, arc.Delta });
+
+            // The tangents point the way the arc runs: north-west at its start, north-east at its end.
+            EPShared.eplGeoE_CalcTangentInDirOfArc(arc, ref direction);
+            Assert.Equal(3 * Math.PI / 4, direction, 9);
+            EPShared.eplGeoE_CalcTangentOutDirOfArc(arc, ref direction);
+            Assert.Equal(Math.PI / 4, direction, 9);
         }
 
         [Fact]
